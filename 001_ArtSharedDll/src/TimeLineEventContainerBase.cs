@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+
+namespace ArtSharedDll
+{ 
+    public abstract class TimeLineEventContainerBase
+    {
+        /// <summary>
+        /// TimeLine reads this list by index. It is not serialized.
+        /// </summary>
+        [NonSerialized]
+        protected List<TimeLineEvent> mEventList = new List<TimeLineEvent>();
+
+        protected TimeLineEventContainerBase() { }
+
+
+        public int RuntimeEventCount { get { return mEventList.Count; } }
+
+        /// <summary>
+        /// An out-of-range id logs an error and returns null instead of throwing.
+        /// </summary>
+        public TimeLineEvent GetRuntimeEvent(int id)
+        {
+            if (id < 0 || id >= mEventList.Count)
+            {
+                LogWrapper.LogError("runtime time line event id invalid : " + id);
+                return null;
+            }
+
+            return mEventList[id];
+        }
+
+
+
+        /// <summary>
+        /// TimeLine.CheckTrigger depends on this ascending order. List.Sort is not stable, so
+        /// events with equal times may end up in any order.
+        /// </summary>
+        protected void SortByTriggerTime()
+        {
+            mEventList.Sort((left, right) =>
+            {
+                if (left.triggerTime < right.triggerTime)
+                    return -1;
+                else if (left.triggerTime > right.triggerTime)
+                    return 1;
+                else
+                    return 0;
+            });
+        }
+    }
+
+}

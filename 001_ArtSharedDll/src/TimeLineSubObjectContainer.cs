@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+namespace ArtSharedDll
+{   
+    /// <summary>
+    /// Serialized sub-object lists, one list per type.
+    /// </summary>
+    [Serializable]
+    public class TimeLineSubObjectContainer : TimeLineEventContainerBase
+    {
+        [SerializeField]
+        List<AriseSubObjectInfo> ariseSOList = new List<AriseSubObjectInfo>();
+
+        [SerializeField]
+        List<MissileSubObjectInfo> missileSOList = new List<MissileSubObjectInfo>();
+    }
+}

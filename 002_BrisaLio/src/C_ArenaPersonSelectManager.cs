@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class C_ArenaPersonSelectManager : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+}

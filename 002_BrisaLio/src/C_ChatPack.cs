@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/*
+     * 聊天pack;
+     * */
+public class C_ChatPack : MonoBehaviour{
+}

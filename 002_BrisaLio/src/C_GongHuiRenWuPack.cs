@@ -1,0 +1,217 @@
+using System;
+using UnityEngine;
+/// <summary>
+/// One donation option: index 0 coins, 1 gems, 2 and 3 specific items, each configured from the
+/// Guild_item table.
+/// </summary>
+public class C_GongHuiRenWuPack : MonoBehaviour
+{
+	public UISprite m_ico;
+
+	public UILabel m_juanxian;
+
+	public UILabel m_huode;
+
+	public UILabel m_cishu_label;
+
+	public UISprite m_juanxian_bg;
+
+	public UISprite m_juanxian_label;
+
+	public BoxCollider m_juanxian_colider;
+
+	private int m_index = -1;
+
+	private string m_showlabel = string.Empty;
+
+	public void show(int index)
+	{
+		this.m_index = index;
+		// Guild_item is read in groups of four per option: offset 1 contribution gained, 2 daily
+		// count limit, 3 cost; option n uses entries 4n+1..4n+3.
+		int[] array = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
+		this.m_showlabel = Z_Tools.ui_chars_get("juanxianchenggong");
+		int num = 0;
+		bool flag = this.m_index == 0;
+		if (flag)
+		{
+			bool flag2 = Z_Player_Manager.getInstants().getPlayeInfo().getActorgold() < array[3];
+			if (flag2)
+			{
+				this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
+				this.m_juanxian_label.color = Color.gray;
+				this.m_juanxian_colider.enabled = false;
+			}
+			else
+			{
+				this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("3", "1");
+				this.m_juanxian_label.color = Color.white;
+				this.m_juanxian_colider.enabled = true;
+			}
+			num = array[2];
+			this.m_juanxian.text = array[3] + Z_Tools.ui_chars_get("tongqian");
+			this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[1].ToString());
+			this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.ui_chars_get("tongqian"));
+			this.m_showlabel = this.m_showlabel.Replace("[XX]", array[1].ToString());
+		}
+		else
+		{
+			bool flag3 = this.m_index == 1;
+			if (flag3)
+			{
+				// Unlike the other options the gem button stays clickable when short, so juanxian
+				// can show the tip and open the gem shop.
+				bool flag4 = Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < array[7];
+				if (flag4)
+				{
+					this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
+					this.m_juanxian_label.color = Color.gray;
+					this.m_juanxian_colider.enabled = true;
+				}
+				else
+				{
+					this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("3", "1");
+					this.m_juanxian_label.color = Color.white;
+					this.m_juanxian_colider.enabled = true;
+				}
+				num = array[6];
+				this.m_juanxian.text = array[7] + Z_Tools.ui_chars_get("xuanshi");
+				this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[5].ToString());
+				this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.ui_chars_get("xuanshi"));
+				this.m_showlabel = this.m_showlabel.Replace("[XX]", array[5].ToString());
+			}
+			else
+			{
+				bool flag5 = this.m_index == 2;
+				if (flag5)
+				{
+					int num2 = 210030;
+					string spriteName = string.Empty;
+					UIAtlas atlas = null;
+					string goodsResourceByID = Z_Tools.GetGoodsResourceByID(num2);
+					string[] array2 = Z_Tools.SplitStringToArray(goodsResourceByID);
+					atlas = Z_Tools.GetUIAtlasByName(array2[0]);
+					spriteName = array2[1];
+					this.m_ico.atlas = atlas;
+					this.m_ico.spriteName = spriteName;
+					bool flag6 = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(num2, Z_Player_Manager.getInstants()) < array[11];
+					if (flag6)
+					{
+						this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
+						this.m_juanxian_label.color = Color.gray;
+						this.m_juanxian_colider.enabled = false;
+					}
+					else
+					{
+						this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("3", "1");
+						this.m_juanxian_label.color = Color.white;
+						this.m_juanxian_colider.enabled = true;
+					}
+					num = array[10];
+					this.m_juanxian.text = Z_Tools.ui_chars_get("banghuidiaoxiangxxxge").Replace("[XXX]", array[11].ToString());
+					this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[9].ToString());
+					this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.GetGoodsNameByID(num2, true));
+					this.m_showlabel = this.m_showlabel.Replace("[XX]", array[9].ToString());
+				}
+				else
+				{
+					bool flag7 = this.m_index == 3;
+					if (flag7)
+					{
+						int num3 = 210031;
+						string spriteName2 = string.Empty;
+						UIAtlas atlas2 = null;
+						string goodsResourceByID2 = Z_Tools.GetGoodsResourceByID(num3);
+						string[] array3 = Z_Tools.SplitStringToArray(goodsResourceByID2);
+						atlas2 = Z_Tools.GetUIAtlasByName(array3[0]);
+						spriteName2 = array3[1];
+						this.m_ico.atlas = atlas2;
+						this.m_ico.spriteName = spriteName2;
+						bool flag8 = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(num3, Z_Player_Manager.getInstants()) < array[15];
+						if (flag8)
+						{
+							this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
+							this.m_juanxian_label.color = Color.gray;
+							this.m_juanxian_colider.enabled = false;
+						}
+						else
+						{
+							this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("3", "1");
+							this.m_juanxian_label.color = Color.white;
+							this.m_juanxian_colider.enabled = true;
+						}
+						num = array[14];
+						this.m_juanxian.text = Z_Tools.ui_chars_get("banghuigongxianwanxxxge").Replace("[XXX]", array[15].ToString());
+						this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[13].ToString());
+						this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.GetGoodsNameByID(num3, true));
+						this.m_showlabel = this.m_showlabel.Replace("[XX]", array[13].ToString());
+					}
+				}
+			}
+		}
+		// Remaining donations = limit minus today's count; at zero or below the button is disabled
+		// whatever the player holds.
+		int num4 = num - Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getDonateAmounts()[this.m_index];
+		bool flag9 = num4 <= 0;
+		if (flag9)
+		{
+			num4 = 0;
+			this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
+			this.m_juanxian_label.color = Color.gray;
+			this.m_juanxian_colider.enabled = false;
+		}
+		this.m_cishu_label.text = Z_Tools.ui_chars_get("shengyuxxxci").Replace("[XXX]", num4.ToString());
+	}
+
+	private void Update()
+	{
+		// Redraws the gem option once when another screen flags a gem count change, clearing the
+		// flag so it runs only once.
+		bool flag = C_RebornQueRen.isUpdateRebornDiamondNum && this.m_index == 1;
+		if (flag)
+		{
+			C_RebornQueRen.isUpdateRebornDiamondNum = false;
+			this.show(this.m_index);
+		}
+	}
+
+	public void juanxian()
+	{
+		bool flag = this.m_index == 1;
+		if (flag)
+		{
+			int[] array = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
+			bool flag2 = Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < array[7];
+			if (flag2)
+			{
+				Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("notenoughxuanshi"), 0f, false);
+				G_BuyDiamondComponent.getInstance().show(G_PanelRoot.instance.promptRoot, null, false);
+				return;
+			}
+		}
+		// The success text is handed to the contribution view before sending so it is ready when
+		// the server answers.
+		C_GongHuiPanelManager.getInstance().m_gongxianmanager.m_showlabel = this.m_showlabel;
+		GuildMessageSender.Instance().giveContribution(this.m_index);
+		C_WaiteControl.ShowDialog();
+	}
+
+	public void icoclick()
+	{
+		bool flag = this.m_index == 2;
+		if (flag)
+		{
+			int itemId = 210030;
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId.ToString(), null, null);
+		}
+		else
+		{
+			bool flag2 = this.m_index == 3;
+			if (flag2)
+			{
+				int itemId2 = 210031;
+				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId2.ToString(), null, null);
+			}
+		}
+	}
+}

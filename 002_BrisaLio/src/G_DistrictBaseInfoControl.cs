@@ -1,0 +1,173 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Lazily created singleton that holds every area row from the last server push.
+/// </summary>
+public class G_DistrictBaseInfoControl
+{
+
+	private static G_DistrictBaseInfoControl instance;
+	private ArrayList districtBaseInfoList = new ArrayList ();
+
+
+
+
+
+	public G_DistrictBaseInfoControl ()
+	{
+		
+	}
+
+	public static G_DistrictBaseInfoControl getInstance ()
+	{
+		if (instance == null) {
+			instance = new G_DistrictBaseInfoControl ();
+		}
+
+		return instance;
+	}
+	/// <summary>
+	/// The array layout is a leading count followed by that many 15-slot records laid end to end.
+	/// For example, a count of 2 means 31 slots in total.
+	/// </summary>
+	public void reciveFromServer(Sfs2X.Entities.Data.ISFSArray dt)
+	{
+		int _index = 0;
+		
+		int _scenesInfoSize = dt.GetInt (_index++);
+		// Clears the list first, so a repeated push replaces the table instead of appending
+		// duplicate rows.
+		districtBaseInfoList.Clear ();
+		for(int i=0;i<_scenesInfoSize;i++)
+		{
+			G_DistrictBaseInfo tempPackHelp = new G_DistrictBaseInfo();
+			_index = tempPackHelp.init(dt, _index);
+			districtBaseInfoList.Add(tempPackHelp);
+		}
+	}
+
+
+	/// <summary>
+	/// Returns the live list rather than a copy, so callers that modify it change the shared table.
+	/// </summary>
+	public ArrayList getDistrictBaseInfoList()
+	{
+		return districtBaseInfoList;
+	}
+
+    /// <summary>
+    /// Linear search that returns the first row with a matching ID, or null if there is none.
+    /// </summary>
+    public G_DistrictBaseInfo getDistrictBaseInfoForID(int id)
+    {
+        G_DistrictBaseInfo districtBaseInfo = null;
+
+        foreach (G_DistrictBaseInfo tempInfo in districtBaseInfoList)
+        {
+            if (id == tempInfo.getID())
+            {
+                districtBaseInfo = tempInfo;
+                break;
+            }
+        }
+
+        return districtBaseInfo;
+    }
+    /// <summary>
+    /// 获取指定区域包含的所有事件ID
+    /// </summary>
+    /// <param name="secids"></param>
+    /// <returns></returns>
+    public ArrayList GetDistidsBylist(ArrayList secids)
+    {
+        ArrayList distids = new ArrayList();
+        for (int i = 0; i < secids.Count;i++ )
+        {
+            for (int j = 0; j < districtBaseInfoList.Count; j++)
+            {
+                G_DistrictBaseInfo de = districtBaseInfoList[j] as G_DistrictBaseInfo;
+                if (de.getID() == int.Parse(secids[i].ToString()))
+                {
+                    int[] rets = Z_Tools.SplitStringToIntArray(de.getEventID());
+                    for (int m = 0; m < rets.Length;m++ )
+                    {
+                        if (rets[m] != 0)
+                        {
+                            distids.Add(rets[m]);
+                        }
+                    }
+                    rets = Z_Tools.SplitStringToIntArray(de.getEventID2());
+                    for (int m = 0; m < rets.Length; m++)
+                    {
+                        if (rets[m] != 0)
+                        {
+                            distids.Add(rets[m]);
+                        }
+
+                    }
+                    rets = Z_Tools.SplitStringToIntArray(de.getEventID3());
+                    for (int m = 0; m < rets.Length; m++)
+                    {
+                        if (rets[m] != 0)
+                        {
+                            distids.Add(rets[m]);
+                        }
+
+                    }
+                    rets = Z_Tools.SplitStringToIntArray(de.getEventID4());
+                    for (int m = 0; m < rets.Length; m++)
+                    {
+                        if (rets[m] != 0)
+                        {
+                            distids.Add(rets[m]);
+                        }
+
+                    }
+                }
+            }
+        }
+
+        return distids;
+    }
+    /// <summary>
+    /// 通过incidents查找出所有incident对应的secid
+    /// </summary>
+    /// <param name="incidents"></param>
+    /// <returns></returns>
+    public ArrayList GetSecidsByIncidetns(ArrayList incidents)
+    {
+        ArrayList secids = new ArrayList();
+        for (int i = 0; i < incidents.Count; i++)
+        {
+            for (int j = 0; j < districtBaseInfoList.Count; j++)
+            {
+                G_DistrictBaseInfo de = districtBaseInfoList[j] as G_DistrictBaseInfo;
+                if (de.getEventID().Contains(incidents[i].ToString()) || de.getEventID2().Contains(incidents[i].ToString()) ||
+                    de.getEventID3().Contains(incidents[i].ToString()) || de.getEventID4().Contains(incidents[i].ToString()))
+                {
+                    secids.Add(de.getID());
+                }
+            }
+        }
+        return secids;
+    }
+    /// <summary>
+    /// Returns the first area whose event strings contain the incident as a substring, or -1 if
+    /// none does.
+    /// </summary>
+    public int GetSecidByIncidetn(int incident)
+    {
+        for (int j = 0; j < districtBaseInfoList.Count; j++)
+        {
+            G_DistrictBaseInfo de = districtBaseInfoList[j] as G_DistrictBaseInfo;
+            if (de.getEventID().Contains(incident.ToString()) || de.getEventID2().Contains(incident.ToString()) ||
+                de.getEventID3().Contains(incident.ToString()) || de.getEventID4().Contains(incident.ToString()))
+            {
+                return de.getID();
+            }
+        }
+	    return -1;
+    }
+
+}

@@ -1,0 +1,7 @@
+public class MacAddressViaUnityHandler
+{
+    public static string GetMacAddressViaUnity()
+    {
+        return "hr49684";
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+/// <summary>
+/// 文本移动
+/// </summary>
+public class SL_StateDiagramHighFontMoveAI : MonoBehaviour 
+{
+	
+}

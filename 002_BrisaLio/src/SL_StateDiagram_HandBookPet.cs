@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no fields or behaviour yet.
+/// </summary>
+public class SL_StateDiagram_HandBookPet : MonoBehaviour 
+{
+
+}

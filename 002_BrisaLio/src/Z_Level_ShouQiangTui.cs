@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Z_Level_ShouQiangTui : MonoBehaviour {
+
+    void Start()
+    {
+        string ss = string.Empty;
+        // Children must be named "1" up to childCount. If a name is missing, FindChild gives null
+        // and the position read throws.
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            int ss01 = i + 1;
+            Transform tr = transform.FindChild(ss01.ToString());
+
+            ss += tr.localPosition.x + ";" + tr.localPosition.y + ";" + tr.localPosition.z + "\n";
+
+        }
+
+        Z_Tools.DebugLogError(ss);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour.
+/// </summary>
+public class Z_SceneDataInfo : MonoBehaviour {
+
+	void Start () {
+	
+	}
+}
