@@ -39,6 +39,23 @@ public class BattleZoneManager : MonoBehaviour
 	public const int BATTLE_ZONE_SUBTYPE_ZHENWUPKAI = 17;
 	public const int BATTLE_ZONE_SUBTYPE_HOLYBATTLE = 18;
 
+	// The server modes and local sub types above under the names the fight UI uses.
+	public const int BattleModel_LOCAL = BATTLE_ZONE_TYPE_SINGLEPLAY;			// 本地
+	public const int BattleModel_SERVER = BATTLE_ZONE_TYPE_IN_MUTILY_BATTLE;
+	public const int BattleModel_ARENA = BATTLE_ZONE_TYPE_IN_PKZONE;			// 竞技场
+	public const int BattleSubModel_LOCALLDTD = BATTLE_ZONE_SUBTYPE_LUANDOU;		// 乱斗土地
+	public const int BattleSubModel_LOCALLDJXL = BATTLE_ZONE_SUBTYPE_LIANQIGE;		// 无尽挑战
+	public const int BattleSubModel_LOCALLDSOK = BATTLE_ZONE_SUBTYPE_ZHENWUPKAI;	// 圣域争霸
+
+	// Values of state compared by other classes; 0 is no battle zone (the BATTLE_ZONE_START_* values follow).
+	public class BattleZoneState { public const int None = 0; public const int INITIAL = 0; }
+	public class ZoneState { public const int Ready = 0; }
+	public class BattleState { public const int arena = 0; }
+	public class ENUM_BattleZone_state { public const int youbian = 0; }
+	public enum BattlezoneType { PVP }
+	// G_GameDataCentre.currentLevelType of a city (Const.LEVEL_TYPE_CITY).
+	public enum MapType { IS_CITY = Const.LEVEL_TYPE_CITY }
+
 
 	[HideInInspector]
 	public int isServerMode = BATTLE_ZONE_TYPE_SINGLEPLAY;

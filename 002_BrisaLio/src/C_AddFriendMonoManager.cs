@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using MELNOTRO.main;
 
 /// <summary>
 /// Add-friend dialog: checks the typed name with the server, then sends a friend request.

@@ -8,6 +8,8 @@ using System;
 /// </summary>
 public class C_AutoFindPath : MonoBehaviour
 {
+    // CheckPosition types: 4 paths to a level by its id.
+    public enum AUTOFINDTYPE { AUTOFINDLEVEL = 4 }
     public GameObject m_zidong;
     public C_Bowen m_bowen;
     public Transform m_parent;

@@ -9,6 +9,12 @@ using UnityEngine;
 /// can come from any scene object without holding a reference to this manager.
 /// </summary>
 public class C_ChatManager : MonoBehaviour {
+	// Tabs of g_selectqieye (show() opens 2 team, 3 private, 4 arena, 5 guild, 6 system).
+	public const int CHAT_TYPE_TEAM = 2;
+	public const int CHAT_TYPE_PRIVATE = 3;
+	public const int CHAT_TYPE_ARENA = 4;
+	public const int CHAT_TYPE_GUILD = 5;
+	public const int CHAT_TYPE_SYSTEM = 6;
 	
 	public static bool g_endlevel = false;
 	public static bool g_endvoice = false;

@@ -1,4 +1,3 @@
-using GalneLio;
 using UnityEngine;
 /// <summary>
 /// One bracket match: the upper and lower fighters, the score, the winner mark and the dimming.

@@ -2,6 +2,8 @@ using UnityEngine;
 //新手指引边框
 public class C_GuideFrameMono : MonoBehaviour
 {
+    // Frame types for show() (1 to 6); the sources do not fix which: first values in order.
+    public enum FrameShapeEnum { FRAME_SHAPE_hora = 1, FRAME_SHAPE_round = 2 }
     /// <summary>
     /// Parent of the tip text and background; it is placed on the side opposite the pointed-at
     /// control.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Sfs2X.Requests.Game;
-using Sfs2X.Entities.Invitation;
 
 public class C_LiBaoPack : MonoBehaviour {
 

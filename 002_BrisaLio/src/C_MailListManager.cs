@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using SmartFoxClientAPI;
 
 /// <summary>
 /// Drives the inbox list: pulls the player's mail, shows the count against capacity, orders the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SmartFoxClientAPI;
 
 /// <summary>
 /// Mail window with inbox and compose tabs; tab 0 is the inbox and tab 1 is compose.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartFoxClientAPI;
 
 /// <summary>
 /// One mail row: attachment icon, unread marker, sender and title, elapsed time and selection

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using SmartFoxClientAPI;
 
 /// <summary>
 /// Scrolling mail list; builds, selects and lays out the rows.

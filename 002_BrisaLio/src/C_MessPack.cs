@@ -1,7 +1,5 @@
 using UnityEngine;
-using Com.Game.Data;
 using System;
-using Com.Game.Module;
 
 public class C_MessPack : MonoBehaviour
 {

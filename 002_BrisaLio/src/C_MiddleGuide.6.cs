@@ -1,6 +1,4 @@
-using cmd;
 using UnityEngine;
-using NetBase;
 
 
 public partial class C_MiddleGuide : MonoBehaviour {

@@ -298,7 +298,7 @@ public partial class C_MiddleGuide : MonoBehaviour
 					transform = gameObject2.transform;
 					// The old frame is destroyed only when a new one is made here. A frame already
 					// under the button is reused as it is.
-					this.destroyguideframe();
+					destroyguideframe();
 				}
 				C_MiddleGuide.g_guideframe = transform.gameObject;
 				C_GuideFrameMono component = transform.GetComponent<C_GuideFrameMono>();
@@ -329,7 +329,7 @@ public partial class C_MiddleGuide : MonoBehaviour
 					gameObject4.transform.localPosition = new Vector3(0f, 0f, -900f);
 					gameObject4.transform.localScale = Vector3.one;
 					transform2 = gameObject4.transform;
-					this.destroyguideframe();
+					destroyguideframe();
 				}
 				C_MiddleGuide.g_guideframe = transform2.gameObject;
 				C_GuideFrameMono component4 = transform2.GetComponent<C_GuideFrameMono>();
@@ -393,7 +393,7 @@ public partial class C_MiddleGuide : MonoBehaviour
 					gameObject4.transform.parent = gameObject3.transform;
 					gameObject4.transform.localPosition = new Vector3(0f, 0f, -1100f);
 					gameObject4.transform.localScale = Vector3.one;
-					this.destroyguideframe();
+					destroyguideframe();
 					transform = gameObject4.transform;
 				}
 				transform.gameObject.SetActive(true);
@@ -438,7 +438,7 @@ public partial class C_MiddleGuide : MonoBehaviour
 					gameObject6.transform.parent = gameObject5.transform;
 					gameObject6.transform.localPosition = new Vector3(0f, 34f, -900f);
 					gameObject6.transform.localScale = Vector3.one;
-					this.destroyguideframe();
+					destroyguideframe();
 					transform2 = gameObject6.transform;
 				}
 				transform2.gameObject.SetActive(true);
@@ -472,7 +472,7 @@ public partial class C_MiddleGuide : MonoBehaviour
 					gameObject8.transform.parent = gameObject7.transform;
 					gameObject8.transform.localPosition = new Vector3(0f, 0f, -900f);
 					gameObject8.transform.localScale = Vector3.one;
-					this.destroyguideframe();
+					destroyguideframe();
 					transform3 = gameObject8.transform;
 				}
 				transform3.gameObject.SetActive(true);
@@ -505,7 +505,7 @@ public partial class C_MiddleGuide : MonoBehaviour
 					gameObject10.transform.parent = gameObject9.transform;
 					gameObject10.transform.localPosition = new Vector3(0f, 0f, -900f);
 					gameObject10.transform.localScale = Vector3.one;
-					this.destroyguideframe();
+					destroyguideframe();
 					transform4 = gameObject10.transform;
 				}
 				transform4.gameObject.SetActive(true);
@@ -539,7 +539,7 @@ public partial class C_MiddleGuide : MonoBehaviour
 					gameObject12.transform.localPosition = new Vector3(0f, 0f, -900f);
 					gameObject12.transform.localScale = Vector3.one;
 					transform5 = gameObject12.transform;
-					this.destroyguideframe();
+					destroyguideframe();
 				}
 				C_MiddleGuide.g_guideframe = transform5.gameObject;
 				C_GuideFrameMono component14 = transform5.GetComponent<C_GuideFrameMono>();

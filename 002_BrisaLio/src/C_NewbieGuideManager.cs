@@ -8,6 +8,17 @@ using System;
 /// </summary>
 public class C_NewbieGuideManager : MonoBehaviour
 {
+	// Guide show/hide events: "10" and "12" are the event types the other callers pass, and each
+	// event name is the lower-case form of its constant ("can..." shows, "...click" hides).
+	public const string EVENT_ID10 = "10";
+	public const string EVENT_ID12 = "12";
+	public const string EVENT_CANQIAN = "canqian";
+	public const string EVENT_QIANDAO = "qiandao";
+	public const string EVENT_CANLINGJIANG = "canlingjiang";
+	public const string EVENT_LINGJIANGCLICK = "lingjiangclick";
+	// Guide ids end with their number; the sign-in series number is not fixed by the sources.
+	public enum GuideStep { TIANDAO_12 = 12, LINGJIANG_17 = 17 }
+	public enum GuideSeries { TIANDAO }
 	public static bool g_next_is_hide_valuebg = false;
 	public static bool g_hideall = false;
 	public static bool g_updateshow = false;

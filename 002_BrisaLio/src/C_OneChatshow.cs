@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vectrosity;
 using System.Collections.Generic;
 using System;
 

@@ -1,5 +1,4 @@
 using System;
-using Game.World.Player;
 using UnityEngine;
 
 /// <summary>

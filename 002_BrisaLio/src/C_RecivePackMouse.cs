@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartFoxClientAPI;
 
 /// <summary>
 /// Shows the detail tip for a received attachment according to its item type.

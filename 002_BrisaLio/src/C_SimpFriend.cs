@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System;
 using System.Collections.Generic;
-using Com.Game.Data;
 
 public class C_SimpFriend : MonoBehaviour
 {

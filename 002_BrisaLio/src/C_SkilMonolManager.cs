@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using MELNOTRO.actor;
 /// <summary>
 /// Skill screen controller. Edits happen on working copies (m_showlist, m_tempuseids,
 /// m_tempusekillmanilist) and reach the player manager only after the server confirms a save or a

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-using Com.Game.Module;
 using System;
 
-using Com.Game.Data;
 
 public class C_SocialMonoManager : MonoBehaviour
 {

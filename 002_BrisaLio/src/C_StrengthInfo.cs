@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Game.World.Player;
 using UnityEngine;
 
 /// <summary>

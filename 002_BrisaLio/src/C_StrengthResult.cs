@@ -1,5 +1,4 @@
 using System;
-using Game.World.Player;
 using UnityEngine;
 
 public class C_StrengthResult : MonoBehaviour

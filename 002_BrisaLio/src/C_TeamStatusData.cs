@@ -7,6 +7,9 @@ using System.Collections.Generic;
 /// </summary>
 public class C_TeamStatusData
 {
+	// 0 hides the icon, 1 is waiting, 2 is declined and 3 is ready (C_TeamUser.refreshstatus).
+	public enum USERSTATUS { waite = 1 }
+
 	public bool m_isshowstatus;
 	public float m_waitetime;
 	public bool m_issetwaite;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System;
 
-using Com.Game.Data;
 
 public class C_TempUserpack : MonoBehaviour
 {

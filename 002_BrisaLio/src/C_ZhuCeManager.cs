@@ -1,6 +1,4 @@
 using UnityEngine;
-using TaldaNorMsgPackNet;
-using TaldaNorMsgPackNet.client;
 
 /// <summary>
 /// Registration panel: phone number as account name, password, and SMS code, each checked on the

@@ -1,6 +1,4 @@
 using UnityEngine;
-using TaldaNorMsgPackNet;
-using TaldaNorMsgPackNet.client;
 
 /// <summary>
 /// Prompt offering two ways forward: full registration or binding the current guest account. Either

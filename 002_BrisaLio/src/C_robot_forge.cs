@@ -1,4 +1,3 @@
-using Assets.Scripts.ACT;
 using System.Collections;
 using UnityEngine;
 using System;

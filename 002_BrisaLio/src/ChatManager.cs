@@ -4,7 +4,6 @@ using Sfs2X;
 using Sfs2X.Requests;
 using Sfs2X.Core;
 using Sfs2X.Util;
-using Sfs2X.Exceptions;
 using Sfs2X.Entities.Data;
 using System.Collections.Generic;
 using System.Text;

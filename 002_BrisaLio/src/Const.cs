@@ -3,6 +3,15 @@ using System.Collections;
 
 public class Const
 {
+	public const int ZERO = 0;
+	// The endless-challenge level: the fight UI treats it with the mini-game levels, as 2090303 elsewhere.
+	public const int WuJinTiaoZhan_ID = 2090303;
+	// Professions (PLAYER_KIND_CK / _XSS / _WD / _MX).
+	public enum PROFESSION { PF_CHIKUANG = 1, PF_XINGSHUSHI = 2, PF_WUDAO = 3, PF_MOXIA = 4 }
+	// itemObject.type: 1 equipment.
+	public enum item_type { EQUIP = 1 }
+	// Hall update type for setUpdateHallUpInfo; nothing reads the type back: first value.
+	public class HallUpdateType { public const int HUT_LEFT_DOWN_BOTTOM = 0; }
 	public const int TYPE_GM = 1;//gm权限标志
 	
 	public const  bool isDebugLogin = false;

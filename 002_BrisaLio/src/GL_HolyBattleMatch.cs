@@ -80,6 +80,9 @@ public class GL_HolyBattleMatch
         NOMATCH,
         MATCHED,
         DISABLED,
-        BATTLEEND
+        BATTLEEND,
+        // The fight views' names for the first two states: unpaired, and paired but not yet fought.
+        UN_MATCH = NOMATCH,
+        MATCHING = MATCHED
     }
 }

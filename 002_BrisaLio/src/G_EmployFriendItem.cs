@@ -153,7 +153,7 @@ public class G_EmployFriendItem : MonoBehaviour
 			m_guyongobj.SetActive(false);
 			m_quxiaoobj.SetActive(true);
 			//新手引导  点击雇佣
-			C_GuideData updata = Z_Player_Manager.getInstants ().getPlayer_GuideInfo ().UpdateGuideHideEvent("12", "guyongclick");
+			C_Guide updata = Z_Player_Manager.getInstants ().getPlayer_GuideInfo ().UpdateGuideHideEvent("12", "guyongclick");
 		}
 		else
 		{

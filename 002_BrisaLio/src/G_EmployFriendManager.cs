@@ -318,7 +318,7 @@ public class G_EmployFriendManager : MonoBehaviour
 				Z_Player_Manager.getInstants().getPlayer_GuideInfo().ResetGuide(guideindex);
 			}
 			//新手引导领取奖励   告诉雇佣列表有人了
-			C_GuideData databegin = Z_Player_Manager.getInstants().getPlayer_GuideInfo().UpdateGuideShowEvent("10", "canhire");
+			C_Guide databegin = Z_Player_Manager.getInstants().getPlayer_GuideInfo().UpdateGuideShowEvent("10", "canhire");
 		}
 		else
 		{

@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using FlyWing.Proxy.Signature;
 using LitJson;
 using Newbie;
-using robot;
 using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities.Data;
@@ -18,6 +16,8 @@ using UnityEngine;
 /// </summary>
 public class G_GameDataCentre
 {
+	// currentLevelType values under another name: a battle level is Const.LEVEL_TYPE_FIGHT.
+	public class ENUM_LEVEL_TYPE { public const int BATTLE = Const.LEVEL_TYPE_FIGHT; }
 	public static int defaultCityID;
 
 	public static int defaultCityDistrictID;

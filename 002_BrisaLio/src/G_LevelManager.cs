@@ -222,7 +222,7 @@ public class G_LevelManager : MonoBehaviour
     void OnApplicationQuit()
     {
         // In the city, the player position is saved on quit so it can be restored next time.
-        if (G_GameDataCentre.currentLevelType == (int)BattleZone.MapType.IS_CITY && null != G_GameDataCentre.mainPlayer)
+        if (G_GameDataCentre.currentLevelType == (int)BattleZoneManager.MapType.IS_CITY && null != G_GameDataCentre.mainPlayer)
         {
             G_PlayerPrefsHandler.getInstance().updatePlayerPos(G_GameDataCentre.mainPlayer.transform.localPosition);
         }
@@ -401,7 +401,7 @@ public class G_LevelManager : MonoBehaviour
                         tempObj.transform.localScale = Vector3.one;
                         // Only scenery created while the battle zone is in INITIAL state is
                         // recorded as scene_go.
-                        if (BattleZoneManager.getInstants().state == (int)BattleZone.BattleZoneState.INITIAL)
+                        if (BattleZoneManager.getInstants().state == (int)BattleZoneManager.BattleZoneState.INITIAL)
                         {
                             this.scene_go = tempObj;
                         }

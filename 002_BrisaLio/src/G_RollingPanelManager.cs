@@ -1,5 +1,4 @@
 using UnityEngine;
-using SFS2X.Entities.Data;
 
 public class G_RollingPanelManager : MonoBehaviour {
 	

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using Sfs2X.Entities.Data;
-using G_SFSDataType;
 
 /// <summary>
 /// Routes guild replies from the server to UI updates; reached through the lazily created INSTANCE

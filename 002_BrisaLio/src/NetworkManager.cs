@@ -258,7 +258,7 @@ public class NetworkManager : MonoBehaviour {
 				&& null != Z_Player_Manager.Instants.getPlayeInfo()
 			    && getInstants().getAServerMessage == "PlayerInfo"
 				) {
-				z_Player player_Info = Z_Player_Manager.Instants.getPlayeInfo();
+				Z_Player_basicInfo player_Info = Z_Player_Manager.Instants.getPlayeInfo();
 				player_Info.updataPassTime(Time.deltaTime);
 				G_PulsePanelManager.CheckfreshEnergy();
 			}
@@ -1329,7 +1329,7 @@ public class NetworkManager : MonoBehaviour {
 		if (type ==  6) {
 			string s_id = string.Empty;
 			Z_Player_Manager curPlayerManger = Z_Player_Manager.getInstants();
-			ClientPlayer_Guild curGuild = curPlayerManger.getplayerguild();
+			C_Player_GuildInfo curGuild = curPlayerManger.getplayerguild();
 			if(null != curGuild && curGuild.GetIsHaveGuild()){
 				s_id = curGuild.GetGuild().getGuildId();
 			}

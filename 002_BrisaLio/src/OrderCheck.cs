@@ -1,4 +1,3 @@
-using DG.Tweening.Plugins;
 using Sfs2X.Entities.Data;
 using System;
 using UnityEngine;

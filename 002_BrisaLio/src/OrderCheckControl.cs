@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using Sfs2X.Entities.Data;
-using DG.Tweening.Plugins;
 
 /// <summary>
 /// Holds pending orders and rechecks unconfirmed ones on a timer that slows as attempts mount.

@@ -1,4 +1,4 @@
-public class RENLETEC_ActorControl : RENLETEC.RENLETEC_ActorBasic
+public class RENLETEC_ActorControl : RENLETEC_ActorBasic
 {
     public bool isActive;
 
@@ -366,7 +366,7 @@ public class RENLETEC_ActorControl : RENLETEC.RENLETEC_ActorBasic
         }
     }
 
-    public void updataLogic()
+    public virtual void updataLogic()
     {
         if (this.myTransform == null)
         {
@@ -1262,7 +1262,7 @@ public class RENLETEC_ActorControl : RENLETEC.RENLETEC_ActorBasic
     /// actor in states 113, 510, 515, 520, 525 or 540 is never hit. In state 210 it is hit only
     /// when bit 1 of the attacker's stateFlag is set.
     /// </summary>
-    public void reciveCollider(RENLETEC_ColliderBox hitterBox, RENLETEC_ColliderBox attackBox)
+    public virtual void reciveCollider(RENLETEC_ColliderBox hitterBox, RENLETEC_ColliderBox attackBox)
     {
         if (!this.canBeHit)
         {

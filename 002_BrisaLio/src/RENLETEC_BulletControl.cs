@@ -4,6 +4,8 @@ using UnityEngine;
 
 public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 {
+	// currentState values: an expired bullet goes to 510, dying with a countdown (updataLogic).
+	public class BULLET_STATE { public const int BULLET_STATE_OUTDATE = 510; }
 	public enum BULLET_TYPE
 	{
 		NONE,

@@ -9,8 +9,6 @@ using Sfs2X.Requests;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Entities.Variables;
-using Sfs2X.Protocol;
-using Sfs2X.Protocol.Serialization;
 
 /// <summary>
 /// Owns the main zone SmartFox client: connects, pumps its events each frame, and times out a

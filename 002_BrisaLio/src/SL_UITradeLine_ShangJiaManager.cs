@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Cross;
 
 /// <summary>
 /// Listing screen for selling a bag item on the trade market. It keeps the chosen item

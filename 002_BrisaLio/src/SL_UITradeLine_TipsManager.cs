@@ -1,5 +1,4 @@
 using UnityEngine;
-using Cross;
 
 /// <summary>
 /// Trade-market notice and confirm dialog. Callers set the static title and content first, then

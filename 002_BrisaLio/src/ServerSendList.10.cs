@@ -846,4 +846,39 @@ public partial class ServerSendList
         }
         C_NewbieGuideManager.g_firstcanqian = false;
     }
+
+    /// <summary>
+    /// Replies to NetworkManager.initInviteFriend, by "method": "init" brings the invite state
+    /// (InviteFriend layout), the invited players and the player's own code; "inputInviteCode" the
+    /// inviter once a code is taken; "inviteAward" the claim states of the rewards. The invite tab
+    /// of the reward panel is refreshed.
+    /// </summary>
+    public void HandleInviteFriend(ISFSObject dt)
+    {
+        C_WaiteControl.HideDialog();
+        string method = dt.GetUtfString("method");
+        int result = dt.ContainsKey("result") ? dt.GetInt("result") : 1;
+        if (result != 1)
+        {
+            return;
+        }
+        C_ZentarenQingWanJiaManager panel = C_JiangsManager.getInstance().m_yaoqingmanager;
+        if (method.Equals("init"))
+        {
+            InviteFriend.getInstance().getData(dt.GetSFSArray("inviteFriend"), 0);
+            InviteFriend.getInstance().setmycode(dt.GetUtfString("myCode"));
+            PlayerMiniVoControl.getInstance().getData(dt.GetSFSArray("employList"), 0);
+            panel.initshow();
+        }
+        else if (method.Equals("inputInviteCode"))
+        {
+            InviteFriend.getInstance().setBeInvitedByWho(dt.GetUtfString("beInvitedByWho"));
+            panel.finishyaoqing();
+        }
+        else if (method.Equals("inviteAward"))
+        {
+            InviteFriend.getInstance().setInviteRewards(dt.GetSFSArray("inviteRewards"));
+            panel.lingfinish();
+        }
+    }
 }

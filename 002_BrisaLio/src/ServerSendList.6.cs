@@ -5,7 +5,7 @@ using Sfs2X.Entities.Data;
 using System.Collections.Generic;
 using Sfs2X.Entities;
 
-public class ServerSendList {
+public partial class ServerSendList {
 
     #region 活动领取返回
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using Sfs2X.Entities.Data;
 using Sfs2X.Entities;
-using SUIFW;
 using UnityEngine;
 
 public partial class ServerSendList

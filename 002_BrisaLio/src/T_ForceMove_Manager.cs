@@ -4,6 +4,11 @@ using UnityEngine;
 
 public partial class T_ForceMove_Manager
 {
+    // Move kinds of the move table and jump states, the numbers RENLETEC_ForceMove_Manager tests at
+    // the same places (2 or 8 move, 4 the arc, 7 push, 9 track back, 10 to 12 dashes and runs;
+    // jump 3 rising, 5 dropping, 6 landing).
+    enum moveType { MT_Move1 = 2, MT_Move2 = 4, MT_Move3 = 8, MT_Push = 7, MT_TarckBack = 9, MT_DashSideway = 10, MT_DashInSitu = 11, MT_SpecialRun = 12 }
+    enum jumpState { JS_NoJump = 0, JS_Jumping = 3, JS_Dropping = 5, JS_Falling = 6 }
 
 
     public const float MOVE_GRIVITY_SPEED = 980f;   //重力

@@ -3,7 +3,6 @@ using UnityEngine;
 using Sfs2X.Entities.Data;
 using Sfs2X;
 using Sfs2X.Entities;
-using Assets.Script.ThirdLibrary;
 
 /// <summary>
 /// Network payload for one bullet: built from the firing side's managers and data, written with

@@ -11,6 +11,7 @@ public class Z_CangBao_Game : MonoBehaviour
 		DiGong,//地宫
 		KuangDong,//矿洞
 		HongLu,//红炉
+		ShenLong,
 	}
 
 	public Game_Type game_type = Game_Type.KuangDong;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Quest log window. It rebuilds the per-category rows when Z_TaskManager.IsUpdateTask is raised,

@@ -1,6 +1,4 @@
 using LitJson;
-using TaldaNorMsgPackNet;
-using TaldaNorMsgPackNet.client;
 using UnityEngine;
 
 /// <summary>

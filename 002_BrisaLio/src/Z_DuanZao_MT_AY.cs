@@ -1,5 +1,4 @@
 using System.Collections;
-using Kernel;
 using UnityEngine;
 
 public class Z_DuanZao_MT_AY : MonoBehaviour

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Script.Common;
-using manager;
-using Protocol;
-using SOD;
 using Newbie;
-using Quest;
 
 //每个技能按钮需要的数据打包
 public class Z_FightUI_SkillButton : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using manager;
 
 //快速组队进入llc副本，显示任务界面
 public class Z_FightUI_TaskLabel : MonoBehaviour {

@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System;
-using Assets.Script.Common;
-using manager;
 
 // 快速组队的多人血条，显示队伍中其他玩家的头像，等级，血量，蓝量
 public class Z_FightUI_Team : MonoBehaviour

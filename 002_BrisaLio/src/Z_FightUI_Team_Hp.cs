@@ -1,5 +1,3 @@
-using manager;
-using SOD;
 using UnityEngine;
 
 // 单个血条

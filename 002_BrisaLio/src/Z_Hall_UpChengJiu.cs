@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Welrovo.GameData;
 
 /// <summary>
 /// Shows one achievement entry with its reward icon, and slides between three fixed slots at y = 5,

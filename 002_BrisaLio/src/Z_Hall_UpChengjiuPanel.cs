@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Welrovo.GameData;
 
 /// <summary>
 /// Cycles through achievements, showing the next one every 5 seconds.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using System.Text.RegularExpressions; // 对字符串的正则表达式匹配搜索
-using Welrovo.GameData; 
 
 //主界面 上部信息label
 public class Z_Hall_UpInfoLabel : MonoBehaviour {

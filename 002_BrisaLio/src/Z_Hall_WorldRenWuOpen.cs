@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Welrovo.GameData;
 
 /// <summary>
 /// Plays a world-quest banner: both halves open outward, the content shows, and after 4 seconds it

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Welrovo.GameData;
 
 /// <summary>
 /// The beginner-gift button shows whether the gift can be claimed now or at which level.

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
-using ProtocolConst;
 using System;
 using System.Collections;
 using Sfs2X.Entities;
 using UnityEngine;
-using DaldeRex_Core;
 using Sfs2X;
 using Sfs2X.Requests;
 using System.Linq;
@@ -467,12 +465,12 @@ public class PlayerDevID
                 if (onZoneChange != null)
                 {
                     this.onZoneChange(value);
-                    BattleZoneManager.serverName = DaldeRex_Core.G_GameDataCentre.getBattleZoneServer();
-                    BattleZoneManager.serverPort = DaldeRex_Core.G_GameDataCentre.getBattleZonePort();
-                    DaldeRex_Core.ChatManager.m_strServerIP = DaldeRex_Core.G_GameDataCentre.getChatServer();
-                    DaldeRex_Core.ChatManager.m_nPort = DaldeRex_Core.G_GameDataCentre.getChatZonePort();
-                    SConnectionGUI.serverName = DaldeRex_Core.G_GameDataCentre.getMainZoneServer();
-                    SConnectionGUI.serverPort = DaldeRex_Core.G_GameDataCentre.getMainZonePort();
+                    BattleZoneManager.serverName = G_GameDataCentre.getBattleZoneServer();
+                    BattleZoneManager.serverPort = G_GameDataCentre.getBattleZonePort();
+                    ChatManager.m_strServerIP = G_GameDataCentre.getChatServer();
+                    ChatManager.m_nPort = G_GameDataCentre.getChatZonePort();
+                    SConnectionGUI.serverName = G_GameDataCentre.getMainZoneServer();
+                    SConnectionGUI.serverPort = G_GameDataCentre.getMainZonePort();
                 }
 
             }

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Welrovo.GameData;
 
 /// <summary>
 /// Tracks which features are unlocked. The open-icon string holds 18 main flags followed by 40

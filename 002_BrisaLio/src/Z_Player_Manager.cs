@@ -9,6 +9,14 @@ using UnityEngine;
 
 public class Z_Player_Manager
 {
+    // playerState values named by their number (Const.PLAYER_STATE_*: 5 attack, 6 hit, 17 pick up).
+    public const int PLAYER_STATE_0_STAND = 0;
+    public const int PLAYER_STATE_1_MOVE = 1;
+    public const int PLAYER_STATE_4_MOVEINSTANT = 4;
+    public const int PLAYER_STATE_5_ATTACK = 5;
+    public const int PLAYER_STATE_6_HIT = 6;
+    public const int PLAYER_STATE_11_FALL_GROUND = 11;
+    public const int PLAYER_STATE_17_PICK = 17;
 
     //控制角色
     public RENLETEC_ActorControl actor_control;

@@ -1,6 +1,4 @@
 using System;
-using Net.MIMELIX.CSharp;
-using Net.MIMELIX.SFX.J2ME;
 using UnityEngine;
 using Sfs2X;
 using Sfs2X.Core;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Sfs2X.Entities.Data;
-using com.nucleus.pulsing_net;
 using UnityEngine;
 /// <summary>
 /// Client-side copy of the player's core profile. GetData fills it from one positional server

@@ -16,9 +16,7 @@ using Sfs2X.Entities;
 
 using Sfs2X.Entities.Data;
 
-using Sfs2X.Entities.Invitation;
 using Sfs2X.Requests;
-using Sfs2X.Bitswarm;
 
 
 

@@ -6,8 +6,6 @@ using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using Sfs2X.Core;
 using System;
-using Sfs2X.Requests.Game;
-using GameLoadingEventInfo;
 
 /// <summary>
 /// This is the per-connection protocol logic for one simulated player. It logs in, initialises UDP,

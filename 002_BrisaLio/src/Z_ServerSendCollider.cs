@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Net.MIMELIX.CSharp;
-using Net.MIMELIX.SFX.J2ME;
 using System.Collections;
 using Sfs2X;
 using Sfs2X.Core;

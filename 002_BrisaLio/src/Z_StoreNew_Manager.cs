@@ -33,7 +33,8 @@ public class Z_StoreNew_Manager : MonoBehaviour
     {
         STORE,
         YUEKA,      //月卡
-        TOUZI       //投资返现
+        TOUZI,       //投资返现
+        SHOP = STORE // the store tabs, told apart by STORE_PAGE_STATE
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 public class Z_SubTaskLogic:MonoBehaviour
 {
 	[HideInInspector]

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 public class Z_TaskCompleteManager
 {
 	public bool m_isStartComplete;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Welrovo.GameData;
 
 /// <summary>
 /// Grows a UI from 0.1 scale to full size with a sound.

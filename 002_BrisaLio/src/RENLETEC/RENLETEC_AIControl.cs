@@ -701,6 +701,6 @@ internal class listcompare : IComparer
 	{
 		// The difference is truncated toward zero, so distances less than 1 apart compare as
 		// equal. For example, 5.8 - 5.2 = 0.6 becomes 0. Both items must be RENLETEC_ActorBasic.
-		return (int)((x as RENLETEC.RENLETEC_ActorBasic).disTOTarget - (y as RENLETEC.RENLETEC_ActorBasic).disTOTarget);
+		return (int)((x as RENLETEC_ActorBasic).disTOTarget - (y as RENLETEC_ActorBasic).disTOTarget);
 	}
 }

@@ -1907,7 +1907,7 @@ a表示闪避几率，b代表0-10000随机生成的一个随机数。
 	
 	private void AddOneEquip(Z_Equip equip)
 	{
-		RENLETEC_Recounting_equip_data temp = equip.end_equip_info;
+		Z_End_Equip temp = equip.end_equip_info;
 
 		// Only positive fields are added. Zero or negative gear values never lower a stat.
 		if(temp.atk1>0)

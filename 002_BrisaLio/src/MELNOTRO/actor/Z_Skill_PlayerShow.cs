@@ -46,7 +46,7 @@ namespace MELNOTRO.actor
 
         public void ClearBullet()
         {
-            MELNOTRO.Pool.T_ResCache.getPlayerSkillResInstants().ClearSceneAllRes();
+            T_ResCache.getPlayerSkillResInstants().ClearSceneAllRes();
             if (press_controller != null && press_controller.collider_manager != null)
             {
                 press_controller.collider_manager.ClearTempStateEff();

@@ -1,0 +1,14 @@
+/// <summary>
+/// The "method" names of the 乱斗 (LuandouSFSHandler) server replies, as ServerSendList.9.cs dispatches them.
+/// </summary>
+public class LuandouSFSHandler
+{
+    public enum LUANDOU
+    {
+        getLuandou,
+        getLuandouTiaoZhanNum,
+        saveLuandou,
+        refreshLuandou,
+        removeLuandouFuchou,
+    }
+}

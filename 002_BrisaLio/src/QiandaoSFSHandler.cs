@@ -1,0 +1,12 @@
+/// <summary>
+/// The "method" names of the 签到 (QiandaoSFSHandler) server replies, as ServerSendList.9.cs dispatches them.
+/// </summary>
+public class QiandaoSFSHandler
+{
+    public enum QIANDAO
+    {
+        getQiandaoInfo,
+        saveQiandao,
+        reward,
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The "method" names of the 天机奖励 (TianjiSFSHandler) server replies, as ServerSendList.9.cs dispatches them.
+/// </summary>
+public class TianjiSFSHandler
+{
+    public enum TIANJIREWARD
+    {
+        getTimeLeft,
+    }
+}

@@ -1,0 +1,173 @@
+// Stand-in for the Unity engine (UnityEngine): Animator as a holder of its parameters and of the state it was told to
+// play (nothing is animated and no state machine runs). A state's normalizedTime grows with play time over a length
+// of 1 second.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class RuntimeAnimatorController : Object
+    {
+        public RuntimeAnimatorController() { name = ""; }
+
+        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+    }
+
+    public enum AnimatorCullingMode
+    {
+        AlwaysAnimate = 0,
+        BasedOnRenderers = 1,
+        CullUpdateTransforms = 1,
+        CullCompletely = 2
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal int m_NameHash;
+        internal float m_NormalizedTime;
+        internal float m_Length;
+        internal bool m_Loop;
+
+        public bool IsName(string name) { return Animator.StringToHash(name) == m_NameHash || Animator.StringToHash("Base Layer." + name) == m_NameHash; }
+        public bool IsTag(string tag) { return false; }
+        public int nameHash { get { return m_NameHash; } }
+        public int fullPathHash { get { return m_NameHash; } }
+        public int shortNameHash { get { return m_NameHash; } }
+        public int tagHash { get { return 0; } }
+        public float normalizedTime { get { return m_NormalizedTime; } }
+        public float length { get { return m_Length; } }
+        public bool loop { get { return m_Loop; } }
+    }
+
+    public struct AnimationInfo
+    {
+        public AnimationClip clip { get; internal set; }
+        public float weight { get; internal set; }
+    }
+
+    public struct AnimatorClipInfo
+    {
+        public AnimationClip clip { get; internal set; }
+        public float weight { get; internal set; }
+    }
+
+    public class Animator : Behaviour
+    {
+        private readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
+        private int m_StateHash;
+        private string m_StateName;
+        private float m_StateStart;
+        private float m_StateOffset;
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public float speed { get; set; } = 1f;
+        public bool applyRootMotion { get; set; }
+        public AnimatorCullingMode cullingMode { get; set; }
+        public int layerCount { get { return 1; } }
+        public bool isInitialized { get { return true; } }
+
+        /// <summary>Unity hashes names with CRC32; any stable hash does here since only this stand-in compares them.</summary>
+        public static int StringToHash(string name)
+        {
+            if (name == null) return 0;
+            uint crc = 0xFFFFFFFFu;
+            foreach (byte b in System.Text.Encoding.UTF8.GetBytes(name))
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+            }
+            return (int)~crc;
+        }
+
+        private object GetParam(int id) { object v; return m_Params.TryGetValue(id, out v) ? v : null; }
+
+        public void SetFloat(string name, float value) { m_Params[StringToHash(name)] = value; }
+        public void SetFloat(int id, float value) { m_Params[id] = value; }
+        public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
+        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
+        public float GetFloat(int id) { object v = GetParam(id); return v is float ? (float)v : 0f; }
+        public void SetInteger(string name, int value) { m_Params[StringToHash(name)] = value; }
+        public void SetInteger(int id, int value) { m_Params[id] = value; }
+        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
+        public int GetInteger(int id) { object v = GetParam(id); return v is int ? (int)v : 0; }
+        public void SetBool(string name, bool value) { m_Params[StringToHash(name)] = value; }
+        public void SetBool(int id, bool value) { m_Params[id] = value; }
+        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
+        public bool GetBool(int id) { object v = GetParam(id); return v is bool && (bool)v; }
+        public void SetTrigger(string name) { m_Params[StringToHash(name)] = true; }
+        public void SetTrigger(int id) { m_Params[id] = true; }
+        public void ResetTrigger(string name) { m_Params[StringToHash(name)] = false; }
+        public void ResetTrigger(int id) { m_Params[id] = false; }
+
+        public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
+        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            m_StateName = stateName;
+            Play(StringToHash(stateName), layer, normalizedTime);
+        }
+
+        public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
+        public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
+
+        public void Play(int stateNameHash, int layer, float normalizedTime)
+        {
+            if (stateNameHash != m_StateHash) m_StateName = null;
+            bool same = stateNameHash == m_StateHash;
+            m_StateHash = stateNameHash;
+            if (!float.IsNegativeInfinity(normalizedTime))
+            {
+                m_StateStart = Time.time;
+                m_StateOffset = normalizedTime;
+            }
+            else if (!same)
+            {
+                m_StateStart = Time.time;
+                m_StateOffset = 0f;
+            }
+        }
+
+        public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
+        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, 0f); }
+        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
+        public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash, -1, 0f); }
+        public void CrossFade(int stateNameHash, float transitionDuration, int layer) { Play(stateNameHash, layer, 0f); }
+
+        public void ForceStateNormalizedTime(float normalizedTime)
+        {
+            m_StateStart = Time.time;
+            m_StateOffset = normalizedTime;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            AnimatorStateInfo info = new AnimatorStateInfo();
+            info.m_NameHash = m_StateHash;
+            info.m_Length = 1f;
+            info.m_NormalizedTime = m_StateOffset + (Time.time - m_StateStart) * speed;
+            return info;
+        }
+
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+
+        public bool IsInTransition(int layerIndex) { return false; }
+
+        public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex)
+        {
+            if (m_StateName == null) return new AnimationInfo[0];
+            return new[] { new AnimationInfo { clip = new AnimationClip { name = m_StateName }, weight = 1f } };
+        }
+
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+        {
+            if (m_StateName == null) return new AnimatorClipInfo[0];
+            return new[] { new AnimatorClipInfo { clip = new AnimationClip { name = m_StateName }, weight = 1f } };
+        }
+
+        public float GetLayerWeight(int layerIndex) { return 1f; }
+        public void SetLayerWeight(int layerIndex, float weight) { }
+        public void Rebind() { }
+        public void Update(float deltaTime) { }
+    }
+}
