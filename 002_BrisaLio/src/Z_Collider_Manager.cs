@@ -155,6 +155,33 @@ public class Z_Collider_Manager : MonoBehaviour
     void Awake()
     {
         FindMyParts();
+        FindOwner();
+    }
+
+    /// <summary>
+    /// The owner is the fighter script on the same object: a bullet, an enemy or a player.
+    /// </summary>
+    void FindOwner()
+    {
+        Z_Bullet_MonoManager bullet = GetComponent<Z_Bullet_MonoManager>();
+        Z_Enemy_MonoManager enemy = GetComponent<Z_Enemy_MonoManager>();
+        Z_Player_Model_PressController player = GetComponent<Z_Player_Model_PressController>();
+        if (bullet != null)
+        {
+            obj = bullet;
+            obj_type = Collider_Obj_Type.Collider_Obj_Type_Bullet;
+        }
+        else if (enemy != null)
+        {
+            obj = enemy;
+            obj_type = Collider_Obj_Type.Collider_Obj_Type_Enemy;
+        }
+        else if (player != null)
+        {
+            obj = player;
+            player_PressController = player;
+            obj_type = Collider_Obj_Type.Collider_Obj_Type_Player;
+        }
     }
 
     void FindMyParts()
@@ -216,30 +243,13 @@ public class Z_Collider_Manager : MonoBehaviour
         isDead = false;
         SetEffectTeam();
 
-        Z_Bullet_MonoManager bullet = GetComponent<Z_Bullet_MonoManager>();
-        Z_Enemy_MonoManager enemy = GetComponent<Z_Enemy_MonoManager>();
-        Z_Player_Model_PressController player = GetComponent<Z_Player_Model_PressController>();
-        if (bullet != null)
+        FindOwner();
+        // In an online battle the other clients' players are driven from the network.
+        if (player_PressController != null
+            && BattleZoneManager.getInstants().isServerMode != BattleZoneManager.BATTLE_ZONE_TYPE_SINGLEPLAY
+            && !p_id.Equals(string.Empty) && !p_id.Equals(Z_Player_Manager.getInstants().getU_id()))
         {
-            obj = bullet;
-            obj_type = Collider_Obj_Type.Collider_Obj_Type_Bullet;
-        }
-        else if (enemy != null)
-        {
-            obj = enemy;
-            obj_type = Collider_Obj_Type.Collider_Obj_Type_Enemy;
-        }
-        else if (player != null)
-        {
-            obj = player;
-            player_PressController = player;
-            obj_type = Collider_Obj_Type.Collider_Obj_Type_Player;
-            // In an online battle the other clients' players are driven from the network.
-            if (BattleZoneManager.getInstants().isServerMode != BattleZoneManager.BATTLE_ZONE_TYPE_SINGLEPLAY
-                && !p_id.Equals(string.Empty) && !p_id.Equals(Z_Player_Manager.getInstants().getU_id()))
-            {
-                obj_type = Collider_Obj_Type.Collider_Obj_Type_BattleClientPlayer;
-            }
+            obj_type = Collider_Obj_Type.Collider_Obj_Type_BattleClientPlayer;
         }
 
         Z_Collider_Info.Collider_Kind body_kind = Z_Collider_Info.Collider_Kind.Collider_Kind_Body;
@@ -456,7 +466,12 @@ public class Z_Collider_Manager : MonoBehaviour
         else if (num < 0)
         {
             SetSelfOtherEffect(SELF_OTHER_EFFECT.hit);
-            SetMyColor(hit_color, 0.3f);
+            SetMyActorLabel((isCrt ? "crt;" : "cuthp;") + (int)num);
+            // A long tint (such as the 8Ti colour) is not cut short by the hit flash.
+            if (color_time <= 0.3f)
+            {
+                SetMyColor(hit_color, 0.3f);
+            }
         }
         if (my_hp <= 0 && max_hp > 0)
         {
@@ -512,7 +527,14 @@ public class Z_Collider_Manager : MonoBehaviour
             UpdateMyColor();
         }
 
-        // Death starts at zero hp and is complete once the body is on the ground.
+        // Death starts at zero hp and is complete once the body is on the ground; hp given back
+        // (reborn) ends it.
+        if (isStartDead && my_hp > 0)
+        {
+            isStartDead = false;
+            isDead = false;
+            StartToShowBodyCollider();
+        }
         if (isStartDead && !isDead && myTransform.localPosition.y <= 0)
         {
             isDead = true;
@@ -617,12 +639,29 @@ public class Z_Collider_Manager : MonoBehaviour
         }
         hurter.count_my_hitted_num++;
 
+        bool isBullet = obj_type == Collider_Obj_Type.Collider_Obj_Type_Bullet;
+        string atk_pid = isBullet && my_father_collider_manager != null ? my_father_collider_manager.p_id : p_id;
         float cut_hp = 0;
         if (damage > 0 && !bullet_no_attack_damage)
         {
             cut_hp = damage;
             int hit_dir = myTransform.localPosition.x > hurter.myTransform.localPosition.x ? 1 : 0;
             hurter.HPLogic(-damage, 1, hit_dir, special_hit_tx, false);
+
+            // The attack's move (a knock up before a push) moves the one hit the way the attacker
+            // faces, and its lying time keeps him down.
+            T_ForceMove_Manager force = hurter.my_force_manager;
+            Z_Moving move = jump_physic_moving != null ? jump_physic_moving : physic_moving;
+            if (force != null && move != null && move.data != null && !hurter.isStartDead)
+            {
+                force.setForceMove(move.data.getMoveid(), my_direction, 0,
+                    hurter.obj_type == Collider_Obj_Type.Collider_Obj_Type_Bullet, atk_pid, isBullet,
+                    myTransform.localPosition, hurter.myTransform.localPosition);
+            }
+            if (enemy_lying_time > 0)
+            {
+                hurter.my_lying_time = enemy_lying_time;
+            }
         }
         target_collider_manager = hurter;
         target_cut_hp = cut_hp;
@@ -649,7 +688,7 @@ public class Z_Collider_Manager : MonoBehaviour
         }
         if (!string.IsNullOrEmpty(enemy_hit_sound_id))
         {
-            G_MusicManager.playEffectMusic(enemy_hit_sound_id);
+            G_MusicManager.playEffectMusic(enemy_hit_sound_id, true, false, 0, 0);
         }
         if (vibration_num > 0 && G_CameraController.instance != null)
         {
@@ -659,8 +698,6 @@ public class Z_Collider_Manager : MonoBehaviour
         if (BattleZoneManager.getInstants().isServerMode != BattleZoneManager.BATTLE_ZONE_TYPE_SINGLEPLAY)
         {
             Z_ServerSendCollider ss_collider = new Z_ServerSendCollider(this, hurter, attacker_info);
-            bool isBullet = obj_type == Collider_Obj_Type.Collider_Obj_Type_Bullet;
-            string atk_pid = isBullet && my_father_collider_manager != null ? my_father_collider_manager.p_id : p_id;
             BattleZoneManager.getInstants().playerSendColliderInfo(hurter.p_id, atk_pid, attacker_info, ss_collider,
                 random_list, cut_hp, isBullet, 0, isBullet ? p_id : string.Empty);
         }

@@ -379,6 +379,12 @@ namespace UnityEngine
 
         internal static void AddCoroutine(Coroutine c) { s_Coroutines.Add(c); }
 
+        internal static void ResumeWaitersOf(Coroutine finished)
+        {
+            foreach (Coroutine c in s_Coroutines.ToArray())
+                if (!c.m_Done && ReferenceEquals(c.m_Wait, finished) && !c.m_Owner.m_Destroyed) c.Advance();
+        }
+
         private static void ResumeCoroutines(Phase phase)
         {
             foreach (Coroutine c in s_Coroutines.ToArray())

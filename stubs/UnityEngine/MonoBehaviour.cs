@@ -144,7 +144,13 @@ namespace UnityEngine
                 if (!moved)
                 {
                     m_Stack.Pop();
-                    if (m_Stack.Count == 0) { Stop(); return; }
+                    if (m_Stack.Count == 0)
+                    {
+                        Stop();
+                        // A coroutine waiting on this one (yield return StartCoroutine(...)) goes on at once.
+                        EngineLoop.ResumeWaitersOf(this);
+                        return;
+                    }
                     continue;
                 }
                 object cur = top.Current;

@@ -7,7 +7,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
@@ -108,7 +107,7 @@ namespace UnityEngine
             }
             catch (MissingMethodException)
             {
-                return (Object)FormatterServices.GetUninitializedObject(t);
+                return (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
             }
         }
 
@@ -135,7 +134,7 @@ namespace UnityEngine
 
         private static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsNotSerialized || f.IsLiteral) return false;
+            if (f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsLiteral) return false;
             if (f.IsPublic) return true;
             return f.IsDefined(typeof(SerializeField), true);
         }
@@ -189,7 +188,7 @@ namespace UnityEngine
             {
                 object copy;
                 try { copy = Activator.CreateInstance(t, true); }
-                catch (MissingMethodException) { copy = FormatterServices.GetUninitializedObject(t); }
+                catch (MissingMethodException) { copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t); }
                 for (Type ct = t; ct != null && ct != typeof(object); ct = ct.BaseType)
                 {
                     foreach (FieldInfo f in ct.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
