@@ -40,6 +40,16 @@ using Sfs2X.Entities.Data;
         private String theend;//结束时间
         private String describe3;
 
+        /// <summary>
+        /// A reward stage's progress value as ActivityInGame keeps it (getGoal1 to getGoal10): 1 the
+        /// reward can be claimed, 2 it was claimed (G_ActivityPanelManager.getResponse sets 2).
+        /// </summary>
+        public enum GetState
+        {
+            CanGet = 1,
+            HaveGet = 2,
+        }
+
         public string getGoal7()
         {
             return goal7;

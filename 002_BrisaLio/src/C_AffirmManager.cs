@@ -177,7 +177,7 @@ public class C_AffirmManager : MonoBehaviour {
 		affirm.show (showlabel ,okbtn ,cancelbtn ,oklabel ,cancellabel,isconst) ;
 	}
 
-	public static void ShowAffirm(string showlabel , Action okbtn )
+	public static void ShowAffirm(string showlabel , Action okbtn = null )
 	{
 		Transform uiPanelRoot = getPanelRoot ();
 		if (uiPanelRoot == null) {

@@ -389,6 +389,6 @@ public class C_BuyItemPack : MonoBehaviour
     {
 
 
-        Z_Tip_Manager.getInstants().StartTipPopItemInfo(ItemSource.BUY_SHOP, m_goods_id.ToString(), null, null);
+        Z_Tip_Manager.getInstants().StartTipPopItemInfo(ItemSource.BUY_SHOP, m_goods_id.ToString(), (itemObject)null, null);
     }
 }

@@ -45,7 +45,7 @@ public class C_ChongzhiQueRen : MonoBehaviour
    
     
 
-    public void show(string showlabel, System.Action okaction, System.Action hideaction)
+    public void show(string showlabel, System.Action okaction, System.Action hideaction = null)
     {
         m_okaction = okaction;
         m_cancelaction = hideaction;

@@ -94,6 +94,6 @@ public class C_ChuangJianPanelManager : MonoBehaviour {
 
 	//点击图标
 	public void icoclick(){
-		Z_Tip_Manager.getInstants().StartTipPopItemInfo(0,""+m_jiuzhouding,null,null);
+		Z_Tip_Manager.getInstants().StartTipPopItemInfo(0,""+m_jiuzhouding,(itemObject)null,null);
 	}
 }

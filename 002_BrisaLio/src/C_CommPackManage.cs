@@ -305,7 +305,7 @@ public class C_CommPackManage : MonoBehaviour
                 {
                     Z_Player_Manager.getInstants().getPlayer_GuideInfo().UpdateGuideHideEvent("11", "cailiaoinfo");
                 }
-                Z_Tip_Manager.getInstants().StartTipPopItemInfo(0,m_packdata.m_itemobj.basicID.ToString(), null, null);
+                Z_Tip_Manager.getInstants().StartTipPopItemInfo(0,m_packdata.m_itemobj.basicID.ToString(), (itemObject)null, null);
             }
         }
 

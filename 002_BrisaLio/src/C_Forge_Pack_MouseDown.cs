@@ -28,7 +28,7 @@ public class C_Forge_Pack_MouseDown : MonoBehaviour
         m_dragpanelcontent = this.GetComponent("UIDragPanelContents") as UIDragPanelContents;
     }
 
-    public void Init(C_PackData packdata,Action mousedown,Action mouseup,Action mouseclick,Action dropother)
+    public void Init(C_PackData packdata,Action mousedown,Action mouseup,Action mouseclick,Action dropother = null)
     {
         m_packdata = packdata;
         m_mousedown = mousedown;

@@ -202,7 +202,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 		if (flag)
 		{
 			int itemId = 210030;
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId.ToString(), null, null);
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId.ToString(), (itemObject)null, null);
 		}
 		else
 		{
@@ -210,7 +210,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 			if (flag2)
 			{
 				int itemId2 = 210031;
-				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId2.ToString(), null, null);
+				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId2.ToString(), (itemObject)null, null);
 			}
 		}
 	}

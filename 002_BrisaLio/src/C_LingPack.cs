@@ -162,7 +162,7 @@ public class C_LingPack : MonoBehaviour
         }
         else
         {
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_basid.ToString(), null, null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_basid.ToString(), (itemObject)null, null);
         }
     }
 }

@@ -86,7 +86,7 @@ public class C_MailPackDrop : MonoBehaviour {
 		}
 		else
 		{
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_packdata.m_itemobj.basicID.ToString(), null, null);
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_packdata.m_itemobj.basicID.ToString(), (itemObject)null, null);
 		}
 	}
 	void OnDrop(GameObject drag){

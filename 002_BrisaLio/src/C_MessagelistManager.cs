@@ -199,7 +199,7 @@ public class C_MessagelistManager : MonoBehaviour
 					}
 					else
 					{
-						Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, C_MessagelistManager.g_reciveitem.basicID.ToString(), null, null);
+						Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, C_MessagelistManager.g_reciveitem.basicID.ToString(), (itemObject)null, null);
 					}
 				}
 			}
@@ -252,7 +252,7 @@ public class C_MessagelistManager : MonoBehaviour
 							}
 							else
 							{
-								Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, this.m_itemlist[i].basicID.ToString(), null, null);
+								Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, this.m_itemlist[i].basicID.ToString(), (itemObject)null, null);
 							}
 							return;
 						}
@@ -272,14 +272,14 @@ public class C_MessagelistManager : MonoBehaviour
 				}
 				else
 				{
-					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemObjectByPropID.basicID.ToString(), null, null);
+					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemObjectByPropID.basicID.ToString(), (itemObject)null, null);
 				}
 			}
 			else
 			{
 				// A numeric click id is used directly as a basic item id, and no instance data is
 				// shown.
-				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, C_MessagelistManager.g_clickid, null, null);
+				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, C_MessagelistManager.g_clickid, (itemObject)null, null);
 			}
 		}
 	}

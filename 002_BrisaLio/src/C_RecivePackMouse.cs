@@ -53,7 +53,7 @@ public class C_RecivePackMouse : MonoBehaviour {
 				{
 					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_packdata.m_itemobj.basicID.ToString(), m_packdata.m_itemobj, null);
 				}else{
-					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_packdata.m_itemobj.basicID.ToString(), null, null);
+					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_packdata.m_itemobj.basicID.ToString(), (itemObject)null, null);
 				}
 			}
         }

@@ -68,7 +68,7 @@ public class C_SouZhaiQueRen : MonoBehaviour {
 	/// <summary>
 	/// 摘灵魂
 	/// </summary>
-	public static void ShowZhaiHun(itemObject souobj,System.Action okbtn,System.Action cancelbtn){
+	public static void ShowZhaiHun(itemObject souobj,System.Action okbtn,System.Action cancelbtn = null){
 		Transform mTransform = null;
 
 		GameObject mclone = Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/Soul/SouZhai")) as GameObject;

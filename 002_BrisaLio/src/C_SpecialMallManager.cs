@@ -106,7 +106,7 @@ public class C_SpecialMallManager : MonoBehaviour {
         }
 	}
 
-    public void show(int type, Action clostaction)
+    public void show(int type, Action clostaction = null)
     {
         G_MusicManager.playEffectMusic("sys33", true, false, 0, 0);
         if (G_LevelManager.instance != null && Z_Hall_MonoManager.Instance != null)

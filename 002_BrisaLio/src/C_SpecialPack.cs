@@ -140,7 +140,7 @@ public class C_SpecialPack : MonoBehaviour {
         }
         else
         {
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_marketdata.getItem_ID().ToString(), null,null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_marketdata.getItem_ID().ToString(), (itemObject)null,null);
         }
     }
 

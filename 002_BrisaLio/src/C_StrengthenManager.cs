@@ -108,7 +108,7 @@ public class C_StrengthenManager : MonoBehaviour
 	{
 		Z_Equip_data Eequip_data = m_equipitem.Data as Z_Equip_data;
 		int ID = Eequip_data.getStep ();
-		Z_Tip_Manager.getInstants ().StartTipPopItemInfo (0,ID.ToString(),null,null);
+		Z_Tip_Manager.getInstants ().StartTipPopItemInfo (0,ID.ToString(),(itemObject)null,null);
 	}
 
 	public void selectitme()

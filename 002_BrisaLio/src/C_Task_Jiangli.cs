@@ -211,7 +211,7 @@ public class C_Task_Jiangli:MonoBehaviour
         }
         else
         {
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo (0,m_basid.ToString(),null,null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo (0,m_basid.ToString(),(itemObject)null,null);
         }
 
     }

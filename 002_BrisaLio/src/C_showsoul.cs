@@ -181,6 +181,6 @@ public class C_showsoul : MonoBehaviour {
     {
         // Empty and locked sockets clear m_data, so clicking them opens no tip.
         if( m_data != null )
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_data.basicID.ToString(), null, null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_data.basicID.ToString(), (itemObject)null, null);
     }
 }

@@ -236,7 +236,7 @@ public class C_xingyunpanel : MonoBehaviour
 	{
 		if (m_iszhufu)
 		{
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, 299101.ToString(), null, null);
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, 299101.ToString(), (itemObject)null, null);
 		}
 		else if (!quxiaoselect(0) && m_nums[0] != 0)
 		{
@@ -249,7 +249,7 @@ public class C_xingyunpanel : MonoBehaviour
 	{
 		if (m_iszhufu)
 		{
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, 299102.ToString(), null, null);
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, 299102.ToString(), (itemObject)null, null);
 		}
 		else if (!quxiaoselect(1) && m_nums[1] != 0)
 		{
@@ -262,7 +262,7 @@ public class C_xingyunpanel : MonoBehaviour
 	{
 		if (m_iszhufu)
 		{
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, 299103.ToString(), null, null);
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, 299103.ToString(), (itemObject)null, null);
 		}
 		else if (!quxiaoselect(2) && m_nums[2] != 0)
 		{
@@ -275,7 +275,7 @@ public class C_xingyunpanel : MonoBehaviour
 	{
 		if (m_iszhufu)
 		{
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, 299104.ToString(), null, null);
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, 299104.ToString(), (itemObject)null, null);
 		}
 		else if (!quxiaoselect(3) && m_nums[3] != 0)
 		{

@@ -570,7 +570,7 @@ public class ChatManager : MonoBehaviour {
     /// Every overload ends here. The method string picks which extra fields go with the request.
     /// Everything goes out under banonchatrequest with RequestType "PlayerArenaSystem".
     /// </summary>
-    public void playerAreanSystem(string method , string par1,int layerCount,int index,string opponentID,string winner,string[] inviteList)
+    public void playerAreanSystem(string method , string par1,int layerCount,int index,string opponentID,string winner,string[] inviteList = null)
 	{
 		// The layerCount argument is overwritten, so 8 is always sent whatever the caller passes.
 		layerCount = 8;

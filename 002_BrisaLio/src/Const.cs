@@ -1851,8 +1851,8 @@ public class Const
 
     #region SetGameActorControl
     // 是否可以控制角色
-    public static void setGameActorControl(bool game_actor_control) {
-        GameActorControl = game_actor_control;
+    public static void setGameActorControl(bool value) {
+        GameActorControl = value;
         if (GameActorControl) {
             G_GameDataCentre.showUI();
         }
@@ -1867,7 +1867,7 @@ public class Const
     /// Both fields are written together so that a reader who sees UpdateHallUpInfo set also finds
     /// the matching type.
     /// </summary>
-    public static void setUpdateHallUpInfo(bool mUpdateHallUpInfo, int updata_type) {
+    public static void setUpdateHallUpInfo(bool mUpdateHallUpInfo, int updata_type = 0) {
         UpdateHallUpInfo = mUpdateHallUpInfo;
         UpdateHallUpInfoType = updata_type;
     }

@@ -103,7 +103,7 @@ public class FolderZipper
     /// </summary>
     /// <param name="zipPathAndFile"></param>
     /// <param name="outputFolder"></param>
-    public static void UnZipFiles(string zipPathAndFile, string outputFolder,string password,bool deleteZipFile)
+    public static void UnZipFiles(string zipPathAndFile, string outputFolder,string password,bool deleteZipFile = false)
     {
         FileStream fs = File.OpenRead(zipPathAndFile);
         ZipInputStream s = new ZipInputStream(fs);

@@ -183,7 +183,7 @@ public class GL_HuSongUI_Dialog : MonoBehaviour
         }
         else
         {
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo(99, goods_basicID.ToString(), null, null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo(99, goods_basicID.ToString(), (itemObject)null, null);
         }
     }
 

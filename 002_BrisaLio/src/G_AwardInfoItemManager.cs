@@ -97,7 +97,7 @@ public class G_AwardInfoItemManager : MonoBehaviour
     {
         if (itemData != null)
         {
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemData.getID() + string.Empty, null, null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemData.getID() + string.Empty, (itemObject)null, null);
         }
         else if (equipData != null)
         {

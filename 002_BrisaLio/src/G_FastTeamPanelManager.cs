@@ -108,7 +108,7 @@ public class G_FastTeamPanelManager : MonoBehaviour
 		}
 		for (int i = playercount; i < 4; i ++)
 		{
-			playerInfoPanel[i].refreshShowInfo(false, null);
+			playerInfoPanel[i].refreshShowInfo(false, (C_Player_showInfo)null);
 		}
 
 		// A full team hides both the countdown and the start button.

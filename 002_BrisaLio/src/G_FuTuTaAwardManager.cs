@@ -128,7 +128,7 @@ public class G_FuTuTaAwardManager : MonoBehaviour {
             {
                 case 1:
                 case 2:
-                    Z_Tip_Manager.getInstants().StartTipPopItemInfo (0,iob.basicID.ToString (),null, null);//显示道具
+                    Z_Tip_Manager.getInstants().StartTipPopItemInfo (0,iob.basicID.ToString (),(itemObject)null, null);//显示道具
                 break;
             
                 case 3:

@@ -121,6 +121,11 @@ public class G_ItemAwardManager : MonoBehaviour {
 		}
 	}
 
+	public void refresh(string goodsID, int num, bool isSmall, int awardState, bool autoSize)
+	{
+		refresh(goodsID, num, isSmall, awardState, autoSize, false, 0, 0, ItemType.normal, null);
+	}
+
 	/// <summary>
 	/// Every field is reset here so a reused cell never keeps data from its previous reward.
 	/// goodsID must parse as an int for the equip, item and soul types.

@@ -135,7 +135,7 @@ public class G_MusicManager
 
 
     //0.播放音效
-    public static int playEffectMusic(string musicName, bool isSelf, bool isLoop = false, int actorType = 0, int soundType = 0)
+    public static int playEffectMusic(string musicName, bool isSelf = true, bool isLoop = false, int actorType = 0, int soundType = 0)
     {
         if (isCanPlayEffect)
         {

@@ -235,7 +235,7 @@ public class G_Number : MonoBehaviour
     /// Counts up from the value on screen, or from the end of a running count, to newNum;
     /// changeFinish runs once the last frame is drawn or skipped.
     /// </summary>
-    public void numAddTo(int newNum, System.Action changeFinish)
+    public void numAddTo(int newNum, System.Action changeFinish = null)
     {
         showMusicEffect = true;
         changeNumFinish = changeFinish;

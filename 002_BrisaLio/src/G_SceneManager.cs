@@ -21,7 +21,7 @@ public class G_SceneManager
 		}
 	}
                           
-	public static void loadLevel(int loadLevelID,int loadDistrictID,int enterPortalID)
+	public static void loadLevel(int loadLevelID,int loadDistrictID,int enterPortalID = 0)
 	{
 		
 		// Loading the same level and district again counts as a reload, so changeScene tears the

@@ -506,7 +506,7 @@ public class G_SettleAccountsManager : MonoBehaviour
     /// 2、物品已被它人领取，提示：XXX手速够快
     /// </summary>
     /// <param name="result"></param>
-    public void acceptLuckyDrawFail(int result, string uID)
+    public void acceptLuckyDrawFail(int result, string uID = null)
     {
         if (result == -2)
         {

@@ -102,7 +102,7 @@ public class Player_Activiybouns_Manager {
 	/// <param name="type">Type.</param>
 	/// <param name="changeType">Change type.</param>
 	/// <param name="value">Value.</param>
-	public void recivedEvent(int type,int changeType,int value)
+	public void recivedEvent(int type,int changeType = 0,int value = 1)
 	{
 		for(int i=0;i<ActivitytaskList.Count;i++)
 		{

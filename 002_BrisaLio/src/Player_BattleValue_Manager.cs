@@ -763,7 +763,7 @@ public class Player_BattleValue_Manager
      * 计算属性
      * @param actor
      */
-    public void CalculateBattleValue(Z_Player_Manager player_manager, int type, itemObject temp_equip_item = null)
+    public void CalculateBattleValue(Z_Player_Manager player_manager, int type = 0, itemObject temp_equip_item = null)
     {
         // Every recalculation starts from a fresh set-bonus holder and clears the PK opponent, so
         // CalculatePKInfo searches for the opponent again on each call.

@@ -119,7 +119,7 @@ public class RENLETEC_ActorBasic {
 		player_manager=player;
 	}
 
-	public void initInfo(RENLETEC_ColliderBox collider)
+	public void initInfo(RENLETEC_ColliderBox collider = null)
 	{
 		// Must run after p_id is set; an actor whose p_id matches the local user id is treated as
 		// the local player.

@@ -1723,7 +1723,7 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
     /// Returns 1 when the actor died on the ground and a death state or move was started, and 0
     /// otherwise. An actor that is already dead is left unchanged and returns 0.
     /// </summary>
-    public int SetActorDead(int add_hp_type, RENLETEC_ActorBasic attack_actor_con = null)
+    public int SetActorDead(int add_hp_type = -1, RENLETEC_ActorBasic attack_actor_con = null)
     {
         int autoRebornResult = 0;
         if (!this.isDead())

@@ -211,7 +211,7 @@ public class RENLETEC_BuffManager
     /// <summary>
     /// ActorType 2 never takes buffs. A new buff is dropped if its state data cannot be found.
     /// </summary>
-    public void recivebuf(RENLETEC_ActorBasic attacker, int m_id, int m_lv, float attacker_damage, bool isStone)
+    public void recivebuf(RENLETEC_ActorBasic attacker, int m_id, int m_lv, float attacker_damage = 0f, bool isStone = false)
     {
         if (this.actor_basic.ActorType != 2)
         {

@@ -870,4 +870,17 @@ public class RENLETEC_ForceMove_Manager
         }
     }
     #endregion
+
+    /// <summary>
+    /// Keeps a forced move inside the level borders (RENLETEC_AICondCheckFactory.setInZone) but
+    /// leaves its height alone; true when the position had to be pulled back.
+    /// </summary>
+    bool setInZone(ref Vector3 pos)
+    {
+        Vector3 inZone = RENLETEC.AIFun.RENLETEC_AICondCheckFactory.setInZone(pos);
+        inZone.y = pos.y;
+        bool isHit = inZone.x != pos.x || inZone.z != pos.z;
+        pos = inZone;
+        return isHit;
+    }
 }

@@ -548,7 +548,7 @@ public class RENLETEC_WorldManager
         prefab_go.transform.localPosition = Vector3.zero;
         return prefab_go;
     }
-    public GameObject createGameobject(String pID, GameObject prefab, Monster_Info_Data monsterInfoData, Vector3 pos)
+    public GameObject createGameobject(String pID, GameObject prefab, Monster_Info_Data monsterInfoData = null, Vector3 pos = default(Vector3))
     {
         GameObject go = null;
 

@@ -274,7 +274,7 @@ public class SL_AttributeInfoManager : MonoBehaviour
         DuiBiBackBtn();
     }
     //设置主辅属性大大小小字
-    public void SetMainAttributeInfoUI(ArrayList xishulist)
+    public void SetMainAttributeInfoUI(List<float> xishulist)
     {
         m_labelLiDaoFont.color = new Color(1f, 0.79f, 0.23f);
         m_labelLiDaoDesFont.color = new Color(1f, 0.79f, 0.23f);
@@ -332,7 +332,7 @@ public class SL_AttributeInfoManager : MonoBehaviour
     {
         return f2.CompareTo(f1);
     }
-    public int GetShuXingTypeByValue(ArrayList xishulist,float  f)
+    public int GetShuXingTypeByValue(List<float> xishulist,float  f)
     {
         for (int i = 0; i < 4; i++)
         {

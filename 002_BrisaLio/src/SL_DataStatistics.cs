@@ -89,7 +89,7 @@ public class SL_DataStatistics {
 		
 	}
 
-	public static void enterPage(string Systemname,string modeName){
+	public static void enterPage(string Systemname,string modeName = ""){
 		// isNew is true once the player has charged any amount.
 		bool isNew = Z_Player_Manager.getInstants().getPlayeInfo().getTotalChargeRMB()>0;
 		Dictionary<string, string> properties = new Dictionary<string, string>();

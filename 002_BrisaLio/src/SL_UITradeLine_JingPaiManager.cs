@@ -225,7 +225,7 @@ public class SL_UITradeLine_JingPaiManager : MonoBehaviour
 			{
 				// When no item object is cached, the tip falls back to the static item data for
 				// the ID.
-				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, id, null, null);
+				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, id, (itemObject)null, null);
 			}
 		}
 	}

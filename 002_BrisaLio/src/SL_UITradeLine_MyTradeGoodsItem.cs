@@ -365,7 +365,7 @@ public class SL_UITradeLine_MyTradeGoodsItem : MonoBehaviour
 				{
 					// For sale listings without a cached item object, the tip is built from the
 					// static item data.
-					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_cSaleTradeInfo.getItemID().ToString(), null, null);
+					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_cSaleTradeInfo.getItemID().ToString(), (itemObject)null, null);
 				}
 			}
 		}
@@ -423,7 +423,7 @@ public class SL_UITradeLine_MyTradeGoodsItem : MonoBehaviour
 				{
 					// Falls back to static item data when neither lookup finds a cached item
 					// object.
-					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_cBuyTradeInfo.getItemID().ToString(), null, null);
+					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_cBuyTradeInfo.getItemID().ToString(), (itemObject)null, null);
 				}
 			}
 			//物品
@@ -438,7 +438,7 @@ public class SL_UITradeLine_MyTradeGoodsItem : MonoBehaviour
 				}
 				else
 				{
-					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_cBuyTradeInfo.getItemID().ToString(), null, null);
+					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_cBuyTradeInfo.getItemID().ToString(), (itemObject)null, null);
 				}
 			}
 		}

@@ -218,7 +218,7 @@ public class S_Pack : MonoBehaviour
             }
             else
             {
-                Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_packdata.m_itemobj.basicID.ToString(), null, null);
+                Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, m_packdata.m_itemobj.basicID.ToString(), (itemObject)null, null);
             }
         }
     }

@@ -514,9 +514,9 @@ public partial class ServerSendList
             }
             else if (numType == 10)
             {
-                string choujiangInfo = dt.GetUtfString("choujiangInfo");
+                string choujiangInfo10 = dt.GetUtfString("choujiangInfo");
 
-                Z_Player_Manager.getInstants().getPlayeInfo().setFirstTianjichoujiang(choujiangInfo);
+                Z_Player_Manager.getInstants().getPlayeInfo().setFirstTianjichoujiang(choujiangInfo10);
 
                 List<string> rewardType = new List<string>();
                 List<int> rewardNum = new List<int>();

@@ -56,7 +56,7 @@ public static class UI_Control_Tools
     /// <param name="currencyID">货币ID</param>
     /// <param name="currencyNum">需要的数量</param>
     /// <returns>是否充足</returns>
-    public static bool IsCurrencyEnough(int currencyID, int currencyNum,bool isTip)
+    public static bool IsCurrencyEnough(int currencyID, int currencyNum,bool isTip = true)
     {
         bool isEnough = false;
         int numNow = 0;

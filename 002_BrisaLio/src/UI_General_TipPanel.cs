@@ -65,7 +65,7 @@ public class UI_General_TipPanel : MonoBehaviour {
 		UpdatePanelStyle();
 	}
 	
-	public void UpdateTip(System.Action okbtn,System.Action cancelbtn,string info,itemObject[] items,Z_State_data_info[] buffitems)
+	public void UpdateTip(System.Action okbtn,System.Action cancelbtn,string info,itemObject[] items = null,Z_State_data_info[] buffitems = null)
 	{
 		panelStype = Enum_PanelStype.TwoButton;
 		m_okbtn = okbtn;
@@ -75,7 +75,7 @@ public class UI_General_TipPanel : MonoBehaviour {
 		UpdateItems(items,buffitems);
 	}
 	
-	public void UpdateTip(System.Action okbtn,string info,itemObject[] items,Z_State_data_info[] buffitems)
+	public void UpdateTip(System.Action okbtn,string info,itemObject[] items = null,Z_State_data_info[] buffitems = null)
 	{
 		panelStype = Enum_PanelStype.OneButton;
 		m_okbtn = okbtn;

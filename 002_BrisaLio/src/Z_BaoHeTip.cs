@@ -313,7 +313,7 @@ public class Z_BaoHeTip : MonoBehaviour {
 		}
 	}
 	
-	public static void ShowBaoHeTip(string baohe_name,ArrayList io_list,ISFSObject itemNum,int gold_num,int bond_num,int diamond,int exp_num,int jineng_num=0,int buff_id = 0,bool isOnlyLabel= true){
+	public static void ShowBaoHeTip(string baohe_name,ArrayList io_list,ISFSObject itemNum,int gold_num=0,int bond_num=0,int diamond=0,int exp_num=0,int jineng_num=0,int buff_id = 0,bool isOnlyLabel= true){
 		// With no items, rewards are shown as a one-line tip and no popup is made; bond, skill
 		// points and buff are left out of that text.
 		if(io_list.Count == 0 && isOnlyLabel){

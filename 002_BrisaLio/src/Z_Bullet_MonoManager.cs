@@ -87,7 +87,7 @@ public class Z_Bullet_MonoManager : MonoBehaviour
     /// A data id of 0 marks a trail bullet. It only gets position and facing, with no collider
     /// registration, manager or logic.
     /// </summary>
-    public void Init(Z_Collider_Manager m_father_collider_manager, int direction, Z_Skill_bullet_data_Info m_data, Vector3 start_pos, Vector3 m_offset_pos, Vector3 start_size, int m_team, float attacke_damage, float attacker_nu, float attacker_wsdef, float attacker_truedamage, float attacker_defdamage, float attacker_crt, float attacker_crt1, float attacker_hit, float attacker_lv, Z_Skill_Manager skillmanager, int current_skill_lv, bool m_isSkillScene = false)
+    public void Init(Z_Collider_Manager m_father_collider_manager, int direction, Z_Skill_bullet_data_Info m_data, Vector3 start_pos, Vector3 m_offset_pos, Vector3 start_size, int m_team, float attacke_damage, float attacker_nu, float attacker_wsdef, float attacker_truedamage, float attacker_defdamage, float attacker_crt, float attacker_crt1, float attacker_hit, float attacker_lv, Z_Skill_Manager skillmanager, int current_skill_lv = 1, bool m_isSkillScene = false)
     {
         myTransform = transform;
         father_collider_manager = m_father_collider_manager;

@@ -48,7 +48,7 @@ public class Z_CangBao_Game_Item : MonoBehaviour
 		// Locked items show no info popup.
 		if( isOpen )
 		{
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo( 0, item_data.getID().ToString(), null, null );
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo( 0, item_data.getID().ToString(), (itemObject)null, null );
 		}
 	}
 }

@@ -1081,7 +1081,7 @@ public class Z_PlayerInfoCount
 		}
 	}
 	
-    public InfoCount GetInfoCount(int type, int subtype, ArrayList temp_info_list)
+    public InfoCount GetInfoCount(int type, int subtype, ArrayList temp_info_list = null)
     {
         // A null list means the player's own counter list is searched.
         if (temp_info_list == null)

@@ -362,11 +362,11 @@ public class Z_ChengJiu_BigInfo : MonoBehaviour {
         }
         else if (item_type == 2)
         {
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, item_basic_id.ToString(), null, null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, item_basic_id.ToString(), (itemObject)null, null);
         }
         else if (item_type == 3)
         {
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, item_basic_id.ToString(), null, null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, item_basic_id.ToString(), (itemObject)null, null);
         }
         else if (item_type == 1)
         {

@@ -748,5 +748,45 @@ public partial class Z_Clothes : MonoBehaviour
 		part_mesh_name = part_mesh_name + profession_hair_type.ToString ("d2") + "_01" + "_08";
 		ChangeClothes (string.Empty, part_mesh_name);
 	}
+
+	/// <summary>
+	/// A worn fashion set (a shown mesh whose set number is 1000 or more) brings its own head, so
+	/// this profession's hair meshes (part 08, see ChangePlayerHair) are hidden; otherwise the
+	/// hair stays.
+	/// </summary>
+	public void HideHair(int profession)
+	{
+		// 头发处理
+		string hair_prefix = string.Empty;
+		if (profession == 1) {
+			hair_prefix = "CK_";
+		} else if (profession == 2) {
+			hair_prefix = "XSS_";
+		} else if (profession == 4) {
+			hair_prefix = "MX_";
+		}
+		if (MainBone == null || string.IsNullOrEmpty (hair_prefix)) {
+			return;
+		}
+		bool has_fashion = false;
+		for (int i = 0; i < MainBone.childCount; i++) {
+			Transform mesh = MainBone.GetChild (i);
+			string[] tmps = mesh.name.Split ('_');
+			int tmp_num = 0;
+			if (mesh.gameObject.activeSelf && tmps.Length == 3 && int.TryParse (tmps [1], out tmp_num) && tmp_num >= 1000) {
+				has_fashion = true;
+			}
+		}
+		if (!has_fashion) {
+			return;
+		}
+		for (int i = 0; i < MainBone.childCount; i++) {
+			Transform mesh = MainBone.GetChild (i);
+			string[] tmps = mesh.name.Split ('_');
+			if (mesh.name.StartsWith (hair_prefix) && tmps.Length == 3 && tmps [2].Equals ("08")) {
+				mesh.gameObject.SetActive (false);
+			}
+		}
+	}
 	#endregion
 }

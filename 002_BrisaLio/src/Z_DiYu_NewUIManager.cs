@@ -643,7 +643,7 @@ public class Z_DiYu_NewUIManager : MonoBehaviour
 					Z_StoreNew_Manager.SetPageState(Z_StoreNew_Manager.STORE_PAGE_STATE.STORE_PAGE_STATE_DAOJU);
 					Z_Hall_MonoManager.Instance.ShangCheng();
 				}
-				string goodsName = Z_Tools.GetGoodsNameByID(resetItemId, isquality: true);
+				string goodsName = Z_Tools.GetGoodsNameByID(resetItemId, isHaveColor: true);
 				Z_Tip_Manager.getInstants().StartTipLabel(goodsName + Z_Tools.ui_chars_get("cailiaobuzu"), 0f, isencrypt: false);
 			}
 		}

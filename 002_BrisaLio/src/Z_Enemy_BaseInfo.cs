@@ -14,8 +14,8 @@ public class Z_Enemy_BaseInfo
 	
 	
 	//只是为了合并历史代码，行为细化指标
-	public ArrayList xishu_a = new ArrayList();
-	public ArrayList xishu_b = new ArrayList();
+	public System.Collections.Generic.List<float> xishu_a = new System.Collections.Generic.List<float>();
+	public System.Collections.Generic.List<float> xishu_b = new System.Collections.Generic.List<float>();
 	#endregion
 
 	public Z_Enemy_BaseInfo ()

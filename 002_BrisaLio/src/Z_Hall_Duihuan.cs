@@ -36,6 +36,6 @@ public class Z_Hall_Duihuan : MonoBehaviour {
     }
     private void IconBtn()
     {
-        Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, basic_id.ToString(), null, null);
+        Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, basic_id.ToString(), (itemObject)null, null);
     }
 }

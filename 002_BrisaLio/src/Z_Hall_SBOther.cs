@@ -43,7 +43,7 @@ public class Z_Hall_SBOther : MonoBehaviour {
     /// other_index 2 is mail, 3 friend requests, 4 exchange. If the matching count is 0, or the
     /// index is anything else, the info text stays empty.
     /// </summary>
-    public void Init(Z_Hall_UpInfoLabel m_upinfo_label, FriendApplyMessage friend_apply_message, int m_other_index,int s_duihuan_id)
+    public void Init(Z_Hall_UpInfoLabel m_upinfo_label, FriendApplyMessage friend_apply_message, int m_other_index,int s_duihuan_id = 0)
     {
         myTransform = transform;
         myTransform.localPosition = in_v3;

@@ -167,11 +167,11 @@ public class Z_Hall_UpChengJiu : MonoBehaviour
 		}
 		if(item_type == 2)
 		{
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0,item_basic_id.ToString(),null);
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0,item_basic_id.ToString(),(itemObject)null);
 		}
 		else if(item_type == 3)
 		{
-			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0,item_basic_id.ToString(),null);
+			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0,item_basic_id.ToString(),(itemObject)null);
 		}
 		else if(item_type == 1)
 		{

@@ -21,7 +21,7 @@ public class Z_HongFlash : MonoBehaviour {
 	
 	}
 
-	public static void StartFlash(float f_time ){
+	public static void StartFlash(float f_time = 1f ){
 		Z_HongFlash.flash_time = f_time;
 	}
 	

@@ -513,6 +513,11 @@ public class PlayerDevID
     {
         return channelID == "apple_ios" || channelID == "hr_android" ||channelID== "hrpc_android";
     }
+    // The same own-channel test under the name Z_ZhuXiao calls.
+    internal bool IsHanruiChannel()
+    {
+        return IsNorrenorChannel();
+    }
 }
 public class MessagePack
 {

@@ -331,7 +331,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 	}
 
 	//玩家State状态修改
-	public void ChangePlayerState(int state, int flag, string actionName, int server_send_normal_index = -1)
+	public void ChangePlayerState(int state, int flag = 0, string actionName = "", int server_send_normal_index = -1)
 	{
 		//不重复播动画
 		if(player_manager.playerState == state && flag == player_manager.playerState_Flag) return;

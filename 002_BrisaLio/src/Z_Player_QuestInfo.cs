@@ -550,7 +550,7 @@ public class Z_Player_QuestInfo
 
 
     //触发世界事件
-    public bool updataWorldEvent(int condType, int changeType, int valued, int fujian = 0)
+    public bool updataWorldEvent(int condType, int changeType, int valued = 1, int fujian = 0)
     {
         bool ret = false;
         if (condType >= 1 && condType <= 20)

@@ -36,7 +36,7 @@ public class Z_Player_ShowEff : MonoBehaviour {
     /// Live-player form: the pulse count is read from the player manager every frame in Update, so
     /// it starts at zero here and is filled on the first refresh.
     /// </summary>
-    public void Init(Z_Player_Manager m_player_manager, Z_Collider_Manager m_collider_manager, bool m_isInUI) {
+    public void Init(Z_Player_Manager m_player_manager, Z_Collider_Manager m_collider_manager, bool m_isInUI = false) {
 
         if (myTransform == null) {
             myTransform = transform;

@@ -81,8 +81,8 @@ public class Z_Player_basicInfo
 	
 	private int offline_time;
 
-	public System.Collections.ArrayList xishu_a = new ArrayList();
-	public System.Collections.ArrayList xishu_b = new ArrayList();
+	public System.Collections.Generic.List<float> xishu_a = new System.Collections.Generic.List<float>();
+	public System.Collections.Generic.List<float> xishu_b = new System.Collections.Generic.List<float>();
 
 	private int totalScore;
 
@@ -2294,8 +2294,8 @@ public class Z_Player_basicInfo
 					continue;
 				}
 				
-				Z_Equip equip = (Z_Equip)iot.Item;
-				equip.init(iot.nStar,iot.nEnchantRate,null);
+				Z_Equip z_equip = (Z_Equip)iot.Item;
+				z_equip.init(iot.nStar,iot.nEnchantRate,null);
 				io_list.Add(iot);
 			}
 		}

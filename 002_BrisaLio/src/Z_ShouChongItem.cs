@@ -160,10 +160,10 @@ public class Z_ShouChongItem : MonoBehaviour {
 			// including the 8 and 10 set for basic ids 0 and 1, does nothing.
 			if(item_type!=0){
 				if(item_type==2){
-					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, item_basic_id.ToString(), null,null);
+					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, item_basic_id.ToString(), (itemObject)null,null);
 				}
 				else if(item_type==3){
-					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, item_basic_id.ToString(), null,null);
+					Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, item_basic_id.ToString(), (itemObject)null,null);
 				}
 				else if(item_type==1){
 				   	Z_Tip_Manager.getInstants().StartTipPopEquipInfo(0, item_basic_id.ToString(), null,false,true);

@@ -150,7 +150,7 @@ public class Z_TanBao_Jiangli : MonoBehaviour
             }
             else
             {
-                Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, io.basicID + "", null);
+                Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, io.basicID + "", (itemObject)null);
             }
         }
     }

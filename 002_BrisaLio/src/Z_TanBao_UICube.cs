@@ -328,7 +328,7 @@ public class Z_TanBao_UICube : MonoBehaviour
                 }
                 else if (io.type == 3 || io.type == 2)
                 {
-                    Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, io.basicID + "", null);
+                    Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, io.basicID + "", (itemObject)null);
                 }
                 else if (io.type == 1)
                 {

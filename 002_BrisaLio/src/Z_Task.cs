@@ -17,7 +17,7 @@ public class Z_Task
     public Z_Task_Data              task_data; //task common Data
 
     public ArrayList                m_TaskTriggerList       = new ArrayList();
-    public ArrayList                m_TaskConditionsList    = new ArrayList();
+    public List<Z_Task_Conditions> m_TaskConditionsList    = new List<Z_Task_Conditions>();
     public ArrayList                m_TaskCompleteList      = new ArrayList();
     public ArrayList                m_TaskRewardList        = new ArrayList();
 

@@ -24,7 +24,7 @@ public class Z_Tip_LvUpWz : MonoBehaviour {
         isShow = false;
     }
 
-    public void Show(int up_score)
+    public void Show(int up_score = 0)
     {
         if (null == panel)
         {

@@ -79,7 +79,7 @@ public class Z_Tip_Manager {
     }
 
     public Vector3 showposition = Vector3.zero;
-    public void StartTipLabel(string str, float wait_time = 0, bool m_isClearTipLabel = false)
+    public void StartTipLabel(string str, float wait_time = 0, bool m_isClearTipLabel = false, bool isencrypt = false)
     {
         // The network error text also plays the "sys04" sound effect.
         if (str.Equals(Z_Tools.ui_chars_get("wangluocuowuqingxianquerenwangluoqiangkuangranhouzaijixujinxingcaozuo")))

@@ -341,7 +341,7 @@ public class Z_Tip_SellSecond : MonoBehaviour {
 	//==============================static
 
 
-	public static void ShowSellSecond(System.Action okbtn , System.Action cancelbtn , itemObject io , int sell_price , int soul_num){
+	public static void ShowSellSecond(System.Action okbtn , System.Action cancelbtn , itemObject io , int sell_price , int soul_num = 0){
 
 		// The node name decides reuse: a still-open dialog with this name is reconfigured and not
 		// duplicated. Note that several static entries share "SellSecond".

@@ -1299,12 +1299,19 @@ public class Z_Tools
     /// <param name="go"></param>
     /// <param name="fromPos"></param>
     /// <param name="toPos"></param>
-    public static void playPositionAnim(GameObject go, float duration, Vector3 fromPos, Vector3 toPos, int type)
+    public static void playPositionAnim(GameObject go, float duration, Vector3 fromPos, Vector3 toPos, int type = 0)
     {
         TweenPosition tw = UITweener.Begin<TweenPosition>(go, duration);
         tw.from = fromPos;
         tw.to = toPos;
         tw.animationCurve = G_AnimationCurveHandler.createAnimationCurveForType(type, duration);
+    }
+    public static void playPositionAnim(GameObject go, float duration, Vector3 fromPos, Vector3 toPos, UITweener.Method method)
+    {
+        TweenPosition tw = UITweener.Begin<TweenPosition>(go, duration);
+        tw.from = fromPos;
+        tw.to = toPos;
+        tw.method = method;
     }
     /// <summary>
     /// 改变目标位置
@@ -1328,7 +1335,7 @@ public class Z_Tools
     /// <param name="duration"></param>
     /// <param name="fromScale"></param>
     /// <param name="toScale"></param>
-    public static void playScaleAnim(GameObject go, float duration, Vector3 fromScale, Vector3 toScale, int type)
+    public static void playScaleAnim(GameObject go, float duration, Vector3 fromScale, Vector3 toScale, int type = 0)
     {
         TweenScale tw = UITweener.Begin<TweenScale>(go, duration);
         tw.from = fromScale;
@@ -2792,7 +2799,7 @@ public class Z_Tools
         }
         else
         {
-            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, io.basicID.ToString(), null, null);
+            Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, io.basicID.ToString(), (itemObject)null, null);
         }
     }
 

@@ -15,7 +15,7 @@ public class z7Manager
         Array.Copy(inBytes, 0, properties, 0, 5);
         long outSize = BitConverter.ToInt64(inBytes, 5);
         using (MemoryStream input = new MemoryStream(inBytes, 13, inBytes.Length - 13))
-        using (LzmaStream decoder = LzmaStream.Create(properties, input, inBytes.Length - 13, outSize, false))
+        using (LzmaStream decoder = new LzmaStream(properties, input, inBytes.Length - 13, outSize))
         using (FileStream output = new FileStream(outFile, FileMode.Create, FileAccess.Write))
         {
             decoder.CopyTo(output);

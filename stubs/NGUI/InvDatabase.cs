@@ -39,7 +39,11 @@ public class InvDatabase : MonoBehaviour
 		int dbID = id32 >> 16;
 		InvDatabase[] dbs = list;
 		for (int i = 0; i < dbs.Length; ++i)
-			if (dbs[i].databaseID == dbID) return dbs[i].GetItem(id32 & 0xFFFF);
+		{
+			if (dbs[i].databaseID != dbID) continue;
+			InvBaseItem item = dbs[i].GetItem(id32 & 0xFFFF);
+			if (item != null) return item;
+		}
 		return null;
 	}
 }

@@ -43,19 +43,12 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public bool legacy { get; set; } = true;
 
-        public void AddEvent(AnimationEvent evt) { }
-        public void ClearCurves() { }
-        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { }
     }
 
     public sealed class AnimationEvent
     {
         public string functionName { get; set; }
         public float time { get; set; }
-        public string stringParameter { get; set; }
-        public float floatParameter { get; set; }
-        public int intParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
     }
 
     public sealed class AnimationState
@@ -76,7 +69,6 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public float speed { get; set; } = 1f;
         public int layer { get; set; }
-        public AnimationBlendMode blendMode { get; set; }
         public float length { get { return clip == null ? 0f : clip.length; } }
 
         public float time
@@ -91,8 +83,6 @@ namespace UnityEngine
             set { time = value * length; }
         }
 
-        public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
     }
 
     public sealed class Animation : Behaviour, IEnumerable
@@ -102,8 +92,6 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; }
 
         public AnimationState this[string name]
         {
@@ -113,8 +101,6 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        public int GetClipCount() { return m_States.Count; }
 
         public AnimationClip GetClip(string name)
         {
@@ -182,8 +168,6 @@ namespace UnityEngine
         public AnimationState CrossFadeQueued(string animation) { Play(animation); return this[animation]; }
         public AnimationState CrossFadeQueued(string animation, float fadeLength) { return CrossFadeQueued(animation); }
         public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return CrossFadeQueued(animation); }
-        public AnimationState PlayQueued(string animation) { return CrossFadeQueued(animation); }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { return CrossFadeQueued(animation); }
         public void Blend(string animation) { Play(animation); }
         public void Blend(string animation, float targetWeight) { Play(animation); }
         public void Blend(string animation, float targetWeight, float fadeLength) { Play(animation); }
@@ -194,14 +178,6 @@ namespace UnityEngine
         {
             AnimationState s = this[name];
             if (s != null) s.m_Playing = false;
-        }
-
-        public void Rewind() { foreach (AnimationState s in m_States) s.m_StartTime = Time.time; }
-
-        public void Rewind(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null) s.m_StartTime = Time.time;
         }
 
         public void Sample() { }

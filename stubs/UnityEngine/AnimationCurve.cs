@@ -27,7 +27,12 @@ namespace UnityEngine
     [Serializable]
     public class AnimationCurve
     {
+        [SerializeField]
         private List<Keyframe> m_Keys = new List<Keyframe>();
+        [SerializeField]
+        private WrapMode m_PreWrapMode;
+        [SerializeField]
+        private WrapMode m_PostWrapMode;
 
         public AnimationCurve() { }
 
@@ -36,8 +41,8 @@ namespace UnityEngine
             this.keys = keys;
         }
 
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
+        public WrapMode preWrapMode { get { return m_PreWrapMode; } set { m_PreWrapMode = value; } }
+        public WrapMode postWrapMode { get { return m_PostWrapMode; } set { m_PostWrapMode = value; } }
 
         public Keyframe[] keys
         {
@@ -62,16 +67,6 @@ namespace UnityEngine
             m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
             return m_Keys.IndexOf(key);
         }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            m_Keys.RemoveAt(index);
-            return AddKey(key);
-        }
-
-        public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
-
-        public void SmoothTangents(int index, float weight) { }
 
         public float Evaluate(float time)
         {

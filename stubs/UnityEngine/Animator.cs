@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public RuntimeAnimatorController() { name = ""; }
 
-        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
     }
 
     public enum AnimatorCullingMode
@@ -29,11 +28,7 @@ namespace UnityEngine
         internal bool m_Loop;
 
         public bool IsName(string name) { return Animator.StringToHash(name) == m_NameHash || Animator.StringToHash("Base Layer." + name) == m_NameHash; }
-        public bool IsTag(string tag) { return false; }
         public int nameHash { get { return m_NameHash; } }
-        public int fullPathHash { get { return m_NameHash; } }
-        public int shortNameHash { get { return m_NameHash; } }
-        public int tagHash { get { return 0; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
         public float length { get { return m_Length; } }
         public bool loop { get { return m_Loop; } }
@@ -60,11 +55,24 @@ namespace UnityEngine
         private float m_StateOffset;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public float speed { get; set; } = 1f;
+        private float m_Speed = 1f;
+
+        /// <summary>Play speed; a change applies from now on (0 holds the state where it is).</summary>
+        public float speed
+        {
+            get { return m_Speed; }
+            set
+            {
+                m_StateOffset = CurrentNormalizedTime();
+                m_StateStart = Time.time;
+                m_Speed = value;
+            }
+        }
+
+        private float CurrentNormalizedTime() { return m_StateOffset + (Time.time - m_StateStart) * m_Speed; }
         public bool applyRootMotion { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
         public int layerCount { get { return 1; } }
-        public bool isInitialized { get { return true; } }
 
         /// <summary>Unity hashes names with CRC32; any stable hash does here since only this stand-in compares them.</summary>
         public static int StringToHash(string name)
@@ -96,8 +104,6 @@ namespace UnityEngine
         public bool GetBool(int id) { object v = GetParam(id); return v is bool && (bool)v; }
         public void SetTrigger(string name) { m_Params[StringToHash(name)] = true; }
         public void SetTrigger(int id) { m_Params[id] = true; }
-        public void ResetTrigger(string name) { m_Params[StringToHash(name)] = false; }
-        public void ResetTrigger(int id) { m_Params[id] = false; }
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
         public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
@@ -145,13 +151,9 @@ namespace UnityEngine
             AnimatorStateInfo info = new AnimatorStateInfo();
             info.m_NameHash = m_StateHash;
             info.m_Length = 1f;
-            info.m_NormalizedTime = m_StateOffset + (Time.time - m_StateStart) * speed;
+            info.m_NormalizedTime = CurrentNormalizedTime();
             return info;
         }
-
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
-
-        public bool IsInTransition(int layerIndex) { return false; }
 
         public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex)
         {
@@ -159,15 +161,6 @@ namespace UnityEngine
             return new[] { new AnimationInfo { clip = new AnimationClip { name = m_StateName }, weight = 1f } };
         }
 
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
-        {
-            if (m_StateName == null) return new AnimatorClipInfo[0];
-            return new[] { new AnimatorClipInfo { clip = new AnimationClip { name = m_StateName }, weight = 1f } };
-        }
-
-        public float GetLayerWeight(int layerIndex) { return 1f; }
-        public void SetLayerWeight(int layerIndex, float weight) { }
-        public void Rebind() { }
         public void Update(float deltaTime) { }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): Application. No scene files exist: a host registers each scene by name
 // (Application.RegisterScene(name, setup); the order of registration is the build index) and LoadLevel destroys the
-// objects not kept by DontDestroyOnLoad, runs that setup and calls OnLevelWasLoaded(index). The data paths point at
-// folders of this machine that the host may set.
+// objects not kept by DontDestroyOnLoad, runs that setup (the objects it makes get Awake/OnEnable only after it
+// returns, as a scene file's objects do, so the setup can fill their fields first) and calls OnLevelWasLoaded(index).
+// The data paths point at folders of this machine that the host may set.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,7 +78,6 @@ namespace UnityEngine
         public static string loadedLevelName { get { return s_LoadedLevelName; } }
         public static int loadedLevel { get { return s_LoadedLevel; } }
         public static int levelCount { get { return s_Scenes.Count; } }
-        public static bool isLoadingLevel { get { return s_Loading || s_PendingAsync.Count > 0; } }
 
         public static void LoadLevel(string name) { LoadLevel(IndexOf(name, true)); }
 
@@ -140,8 +140,12 @@ namespace UnityEngine
                 Action setup = s_Scenes[index].Value;
                 if (setup != null)
                 {
+                    // As with a scene file, the objects are complete before any of them gets Awake/OnEnable.
+                    EngineLoop.s_SuspendLifecycle++;
                     try { setup(); }
                     catch (Exception e) { Debug.LogException(e); }
+                    finally { EngineLoop.s_SuspendLifecycle--; }
+                    EngineLoop.AwakePending();
                 }
             }
             finally { s_Loading = false; }
@@ -187,14 +191,8 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
         public static bool isWebPlayer { get { return platform == RuntimePlatform.WindowsWebPlayer || platform == RuntimePlatform.OSXWebPlayer; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static bool isPlaying { get { return true; } }
-        public static bool runInBackground { get; set; }
-        public static int targetFrameRate { get; set; } = -1;
         public static string version { get; set; } = "1.0";
-        public static string unityVersion { get { return "4.6.0f3"; } }
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         /// <summary>Set by Quit; the host's loop may stop when it sees it.</summary>
         public static bool quitRequested { get; private set; }
@@ -226,8 +224,6 @@ namespace UnityEngine
             if (handler != null) s_LogCallbacks.Add(handler);
         }
 
-        public static void RegisterLogCallbackThreaded(LogCallback handler) { RegisterLogCallback(handler); }
-
         public static event LogCallback logMessageReceived
         {
             add { s_LogCallbacks.Add(value); }
@@ -236,7 +232,8 @@ namespace UnityEngine
 
         internal static void HandleLog(string condition, string stackTrace, LogType type)
         {
-            Console.Error.WriteLine("[" + type + "] " + condition);
+            // The player log: the console, unless a log callback takes the messages.
+            if (s_LogCallbacks.Count == 0) Console.Error.WriteLine("[" + type + "] " + condition);
             foreach (LogCallback cb in s_LogCallbacks.ToArray())
             {
                 try { cb(condition, stackTrace, type); }

@@ -10,7 +10,6 @@ namespace UnityEngine
         public int samples { get; set; }
         public int channels { get; set; } = 1;
         public int frequency { get; set; } = 44100;
-        public bool isReadyToPlay { get { return true; } }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
         {
@@ -40,12 +39,7 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public float minDistance { get; set; } = 1f;
-        public float maxDistance { get; set; } = 500f;
-        public float panLevel { get; set; } = 1f;
         public int priority { get; set; } = 128;
-        public bool ignoreListenerVolume { get; set; }
-        public AudioRolloffMode rolloffMode { get; set; }
 
         public float time
         {
@@ -71,7 +65,6 @@ namespace UnityEngine
         }
 
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
 
         public void Stop()
         {
@@ -85,8 +78,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
 
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     public sealed class AudioListener : Behaviour

@@ -30,8 +30,6 @@ namespace UnityEngine
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
         public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0.02f);
         public RenderTexture targetTexture;
-        public bool useOcclusionCulling = true;
-        public bool hdr;
         private float m_Aspect = -1f;
 
         public static Camera current { get { return s_Current; } }
@@ -63,8 +61,6 @@ namespace UnityEngine
             }
         }
 
-        public static int allCamerasCount { get { return allCameras.Length; } }
-
         public float fov { get { return fieldOfView; } set { fieldOfView = value; } }
 
         public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
@@ -74,8 +70,6 @@ namespace UnityEngine
             get { return m_Aspect > 0f ? m_Aspect : (pixelHeight > 0f ? pixelWidth / pixelHeight : 1f); }
             set { m_Aspect = value; }
         }
-
-        public void ResetAspect() { m_Aspect = -1f; }
 
         public Rect pixelRect
         {
@@ -109,8 +103,6 @@ namespace UnityEngine
         {
             get { return Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse; }
         }
-
-        public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
 
         public Matrix4x4 projectionMatrix
         {
@@ -241,12 +233,6 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= 32) return "";
-            return s_Names[layer] ?? "";
-        }
-
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName)) return -1;
@@ -265,16 +251,6 @@ namespace UnityEngine
             return -1;
         }
 
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0) mask |= 1 << l;
-            }
-            return mask;
-        }
     }
 
     public sealed class Resolution
@@ -292,23 +268,15 @@ namespace UnityEngine
 
         public static int width { get { return s_Width; } set { s_Width = value; } }
         public static int height { get { return s_Height; } set { s_Height = value; } }
-        public static float dpi { get; set; } = 160f;
         public static bool fullScreen { get; set; }
         public static bool lockCursor { get; set; }
         public static bool showCursor { get; set; } = true;
-        public static int sleepTimeout { get; set; }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
 
         public static Resolution currentResolution
         {
             get { return new Resolution { width = s_Width, height = s_Height, refreshRate = 60 }; }
         }
-
-        public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
@@ -333,7 +301,5 @@ namespace UnityEngine
 
     public static class SleepTimeout
     {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 }

@@ -22,17 +22,13 @@ namespace UnityEngine
 
     public sealed class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
 
-        public static void Log(object message) { Application.HandleLog(ToText(message), Environment.StackTrace, LogType.Log); }
+        public static void Log(object message) { Application.HandleLog(ToText(message), "", LogType.Log); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarning(object message) { Application.HandleLog(ToText(message), Environment.StackTrace, LogType.Warning); }
+        public static void LogWarning(object message) { Application.HandleLog(ToText(message), "", LogType.Warning); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Application.HandleLog(ToText(message), Environment.StackTrace, LogType.Error); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 
         public static void LogException(Exception exception)
         {
@@ -41,12 +37,6 @@ namespace UnityEngine
 
         public static void LogException(Exception exception, Object context) { LogException(exception); }
 
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
         public static void Break() { }
 
         private static string ToText(object message) { return message == null ? "Null" : message.ToString(); }

@@ -29,7 +29,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         private static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         private static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
-        private static readonly Dictionary<string, MethodInfo> s_MethodCache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> s_MethodCache = new Dictionary<(Type, string, int), MethodInfo>();
         internal static bool InEndOfFrame;
         internal static int s_SuspendLifecycle;
 
@@ -213,6 +213,18 @@ namespace UnityEngine
                 if (c.m_GameObject.m_ActiveSelf) CollectActiveSubtree(c, into);
         }
 
+        /// <summary>Awake/OnEnable for the scripts on active objects that were added while the lifecycle waited.</summary>
+        internal static void AwakePending()
+        {
+            if (s_SuspendLifecycle > 0) return;
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+            {
+                if (mb.m_Awoken || mb.m_Destroyed || !mb.gameObject.activeInHierarchy) continue;
+                Awake(mb);
+                if (mb.m_Enabled && !mb.m_Destroyed && mb.gameObject.activeInHierarchy) Enable(mb);
+            }
+        }
+
         /// <summary>Starts the lifecycle of objects built while it was suspended (Instantiate).</summary>
         internal static void ActivateBuilt(GameObject root)
         {
@@ -311,7 +323,7 @@ namespace UnityEngine
 
         private static MethodInfo FindMethod(Type type, string name, int argCount)
         {
-            string key = type.AssemblyQualifiedName + "|" + name + "|" + argCount;
+            (Type, string, int) key = (type, name, argCount);
             MethodInfo found;
             if (s_MethodCache.TryGetValue(key, out found)) return found;
             MethodInfo zeroArg = null, oneArg = null;

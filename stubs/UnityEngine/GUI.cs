@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public class GUIStyleState
     {
-        public Color textColor { get; set; } = Color.black;
         public Texture2D background { get; set; }
     }
 
@@ -33,7 +32,6 @@ namespace UnityEngine
         public Font() { name = ""; }
         public Font(string name) { this.name = name; }
         public Material material { get; set; }
-        public string[] fontNames { get; set; } = new string[0];
     }
 
     public sealed class GUIStyle
@@ -83,8 +81,6 @@ namespace UnityEngine
         public GUIStyle button { get; set; } = new GUIStyle { name = "button" };
         public GUIStyle toggle { get; set; } = new GUIStyle { name = "toggle" };
         public GUIStyle window { get; set; } = new GUIStyle { name = "window" };
-        public GUIStyle verticalScrollbar { get; set; } = new GUIStyle { name = "verticalscrollbar" };
-        public GUIStyle horizontalScrollbar { get; set; } = new GUIStyle { name = "horizontalscrollbar" };
     }
 
     public class GUIContent
@@ -131,7 +127,6 @@ namespace UnityEngine
 
         public static Color color { get; set; } = Color.white;
         public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
         public static bool enabled { get; set; } = true;
         public static bool changed { get; set; }
         public static int depth { get; set; }
@@ -163,31 +158,18 @@ namespace UnityEngine
         public static bool Button(Rect position, Texture image) { return TakePress(image == null ? "" : image.name); }
         public static bool Button(Rect position, Texture image, GUIStyle style) { return TakePress(image == null ? "" : image.name); }
         public static bool Button(Rect position, GUIContent content) { return TakePress(content.text); }
-        public static bool RepeatButton(Rect position, string text) { return TakePress(text); }
         public static string TextField(Rect position, string text) { return text; }
         public static string TextField(Rect position, string text, int maxLength) { return text; }
         public static string TextField(Rect position, string text, GUIStyle style) { return text; }
-        public static string TextArea(Rect position, string text) { return text; }
-        public static string PasswordField(Rect position, string password, char maskChar) { return password; }
-        public static bool Toggle(Rect position, bool value, string text) { return TakePress(text) ? !value : value; }
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
-        public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return value; }
-        public static int Toolbar(Rect position, int selected, string[] texts) { return Pick(selected, texts); }
         public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return Pick(selected, texts); }
         public static void DrawTexture(Rect position, Texture image) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
         public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { }
         public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend) { }
-        public static void BeginGroup(Rect position) { }
-        public static void EndGroup() { }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
         public static void EndScrollView() { }
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { if (func != null) func(id); return clientRect; }
-        public static void DragWindow() { }
-        public static void DragWindow(Rect position) { }
-        public static void FocusControl(string name) { }
-        public static void SetNextControlName(string name) { }
 
         internal static int Pick(int selected, string[] texts)
         {
@@ -218,21 +200,12 @@ namespace UnityEngine
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.TakePress(text); }
         public static bool Button(Texture image, params GUILayoutOption[] options) { return GUI.TakePress(image == null ? "" : image.name); }
         public static bool Button(GUIContent content, params GUILayoutOption[] options) { return GUI.TakePress(content.text); }
-        public static bool RepeatButton(string text, params GUILayoutOption[] options) { return GUI.TakePress(text); }
         public static string TextField(string text, params GUILayoutOption[] options) { return text; }
         public static string TextField(string text, int maxLength, params GUILayoutOption[] options) { return text; }
         public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return text; }
-        public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
-        public static string TextArea(string text, GUIStyle style, params GUILayoutOption[] options) { return text; }
-        public static string PasswordField(string password, char maskChar, params GUILayoutOption[] options) { return password; }
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.TakePress(text) ? !value : value; }
-        public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) { return value; }
-        public static float VerticalSlider(float value, float topValue, float bottomValue, params GUILayoutOption[] options) { return value; }
-        public static int Toolbar(int selected, string[] texts, params GUILayoutOption[] options) { return GUI.Pick(selected, texts); }
         public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return GUI.Pick(selected, texts); }
         public static int SelectionGrid(int selected, string[] texts, int xCount, GUIStyle style, params GUILayoutOption[] options) { return GUI.Pick(selected, texts); }
         public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
         public static void BeginHorizontal(string text, GUIStyle style, params GUILayoutOption[] options) { }
@@ -274,9 +247,6 @@ namespace UnityEngine
         public static Event current { get { return s_Repaint; } }
         public EventType type { get; set; }
         public Vector2 mousePosition { get; set; }
-        public KeyCode keyCode { get; set; }
-        public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-        public bool isMouse { get { return type <= EventType.MouseDrag; } }
         public void Use() { }
     }
 
@@ -287,7 +257,6 @@ namespace UnityEngine
         public Font font { get; set; }
         public int fontSize { get; set; }
         public Color color { get; set; } = Color.white;
-        public Vector2 pixelOffset { get; set; }
         public TextAnchor anchor { get; set; }
     }
 
@@ -296,6 +265,5 @@ namespace UnityEngine
         public Texture texture { get; set; }
         public Color color { get; set; } = Color.gray;
         public Rect pixelInset { get; set; }
-        public bool HitTest(Vector3 screenPosition) { return pixelInset.Contains(screenPosition); }
     }
 }

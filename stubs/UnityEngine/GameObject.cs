@@ -95,11 +95,6 @@ namespace UnityEngine
             if (wasActive != isActive) EngineLoop.OnHierarchyActiveChanged(this, isActive);
         }
 
-        public void SetActiveRecursively(bool state)
-        {
-            foreach (Transform t in m_Transform.SelfAndDescendants()) t.m_GameObject.SetActive(state);
-        }
-
         public bool isStatic { get; set; }
 
         // Shortcuts of the Unity 4 era.
@@ -357,20 +352,6 @@ namespace UnityEngine
             foreach (GameObject go in s_All)
                 if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy) r.Add(go);
             return r.ToArray();
-        }
-
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            switch (type)
-            {
-                case PrimitiveType.Sphere: go.AddComponent<SphereCollider>(); break;
-                case PrimitiveType.Capsule: go.AddComponent<CapsuleCollider>(); break;
-                default: go.AddComponent<BoxCollider>(); break;
-            }
-            return go;
         }
 
         internal override void OnEngineDestroy()

@@ -16,11 +16,8 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -99,12 +96,7 @@ namespace UnityEngine
         // ---- read by the game ---------------------------------------------------------------------
 
         public static Vector3 mousePosition { get; set; }
-        public static bool anyKey { get { return s_Keys.Count > 0 || s_Buttons.Count > 0 || s_Mouse[0] || s_Mouse[1] || s_Mouse[2]; } }
-        public static bool anyKeyDown { get { return s_KeysDown.Count > 0 || s_ButtonsDown.Count > 0 || s_MouseDown[0] || s_MouseDown[1] || s_MouseDown[2]; } }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported { get { return true; } }
         public static Vector3 acceleration { get; set; }
-        public static string inputString { get; set; } = "";
 
         public static int touchCount { get { return s_Touches.Length; } }
         public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
@@ -140,7 +132,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool GetButton(string buttonName) { return s_Buttons.Contains(buttonName); }
         public static bool GetButtonDown(string buttonName) { return s_ButtonsDown.Contains(buttonName); }
         public static bool GetButtonUp(string buttonName) { return s_ButtonsUp.Contains(buttonName); }
 
@@ -162,12 +153,5 @@ namespace UnityEngine
 
         public static string[] GetJoystickNames() { return new string[0]; }
 
-        public static void ResetInputAxes()
-        {
-            s_Axes.Clear();
-            s_Keys.Clear();
-            s_Buttons.Clear();
-            EndFrame();
-        }
     }
 }

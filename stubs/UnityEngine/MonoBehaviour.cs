@@ -13,8 +13,6 @@ namespace UnityEngine
         internal bool m_OnEnableCalled;
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; } = true;
-
         public static void print(object message) { Debug.Log(message); }
 
         // ---- coroutines ---------------------------------------------------------------------------
@@ -37,8 +35,6 @@ namespace UnityEngine
             c.Advance();
             return c;
         }
-
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
@@ -177,11 +173,12 @@ namespace UnityEngine
                 return phase == EngineLoop.Phase.Fixed && m_YieldFrame < Time.frameCount;
             if (phase != EngineLoop.Phase.Update) return false;
             if (w is WaitForSeconds) return Time.time >= m_ResumeAt && m_YieldFrame < Time.frameCount;
+            if (m_YieldFrame >= Time.frameCount) return false;
             Coroutine other = w as Coroutine;
             if (other != null) return other.m_Done;
             IEngineWait ew = w as IEngineWait;
             if (ew != null) return ew.IsDone;
-            return m_YieldFrame < Time.frameCount;
+            return true;
         }
     }
 

@@ -31,7 +31,6 @@ namespace UnityEngine
         public NavMeshAgent() { s_Agents.Add(this); }
 
         public float speed { get; set; } = 3.5f;
-        public float angularSpeed { get; set; } = 120f;
         public float acceleration { get; set; } = 8f;
         public float stoppingDistance { get; set; }
         public float baseOffset { get; set; }
@@ -39,16 +38,10 @@ namespace UnityEngine
         public float height { get; set; } = 2f;
         public bool updateRotation { get; set; } = true;
         public bool updatePosition { get; set; } = true;
-        public bool autoBraking { get; set; } = true;
-        public ObstacleAvoidanceType obstacleAvoidanceType { get; set; }
         public Vector3 velocity { get; set; }
         public bool hasPath { get { return m_HasPath; } }
         public bool pathPending { get { return false; } }
-        public bool isOnNavMesh { get { return true; } }
         public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
-        public bool isStopped { get { return m_Stopped; } set { m_Stopped = value; } }
-        public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
-        public Vector3 steeringTarget { get { return m_Destination; } }
 
         public Vector3 destination
         {
@@ -71,18 +64,6 @@ namespace UnityEngine
         public void Stop() { m_Stopped = true; velocity = Vector3.zero; }
         public void Stop(bool stopUpdates) { Stop(); }
         public void Resume() { m_Stopped = false; }
-
-        public void ResetPath()
-        {
-            m_HasPath = false;
-            velocity = Vector3.zero;
-        }
-
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            return true;
-        }
 
         public void Move(Vector3 offset) { transform.position += offset; }
 

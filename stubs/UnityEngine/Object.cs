@@ -37,10 +37,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID() { return m_InstanceID; }
-
         internal bool IsAlive { get { return !m_Destroyed; } }
 
         private static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
@@ -180,8 +176,5 @@ namespace UnityEngine
             return r;
         }
 
-        public static Object[] FindSceneObjectsOfType(Type type) { return FindObjectsOfType(type); }
-
-        public static Object[] FindObjectsOfTypeAll(Type type) { return FindObjectsOfType(type); }
     }
 }

@@ -123,6 +123,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!engine && !IsSerialized(f)) continue;
+                    if (engine && f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (f.IsInitOnly && !engine) continue;
                     object v = f.GetValue(src);
                     object nv;
@@ -182,6 +183,34 @@ namespace UnityEngine
                     nl.Add(ev);
                 }
                 result = nl;
+                return true;
+            }
+            if (engine && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+            {
+                IDictionary src = (IDictionary)v;
+                IDictionary nd = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in src)
+                {
+                    object ev;
+                    TryCloneValue(e.Value, typeof(object), map, true, depth + 1, out ev);
+                    nd[e.Key] = ev;
+                }
+                result = nd;
+                return true;
+            }
+            if (engine && t.Assembly == EngineAssembly && !t.IsGenericType)
+            {
+                // An engine-owned helper object (e.g. an AnimationState): every field is copied.
+                object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+                for (Type ct = t; ct != null && ct != typeof(object); ct = ct.BaseType)
+                {
+                    foreach (FieldInfo f in ct.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        object fv;
+                        if (TryCloneValue(f.GetValue(v), f.FieldType, map, true, depth + 1, out fv)) f.SetValue(copy, fv);
+                    }
+                }
+                result = copy;
                 return true;
             }
             if (t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericType && t.Assembly != typeof(object).Assembly)

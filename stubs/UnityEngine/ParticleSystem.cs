@@ -24,19 +24,12 @@ namespace UnityEngine
         public float duration { get; set; } = 5f;
         public bool loop { get; set; } = true;
         public bool playOnAwake { get; set; } = true;
-        public float playbackSpeed { get; set; } = 1f;
-        public float startDelay { get; set; }
         public float startLifetime { get; set; } = 5f;
-        public float startSpeed { get; set; } = 5f;
         public float startSize { get; set; } = 1f;
         public float startRotation { get; set; }
         public Color startColor { get; set; } = Color.white;
-        public float emissionRate { get; set; } = 10f;
-        public bool enableEmission { get; set; } = true;
-        public float gravityModifier { get; set; }
         public int maxParticles { get; set; } = 1000;
         public uint randomSeed { get; set; }
-        public int particleCount { get { return 0; } }
 
         public float time
         {
@@ -54,7 +47,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isPaused { get { return m_Paused; } }
         public bool isStopped { get { return !m_Playing; } }
         public bool IsAlive() { return isPlaying; }
         public bool IsAlive(bool withChildren) { return isPlaying; }
@@ -76,6 +68,5 @@ namespace UnityEngine
         public void Simulate(float t) { }
         public void Simulate(float t, bool withChildren) { }
         public void Simulate(float t, bool withChildren, bool restart) { }
-        public void Emit(int count) { }
     }
 }

@@ -29,15 +29,12 @@ namespace UnityEngine
         private bool m_Enabled = true;
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isTrigger { get; set; }
         public PhysicMaterial material { get; set; }
         public PhysicMaterial sharedMaterial { get; set; }
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
         /// <summary>Axis-aligned bounds of the collider in world space.</summary>
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-
-        public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         {
@@ -101,7 +98,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
-        public bool convex;
 
         public override Bounds bounds
         {
@@ -119,9 +115,6 @@ namespace UnityEngine
         public float radius = 0.5f;
         public float height = 2f;
         public Vector3 center = Vector3.zero;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
-        public bool isGrounded { get; internal set; }
         public Vector3 velocity { get; internal set; }
 
         public CollisionFlags Move(Vector3 motion)
@@ -129,12 +122,6 @@ namespace UnityEngine
             transform.position += motion;
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             return CollisionFlags.None;
-        }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(speed * Time.deltaTime);
-            return true;
         }
 
         public override Bounds bounds
@@ -184,32 +171,21 @@ namespace UnityEngine
         public bool useGravity { get; set; } = true;
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public bool freezeRotation { get; set; }
-        public RigidbodyConstraints constraints { get; set; }
-        public bool detectCollisions { get; set; } = true;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode) { if (mode == ForceMode.Impulse || mode == ForceMode.VelocityChange) velocity += force / (mode == ForceMode.Impulse ? mass : 1f); }
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void AddTorque(Vector3 torque) { }
         public void Sleep() { }
-        public void WakeUp() { }
     }
 
     public struct ContactPoint
     {
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public Collider thisCollider { get; set; }
-        public Collider otherCollider { get; set; }
     }
 
     public class Collision
@@ -218,14 +194,12 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
         public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-        public Vector3 relativeVelocity { get; set; }
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
     }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        public const int IgnoreRaycastLayer = 4;
         public const int AllLayers = -1;
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
@@ -282,9 +256,5 @@ namespace UnityEngine
             return r.ToArray();
         }
 
-        public static void IgnoreCollision(Collider collider1, Collider collider2) { }
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore) { }
-        public static void IgnoreLayerCollision(int layer1, int layer2) { }
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
     }
 }

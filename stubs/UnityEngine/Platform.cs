@@ -17,17 +17,11 @@ namespace UnityEngine
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(); }
 
-        public void CallStatic(string methodName, params object[] args) { }
-
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Default<ReturnType>(); }
-
         public FieldType Get<FieldType>(string fieldName) { return Default<FieldType>(); }
 
         public FieldType GetStatic<FieldType>(string fieldName) { return Default<FieldType>(); }
 
         public void Set<FieldType>(string fieldName, FieldType val) { }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val) { }
 
         private T Default<T>()
         {
@@ -48,26 +42,14 @@ namespace UnityEngine
         public static string deviceUniqueIdentifier { get; set; } = "00000000000000000000000000000000";
         public static string deviceModel { get; set; } = "BrisaLio host";
         public static string deviceName { get; set; } = "BrisaLio host";
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static int systemMemorySize { get; set; } = 2048;
-        public static int graphicsMemorySize { get; set; } = 512;
-        public static int processorCount { get { return Environment.ProcessorCount; } }
-        public static bool supportsImageEffects { get { return true; } }
-        public static bool supportsRenderTextures { get { return true; } }
-        public static string graphicsDeviceName { get { return "none"; } }
     }
 
     public sealed class QualitySettings
     {
-        public static int GetQualityLevel() { return currentLevel; }
         public static void SetQualityLevel(int index) { currentLevel = index; }
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { currentLevel = index; }
         private static int currentLevel { get; set; }
         public static string[] names { get { return new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" }; } }
-        public static int vSyncCount { get; set; }
-        public static int antiAliasing { get; set; }
-        public static float shadowDistance { get; set; } = 150f;
-        public static int pixelLightCount { get; set; } = 4;
     }
 
     public sealed class StackTraceUtility
@@ -92,16 +74,12 @@ namespace UnityEngine
     public sealed class AudioSettings
     {
         public static AudioSpeakerMode speakerMode { get; set; } = AudioSpeakerMode.Stereo;
-        public static AudioSpeakerMode driverCaps { get { return AudioSpeakerMode.Stereo; } }
-        public static int outputSampleRate { get; set; } = 44100;
-        public static double dspTime { get { return Time.realtimeSinceStartup; } }
     }
 
     public sealed class Caching
     {
         public static bool CleanCache() { return true; }
         public static bool enabled { get; set; } = true;
-        public static long maximumAvailableDiskSpace { get; set; } = 4L << 30;
     }
 
     public enum FogMode
@@ -120,13 +98,11 @@ namespace UnityEngine
         public static float fogStartDistance { get; set; }
         public static float fogEndDistance { get; set; } = 300f;
         public static Color ambientLight { get; set; } = Color.gray;
-        public static Material skybox { get; set; }
     }
 
     public sealed class LightmapData
     {
         public Texture2D lightmapFar { get; set; }
-        public Texture2D lightmapNear { get; set; }
     }
 
     public enum LightmapsMode
@@ -139,7 +115,6 @@ namespace UnityEngine
     public sealed class LightmapSettings
     {
         public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
-        public static LightmapsMode lightmapsMode { get; set; }
     }
 
     public enum FullScreenMovieControlMode
@@ -165,10 +140,6 @@ namespace UnityEngine
         public static bool PlayFullScreenMovie(string path, Color bgColor) { return true; }
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return true; }
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return true; }
-        public static void Vibrate() { }
-        public static void SetActivityIndicatorStyle(int style) { }
-        public static void StartActivityIndicator() { }
-        public static void StopActivityIndicator() { }
     }
 
     /// <summary>Scene-view drawing aids; nothing is drawn.</summary>
@@ -182,7 +153,6 @@ namespace UnityEngine
         public static void DrawWireSphere(Vector3 center, float radius) { }
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawRay(Vector3 from, Vector3 direction) { }
-        public static void DrawIcon(Vector3 center, string name) { }
     }
 
     /// <summary>No microphone is attached.</summary>
@@ -192,13 +162,11 @@ namespace UnityEngine
         public static bool IsRecording(string deviceName) { return false; }
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) { return null; }
         public static void End(string deviceName) { }
-        public static int GetPosition(string deviceName) { return 0; }
     }
 
     public struct WebCamDevice
     {
         public string name { get; internal set; }
-        public bool isFrontFacing { get; internal set; }
     }
 
     /// <summary>No camera is attached: devices is empty and a WebCamTexture never plays.</summary>
@@ -213,14 +181,10 @@ namespace UnityEngine
         public static WebCamDevice[] devices { get { return new WebCamDevice[0]; } }
         public string deviceName { get; set; }
         public bool isPlaying { get { return false; } }
-        public int videoRotationAngle { get { return 0; } }
-        public bool videoVerticallyMirrored { get { return false; } }
-        public bool didUpdateThisFrame { get { return false; } }
         public void Play() { }
         public void Pause() { }
         public void Stop() { }
         public Color[] GetPixels() { return new Color[m_Width * m_Height]; }
-        public Color32[] GetPixels32() { return new Color32[m_Width * m_Height]; }
     }
 
     /// <summary>Socket policy servers of the web player: there is no network here, so no policy is fetched.</summary>

@@ -111,12 +111,6 @@ namespace UnityEngine
             if (Values.Remove(key)) Save();
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         public static void Save()
         {
             StringBuilder b = new StringBuilder();

@@ -45,8 +45,6 @@ namespace UnityEngine
             }
         }
 
-        public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(s_Rng.NextDouble(), 1.0 / 3.0); } }
-
         public static Quaternion rotation { get { return Quaternion.LookRotation(onUnitSphere); } }
     }
 }

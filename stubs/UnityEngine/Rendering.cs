@@ -9,18 +9,12 @@ namespace UnityEngine
     {
         private bool m_Enabled = true;
         private Material[] m_SharedMaterials = new Material[0];
+        [NonSerialized]
         private bool m_MaterialsInstanced;
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool castShadows { get; set; } = true;
         public bool receiveShadows { get; set; } = true;
-        public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int lightmapIndex { get; set; } = -1;
-        public Vector4 lightmapScaleOffset { get; set; }
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
-        public bool useLightProbes { get; set; }
 
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
@@ -94,9 +88,6 @@ namespace UnityEngine
     {
         public Transform[] bones = new Transform[0];
         public Mesh sharedMesh;
-        public Transform rootBone;
-        public bool updateWhenOffscreen;
-        public Bounds localBounds;
     }
 
     public sealed class MeshFilter : Component
@@ -114,19 +105,13 @@ namespace UnityEngine
     {
         public Vector3[] vertices = new Vector3[0];
         public Vector3[] normals = new Vector3[0];
-        public Vector4[] tangents = new Vector4[0];
         public Vector2[] uv = new Vector2[0];
         public Vector2[] uv2 = new Vector2[0];
         public Color[] colors = new Color[0];
-        public Color32[] colors32 = new Color32[0];
         public int[] triangles = new int[0];
-        public BoneWeight[] boneWeights = new BoneWeight[0];
-        public Matrix4x4[] bindposes = new Matrix4x4[0];
         private readonly List<int[]> m_SubMeshes = new List<int[]>();
 
         public Mesh() { name = ""; }
-
-        public int vertexCount { get { return vertices.Length; } }
 
         public int subMeshCount
         {
@@ -151,22 +136,11 @@ namespace UnityEngine
 
         public int[] GetTriangles(int submesh) { return submesh < m_SubMeshes.Count ? m_SubMeshes[submesh] : triangles; }
 
-        public void SetTriangles(int[] tris, int submesh)
-        {
-            subMeshCount = Math.Max(subMeshCount, submesh + 1);
-            m_SubMeshes[submesh] = tris;
-            if (submesh == 0) triangles = tris;
-        }
-
         public void Clear()
         {
             vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; uv2 = new Vector2[0];
             colors = new Color[0]; triangles = new int[0]; m_SubMeshes.Clear();
         }
-
-        public void RecalculateNormals() { }
-        public void RecalculateBounds() { }
-        public void Optimize() { }
 
         public void CombineMeshes(CombineInstance[] combine) { CombineMeshes(combine, true, true); }
 
@@ -202,14 +176,6 @@ namespace UnityEngine
 
     public struct BoneWeight
     {
-        public int boneIndex0 { get; set; }
-        public int boneIndex1 { get; set; }
-        public int boneIndex2 { get; set; }
-        public int boneIndex3 { get; set; }
-        public float weight0 { get; set; }
-        public float weight1 { get; set; }
-        public float weight2 { get; set; }
-        public float weight3 { get; set; }
     }
 
     /// <summary>A shader known only by its name; Find answers every name.</summary>
@@ -231,14 +197,8 @@ namespace UnityEngine
             return s;
         }
 
-        public bool isSupported { get { return true; } }
         public int renderQueue { get { return 2000; } }
 
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
-        public static void SetGlobalFloat(string propertyName, float value) { }
-        public static void SetGlobalColor(string propertyName, Color color) { }
-        public static void SetGlobalVector(string propertyName, Vector4 vec) { }
-        public static void SetGlobalTexture(string propertyName, Texture tex) { }
     }
 
     /// <summary>A material: its shader and the property values set on it.</summary>
@@ -279,17 +239,11 @@ namespace UnityEngine
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
         private T Get<T>(string key, T fallback)
         {
             object v;
             return m_Props.TryGetValue(key, out v) && v is T ? (T)v : fallback;
-        }
-
-        public bool HasProperty(string propertyName)
-        {
-            return m_Props.ContainsKey(propertyName) || m_Props.ContainsKey(propertyName + "@offset") || m_Props.ContainsKey(propertyName + "@scale");
         }
 
         public void SetColor(string propertyName, Color color) { m_Props[propertyName] = color; }
@@ -306,11 +260,6 @@ namespace UnityEngine
         public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "@offset", Vector2.zero); }
         public void SetTextureScale(string propertyName, Vector2 scale) { m_Props[propertyName + "@scale"] = scale; }
         public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "@scale", Vector2.one); }
-        public void SetMatrix(string propertyName, Matrix4x4 matrix) { m_Props[propertyName] = matrix; }
-        public void CopyPropertiesFromMaterial(Material mat)
-        {
-            foreach (KeyValuePair<string, object> p in mat.m_Props) m_Props[p.Key] = p.Value;
-        }
     }
 
     public enum FilterMode
@@ -333,10 +282,7 @@ namespace UnityEngine
 
         public virtual int width { get { return m_Width; } set { m_Width = value; } }
         public virtual int height { get { return m_Height; } set { m_Height = value; } }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
     }
 
     public enum RenderTextureFormat
@@ -365,15 +311,10 @@ namespace UnityEngine
 
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public bool isPowerOfTwo { get; set; }
         public static RenderTexture active { get { return s_Active; } set { s_Active = value; } }
 
         public bool Create() { return true; }
         public void Release() { }
-        public bool IsCreated() { return true; }
 
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
-        public static void ReleaseTemporary(RenderTexture temp) { }
     }
 }

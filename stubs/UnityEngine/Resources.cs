@@ -49,7 +49,23 @@ namespace UnityEngine
         public static string rootPath
         {
             get { return s_RootPath ?? Path.Combine(Application.dataPath, "Resources"); }
-            set { s_RootPath = value; s_Cache.Clear(); }
+            set
+            {
+                s_RootPath = value;
+                foreach (string k in new List<string>(s_Cache.Keys))
+                    if (s_Cache[k] is TextAsset) s_Cache.Remove(k);
+            }
+        }
+
+        /// <summary>The host's part of the project's assets: a prefab at path, an asset GameObject holding the
+        /// given components (not in the scene; Instantiate copies it). Returns it so the host can set it up.</summary>
+        public static GameObject RegisterPrefab(string path, params Type[] components)
+        {
+            GameObject go = GameObject.CreateAsset(System.IO.Path.GetFileName(path));
+            foreach (Type t in components) go.AddComponent(t);
+            s_Cache[path + "|"] = go;
+            s_Cache[path + "|" + typeof(GameObject).FullName] = go;
+            return go;
         }
 
         public static Object Load(string path) { return Load(path, null); }
@@ -59,7 +75,7 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null) return null;
-            Type t = systemTypeInstance;
+            Type t = systemTypeInstance == typeof(Object) ? null : systemTypeInstance;
             string key = path + "|" + (t == null ? "" : t.FullName);
             Object cached;
             if (s_Cache.TryGetValue(key, out cached) && cached) return cached;

@@ -37,7 +37,6 @@ namespace UnityEngine
         }
 
         public TextureFormat format { get; private set; }
-        public int mipmapCount { get { return 1; } }
 
         public Color GetPixel(int x, int y)
         {
@@ -46,8 +45,6 @@ namespace UnityEngine
             y = Mathf.Clamp(y, 0, m_Height - 1);
             return m_Pixels[y * m_Width + x];
         }
-
-        public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * m_Width), (int)(v * m_Height)); }
 
         public void SetPixel(int x, int y, Color color)
         {
@@ -89,11 +86,6 @@ namespace UnityEngine
                     if (j * blockWidth + i < colors.Length) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
         }
 
-        public void SetPixels32(Color32[] colors)
-        {
-            for (int i = 0; i < Math.Min(colors.Length, m_Pixels.Length); i++) m_Pixels[i] = colors[i];
-        }
-
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
@@ -111,8 +103,6 @@ namespace UnityEngine
             this.format = format;
             return Resize(width, height);
         }
-
-        public void Compress(bool highQuality) { }
 
         /// <summary>Copies pixels from the screen; nothing is drawn here, so the area becomes black.</summary>
         public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
@@ -190,8 +180,6 @@ namespace UnityEngine
             WriteChunk(png, "IEND", new byte[0]);
             return png.ToArray();
         }
-
-        public byte[] EncodeToJPG() { return EncodeToPNG(); }
 
         private static void WriteBE(byte[] b, int o, int v)
         {

@@ -18,14 +18,8 @@ namespace UnityEngine
         public static float unscaledTime { get { return s_UnscaledTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float smoothDeltaTime { get { return s_DeltaTime; } }
-        public static float fixedTime { get { return s_Time; } }
-        public static float timeSinceLevelLoad { get { return s_TimeSinceLevelLoad; } }
         public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        public static int renderedFrameCount { get { return s_FrameCount; } }
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = value < 0f ? 0f : value; } }
-        public static float fixedDeltaTime { get { return s_FixedDeltaTime; } set { s_FixedDeltaTime = value; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
-        public static int captureFramerate { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): WWW, WWWForm and AssetBundle. file:// URLs (and plain local paths) are
-// read from this machine's files; nothing is ever fetched from the network: http(s) and other URLs finish at once
+// read from this machine's files, jar:file://...!/assets/x (an Android package's assets) from
+// Application.streamingAssetsPath/x; nothing is ever fetched from the network: http(s) and other URLs finish at once
 // with an error. An asset bundle file gives a bundle whose assets are blank placeholders named after their paths.
 using System;
 using System.Collections.Generic;
@@ -45,6 +46,13 @@ namespace UnityEngine
         private static string LocalPath(string url)
         {
             if (string.IsNullOrEmpty(url)) return null;
+            if (url.StartsWith("jar:file:", StringComparison.OrdinalIgnoreCase))
+            {
+                // An Android package's assets folder: the StreamingAssets folder here.
+                int bang = url.IndexOf("!/assets/", StringComparison.Ordinal);
+                if (bang < 0) return null;
+                return Path.Combine(Application.streamingAssetsPath, Uri.UnescapeDataString(url.Substring(bang + 9)));
+            }
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 string p = Uri.UnescapeDataString(url.Substring(7));
@@ -58,12 +66,9 @@ namespace UnityEngine
         public string url { get; private set; }
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Done ? 1f : 0f; } }
-        public float uploadProgress { get { return m_Done ? 1f : 0f; } }
         public string error { get { return m_Error; } }
         public byte[] bytes { get { return m_Bytes; } }
         public int size { get { return m_Bytes.Length; } }
-        public Dictionary<string, string> responseHeaders { get { return new Dictionary<string, string>(); } }
-        public int bytesDownloaded { get { return m_Bytes.Length; } }
 
         public string text
         {
@@ -91,12 +96,7 @@ namespace UnityEngine
             get { return m_Error == null ? new AssetBundle(url) : null; }
         }
 
-        public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(m_Bytes); }
-
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? ""); }
-
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
         public void Dispose() { }
 
@@ -148,8 +148,6 @@ namespace UnityEngine
             if (path == null || !File.Exists(path)) return null;
             return new AssetBundle(path);
         }
-
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(""); }
 
         public Object mainAsset
         {

@@ -569,7 +569,7 @@ namespace RENLETEC
 		public void setRebellionEnd(){
             manager.setTeamId (monsterTeamId);
 			hatred_list.Clear ();
-			ArrayList enemy_allList = G_GameDataCentre.enemyList;
+			System.Collections.Generic.List<Z_Collider_Manager> enemy_allList = G_GameDataCentre.enemyList;
 			foreach(Z_Collider_Manager cc in enemy_allList){
 				cc.ClearAITarget ();
 			}
@@ -606,7 +606,7 @@ namespace RENLETEC
 			hatred_list.Sort((IComparer)my_hatred_Compare);
 		}
 		//hurt_state 1:闪烁晃动   2：向后移 
-		public void hurtStart(int hurtState,string stateName)
+		public void hurtStart(int hurtState,string stateName = null)
 		{
 			if (hurtState == 1)                                                       //老惊魂之眼hit1状态
 			{

@@ -118,8 +118,8 @@ public class RENLETEC_BattleValue_Manager{
 	private float speed1 =2000000;
 	private float speed2 = 5000;
 	private float speed3 = 5000;
-	public ArrayList xishu_a = new ArrayList();
-	public ArrayList xishu_b = new ArrayList();
+	public List<float> xishu_a = new List<float>();
+	public List<float> xishu_b = new List<float>();
 
 	public float current_hp_33 = 500f;
 	public float current_sp_33 = 500f;
@@ -549,7 +549,7 @@ public class RENLETEC_BattleValue_Manager{
 		}
 		return damage;
 	}
-	public float CalculateSkillDamage(float s1,float s2,ArrayList random_list)
+	public float CalculateSkillDamage(float s1,float s2,ArrayList random_list = null)
 	{
 		float normalDamage = CalculateNormalDamage(random_list);
 		

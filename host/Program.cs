@@ -1,0 +1,28 @@
+// Starts BrisaLio the way Unity would: boots the first scene and runs the frame loop, printing the game's log.
+// Usage: BrisaLio.Host [--scene MainMenu|GSLogin2|GM|Pressure] [--frames N | --seconds S]
+using System;
+using System.IO;
+using UnityEngine;
+
+namespace BrisaLio.Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string scene = "MainMenu";
+            int frames = 300;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--scene") scene = args[i + 1];
+                else if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
+                else if (args[i] == "--seconds") frames = (int)(float.Parse(args[i + 1]) / EngineLoop.DefaultDeltaTime);
+            }
+            Application.logMessageReceived += (text, stack, type) => Console.WriteLine("[" + type + "] " + text + (type == LogType.Exception ? "\n" + stack : ""));
+            HostStart.Boot(scene, Path.Combine(Path.GetTempPath(), "BrisaLio.Host"));
+            for (int f = 0; f < frames && !Application.quitRequested; f++) EngineLoop.Step();
+            HostStart.Server.Stop();
+            return 0;
+        }
+    }
+}
