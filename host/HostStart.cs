@@ -73,23 +73,26 @@ namespace BrisaLio.Host
 
         static GameObject Root(string name, params Type[] components)
         {
-            return Child(null, name, 2, components);
+            return Child(null, name, 5, components);
         }
 
         static GameObject Child(GameObject parent, string name, params Type[] components)
         {
-            return Child(parent, name, 2, components);
+            return Child(parent, name, 5, components);
         }
 
         static GameObject Child(GameObject parent, string name, int depth, params Type[] components)
         {
+            // As a scene loads: every field is set before the objects wake.
             GameObject go = new GameObject(name);
+            go.SetActive(false);
             if (parent != null) go.transform.parent = parent.transform;
             foreach (Type t in components)
             {
                 Component c = go.AddComponent(t);
                 if (depth > 0) Wire(c, go, depth - 1);
             }
+            go.SetActive(true);
             return go;
         }
 
@@ -102,7 +105,7 @@ namespace BrisaLio.Host
                 if (f.GetValue(c) != null) continue;
                 if (f.FieldType == typeof(GameObject))
                     f.SetValue(c, Child(go, f.Name, depth));
-                else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(Transform))
+                else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(Transform) && go.GetComponentInParent(f.FieldType) == null)
                     f.SetValue(c, Child(go, f.Name, depth, f.FieldType).GetComponent(f.FieldType));
             }
         }

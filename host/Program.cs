@@ -20,7 +20,14 @@ namespace BrisaLio.Host
             }
             Application.logMessageReceived += (text, stack, type) => Console.WriteLine("[" + type + "] " + text + (type == LogType.Exception ? "\n" + stack : ""));
             HostStart.Boot(scene, Path.Combine(Path.GetTempPath(), "BrisaLio.Host"));
-            for (int f = 0; f < frames && !Application.quitRequested; f++) EngineLoop.Step();
+            int seen = 0;
+            for (int f = 0; f < frames && !Application.quitRequested; f++)
+            {
+                EngineLoop.Step();
+                // What reached the stand-in server this frame.
+                for (; seen < HostStart.Server.Requests.Count; seen++)
+                    Console.WriteLine("[Server] received " + HostStart.Server.Requests[seen].Request.GetType().Name + " " + HostStart.Server.Requests[seen].Command);
+            }
             HostStart.Server.Stop();
             return 0;
         }

@@ -144,7 +144,13 @@ namespace UnityEngine
             return s != null && StillPlaying(s);
         }
 
-        public bool Play() { return clip != null ? Play(clip.name) : (m_States.Count > 0 && Play(m_States[0].name)); }
+        /// <summary>Plays the default clip (which is always one of the component's clips), else the first clip.</summary>
+        public bool Play()
+        {
+            if (clip == null) return m_States.Count > 0 && Play(m_States[0].name);
+            if (this[clip.name] == null) AddClip(clip, clip.name);
+            return Play(clip.name);
+        }
         public bool Play(PlayMode mode) { return Play(); }
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 

@@ -59,6 +59,7 @@ namespace UnityEngine
         private static string s_StreamingAssetsPath;
         private static string s_TemporaryCachePath;
         private static bool s_Loading;
+        private static int s_PendingLoad = -1;
 
         /// <summary>Registers a scene (as in the build settings); setup creates its objects. Returns its index.</summary>
         public static int RegisterScene(string name, Action setup)
@@ -88,7 +89,25 @@ namespace UnityEngine
                 Debug.LogError("Level '" + index + "' couldn't be loaded because it has not been added to the build settings.");
                 return;
             }
+            // As in Unity, a level asked for during a frame is loaded when the frame ends.
+            if (EngineLoop.InStep || s_Loading)
+            {
+                s_PendingLoad = index;
+                return;
+            }
             DoLoad(index);
+            RunPendingLoad();
+        }
+
+        /// <summary>Loads the level LoadLevel asked for during the frame (called by EngineLoop when a frame ends).</summary>
+        internal static void RunPendingLoad()
+        {
+            while (s_PendingLoad >= 0 && !s_Loading)
+            {
+                int index = s_PendingLoad;
+                s_PendingLoad = -1;
+                DoLoad(index);
+            }
         }
 
         public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(IndexOf(name, true)); }
@@ -217,12 +236,6 @@ namespace UnityEngine
         public static bool HasUserAuthorization(UserAuthorization mode) { return false; }
 
         // ---- logging ------------------------------------------------------------------------------
-
-        public static void RegisterLogCallback(LogCallback handler)
-        {
-            s_LogCallbacks.Clear();
-            if (handler != null) s_LogCallbacks.Add(handler);
-        }
 
         public static event LogCallback logMessageReceived
         {

@@ -1,12 +1,13 @@
 // Stand-in for the Unity engine (UnityEngine): the frame loop that Unity's player runs. There is no player here, so a
 // host or test drives it:
 //   EngineLoop.Step(dt)          runs one frame of dt seconds (unscaled):
-//                                time advances (Time.time += dt * timeScale, frameCount++), FixedUpdate, Start for
+//                                time advances (Time.time += dt * timeScale, frameCount++), FixedUpdate and the
+//                                trigger messages (OnTriggerEnter/Stay/Exit from collider bounds), Start for
 //                                scripts not started yet, Update, Invoke/InvokeRepeating calls that are due, coroutines
 //                                (yield null / WaitForSeconds / WWW / AsyncOperation / nested), LateUpdate,
 //                                NavMeshAgents move after Update; OnWillRenderObject for renderers seen by an enabled
 //                                camera, OnGUI, WaitForEndOfFrame coroutines, then the objects passed to Destroy are
-//                                destroyed and Input's down/up states end.
+//                                destroyed and Input's down/up states end; a level LoadLevel asked for loads last.
 //   EngineLoop.RunFrames(n, dt)  runs n frames.
 //   EngineLoop.Reset()           destroys every object and resets time (for tests and hosts starting over).
 // Awake/OnEnable run when a component is added to an active object or its object becomes active; OnDisable/OnDestroy
@@ -52,7 +53,17 @@ namespace UnityEngine
 
         public static void Step() { Step(DefaultDeltaTime); }
 
+        internal static bool InStep;
+
         public static void Step(float deltaTime)
+        {
+            InStep = true;
+            try { RunFrame(deltaTime); }
+            finally { InStep = false; }
+            Application.RunPendingLoad();
+        }
+
+        private static void RunFrame(float deltaTime)
         {
             Time.s_FrameCount++;
             Time.s_UnscaledDeltaTime = deltaTime;
@@ -66,7 +77,11 @@ namespace UnityEngine
             Time.s_InFixedUpdate = true;
             try
             {
-                if (Time.s_TimeScale > 0f) CallOnRunning("FixedUpdate");
+                if (Time.s_TimeScale > 0f)
+                {
+                    CallOnRunning("FixedUpdate");
+                    Physics.SimulateTriggers();
+                }
                 ResumeCoroutines(Phase.Fixed);
             }
             finally { Time.s_InFixedUpdate = false; }

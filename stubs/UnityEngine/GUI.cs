@@ -264,6 +264,5 @@ namespace UnityEngine
     {
         public Texture texture { get; set; }
         public Color color { get; set; } = Color.gray;
-        public Rect pixelInset { get; set; }
     }
 }

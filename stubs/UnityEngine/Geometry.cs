@@ -40,13 +40,17 @@ namespace UnityEngine
             return point.x >= mn.x && point.x <= mx.x && point.y >= mn.y && point.y <= mx.y && point.z >= mn.z && point.z <= mx.z;
         }
 
+        public bool Intersects(Bounds bounds)
+        {
+            Vector3 a0 = min, a1 = max, b0 = bounds.min, b1 = bounds.max;
+            return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
+        }
+
         public float SqrDistance(Vector3 point)
         {
             Vector3 c = Vector3.Max(min, Vector3.Min(max, point));
             return (c - point).sqrMagnitude;
         }
-
-        public Vector3 ClosestPoint(Vector3 point) { return Vector3.Max(min, Vector3.Min(max, point)); }
 
         /// <summary>Slab test; distance along the ray to the entry point (0 when the origin is inside).</summary>
         public bool IntersectRay(Ray ray, out float distance)
@@ -127,7 +131,6 @@ namespace UnityEngine
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
 
         public float GetDistanceToPoint(Vector3 inPt) { return Vector3.Dot(m_Normal, inPt) + m_Distance; }
-        public bool GetSide(Vector3 inPt) { return GetDistanceToPoint(inPt) > 0f; }
 
         public bool Raycast(Ray ray, out float enter)
         {

@@ -37,6 +37,8 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
+        public int GetInstanceID() { return m_InstanceID; }
+
         internal bool IsAlive { get { return !m_Destroyed; } }
 
         private static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }

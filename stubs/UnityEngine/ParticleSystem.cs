@@ -47,7 +47,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isStopped { get { return !m_Playing; } }
         public bool IsAlive() { return isPlaying; }
         public bool IsAlive(bool withChildren) { return isPlaying; }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): colliders, Rigidbody and Physics. No simulation runs: a Rigidbody holds
-// the values set on it, and Physics.Raycast answers from the world bounds of the enabled colliders.
+// the values set on it; Physics.Raycast and the trigger messages answer from the world bounds of the enabled colliders.
 using System;
 using System.Collections.Generic;
 
@@ -29,6 +29,7 @@ namespace UnityEngine
         private bool m_Enabled = true;
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public bool isTrigger { get; set; }
         public PhysicMaterial material { get; set; }
         public PhysicMaterial sharedMaterial { get; set; }
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
@@ -199,6 +200,47 @@ namespace UnityEngine
 
     public static class Physics
     {
+        private static HashSet<KeyValuePair<Collider, Collider>> s_Touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+        /// <summary>
+        /// Trigger messages from the colliders' bounds (called by EngineLoop after FixedUpdate): a pair where one
+        /// collider is a trigger and one has a Rigidbody sends OnTriggerEnter when their bounds start to overlap,
+        /// OnTriggerStay while they do and OnTriggerExit when they stop, to both objects.
+        /// </summary>
+        internal static void SimulateTriggers()
+        {
+            List<Collider> cols = new List<Collider>();
+            foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
+                if (((Collider)o).enabled) cols.Add((Collider)o);
+            HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+            for (int i = 0; i < cols.Count; i++)
+            {
+                for (int j = i + 1; j < cols.Count; j++)
+                {
+                    Collider a = cols[i], b = cols[j];
+                    if (!a.isTrigger && !b.isTrigger) continue;
+                    if (ReferenceEquals(a.gameObject, b.gameObject)) continue;
+                    if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
+                    if (!a.bounds.Intersects(b.bounds)) continue;
+                    if (a.GetInstanceID() > b.GetInstanceID()) { Collider t = a; a = b; b = t; }
+                    now.Add(new KeyValuePair<Collider, Collider>(a, b));
+                }
+            }
+            foreach (KeyValuePair<Collider, Collider> p in now)
+            {
+                string msg = s_Touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter";
+                EngineLoop.SendMessageTo(p.Key.gameObject, msg, p.Value);
+                if (p.Value.gameObject) EngineLoop.SendMessageTo(p.Value.gameObject, msg, p.Key);
+            }
+            foreach (KeyValuePair<Collider, Collider> p in s_Touching)
+            {
+                if (now.Contains(p) || !p.Key || !p.Value) continue;
+                EngineLoop.SendMessageTo(p.Key.gameObject, "OnTriggerExit", p.Value);
+                EngineLoop.SendMessageTo(p.Value.gameObject, "OnTriggerExit", p.Key);
+            }
+            s_Touching = now;
+        }
+
         public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
 

@@ -259,7 +259,6 @@ namespace UnityEngine
         public void SetTextureOffset(string propertyName, Vector2 offset) { m_Props[propertyName + "@offset"] = offset; }
         public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "@offset", Vector2.zero); }
         public void SetTextureScale(string propertyName, Vector2 scale) { m_Props[propertyName + "@scale"] = scale; }
-        public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "@scale", Vector2.one); }
     }
 
     public enum FilterMode

@@ -2,8 +2,9 @@
 // Resources folder (Resources.rootPath, by default <Application.dataPath>/Resources; the host points it at the game's
 // folder). Art that is not there (prefabs, textures, sounds, animations) is a blank placeholder named after its path:
 // of the type asked for, or, when Load is called without a type, by the path's words ("controller" ->
-// RuntimeAnimatorController, "music"/"sound"/"audio" -> AudioClip, "/animation/" -> AnimationClip,
-// "texture"/"lightmap" -> Texture2D, anything else -> an empty GameObject prefab). A missing text file gives null.
+// RuntimeAnimatorController, "/animation/" -> AnimationClip, "texture"/"lightmap" -> Texture2D, other "Prefabs/..." ->
+// an empty GameObject prefab, "music"/"sound"/"audio" -> AudioClip, anything else -> an empty GameObject prefab).
+// A missing text file gives null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -169,9 +170,10 @@ namespace UnityEngine
         {
             string p = path.Replace('\\', '/').ToLowerInvariant();
             if (p.Contains("controller")) return typeof(RuntimeAnimatorController);
-            if (p.Contains("music") || p.Contains("sound") || p.Contains("audio")) return typeof(AudioClip);
             if (p.Contains("/animation/")) return typeof(AnimationClip);
             if (p.Contains("texture") || p.Contains("lightmap")) return typeof(Texture2D);
+            if (p.StartsWith("prefabs/")) return typeof(GameObject);
+            if (p.Contains("music") || p.Contains("sound") || p.Contains("audio")) return typeof(AudioClip);
             return typeof(GameObject);
         }
 

@@ -65,13 +65,6 @@ namespace UnityEngine
             return r;
         }
 
-        public Color32[] GetPixels32()
-        {
-            Color32[] r = new Color32[m_Pixels.Length];
-            for (int i = 0; i < r.Length; i++) r[i] = m_Pixels[i];
-            return r;
-        }
-
         public void SetPixels(Color[] colors)
         {
             Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length));

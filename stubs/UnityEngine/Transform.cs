@@ -114,14 +114,6 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        public void SetSiblingIndex(int index)
-        {
-            if (ReferenceEquals(m_Parent, null)) return;
-            List<Transform> l = m_Parent.m_Children;
-            l.Remove(this);
-            l.Insert(Mathf.Clamp(index, 0, l.Count), this);
-        }
-
         public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
         // ---- local values -------------------------------------------------------------------------

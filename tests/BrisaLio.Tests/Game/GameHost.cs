@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BrisaLio.Host;
+using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
+using UnityEngine;
+
+namespace BrisaLio.Tests.Game
+{
+    /// <summary>
+    /// The program started as the host starts it (first scene, stand-in server at the settings' address), with a
+    /// fresh data folder, the log collected and frames run until a condition holds.
+    /// </summary>
+    public abstract class GameHost : IDisposable
+    {
+        protected readonly List<string> Log = new List<string>();
+        protected SfsStandInServer Server { get { return HostStart.Server; } }
+
+        protected GameHost()
+        {
+            Application.logMessageReceived += OnLog;
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            Log.Add(type + ": " + condition);
+        }
+
+        protected void Boot(string scene = "MainMenu")
+        {
+            string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
+            HostStart.Boot(scene, data);
+        }
+
+        /// <summary>Runs frames until the condition holds; false after the given number of frames.</summary>
+        protected bool RunUntil(Func<bool> condition, int frames = 500)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                if (condition()) return true;
+                EngineLoop.Step();
+            }
+            return condition();
+        }
+
+        protected bool Received(string command)
+        {
+            return Server.Requests.Any(r => r.Command == command);
+        }
+
+        /// <summary>An SFSArray laid out as a reader reads it: "3i2s1f1b" = three ints, two strings, a float, a bool.</summary>
+        protected static ISFSArray Row(string layout)
+        {
+            SFSArray a = new SFSArray();
+            int n = 0;
+            foreach (char c in layout)
+            {
+                if (char.IsDigit(c)) { n = n * 10 + (c - '0'); continue; }
+                for (int i = 0; i < n; i++)
+                {
+                    if (c == 'i') a.AddInt(1);
+                    else if (c == 's') a.AddUtfString("0");
+                    else if (c == 'f') a.AddFloat(1f);
+                    else if (c == 'b') a.AddBool(false);
+                }
+                n = 0;
+            }
+            return a;
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            if (HostStart.Server != null) HostStart.Server.Stop();
+            EngineLoop.Reset();
+        }
+    }
+}
