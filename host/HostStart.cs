@@ -14,9 +14,10 @@ namespace BrisaLio.Host
     {
         public static SfsStandInServer Server { get; private set; }
 
-        /// <summary>The game's folder (002_BrisaLio), found upwards from the program's folder.</summary>
+        /// <summary>The game's folder (002_BrisaLio): BRISALIO_GAME, else found upwards from the program's folder.</summary>
         public static string GameFolder()
         {
+            if (Environment.GetEnvironmentVariable("BRISALIO_GAME") != null) return Environment.GetEnvironmentVariable("BRISALIO_GAME");
             for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
                 if (Directory.Exists(Path.Combine(d, "002_BrisaLio", "Resources"))) return Path.Combine(d, "002_BrisaLio");
             throw new DirectoryNotFoundException("002_BrisaLio not found above " + AppContext.BaseDirectory);

@@ -5,8 +5,6 @@ namespace ArtSharedDll
     /// </summary>
     public enum AvatarAnim
     {
-        Idle,
-        Attack,
         Dizzy
     }
 }

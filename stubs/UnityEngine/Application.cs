@@ -80,7 +80,11 @@ namespace UnityEngine
         public static int loadedLevel { get { return s_LoadedLevel; } }
         public static int levelCount { get { return s_Scenes.Count; } }
 
-        public static void LoadLevel(string name) { LoadLevel(IndexOf(name, true)); }
+        public static void LoadLevel(string name)
+        {
+            int index = IndexOf(name, true);
+            if (index >= 0) LoadLevel(index);
+        }
 
         public static void LoadLevel(int index)
         {
@@ -110,7 +114,14 @@ namespace UnityEngine
             }
         }
 
-        public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(IndexOf(name, true)); }
+        public static AsyncOperation LoadLevelAsync(string name)
+        {
+            int index = IndexOf(name, true);
+            if (index >= 0) return LoadLevelAsync(index);
+            AsyncOperation op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
 
         public static AsyncOperation LoadLevelAsync(int index)
         {
@@ -173,9 +184,11 @@ namespace UnityEngine
 
         // ---- paths --------------------------------------------------------------------------------
 
+        private static readonly HashSet<string> s_Made = new HashSet<string>();
+
         private static string Ensure(string path)
         {
-            Directory.CreateDirectory(path);
+            if (s_Made.Add(path)) Directory.CreateDirectory(path);
             return path;
         }
 

@@ -116,6 +116,7 @@ namespace UnityEngine
             StringBuilder b = new StringBuilder();
             foreach (KeyValuePair<string, string> p in Values)
                 b.Append(Escape(p.Key)).Append('\t').Append(Escape(p.Value)).Append('\n');
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
             File.WriteAllText(FilePath, b.ToString(), new UTF8Encoding(false));
         }
     }
