@@ -46,7 +46,13 @@ namespace BrisaLio.Host
             Application.RegisterScene("Fight", delegate { Ui(); Root("FightUI", typeof(Z_FightUI_Manager)); Root("sceneManager", typeof(G_FightManager)); });
             Application.RegisterScene("Arena", delegate { Ui(); Root("FightUI", typeof(Z_FightUI_Manager)); Root("sceneManager", typeof(G_ArenaManager)); });
             Application.RegisterScene("GM", delegate { Root("GM", typeof(GM_ToolsManager), typeof(GMToolsServer)); });
-            Application.RegisterScene("Pressure", delegate { Root("Pressure", typeof(Z_PressureMainGUI)); });
+            Application.RegisterScene("Pressure", delegate
+            {
+                // The load-test client's server is a setting of its own: point it at the stand-in.
+                Z_PressureSConnectionGUI.serverName = config["loginZone"];
+                Z_PressureSConnectionGUI.serverPort = int.Parse(config["port"]);
+                Root("Pressure", typeof(Z_PressureMainGUI));
+            });
             Application.LoadLevel(scene);
         }
 

@@ -112,7 +112,7 @@ public class LogSender : MonoBehaviour {
         private IEnumerator sendHttpRequest( string msg ) {
             int width = Screen.width;
             int height = Screen.height;
-            string urlStr = "http://203.0.113.10:8080/interface/WriteLogImpAction!writeLog.action?logInfo=";// 8080
+            string urlStr = "http://" + FileManager.getConfigInfoForKey("logServer") + "/interface/WriteLogImpAction!writeLog.action?logInfo=";// 8080
             string paramsStr = System.Uri.EscapeDataString(msg);
             WWW www = new WWW(urlStr + paramsStr);
             yield return www;

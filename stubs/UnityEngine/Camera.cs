@@ -96,6 +96,7 @@ namespace UnityEngine
             m_Aspect = other.m_Aspect;
             transform.position = other.transform.position;
             transform.rotation = other.transform.rotation;
+            gameObject.layer = other.gameObject.layer;
         }
 
         /// <summary>World to camera space; camera space looks down -z, as in Unity.</summary>
