@@ -70,6 +70,29 @@ namespace BrisaLio.Host
         static void RegisterPrefabs()
         {
             Resources.RegisterPrefab("Prefabs/Server/LoginZoneManager", typeof(LoginZoneManager));
+            RegisterPrefab("UI/Base/AffirmPanel", typeof(C_AffirmManager));
+            RegisterPrefab("UI/MenuGongGao", typeof(C_MenuGongGaoManager));
+            RegisterPrefab("UI/loading/LoadingPanel", typeof(G_LevelLoadingManager));
+            RegisterPrefab("UI/TouXiang/HeadPortraitManager", typeof(G_HeadPortraitManager));
+        }
+
+        /// <summary>A prefab under Prefabs/ as the project holds it: the component, and a child object for each of
+        /// its public GameObject, Transform or component fields (the prefab's own references).</summary>
+        public static GameObject RegisterPrefab(string path, Type type)
+        {
+            GameObject go = Resources.RegisterPrefab("Prefabs/" + path, type);
+            Component c = go.GetComponent(type);
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                bool isGo = f.FieldType == typeof(GameObject) || f.FieldType == typeof(Transform);
+                if (f.GetValue(c) != null || !(isGo || (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract))) continue;
+                GameObject child = isGo
+                    ? Resources.RegisterPrefab("Prefabs/" + path + "/" + f.Name)
+                    : Resources.RegisterPrefab("Prefabs/" + path + "/" + f.Name, f.FieldType);
+                child.transform.parent = go.transform;
+                f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)child : f.FieldType == typeof(Transform) ? child.transform : child.GetComponent(f.FieldType));
+            }
+            return go;
         }
 
         /// <summary>The UI root every scene holds (G_PanelRoot with its roots and cameras).</summary>

@@ -346,14 +346,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> r = new List<GameObject>();
-            foreach (GameObject go in s_All)
-                if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy) r.Add(go);
-            return r.ToArray();
-        }
-
         internal override void OnEngineDestroy()
         {
             base.OnEngineDestroy();

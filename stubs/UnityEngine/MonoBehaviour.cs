@@ -155,8 +155,6 @@ namespace UnityEngine
                     m_Stack.Push((IEnumerator)cur);
                     continue;
                 }
-                Coroutine finished = cur as Coroutine;
-                if (finished != null && finished.m_Done) continue;
                 m_Wait = cur;
                 m_YieldFrame = Time.frameCount;
                 m_YieldedAtEndOfFrame = EngineLoop.InEndOfFrame;

@@ -73,6 +73,9 @@ namespace BrisaLio.Tests.Game
         public void Dispose()
         {
             Application.logMessageReceived -= OnLog;
+            // The main zone's client and state are static: a later test starts without them.
+            SConnectionGUI.smartFox = null;
+            SConnectionGUI.connectState = 0;
             if (HostStart.Server != null) HostStart.Server.Stop();
             EngineLoop.Reset();
         }

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using RENLETEC;
+using Xunit;
+
+namespace BrisaLio.Tests.Battle
+{
+    /// <summary>AI: the enemyAi table (three parts) read into RENLETEC_AIManager, and its condition strings
+    /// ('a@b' = AND, 'a|b' = OR, '{' less than, '}' greater than, '$name' a model variable) as the AI checks them.</summary>
+    [Collection("UnityEngine")]
+    public class AiTests : BattleHost
+    {
+        // RENLETEC_AIModel.loadData: name, version, Start, variables (name, Value, realValue), speeds, then actions
+        // (name, Start, NeedCondtion, isBatiState, timelines of 6 strings, change conditions of 3 strings).
+        static object[] Model(string name, string condition)
+        {
+            List<object> r = new List<object> { name, "1", "idle", 1, "limit", "10", "10", 0, 1 };
+            r.AddRange(new object[] { "attack", "0", condition, "0", 1, "attack01", "0", "TLineOver", "0", "1", "0", 0 });
+            return r.ToArray();
+        }
+
+        static RENLETEC_AIModel Load(string condition)
+        {
+            Assert.True(LoadTable("enemyAi", ("enemyAiFirst", Rows(Model("wolf", condition))),
+                ("enemyAiSecond", Rows(Model("boar", "Time}1"))), ("enemyAiThree", Rows())));
+            return RENLETEC_AIManager.getInstants().getAiModel("wolf");
+        }
+
+        static bool Check(RENLETEC_AIModel model, float runningTime)
+        {
+            RENLETEC_AIAction action = (RENLETEC_AIAction)model.ActionList[0];
+            model.currentAction = action;
+            action.cotinueTime = runningTime;
+            return RENLETEC_AIManager.getInstants().updataConds(model, 0, action.funcInfo, action.name);
+        }
+
+        [Fact]
+        public void EveryPartOfTheTableIsLoadedAndEachActorGetsItsOwnCopy()
+        {
+            RENLETEC_AIModel wolf = Load("Time}3");
+            Assert.NotNull(RENLETEC_AIManager.getInstants().getAiModel("boar"));
+            Assert.Equal(2, RENLETEC_AIManager.getInstants().AimodelList.Count);
+            Assert.Equal("attack", ((RENLETEC_AIAction)wolf.ActionList[0]).name);
+
+            wolf.VariableList.Clear();
+            Assert.Equal("10", RENLETEC_AIManager.getInstants().getAiModel("wolf").getVariable("limit"));
+        }
+
+        [Fact]
+        public void AndNeedsEveryPartOrNeedsOne()
+        {
+            // running 5 s: more than 3 and less than the variable limit (10)
+            Assert.True(Check(Load("Time}3@Time{$limit"), 5f));
+            Assert.False(Check(Load("Time}3@Time{4"), 5f));
+            Assert.True(Check(Load("Time}9|Time{10"), 5f));
+            Assert.False(Check(Load("Time}9|Time{4"), 5f));
+        }
+    }
+}

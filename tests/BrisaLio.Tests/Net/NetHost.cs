@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using BrisaLio.Tests.Game;
+using Sfs2X.Entities.Data;
+using Sfs2X.Requests;
+using Sfs2X.StandIn;
+
+namespace BrisaLio.Tests.Net
+{
+    /// <summary>
+    /// The program booted to its login zone, with helpers to pick a zone (server list entry) whose servers are the
+    /// stand-in, to join the main zone as the game does it, and to find recorded requests.
+    /// </summary>
+    public abstract class NetHost : GameHost
+    {
+        protected const string Address = "127.0.0.1:9933";
+
+        // The game's Resources/csv text tables (UI strings, loading texts, ...) are not in the source; Const reads
+        // them when first touched. Where the game folder lacks them, the tests run with a copy of its Resources plus
+        // those tables left empty.
+        static readonly string[] CsvTables = { "ui-chars", "baseEquip", "talkingdataChars", "loading_prompt", "skillact", "moving",
+            "loading_progress_text", "load_baseData_text", "musicConfig", "name_chars", "dialog_text", "wenhao", "Jingjieziyuan",
+            "equip_chars", "channel_chars_index" };
+        static string resources;
+
+        protected void BootWithTables(string scene = "MainMenu")
+        {
+            PlayerDevID.Instants = null;
+            Boot(scene);
+            // A main-zone client of an earlier test would get its CONNECTION_LOST in this one.
+            SConnectionGUI.smartFox = null;
+            SConnectionGUI.connectState = 0;
+            ServerSendList.getInstants().clearMessage();
+            if (resources == null && CsvTables.All(t => Directory.Exists(Path.Combine(UnityEngine.Resources.rootPath, "csv"))
+                && Directory.GetFiles(Path.Combine(UnityEngine.Resources.rootPath, "csv"), t + ".*").Length > 0))
+                resources = UnityEngine.Resources.rootPath;
+            if (resources == null)
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", "resources-" + Guid.NewGuid().ToString("N"));
+                foreach (string f in Directory.GetFiles(UnityEngine.Resources.rootPath, "*", SearchOption.AllDirectories))
+                {
+                    string to = Path.Combine(dir, Path.GetRelativePath(UnityEngine.Resources.rootPath, f));
+                    Directory.CreateDirectory(Path.GetDirectoryName(to));
+                    File.Copy(f, to);
+                }
+                Directory.CreateDirectory(Path.Combine(dir, "csv"));
+                foreach (string t in CsvTables) File.WriteAllText(Path.Combine(dir, "csv", t + ".csv"), "");
+                resources = dir;
+            }
+            UnityEngine.Resources.rootPath = resources;
+        }
+
+        /// <summary>Boots the first scene and waits for the login zone's first request.</summary>
+        protected void BootToLoginZone()
+        {
+            BootWithTables();
+            Xunit.Assert.True(RunUntil(() => Received("loadDevID")));
+            // The host's wiring builds shallow copies of MainMenuManager under panels that name it in a field (it
+            // looks for a parent component while the objects are still inactive), and the last copy to wake takes
+            // MainMenuManager.getInstance(). The scene holds one menu: point the instance back at it (reported).
+            MainMenuManager menu = G_PanelRoot.instance.transform.root.GetComponentsInChildren<MainMenuManager>(true)
+                .First(m => m.selectMenu != null && m.selectMenu.player1 != null);
+            typeof(MainMenuManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, menu);
+            // The host leaves Transform fields empty; the scene sets the character slots' label.
+            foreach (G_PlayerItemManager slot in new[] { menu.selectMenu.player1, menu.selectMenu.player2, menu.selectMenu.player3 })
+                if (slot.createLabel == null) slot.createLabel = new GameObject("createLabel").transform;
+        }
+
+        /// <summary>A server-list entry as Zone.getData reads it, every server at the stand-in.</summary>
+        protected static Zone StandInZone(string id = "1", string mainName = "MainZone")
+        {
+            SFSArray a = new SFSArray();
+            foreach (string s in new[] { id, "S" + id }) a.AddUtfString(s);
+            a.AddInt(0);
+            a.AddInt(0);
+            foreach (string s in new[] { Address, "LoginZone", Address, mainName, Address, "BattleZone", Address, "ChatZone" })
+                a.AddUtfString(s);
+            Zone zone = new Zone();
+            zone.getData(a, 0);
+            return zone;
+        }
+
+        /// <summary>The zone chosen and the main zone joined as MainMenuManager does after a character is picked.</summary>
+        protected SfsStandInSession JoinMainZone(string uid)
+        {
+            BootToLoginZone();
+            PlayerDevID.getInstants().zone = StandInZone();
+            PlayerDevID.getInstants().u_id = uid;
+            SConnectionGUI.instance.StartConnect();
+            Xunit.Assert.True(RunUntil(() => (SConnectionGUI.connectState & 1) != 0));
+            return Server.Requests.Last(r => r.Request is LoginRequest && ((LoginRequest)r.Request).UserName == uid).Session;
+        }
+
+        /// <summary>A Resources prefab (under Prefabs/) as the project holds it: the component, and a child object for each
+        /// of its public GameObject/component fields (the prefab's own references).</summary>
+        protected static GameObject Prefab(string path, Type type)
+        {
+            return BrisaLio.Host.HostStart.RegisterPrefab(path, type);
+        }
+
+        /// <summary>The signed-in player as the PlayerInfo reply leaves it (basic info only).</summary>
+        protected static Z_Player_Manager Player(string uid, int diamonds)
+        {
+            Z_Player_Manager m = new Z_Player_Manager();
+            m.Init();
+            m.setU_id(uid);
+            m.setPlayeInfo(new Z_Player_basicInfo(m));
+            m.getPlayeInfo().setActordiamond(diamonds);
+            Z_Player_Manager.Instants = m;
+            return m;
+        }
+
+        /// <summary>Runs frames until the command (and method) arrives; that request, or null.</summary>
+        protected ReceivedRequest Sent(string command, string method = null, int frames = 50)
+        {
+            RunUntil(() => (method == null ? Last(command) : Last(command, method)) != null, frames);
+            return method == null ? Last(command) : Last(command, method);
+        }
+
+        /// <summary>A reply echoing the request's sendMessageID, as the server answers.</summary>
+        protected static SFSObject ReplyTo(ReceivedRequest request, string method)
+        {
+            SFSObject o = new SFSObject();
+            if (request != null && request.Params.ContainsKey("sendMessageID")) o.PutInt("sendMessageID", request.Params.GetInt("sendMessageID"));
+            o.PutUtfString("method", method);
+            return o;
+        }
+
+        protected ReceivedRequest Last(string command)
+        {
+            return Server.Requests.LastOrDefault(r => r.Command == command);
+        }
+
+        protected ReceivedRequest Last(string command, string method)
+        {
+            return Server.Requests.LastOrDefault(r => r.Command == command && r.Params.ContainsKey("method") && r.Params.GetUtfString("method") == method);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Collections;
+using Sfs2X.Entities.Data;
+using UnityEngine;
+using Xunit;
+
+namespace BrisaLio.Tests.Player
+{
+    /// <summary>Job 81 PROMPT: the confirm dialog (C_AffirmManager) and the reward pop-up's one-line form (Z_BaoHeTip).</summary>
+    [Collection("UnityEngine")]
+    public class PromptTests : PlayerHost
+    {
+        /// <summary>The project's AffirmPanel prefab: the dialog with its text, button labels and cancel button.</summary>
+        static void RegisterAffirmPanel()
+        {
+            GameObject prefab = Resources.RegisterPrefab("Prefabs/UI/Base/AffirmPanel", typeof(C_AffirmManager));
+            C_AffirmManager a = prefab.GetComponent<C_AffirmManager>();
+            a.m_showlabel = Child(prefab, "text").AddComponent<UILabel>();
+            a.m_oklabel = Child(prefab, "ok").AddComponent<UILabel>();
+            a.m_cancellabel = Child(prefab, "cancel").AddComponent<UILabel>();
+            a.m_cacelbtn = Child(prefab, "cancelBtn");
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            return go;
+        }
+
+        [Fact]
+        public void TheConfirmDialogShowsItsTextAndRunsTheOkCallbackOnceThenParksItself()
+        {
+            BootMainZone();
+            RegisterAffirmPanel();
+            // The UI root's prompt layer, set in the scene's inspector.
+            if (G_PanelRoot.instance.promptRoot == null) G_PanelRoot.instance.promptRoot = Child(G_PanelRoot.instance.gameObject, "PromptRoot").transform;
+            int ok = 0, cancel = 0;
+            C_AffirmManager.ShowAffirm("Leave the team?", () => ok++, () => cancel++, "Yes", "No");
+
+            Transform panel = G_PanelRoot.instance.promptRoot.FindChild("AffirmPanel");
+            C_AffirmManager affirm = panel.GetComponent<C_AffirmManager>();
+            Assert.Equal("Leave the team?", affirm.m_showlabel.text);
+            Assert.Equal("Yes", affirm.m_oklabel.text);
+            Assert.True(affirm.m_cacelbtn.activeSelf);
+            Assert.Equal(-1000f, panel.localPosition.z);
+
+            affirm.OkBtn();
+            affirm.OkBtn();
+            Assert.Equal(1, ok);
+            Assert.Equal(0, cancel);
+            Assert.Equal(10000f, panel.localPosition.x);
+
+            C_AffirmManager.ShowAffirm("Saved.");
+            Assert.Same(panel, G_PanelRoot.instance.promptRoot.FindChild("AffirmPanel"));
+            Assert.False(affirm.m_cacelbtn.activeSelf);
+            Assert.Equal("Saved.", affirm.m_showlabel.text);
+        }
+
+        [Fact]
+        public void ARewardWithoutItemsIsOneTipLineOfGoldDiamondsAndExpOnly()
+        {
+            BootMainZone();
+            Z_Tip_Manager.getInstants().ShowTipLabelText = "";
+            Z_BaoHeTip.ShowBaoHeTip("chest", new ArrayList(), new SFSObject(), 100, 7, 0, 20, 3, 1);
+            Assert.Equal("got 100 gold,got 20 exp", Z_Tip_Manager.getInstants().ShowTipLabelText);
+
+            Z_Tip_Manager.getInstants().ShowTipLabelText = "";
+            Z_BaoHeTip.ShowBaoHeTip("chest", new ArrayList(), new SFSObject(), 0, 50, 0, 0, 2);
+            Assert.Equal("", Z_Tip_Manager.getInstants().ShowTipLabelText);
+        }
+    }
+}
