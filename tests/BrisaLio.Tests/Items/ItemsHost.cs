@@ -28,7 +28,6 @@ namespace BrisaLio.Tests.Items
         {
             Application.logMessageReceived += OnTrace;
             Boot();
-            UseLocalTexts();
             ServerSendList.getInstants().clearMessage();
             Z_Player_Manager.Instants = new Z_Player_Manager();
             Z_Player_Manager.Instants.Init();
@@ -43,28 +42,6 @@ namespace BrisaLio.Tests.Items
             Main = Server.Sessions.Last();
             TimeManager.mainZoneInstance = new TimeManager();
             SConnectionGUI.connectState |= 1;
-        }
-
-        static readonly string[] Texts = { "baseEquip", "ui-chars", "wenhao", "Jingjieziyuan", "equip_chars", "channel_chars_index",
-            "name_chars", "loading_prompt", "loading_progress_text", "load_baseData_text", "musicConfig", "talkingdataChars" };
-
-        /// <summary>
-        /// The game's local text tables (Resources/csv, read once by Const's static initializer) are not in the
-        /// repository: a Resources folder beside the game's holds them empty, so Const can start.
-        /// </summary>
-        static void UseLocalTexts()
-        {
-            string game = Resources.rootPath;
-            string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BrisaLio.Tests", "items-resources");
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(root, "csv"));
-            foreach (string t in Texts)
-            {
-                string f = System.IO.Path.Combine(root, "csv", t + ".csv");
-                if (!System.IO.File.Exists(f)) System.IO.File.WriteAllText(f, "");
-            }
-            string config = System.IO.Path.Combine(root, "Config");
-            if (!System.IO.Directory.Exists(config)) System.IO.Directory.CreateSymbolicLink(config, System.IO.Path.Combine(game, "Config"));
-            Resources.rootPath = root;
         }
 
         /// <summary>The request the main-zone client sent with this command (and method, if given); null if none within the frames.</summary>

@@ -18,39 +18,11 @@ namespace BrisaLio.Tests.Net
     {
         protected const string Address = "127.0.0.1:9933";
 
-        // The game's Resources/csv text tables (UI strings, loading texts, ...) are not in the source; Const reads
-        // them when first touched. Where the game folder lacks them, the tests run with a copy of its Resources plus
-        // those tables left empty.
-        static readonly string[] CsvTables = { "ui-chars", "baseEquip", "talkingdataChars", "loading_prompt", "skillact", "moving",
-            "loading_progress_text", "load_baseData_text", "musicConfig", "name_chars", "dialog_text", "wenhao", "Jingjieziyuan",
-            "equip_chars", "channel_chars_index" };
-        static string resources;
-
         protected void BootWithTables(string scene = "MainMenu")
         {
             PlayerDevID.Instants = null;
             Boot(scene);
-            // A main-zone client of an earlier test would get its CONNECTION_LOST in this one.
-            SConnectionGUI.smartFox = null;
-            SConnectionGUI.connectState = 0;
             ServerSendList.getInstants().clearMessage();
-            if (resources == null && CsvTables.All(t => Directory.Exists(Path.Combine(UnityEngine.Resources.rootPath, "csv"))
-                && Directory.GetFiles(Path.Combine(UnityEngine.Resources.rootPath, "csv"), t + ".*").Length > 0))
-                resources = UnityEngine.Resources.rootPath;
-            if (resources == null)
-            {
-                string dir = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", "resources-" + Guid.NewGuid().ToString("N"));
-                foreach (string f in Directory.GetFiles(UnityEngine.Resources.rootPath, "*", SearchOption.AllDirectories))
-                {
-                    string to = Path.Combine(dir, Path.GetRelativePath(UnityEngine.Resources.rootPath, f));
-                    Directory.CreateDirectory(Path.GetDirectoryName(to));
-                    File.Copy(f, to);
-                }
-                Directory.CreateDirectory(Path.Combine(dir, "csv"));
-                foreach (string t in CsvTables) File.WriteAllText(Path.Combine(dir, "csv", t + ".csv"), "");
-                resources = dir;
-            }
-            UnityEngine.Resources.rootPath = resources;
         }
 
         /// <summary>Boots the first scene and waits for the login zone's first request.</summary>

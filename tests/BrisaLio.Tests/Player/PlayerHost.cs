@@ -13,37 +13,16 @@ namespace BrisaLio.Tests.Player
     /// <summary>
     /// The program booted with a fresh player and its main-zone client connected to the stand-in server as
     /// SConnectionGUI connects it (replies go to NetworkManager.OnExtensionResponse, the login bit set so
-    /// NetworkManager pumps ServerSendList). The game's Resources/csv text tables are not in the source: the
-    /// program gets its Resources settings plus those tables left empty, as Const reads them when first touched.
+    /// NetworkManager pumps ServerSendList).
     /// </summary>
     public abstract class PlayerHost : GameHost, IDisposable
     {
         protected const string Me = "u1";
         protected SfsStandInSession Main;
 
-        static readonly string Resources = MakeResources();
-
-        static string MakeResources()
-        {
-            string root = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", "PlayerResources-" + Guid.NewGuid().ToString("N"));
-            string game = BrisaLio.Host.HostStart.GameFolder();
-            foreach (string f in Directory.GetFiles(Path.Combine(game, "Resources"), "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(root, Path.GetRelativePath(Path.Combine(game, "Resources"), f));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to, true);
-            }
-            Directory.CreateDirectory(Path.Combine(root, "csv"));
-            foreach (string t in new[] { "baseEquip", "ui-chars", "wenhao", "Jingjieziyuan", "equip_chars", "channel_chars_index", "name_chars",
-                "loading_prompt", "loading_progress_text", "load_baseData_text", "musicConfig", "talkingdataChars", "dialog_text", "skillact", "moving" })
-                File.WriteAllText(Path.Combine(root, "csv", t + ".txt"), "");
-            return root;
-        }
-
         protected void BootMainZone()
         {
             Boot();
-            UnityEngine.Resources.rootPath = Resources;
             // A few rows of the ui-chars table (Const reads it once per process) that the tests read back.
             foreach (string[] row in new[] { new[] { "huode", "got " }, new[] { "jinbi", " gold" }, new[] { "xuanshi", " diamonds" }, new[] { "jingyan", " exp" },
                 new[] { "notenoughxuanshi", "not enough diamonds" }, new[] { "dangqianyidaozuigaoxingji", "top star already" },

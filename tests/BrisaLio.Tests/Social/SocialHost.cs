@@ -47,33 +47,9 @@ namespace BrisaLio.Tests.Social
             Dispose();
         }
 
-        // The game's Resources/csv text tables are not in the source: the program gets its Resources settings plus
-        // those tables left empty, as Const reads them when first touched.
-        static readonly string Resources = MakeResources();
-
-        static string MakeResources()
-        {
-            string game = Path.Combine(BrisaLio.Host.HostStart.GameFolder(), "Resources");
-            string root = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", "SocialResources-" + Guid.NewGuid().ToString("N"));
-            foreach (string f in Directory.GetFiles(game, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(root, Path.GetRelativePath(game, f));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to, true);
-            }
-            Directory.CreateDirectory(Path.Combine(root, "csv"));
-            foreach (string t in new[] { "baseEquip", "ui-chars", "wenhao", "Jingjieziyuan", "equip_chars", "channel_chars_index", "name_chars",
-                "loading_prompt", "loading_progress_text", "load_baseData_text", "musicConfig", "talkingdataChars", "dialog_text", "skillact", "moving" })
-                File.WriteAllText(Path.Combine(root, "csv", t + ".txt"), "");
-            // Config/sensitiveWord (comma-separated) is not in the source either; one word stands for the list.
-            File.WriteAllText(Path.Combine(root, "Config", "sensitiveWord.txt"), SensitiveWord);
-            return root;
-        }
-
         protected void BootMainZone()
         {
             Boot();
-            UnityEngine.Resources.rootPath = Resources;
             PlayerDevID.getInstants().u_id = Me;
             Z_Player_Manager.Instants = null;
             Z_Player_Manager player = Z_Player_Manager.getInstants();
