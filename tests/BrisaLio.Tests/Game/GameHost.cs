@@ -70,6 +70,43 @@ namespace BrisaLio.Tests.Game
             return a;
         }
 
+        /// <summary>An SFSObject of key, value pairs, each put with the type of its value.</summary>
+        protected static SFSObject Obj(params object[] keyValues)
+        {
+            SFSObject o = new SFSObject();
+            for (int i = 0; i < keyValues.Length; i += 2)
+            {
+                string k = (string)keyValues[i];
+                object v = keyValues[i + 1];
+                if (v is int) o.PutInt(k, (int)v);
+                else if (v is string) o.PutUtfString(k, (string)v);
+                else if (v is bool) o.PutBool(k, (bool)v);
+                else if (v is long) o.PutLong(k, (long)v);
+                else if (v is float) o.PutFloat(k, (float)v);
+                else if (v is int[]) o.PutIntArray(k, (int[])v);
+                else if (v is ISFSArray) o.PutSFSArray(k, (ISFSArray)v);
+                else if (v is ISFSObject) o.PutSFSObject(k, (ISFSObject)v);
+            }
+            return o;
+        }
+
+        /// <summary>An SFSArray of the values, each added with its type.</summary>
+        protected static SFSArray Arr(params object[] values)
+        {
+            SFSArray a = new SFSArray();
+            foreach (object v in values)
+            {
+                if (v is int) a.AddInt((int)v);
+                else if (v is string) a.AddUtfString((string)v);
+                else if (v is bool) a.AddBool((bool)v);
+                else if (v is long) a.AddLong((long)v);
+                else if (v is float) a.AddFloat((float)v);
+                else if (v is ISFSArray) a.AddSFSArray((ISFSArray)v);
+                else if (v is Sfs2X.Util.ByteArray) a.AddByteArray((Sfs2X.Util.ByteArray)v);
+            }
+            return a;
+        }
+
         public void Dispose()
         {
             Application.logMessageReceived -= OnLog;

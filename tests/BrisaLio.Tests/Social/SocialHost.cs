@@ -103,37 +103,5 @@ namespace BrisaLio.Tests.Social
             RunUntil(() => false, 3);
         }
 
-        protected static SFSObject Obj(params object[] keyValues)
-        {
-            SFSObject o = new SFSObject();
-            for (int i = 0; i < keyValues.Length; i += 2)
-            {
-                string k = (string)keyValues[i];
-                object v = keyValues[i + 1];
-                if (v is int) o.PutInt(k, (int)v);
-                else if (v is string) o.PutUtfString(k, (string)v);
-                else if (v is bool) o.PutBool(k, (bool)v);
-                else if (v is long) o.PutLong(k, (long)v);
-                else if (v is ISFSArray) o.PutSFSArray(k, (ISFSArray)v);
-                else if (v is ISFSObject) o.PutSFSObject(k, (ISFSObject)v);
-            }
-            return o;
-        }
-
-        protected static SFSArray Arr(params object[] values)
-        {
-            SFSArray a = new SFSArray();
-            foreach (object v in values)
-            {
-                if (v is int) a.AddInt((int)v);
-                else if (v is string) a.AddUtfString((string)v);
-                else if (v is bool) a.AddBool((bool)v);
-                else if (v is long) a.AddLong((long)v);
-                else if (v is float) a.AddFloat((float)v);
-                else if (v is ISFSArray) a.AddSFSArray((ISFSArray)v);
-                else if (v is ByteArray) a.AddByteArray((ByteArray)v);
-            }
-            return a;
-        }
     }
 }
