@@ -135,8 +135,14 @@ namespace BrisaLio.Host
                 if (f.GetValue(c) != null) continue;
                 if (f.FieldType == typeof(GameObject))
                     f.SetValue(c, Child(go, f.Name, depth));
-                else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(Transform) && go.GetComponentInParent(f.FieldType) == null)
-                    f.SetValue(c, Child(go, f.Name, depth, f.FieldType).GetComponent(f.FieldType));
+                else if (f.FieldType == typeof(Transform))
+                    f.SetValue(c, Child(go, f.Name, depth).transform);
+                else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+                {
+                    // A field naming a component that an object above holds refers to that one.
+                    Component[] up = go.GetComponentsInParent(f.FieldType, true);
+                    f.SetValue(c, up.Length > 0 ? up[0] : Child(go, f.Name, depth, f.FieldType).GetComponent(f.FieldType));
+                }
             }
         }
 

@@ -35,7 +35,8 @@ namespace BrisaLio.Tests.Net
 
             h.startDownLoad();
 
-            Assert.True(RunUntil(() => h.getState() == G_DownLoadZipHandler.PROGRESS_DONE, 300));
+            // The unpacking runs on its own thread: frames go on, in real time, until it is done.
+            Assert.True(RunUntil(() => { System.Threading.Thread.Sleep(1); return h.getState() == G_DownLoadZipHandler.PROGRESS_DONE; }, 3000));
             Assert.Equal("hello", File.ReadAllText(root + outDir + "a.txt"));
         }
 

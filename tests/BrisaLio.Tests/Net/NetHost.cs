@@ -30,15 +30,6 @@ namespace BrisaLio.Tests.Net
         {
             BootWithTables();
             Xunit.Assert.True(RunUntil(() => Received("loadDevID")));
-            // The host's wiring builds shallow copies of MainMenuManager under panels that name it in a field (it
-            // looks for a parent component while the objects are still inactive), and the last copy to wake takes
-            // MainMenuManager.getInstance(). The scene holds one menu: point the instance back at it (reported).
-            MainMenuManager menu = G_PanelRoot.instance.transform.root.GetComponentsInChildren<MainMenuManager>(true)
-                .First(m => m.selectMenu != null && m.selectMenu.player1 != null);
-            typeof(MainMenuManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, menu);
-            // The host leaves Transform fields empty; the scene sets the character slots' label.
-            foreach (G_PlayerItemManager slot in new[] { menu.selectMenu.player1, menu.selectMenu.player2, menu.selectMenu.player3 })
-                if (slot.createLabel == null) slot.createLabel = new GameObject("createLabel").transform;
         }
 
         /// <summary>A server-list entry as Zone.getData reads it, every server at the stand-in.</summary>

@@ -10,30 +10,10 @@ namespace BrisaLio.Tests.Player
     public class PromptTests : PlayerHost
     {
         /// <summary>The project's AffirmPanel prefab: the dialog with its text, button labels and cancel button.</summary>
-        static void RegisterAffirmPanel()
-        {
-            GameObject prefab = Resources.RegisterPrefab("Prefabs/UI/Base/AffirmPanel", typeof(C_AffirmManager));
-            C_AffirmManager a = prefab.GetComponent<C_AffirmManager>();
-            a.m_showlabel = Child(prefab, "text").AddComponent<UILabel>();
-            a.m_oklabel = Child(prefab, "ok").AddComponent<UILabel>();
-            a.m_cancellabel = Child(prefab, "cancel").AddComponent<UILabel>();
-            a.m_cacelbtn = Child(prefab, "cancelBtn");
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.parent = parent.transform;
-            return go;
-        }
-
         [Fact]
         public void TheConfirmDialogShowsItsTextAndRunsTheOkCallbackOnceThenParksItself()
         {
             BootMainZone();
-            RegisterAffirmPanel();
-            // The UI root's prompt layer, set in the scene's inspector.
-            if (G_PanelRoot.instance.promptRoot == null) G_PanelRoot.instance.promptRoot = Child(G_PanelRoot.instance.gameObject, "PromptRoot").transform;
             int ok = 0, cancel = 0;
             C_AffirmManager.ShowAffirm("Leave the team?", () => ok++, () => cancel++, "Yes", "No");
 
