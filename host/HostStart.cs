@@ -65,6 +65,8 @@ namespace BrisaLio.Host
             GameObject ui = Ui();
             Child(ui, "MainMenu", typeof(MainMenuManager));
             Child(ui, "InitLoading", typeof(G_InitLoadingPanel));
+            // The server list's table sits in its own clipping panel.
+            foreach (C_ServerPacks packs in ui.GetComponentsInChildren<C_ServerPacks>(true)) packs.m_table.gameObject.AddComponent<UIPanel>();
         }
 
         static void RegisterPrefabs()
