@@ -221,21 +221,7 @@ public class C_Player_GuideInfo
     /// </summary>
     public void FinishGuideById(int id)
     {
-        for (int i = 0; i < m_weizuo_guides.Count; i++)
-        {
-            C_Guide guide = m_weizuo_guides[i] as C_Guide;
-            if (guide.m_ID == id)
-            {
-                m_finish_guides.Add(guide);
-                m_weizuo_guides.RemoveAt(i);
-                i--;
-                if (m_show_guide == guide)
-                {
-                    m_show_guide = null;
-                }
-            }
-        }
-        ChecOther(m_streagth_guide);
+        FinishGuides(delegate(C_Guide guide) { return guide.m_ID == id; });
     }
 
     /// <summary>
@@ -243,10 +229,15 @@ public class C_Player_GuideInfo
     /// </summary>
     public void FinishGuideBySeries(int series)
     {
+        FinishGuides(delegate(C_Guide guide) { return guide.m_guide_data.getSeries() == series; });
+    }
+
+    private void FinishGuides(Predicate<C_Guide> match)
+    {
         for (int i = 0; i < m_weizuo_guides.Count; i++)
         {
             C_Guide guide = m_weizuo_guides[i] as C_Guide;
-            if (guide.m_guide_data.getSeries() == series)
+            if (match(guide))
             {
                 m_finish_guides.Add(guide);
                 m_weizuo_guides.RemoveAt(i);
