@@ -40,6 +40,7 @@ namespace ArtSharedDll
         public TimeLine(TimeLineEventContainerBase c, float speed = 1f)
         {
             mEvents = c;
+            mEvents.BuildRuntimeEventList();
             // Must run before the scan below. The scan starts at mLastTriggerdEventId + 1, which
             // is index 0 after Reset.
             Reset(0);

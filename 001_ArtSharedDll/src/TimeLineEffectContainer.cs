@@ -21,6 +21,15 @@ namespace ArtSharedDll
         /// </summary>
         [SerializeField]
         private List<AvatarCtrlEffectInfo> avatarCtrlFxList = new List<AvatarCtrlEffectInfo>();
+
+        public override void BuildRuntimeEventList()
+        {
+            mEventList.Clear();
+            mEventList.AddRange(entityFxList);
+            mEventList.AddRange(shakeFxList);
+            mEventList.AddRange(avatarCtrlFxList);
+            SortByTriggerTime();
+        }
     }
 
 }

@@ -6,7 +6,8 @@ namespace ArtSharedDll
     public abstract class TimeLineEventContainerBase
     {
         /// <summary>
-        /// TimeLine reads this list by index. It is not serialized.
+        /// TimeLine reads this list by index. It is not serialized: BuildRuntimeEventList fills it from the
+        /// serialized lists.
         /// </summary>
         [NonSerialized]
         protected List<TimeLineEvent> mEventList = new List<TimeLineEvent>();
@@ -30,6 +31,10 @@ namespace ArtSharedDll
             return mEventList[id];
         }
 
+        /// <summary>
+        /// Refills the runtime list from the subclass's serialized lists, sorted by trigger time.
+        /// </summary>
+        public abstract void BuildRuntimeEventList();
 
 
         /// <summary>

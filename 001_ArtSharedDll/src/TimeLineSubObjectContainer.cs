@@ -14,5 +14,13 @@ namespace ArtSharedDll
 
         [SerializeField]
         List<MissileSubObjectInfo> missileSOList = new List<MissileSubObjectInfo>();
+
+        public override void BuildRuntimeEventList()
+        {
+            mEventList.Clear();
+            mEventList.AddRange(ariseSOList);
+            mEventList.AddRange(missileSOList);
+            SortByTriggerTime();
+        }
     }
 }

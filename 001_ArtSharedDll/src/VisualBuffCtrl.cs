@@ -30,6 +30,7 @@ namespace ArtSharedDll
 
             mEffectManager = new BatchEffectController();
             mTimeLine = new TimeLine(mInfo.mainFx, 1f);
+            mInfo.intervalFx.BuildRuntimeEventList();
 
             mGo = new GameObject();
             // First parented under the shared skill root. AttachToAvatar below moves it under the

@@ -44,10 +44,12 @@ public class BattleZoneManager : MonoBehaviour
 	public const int BattleModel_SERVER = BATTLE_ZONE_TYPE_IN_MUTILY_BATTLE;
 	public const int BattleModel_ARENA = BATTLE_ZONE_TYPE_IN_PKZONE;			// 竞技场
 	public const int BattleSubModel_LOCALLDTD = BATTLE_ZONE_SUBTYPE_LUANDOU;		// 乱斗土地
-	public const int BattleSubModel_LOCALLDJXL = BATTLE_ZONE_SUBTYPE_LIANQIGE;		// 无尽挑战
-	public const int BattleSubModel_LOCALLDSOK = BATTLE_ZONE_SUBTYPE_ZHENWUPKAI;	// 圣域争霸
+	public const int BattleSubModel_LOCALLDJXL = BATTLE_ZONE_SUBTYPE_LIANQIGE;
+	public const int BattleSubModel_LOCALLDSOK = BATTLE_ZONE_SUBTYPE_ZHENWUPKAI;
 
-	// Values of state compared by other classes; 0 is no battle zone (the BATTLE_ZONE_START_* values follow).
+	// Values of state compared by other classes: 0 is no battle zone, as clear() and playerLefeBattle set it and the
+	// literal tests of state == 0 read it (the BATTLE_ZONE_START_* values follow), so None, INITIAL and the hall's
+	// Ready are 0. Nothing fixes arena, youbian or PVP: their callers pick the same parent on both branches, so they keep 0.
 	public class BattleZoneState { public const int None = 0; public const int INITIAL = 0; }
 	public class ZoneState { public const int Ready = 0; }
 	public class BattleState { public const int arena = 0; }

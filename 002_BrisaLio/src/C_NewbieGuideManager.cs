@@ -16,9 +16,9 @@ public class C_NewbieGuideManager : MonoBehaviour
 	public const string EVENT_QIANDAO = "qiandao";
 	public const string EVENT_CANLINGJIANG = "canlingjiang";
 	public const string EVENT_LINGJIANGCLICK = "lingjiangclick";
-	// Guide ids end with their number; the sign-in series number is not fixed by the sources.
+	// Guide ids end with their number. Guides 12 to 17 are series 3 (C_MiddleGuide.TianjiGuide finishes it by number).
 	public enum GuideStep { TIANDAO_12 = 12, LINGJIANG_17 = 17 }
-	public enum GuideSeries { TIANDAO }
+	public enum GuideSeries { TIANDAO = 3 }
 	public static bool g_next_is_hide_valuebg = false;
 	public static bool g_hideall = false;
 	public static bool g_updateshow = false;

@@ -1851,8 +1851,8 @@ public class Const
 
     #region SetGameActorControl
     // 是否可以控制角色
-    public static void setGameActorControl(bool value) {
-        GameActorControl = value;
+    public static void setGameActorControl(bool game_actor_control) {
+        GameActorControl = game_actor_control;
         if (GameActorControl) {
             G_GameDataCentre.showUI();
         }

@@ -48,6 +48,8 @@ public class GMToolsServer : MonoBehaviour {
     public List<resetServer>  serverList = new List<resetServer>();
 
 	void Awake(){
+		// The login server field starts at the settings' login zone (config.txt loginZone).
+		loginServerName = FileManager.getConfigInfoForKey(FileManager.CONFIG_KEY_LOGIN_ZONE);
 		if (Screen.width > 1500) {
 			scaleRatio = 2;
 		}

@@ -312,7 +312,7 @@ public class G_PlayerPanelManager : MonoBehaviour
 
 	private void okHandler()
 	{
-		Const.setGameActorControl(value: true);
+		Const.setGameActorControl(game_actor_control: true);
 	}
 
 	/// <summary>

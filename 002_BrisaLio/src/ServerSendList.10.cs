@@ -851,13 +851,15 @@ public partial class ServerSendList
     /// Replies to NetworkManager.initInviteFriend, by "method": "init" brings the invite state
     /// (InviteFriend layout), the invited players and the player's own code; "inputInviteCode" the
     /// inviter once a code is taken; "inviteAward" the claim states of the rewards. The invite tab
-    /// of the reward panel is refreshed.
+    /// of the reward panel is refreshed. No other code fills or reads this reply, so its keys
+    /// (inviteFriend, myCode, employList, beInvitedByWho, inviteRewards) are this handler's own,
+    /// named after the InviteFriend and PlayerMiniVoControl members that keep the data.
     /// </summary>
     public void HandleInviteFriend(ISFSObject dt)
     {
         C_WaiteControl.HideDialog();
         string method = dt.GetUtfString("method");
-        int result = dt.ContainsKey("result") ? dt.GetInt("result") : 1;
+        int result = dt.GetInt("result");
         if (result != 1)
         {
             return;

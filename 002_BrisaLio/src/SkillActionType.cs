@@ -1,5 +1,5 @@
 /// <summary>
-/// Frame action codes of a skill act: 1 shows the attack collider (Z_Enemy_MonoManager). The ray actions take the codes no handler uses (23, 24), in order of first appearance.
+/// Frame action codes of a skill act: 1 shows the attack collider (Z_Enemy_MonoManager). Nothing fixes the ray actions: they take codes no handler acts on (Z_Enemy_MonoManager handles 1 to 22), so the one branch that tests them (Z_Skill_Act.Init leaving the params unread) touches only actions nothing acts on.
 /// </summary>
 public enum SkillActionType
 {

@@ -12,7 +12,17 @@ public class TimeManager
 {
     public static TimeManager mainZoneInstance;
     public static TimeManager battleZoneInstance;
-    public static TimeManager ChatZoneInstance;
+    private static TimeManager chatZoneInstance;
+
+    /// <summary>
+    /// The chat zone's instance, made on first use if the chat login has not made one yet (the
+    /// chat client is driven from its connection on, before its login is answered).
+    /// </summary>
+    public static TimeManager ChatZoneInstance
+    {
+        get { return chatZoneInstance ?? (chatZoneInstance = new TimeManager()); }
+        set { chatZoneInstance = value; }
+    }
 
     /// <summary>
     /// Seconds the client has been online since the last reset (G_SceneManager resets it).

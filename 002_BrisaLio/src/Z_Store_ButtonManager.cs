@@ -57,12 +57,8 @@ public class Z_Store_ButtonManager : MonoBehaviour {
 
 	/// <summary>
 	/// Marks the tab of the page the store manager has switched to, as the tab handlers below do.
-	/// Before Start has found the tab backgrounds (the store's first page) Start's default stays.
 	/// </summary>
 	public void ChangeButton(Z_Store_Manager.STORE_PAGE_STATE page_state, bool isFirstInit){
-		if (tejia_bg_sp == null) {
-			return;
-		}
 		baohe_bg_sp.spriteName = page_state == Z_Store_Manager.STORE_PAGE_STATE.STORE_PAGE_STATE_BAOHE ? "store_button02" : "store_button01";
 		chongzhi_bg_sp.spriteName = page_state == Z_Store_Manager.STORE_PAGE_STATE.STORE_PAGE_STATE_CHONGZHI ? "store_button02" : "store_button01";
 		daoju_bg_sp.spriteName = page_state == Z_Store_Manager.STORE_PAGE_STATE.STORE_PAGE_STATE_DAOJU ? "store_button02" : "store_button01";

@@ -139,6 +139,25 @@ namespace UnityEngine
 
         internal static Type FindType(string className)
         {
+            return FindLoadedType(className) ?? (LoadReferencedAssemblies() ? FindLoadedType(className) : null);
+        }
+
+        /// <summary>Loads the assemblies that the loaded ones reference (as the engine has every script's assembly
+        /// loaded); true if any was new.</summary>
+        private static bool LoadReferencedAssemblies()
+        {
+            bool any = false;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (AssemblyName n in a.GetReferencedAssemblies())
+                    if (Array.Find(AppDomain.CurrentDomain.GetAssemblies(), l => l.GetName().Name == n.Name) == null)
+                    {
+                        try { Assembly.Load(n); any = true; } catch (System.IO.IOException) { }
+                    }
+            return any;
+        }
+
+        private static Type FindLoadedType(string className)
+        {
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type t = a.GetType(className, false);

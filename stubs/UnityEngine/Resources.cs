@@ -4,7 +4,7 @@
 // of the type asked for, or, when Load is called without a type, by the path's words ("controller" ->
 // RuntimeAnimatorController, "/animation/" -> AnimationClip, "texture"/"lightmap" -> Texture2D, other "Prefabs/..." ->
 // an empty GameObject prefab, "music"/"sound"/"audio" -> AudioClip, anything else -> an empty GameObject prefab).
-// A missing text file gives null.
+// A prefab that ships as a view (<path>.prefab, see PrefabView) is built from it. A missing text file gives null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,6 +44,7 @@ namespace UnityEngine
     {
         private static string s_RootPath;
         private static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+        private static readonly string[] ViewExtension = { ".prefab" };
         private static readonly string[] TextExtensions = { ".txt", ".bytes", ".json", ".xml", ".csv", ".html", ".htm", ".yaml", ".fnt", ".lua" };
 
         /// <summary>The folder playing the part of Assets/Resources.</summary>
@@ -91,7 +92,14 @@ namespace UnityEngine
                     result.name = Path.GetFileNameWithoutExtension(file);
                 }
             }
-            if (result == null && t == null && FindFile(path, TextExtensions) == null)
+            string view = result == null && (t == null || t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) ? ViewFile(path) : null;
+            if (view != null)
+            {
+                GameObject go = PrefabView.Build(File.ReadAllText(view));
+                go.name = Path.GetFileNameWithoutExtension(view);
+                result = t == null || t == typeof(GameObject) ? go : (Object)go.GetComponent(t);
+            }
+            else if (result == null && t == null && FindFile(path, TextExtensions) == null)
                 result = Placeholder(GuessType(path), path);
             else if (result == null && t != null && t != typeof(TextAsset) && t != typeof(Object))
                 result = Placeholder(t, path);
@@ -152,6 +160,9 @@ namespace UnityEngine
             op.Complete();
             return op;
         }
+
+        /// <summary>The view file of the prefab at path; null where none ships.</summary>
+        internal static string ViewFile(string path) { return FindFile(path, ViewExtension); }
 
         private static string FindFile(string path, string[] extensions)
         {

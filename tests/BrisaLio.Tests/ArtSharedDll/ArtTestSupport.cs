@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using ArtSharedDll;
 using UnityEngine;
 using Xunit;
@@ -11,28 +12,6 @@ namespace BrisaLio.Tests.ArtSharedDll
     /// </summary>
     [CollectionDefinition("UnityEngine", DisableParallelization = true)]
     public class UnityEngineCollection { }
-
-    /// <summary>
-    /// The runtime event list is filled by the containers' owners; these subclasses fill it the same way (then sort
-    /// it by trigger time, which TimeLine relies on).
-    /// </summary>
-    public class TestEffectContainer : TimeLineEffectContainer
-    {
-        public TestEffectContainer(params TimeLineEvent[] events)
-        {
-            mEventList.AddRange(events);
-            SortByTriggerTime();
-        }
-    }
-
-    public class TestSubObjectContainer : TimeLineSubObjectContainer
-    {
-        public TestSubObjectContainer(params TimeLineEvent[] events)
-        {
-            mEventList.AddRange(events);
-            SortByTriggerTime();
-        }
-    }
 
     /// <summary>
     /// Fresh engine world per test, with the log collected.
@@ -58,6 +37,20 @@ namespace BrisaLio.Tests.ArtSharedDll
         {
             Application.logMessageReceived -= OnLog;
             EngineLoop.Reset();
+        }
+
+        /// <summary>
+        /// Sets a container's private [SerializeField] list as the engine's deserialization of an asset does.
+        /// </summary>
+        protected static T Serialized<T>(T container, string field, object list)
+        {
+            typeof(T).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(container, list);
+            return container;
+        }
+
+        protected static TimeLineEffectContainer EntityFx(params EntityEffectInfo[] fx)
+        {
+            return Serialized(new TimeLineEffectContainer(), "entityFxList", new List<EntityEffectInfo>(fx));
         }
 
         protected static EntityEffectInfo Entity(float triggerTime, float maxDuration, string prefabPath)

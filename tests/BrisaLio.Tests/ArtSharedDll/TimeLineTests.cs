@@ -31,7 +31,10 @@ namespace BrisaLio.Tests.ArtSharedDll
             EntityEffectInfo hit = Entity(0.1f, 1f, "Fx/hit");
             ShakeEffectInfo shake = new ShakeEffectInfo { triggerTime = 0.3f, maxDuration = 0.5f };
             AvatarCtrlEffectInfo ctrl = new AvatarCtrlEffectInfo { triggerTime = 0.5f, maxDuration = 2f };
-            TimeLine tl = StartedTimeLine(new TestEffectContainer(ctrl, hit, shake), 2f);
+            TimeLineEffectContainer c = EntityFx(hit);
+            Serialized(c, "shakeFxList", new List<ShakeEffectInfo> { shake });
+            Serialized(c, "avatarCtrlFxList", new List<AvatarCtrlEffectInfo> { ctrl });
+            TimeLine tl = StartedTimeLine(c, 2f);
 
             Assert.Equal(new TimeLineEvent[] { hit }, Check(tl, 0.05f));        // play time 0.1
             Assert.Null(Check(tl, 0.05f));                                     // 0.2
@@ -45,7 +48,7 @@ namespace BrisaLio.Tests.ArtSharedDll
         {
             EntityEffectInfo a = Entity(0f, 1f, "a");
             EntityEffectInfo b = Entity(0.2f, 1f, "b");
-            TimeLine tl = StartedTimeLine(new TestEffectContainer(a, b), 1f);
+            TimeLine tl = StartedTimeLine(EntityFx(a, b), 1f);
 
             Assert.Equal(new TimeLineEvent[] { a, b }, Check(tl, 0.5f));
             Assert.Null(Check(tl, 0.5f));
@@ -64,7 +67,7 @@ namespace BrisaLio.Tests.ArtSharedDll
         public void Nothing_comes_and_time_stands_while_paused()
         {
             EntityEffectInfo a = Entity(0.1f, 1f, "a");
-            TimeLine tl = StartedTimeLine(new TestEffectContainer(a), 1f);
+            TimeLine tl = StartedTimeLine(EntityFx(a), 1f);
 
             tl.Pause();
             Assert.Null(Check(tl, 1f));
@@ -81,7 +84,7 @@ namespace BrisaLio.Tests.ArtSharedDll
         {
             EntityEffectInfo atStart = Entity(0f, 1f, "a");
             EntityEffectInfo later = Entity(0.1f, 1f, "b");
-            TimeLine tl = new TimeLine(new TestEffectContainer(later, atStart), 1f);
+            TimeLine tl = new TimeLine(EntityFx(later, atStart), 1f);
 
             Assert.Equal(new TimeLineEvent[] { atStart }, tl.CheckTrigger(5f, false));
             EngineLoop.Step();
@@ -96,7 +99,7 @@ namespace BrisaLio.Tests.ArtSharedDll
         {
             EntityEffectInfo once = Entity(0f, 1f, "once");
             once.onlyTriggerOnce = true;
-            TimeLine tl = new TimeLine(new TestEffectContainer(once), 1f);
+            TimeLine tl = new TimeLine(EntityFx(once), 1f);
 
             List<TimeLineEvent> list = tl.CheckTrigger(0f, true);
             Assert.NotNull(list);
@@ -111,7 +114,9 @@ namespace BrisaLio.Tests.ArtSharedDll
         {
             MissileSubObjectInfo missile = new MissileSubObjectInfo { triggerTime = 0.4f };
             AriseSubObjectInfo arise = new AriseSubObjectInfo { triggerTime = 0.2f };
-            TimeLine tl = StartedTimeLine(new TestSubObjectContainer(missile, arise), 1f);
+            TimeLineSubObjectContainer c = Serialized(new TimeLineSubObjectContainer(), "missileSOList", new List<MissileSubObjectInfo> { missile });
+            Serialized(c, "ariseSOList", new List<AriseSubObjectInfo> { arise });
+            TimeLine tl = StartedTimeLine(c, 1f);
 
             List<TimeLineEvent> first = Check(tl, 0.2f);
             Assert.Equal(new TimeLineEvent[] { arise }, first);
@@ -122,21 +127,26 @@ namespace BrisaLio.Tests.ArtSharedDll
         [Fact]
         public void Last_effect_end_time_is_the_latest_trigger_plus_duration()
         {
-            TimeLine tl = new TimeLine(new TestEffectContainer(
-                Entity(1f, 2.5f, "a"), Entity(2f, 0.5f, "b"), new ShakeEffectInfo { triggerTime = 0.5f, maxDuration = 1f }), 1f);
+            TimeLineEffectContainer c = EntityFx(Entity(1f, 2.5f, "a"), Entity(2f, 0.5f, "b"));
+            Serialized(c, "shakeFxList", new List<ShakeEffectInfo> { new ShakeEffectInfo { triggerTime = 0.5f, maxDuration = 1f } });
+            TimeLine tl = new TimeLine(c, 1f);
 
             // The end time is kept privately by the timeline.
             float end = (float)typeof(TimeLine).GetField("mLastEffectEndTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tl);
             Assert.Equal(3.5f, end, 4);
 
-            TimeLine subs = new TimeLine(new TestSubObjectContainer(new AriseSubObjectInfo { triggerTime = 9f }), 1f);
+            TimeLine subs = new TimeLine(Serialized(new TimeLineSubObjectContainer(), "ariseSOList",
+                new List<AriseSubObjectInfo> { new AriseSubObjectInfo { triggerTime = 9f } }), 1f);
             Assert.Equal(0f, (float)typeof(TimeLine).GetField("mLastEffectEndTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(subs));
         }
 
         [Fact]
         public void Out_of_range_event_id_logs_an_error_and_gives_null()
         {
-            TestEffectContainer c = new TestEffectContainer(Entity(0f, 1f, "a"));
+            TimeLineEffectContainer c = EntityFx(Entity(0f, 1f, "a"));
+            // Built again, as each timeline made on the container builds it, the list still holds the one event.
+            c.BuildRuntimeEventList();
+            c.BuildRuntimeEventList();
 
             Assert.Null(c.GetRuntimeEvent(1));
             Assert.Null(c.GetRuntimeEvent(-1));

@@ -34,7 +34,8 @@ namespace BrisaLio.Tests.ArtSharedDll
             VisualSkillInfo skill = new VisualSkillInfo
             {
                 skillName = "fireball",
-                subObjList = new TestSubObjectContainer(new MissileSubObjectInfo { triggerTime = 0.2f })
+                subObjList = Serialized(new TimeLineSubObjectContainer(), "missileSOList",
+                    new List<MissileSubObjectInfo> { new MissileSubObjectInfo { triggerTime = 0.2f } })
             };
             GameObject hero = new GameObject("Hero");
             AvatarAppearance avatar = hero.AddComponent<AvatarAppearance>();

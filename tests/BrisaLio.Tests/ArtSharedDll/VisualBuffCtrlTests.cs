@@ -32,8 +32,8 @@ namespace BrisaLio.Tests.ArtSharedDll
                 {
                     uniqueName = "burn",
                     hitTarget = FxTarget.Head,
-                    mainFx = new TestEffectContainer(Entity(0.1f, 1f, "Fx/burn_main")),
-                    intervalFx = new TestEffectContainer(Entity(0f, 0.5f, "Fx/burn_tick"), Entity(5f, 0.5f, "Fx/burn_spark")),
+                    mainFx = EntityFx(Entity(0.1f, 1f, "Fx/burn_main")),
+                    intervalFx = EntityFx(Entity(5f, 0.5f, "Fx/burn_spark"), Entity(0f, 0.5f, "Fx/burn_tick")),
                     affectType = affect
                 }
             };

@@ -1,5 +1,5 @@
 using GameLoginManagerState = GameLoginManager.enum_statename;
-using Sfs2X.Entities.Data;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Game
@@ -7,35 +7,25 @@ namespace BrisaLio.Tests.Game
     [Collection("UnityEngine")]
     public class BootTests : GameHost
     {
-        // ClientConst.getData reads this layout from the loadDevID reply.
-        const string ClientConstLayout = "18i4s12i3s1i7s1i1f5i4s24i1s1i5s5i1s1f5i3s11i2s3i1s3i1f2s2i1s3i1s2f4i5s2i1s";
-
         [Fact]
-        public void BootConnectsTheLoginZoneAndMovesOnWhenLoadDevIdIsAnswered()
+        public void FromTheStartToTheCityAsAPlayerGoes()
         {
-            Boot();
-            Assert.True(RunUntil(() => Received("loadDevID")));
-            Assert.Equal(GameLoginManagerState.loginzone, GameLoginManager.getInstane().CurrentStateName);
-
-            SFSObject reply = new SFSObject();
-            SFSArray versions = new SFSArray();
-            versions.AddInt(0);
-            reply.PutSFSArray("Version", versions);
-            reply.PutSFSArray("clientConst", Row(ClientConstLayout));
-            reply.PutBool("fristStage", false);
-            Server.Sessions[0].SendExtensionResponse("loadDevID", reply);
-
-            Assert.True(RunUntil(() => GameLoginManager.getInstane().CurrentStateName == GameLoginManagerState.loadtable));
+            Assert.True(BootToCity());
+            RunUntil(() => false, 30);
+            GameObject hero = G_GameDataCentre.mainPlayer;
+            Assert.True(hero.GetComponent<Z_Player_Model_TouchController>().enabled);
+            Assert.NotNull(hero.transform.Find("MainBone").GetComponent<Animator>());
+            Assert.True(Z_Hall_MonoManager.Instance.gameObject.activeInHierarchy);
+            Assert.True(Received("PlayerJoinCityInfoHandler"));
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
         [Fact]
         public void ATooOldClientStaysAtTheLoginZone()
         {
             Boot();
+            Server.SetExtensionHandler("loadDevID", q => q.Session.SendExtensionResponse("loadDevID", Obj("loadReslut", 1)));
             Assert.True(RunUntil(() => Received("loadDevID")));
-            SFSObject reply = new SFSObject();
-            reply.PutInt("loadReslut", 1);
-            Server.Sessions[0].SendExtensionResponse("loadDevID", reply);
 
             RunUntil(() => false, 50);
             Assert.Equal(GameLoginManagerState.loginzone, GameLoginManager.getInstane().CurrentStateName);

@@ -25,13 +25,29 @@ namespace BrisaLio.Tests.Game
 
         private void OnLog(string condition, string stackTrace, LogType type)
         {
-            Log.Add(type + ": " + condition);
+            Log.Add(type + ": " + condition + (type == LogType.Exception ? "\n" + stackTrace : ""));
         }
 
         protected void Boot(string scene = "MainMenu")
         {
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
             HostStart.Boot(scene, data);
+        }
+
+        /// <summary>From the program's start to the city as a player goes: the stand-in answers the boot with its data,
+        /// the main menu's server button, a server of the list, the confirm and Start buttons are clicked. True once the
+        /// city (the Level scene) has its hero.</summary>
+        protected bool BootToCity()
+        {
+            Boot();
+            if (!RunUntil(() => GameLoginManager.getInstane().CurrentStateName == GameLoginManager.enum_statename.game, 1000)) return false;
+            MainMenuManager menu = MainMenuManager.getInstance();
+            UICamera.Click(menu.transform.Find("serverBtn").gameObject);
+            UICamera.Click(menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
+            UICamera.Click(menu.m_servermanager.transform.Find("confirmBtn").gameObject);
+            UICamera.Click(menu.selectMenu.m_startobj);
+            return RunUntil(() => Application.loadedLevelName == "Level" && G_GameDataCentre.mainPlayer != null
+                && G_GameDataCentre.mainPlayer.GetComponent<Z_Player_Model_TouchController>() != null, 3000);
         }
 
         /// <summary>Runs frames until the condition holds; false after the given number of frames.</summary>

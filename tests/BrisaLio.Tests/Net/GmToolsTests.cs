@@ -1,6 +1,7 @@
 using System.Linq;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Net
@@ -11,16 +12,20 @@ namespace BrisaLio.Tests.Net
     public class GmToolsTests : NetHost
     {
         [Fact]
-        public void AGmCommandForSeveralUidsGoesOutOncePerUidOnTheZonesMainServer()
+        public void TheServerListButtonAsksTheSettingsLoginZoneAndAGmCommandGoesOutOncePerUidOnTheListedMainServer()
         {
             BootWithTables("GM");
-            SFSArray zones = new SFSArray();
-            zones.AddInt(1);
-            foreach (object v in new object[] { "1", "S1", 0, 0, Address, "LoginZone", Address, "MainZone1", Address, "BattleZone", Address, "ChatZone1" })
-                if (v is int) zones.AddInt((int)v); else zones.AddUtfString((string)v);
-            zones.AddUtfString("1");
-            ZoneControl.getInstance().getDataForReset(zones, 0);
+            SFSArray zones = Arr(1, "1", "S1", 0, 0, Address, "LoginZone", Address, "MainZoneGM", Address, "BattleZone", Address, "ChatZone1", "1");
+            Server.SetExtensionHandler("loadDevID", r => r.Session.SendExtensionResponse("loadDevID", Obj("Zone", zones)));
 
+            // Both panels of the scene have the button (GM_ToolsManager's takes the first press); GMToolsServer's ip field
+            // is left as it starts: the settings' login zone, where the stand-in listens.
+            GUI.PressButton("getServerList");
+            GUI.PressButton("getServerList");
+            Assert.True(RunUntil(() => Server.Requests.Any(r => r.Command == "loadDevID" && r.Params.GetUtfString("devID") == "GM"), 20));
+            Assert.Equal("LoginZone", Server.Requests.Last(r => r.Command == "loadDevID").Session.Zone);
+
+            Assert.True(RunUntil(() => ZoneControl.getInstance().getZoneForName("S1")?.getMainname() == "MainZoneGM", 10));
             GM_ChatManager.sendGMCommand("bye", "S1", "kickPlayer", "u1;u2");
 
             Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "GMToolsHandler") == 2, 50));
@@ -28,7 +33,7 @@ namespace BrisaLio.Tests.Net
             Assert.Equal(new[] { "u1", "u2" }, sent.Select(r => r.Params.GetUtfString("u_id")));
             Assert.All(sent, r => Assert.Equal("kickPlayer", r.Params.GetUtfString("method")));
             Assert.All(sent, r => Assert.Equal("1", r.Params.GetUtfString("zoneID")));
-            Assert.Equal("MainZone1", sent[0].Session.Zone);
+            Assert.Equal("MainZoneGM", sent[0].Session.Zone);
         }
 
         [Fact]

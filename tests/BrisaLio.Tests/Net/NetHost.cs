@@ -57,11 +57,10 @@ namespace BrisaLio.Tests.Net
             return Server.Requests.Last(r => r.Request is LoginRequest && ((LoginRequest)r.Request).UserName == uid).Session;
         }
 
-        /// <summary>A Resources prefab (under Prefabs/) as the project holds it: the component, and a child object for each
-        /// of its public GameObject/component fields (the prefab's own references).</summary>
+        /// <summary>A Resources prefab (under Prefabs/) as the project ships its view.</summary>
         protected static GameObject Prefab(string path, Type type)
         {
-            return BrisaLio.Host.HostStart.RegisterPrefab(path, type);
+            return (GameObject)Resources.Load("Prefabs/" + path);
         }
 
         /// <summary>The signed-in player as the PlayerInfo reply leaves it (basic info only).</summary>

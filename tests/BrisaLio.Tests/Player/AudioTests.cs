@@ -12,8 +12,7 @@ namespace BrisaLio.Tests.Player
         public AudioTests()
         {
             EngineLoop.Reset();
-            // The project's audio prefab holds the background source.
-            Resources.RegisterPrefab(G_MusicManager.audioPrefabPath + G_MusicManager.bgPrefabName, typeof(AudioSource));
+            Resources.rootPath = System.IO.Path.Combine(BrisaLio.Host.HostStart.GameFolder(), "Resources");
             G_MusicManager.bgMusicObj = null;
             G_MusicManager.effectMusicObj = null;
             G_MusicManager.isBgMute = false;

@@ -1,0 +1,61 @@
+// The host's part of Unity: what the UI root of every scene and the main menu scene holds, in the form of a prefab's view (see PrefabView): the objects
+// that the game's code reaches there and that no code creates or loads.
+namespace BrisaLio.Host
+{
+    public static partial class HostStart
+    {
+        /// <summary>What each scene holds (in the form of a prefab's view, see PrefabView): the UI root of every
+        /// scene (G_PanelRoot with its camera and roots, and the waiting spinner), to which a scene adds its UI.</summary>
+        const string Ui = @"
+MainUI: G_PanelRoot(uiCamera=@Camera)
+  Camera: Camera
+  WaitePanel: C_WaiteControl
+    m_icoroate: C_icoRoate";
+
+        const string MainMenu = @"
+GameLoginManager: GameLoginManager
+AssetManager: G_AssetManager DontDestroy
+Login: C_Login
+Server: SConnectionGUI NetworkManager ChatManager BattleZoneManager
+Platform: LocalApi LogSender EventHandle" + Ui + @"
+  MainMenu: MainMenuManager
+    serverBtn: UIButtonMessage(target=@MainMenu, functionName=showServerPanel)
+    selectMenu: G_SelectMenuManager
+      m_startobj: UIButtonMessage(target=@MainMenu, functionName=StartGameButton)
+      m_createobj: UIButtonMessage(target=@MainMenu/selectMenu, functionName=onCreatePlayerButtonClick)
+      m_deleteobj: UIButtonMessage(target=@MainMenu/selectMenu, functionName=onDeletePlayerButtonClick)
+      player1: G_PlayerItemManager UIButtonMessage(target=@MainMenu/selectMenu, functionName=onPlayerItem1Click)
+      player2: G_PlayerItemManager UIButtonMessage(target=@MainMenu/selectMenu, functionName=onPlayerItem2Click)
+      player3: G_PlayerItemManager UIButtonMessage(target=@MainMenu/selectMenu, functionName=onPlayerItem3Click)
+    m_createplayer: C_CreatePlayerManager(m_players=[@./ck, @./xss, @./wd, @./mx], menu_player_eff_gos=*4, m_player_texiaos=*4, m_bgs=*4)
+      ck: Z_ChoseAnimController(player_kind=CK) Animator
+      xss: Z_ChoseAnimController(player_kind=XSS) Animator
+      wd: Z_ChoseAnimController(player_kind=WD) Animator
+      mx: Z_ChoseAnimController(player_kind=MX) Animator
+      ckBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=CKClick)
+      xssBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=XSSClick)
+      mxBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=MXClick)
+      m_inputlabel: UIInput
+      createBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=CreateJueSe)
+    effectAnim1: G_EffectAnim(prefab=$Prefabs/Effect/UI/xuanren)
+    effectAnim2: G_EffectAnim(prefab=$Prefabs/Effect/UI/xuanren)
+    choseDrag: Z_ChoseDrag
+    mainCK <- Prefabs/Actor/Players/Chikuang
+    mainXSS <- Prefabs/Actor/Players/Xingshushi
+    mainWD <- Prefabs/Actor/Players/Wudao
+    mainMX <- Prefabs/Actor/Players/Moxia
+    m_servermanager: C_ServerPanelManager
+      confirmBtn: UIButtonMessage(target=@MainMenu/m_servermanager, functionName=clickConfirmBtn)
+      cancelBtn: UIButtonMessage(target=@MainMenu/m_servermanager, functionName=clickCancelBtn)
+      m_packs: C_ServerPacks
+        m_table: UITable UIPanel
+    selectPlayerPanel: G_PlayerPanelManager
+      xssController: Z_ChoseAnimController Animator
+      ckController: Z_ChoseAnimController Animator
+      wdController: Z_ChoseAnimController Animator
+      mxController: Z_ChoseAnimController Animator
+      input: UIInput(label=@MainMenu/selectPlayerPanel/inputLabel)
+      inputLabel: UILabel
+  InitLoading: G_InitLoadingPanel";
+    }
+}
