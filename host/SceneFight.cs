@@ -4,14 +4,98 @@ namespace BrisaLio.Host
 {
     public static partial class HostStart
     {
-        /// <summary>A stage's fight: the fight HUD and the scene's manager.</summary>
-        const string Fight = @"
-FightUI: Z_FightUI_Manager
+        /// <summary>A stage's fight: the fight HUD (self and target bars, skill buttons skill00-skill11 of the player's
+        /// skill slots, quick items, function buttons), the camera, the battle system's frame driver and the scene's
+        /// manager.</summary>
+        static readonly string Fight = @"
+FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, skill_buttons=[" + SkillSlots("@Skill_Buttons_go/skill") + @"])
+  Skill_Buttons_go" + SkillButtons("    ") + @"
+  joystick                                  // joy_go's parent, hidden with the skill buttons
+    joy_go
+  self_hp_tran
+    icon_go
+      icon: UISprite
+    self_hp_01: UISprite
+    self_jy_01: UISprite
+    xing
+    self_mp_01: UISprite
+    lv_Label: UILabel
+    hp_Label: UILabel
+    sp_Label: UILabel
+  fightui_combo: Z_FightUI_Combo(combo_num_sps=*4, combo_wz_sizes=*7)
+  self_state: Z_FightUI_State UITable
+  monster_state: Z_FightUI_State UITable
+  zhenhun_up: Z_FightUI_ZhenHunUp
+  arena_manager: Z_FightUI_ArenaManager
+  team_hp: Z_FightUI_Team
+  FuncButtons_tran: Animation
+  equip_item_manager: Z_FightUI_EquipItem
+    button_item_01: Z_FightUI_EquipItemButton" + ItemSlot("      ") + @"
+    button_item_02: Z_FightUI_EquipItemButton" + ItemSlot("      ") + @"
+    button_item_03: Z_FightUI_EquipItemButton" + ItemSlot("      ") + @"
+  bowen: C_Bowen(m_bowendian=*6)
+  little_game_info: Z_FightUI_LittleGameInfo
+  xiaotou: Z_FightUI_XiaoTou
+  kuangdong: Z_FightUI_KuangDongS
+  hp_add_label: Z_FightUI_HPSPAddLabel
+  sp_add_label: Z_FightUI_HPSPAddLabel
+  back_city_number: G_TimeNumber
+  time_number: Z_TimeNumber
+  time_over: Z_FightUI_TimeOver
+  Exit_go: UIButtonMessage(target=@, functionName=FuncButton03)
+  item_manager: Z_FightUI_ItemManager(fightUI_manager=@)   // the drops of the fight (UI/Fight/Item)
+Main Camera: Camera G_CameraController
+RENLETEC: RENLETEC_Main
 sceneManager: G_FightManager";
 
-        /// <summary>The arena: the fight HUD and the scene's manager.</summary>
-        const string Arena = @"
-FightUI: Z_FightUI_Manager
-sceneManager: G_ArenaManager";
+        /// <summary>What the scene file sets across its roots: the camera's tag (Camera.main is the camera tagged
+        /// MainCamera) and the scene manager's drop list, which is the HUD's (G_FightManager.item_manager).</summary>
+        static void TagMainCamera(System.Collections.Generic.List<UnityEngine.GameObject> roots)
+        {
+            foreach (UnityEngine.GameObject go in roots)
+                if (go.name == "Main Camera") go.tag = "MainCamera";
+            G_FightManager fight = roots.Find(go => go.name == "sceneManager").GetComponent<G_FightManager>();
+            if (fight != null) fight.item_manager = roots.Find(go => go.name == "FightUI").GetComponentInChildren<Z_FightUI_ItemManager>(true);
+        }
+
+        /// <summary>The fight HUD's skill slots as references: prefix00, .., prefix11.</summary>
+        static string SkillSlots(string prefix)
+        {
+            string r = "";
+            for (int i = 0; i < 12; i++) r += (i > 0 ? ", " : "") + prefix + i.ToString("d2");
+            return r;
+        }
+
+        /// <summary>The skill buttons (Z_FightUI_SkillButton, its slot in its name), hidden until the HUD shows the
+        /// slots the player has skills in.</summary>
+        static string SkillButtons(string indent)
+        {
+            string r = "";
+            for (int i = 0; i < 12; i++)
+                r += "\n" + indent + "!skill" + i.ToString("d2") + @": Z_FightUI_SkillButton BoxCollider
+" + indent + @"  skill_go: Animation
+" + indent + @"    scale_go
+" + indent + @"      cool: UISprite
+" + indent + @"      icon: UISprite
+" + indent + @"      Background: UISprite
+" + indent + @"      cd_num: UILabel
+" + indent + @"      cd_sp
+" + indent + @"        cd_sp_ani: UISpriteAnimation";
+            return r;
+        }
+
+        /// <summary>A quick-item slot's widgets (Z_FightUI_EquipItemButton).</summary>
+        static string ItemSlot(string indent)
+        {
+            return "\n" + indent + @"cd_ani_go: Animation
+" + indent + @"  scale_go
+" + indent + @"    item_icon: UISprite
+" + indent + @"    Label: UILabel
+" + indent + @"    cd_num: UILabel
+" + indent + @"    cool: UISprite";
+        }
+
+        /// <summary>The arena: the fight HUD, the camera and the scene's manager.</summary>
+        static readonly string Arena = Fight.Replace("sceneManager: G_FightManager", "sceneManager: G_ArenaManager");
     }
 }

@@ -8,15 +8,17 @@ namespace BrisaLio.Host
         /// scene (G_PanelRoot with its camera and roots, and the waiting spinner), to which a scene adds its UI.</summary>
         const string Ui = @"
 MainUI: G_PanelRoot(uiCamera=@Camera)
-  Camera: Camera
+  Camera: Camera(orthographic=true, orthographicSize=1, nearClipPlane=-10, farClipPlane=10) UICamera
   WaitePanel: C_WaiteControl
-    m_icoroate: C_icoRoate";
+    m_icoroate: C_icoRoate
+  Tips: Z_Tip_MonoManager
+    TipInfoGo";
 
         const string MainMenu = @"
 GameLoginManager: GameLoginManager
 AssetManager: G_AssetManager DontDestroy
 Login: C_Login
-Server: SConnectionGUI NetworkManager ChatManager BattleZoneManager
+Server: SConnectionGUI NetworkManager ChatManager BattleZoneManager RENLETEC_BattleNetWork TeamManager
 Platform: LocalApi LogSender EventHandle" + Ui + @"
   MainMenu: MainMenuManager
     serverBtn: UIButtonMessage(target=@MainMenu, functionName=showServerPanel)

@@ -16,7 +16,7 @@ public class G_PulsePanelManager : MonoBehaviour
     public static bool g_recive;                    //收到冲穴回复
     public static long m_currenttime;               //服务器记的真气恢复已过时间
     public static bool IsUpdateLeftEnergy;          //真气有变化，刷新显示
-    public static G_PulseBaseData g_pluse_base_data;    //真气数据（重新登录时清空）
+    public static G_PulseBaseData g_pluse_base_data;    //真气数据（升级时清空；重新登录带来的新数据换掉它）
 
     /// <summary>
     /// Milliseconds since the energy was last refreshed; the server's fix time on each refresh,
@@ -58,18 +58,18 @@ public class G_PulsePanelManager : MonoBehaviour
 
     static G_PulseBaseData GetBaseData()
     {
-        if (g_pluse_base_data == null)
+        G_AcupointDynamicDataControl control = GetControl();
+        if (control == null || control.m_gpBaseDataControl == null)
         {
-            G_AcupointDynamicDataControl control = GetControl();
-            if (control == null || control.m_gpBaseDataControl == null)
-            {
-                return null;
-            }
-            ArrayList list = control.m_gpBaseDataControl.GetPluseBaseDataList();
-            if (list == null || list.Count == 0)
-            {
-                return null;
-            }
+            return null;
+        }
+        ArrayList list = control.m_gpBaseDataControl.GetPluseBaseDataList();
+        if (list == null || list.Count == 0)
+        {
+            return null;
+        }
+        if (g_pluse_base_data == null || !list.Contains(g_pluse_base_data))
+        {
             g_pluse_base_data = list[0] as G_PulseBaseData;
         }
         return g_pluse_base_data;

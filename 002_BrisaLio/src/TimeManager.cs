@@ -11,7 +11,7 @@ using Sfs2X.Entities.Data;
 public class TimeManager
 {
     public static TimeManager mainZoneInstance;
-    public static TimeManager battleZoneInstance;
+    private static TimeManager battleZone;
     private static TimeManager chatZoneInstance;
 
     /// <summary>
@@ -22,6 +22,16 @@ public class TimeManager
     {
         get { return chatZoneInstance ?? (chatZoneInstance = new TimeManager()); }
         set { chatZoneInstance = value; }
+    }
+
+    /// <summary>
+    /// The battle zone's instance, made on first use if the battle client has not made one yet (it is driven from
+    /// its connection on, before its UDP is up).
+    /// </summary>
+    public static TimeManager battleZoneInstance
+    {
+        get { return battleZone ?? (battleZone = new TimeManager()); }
+        set { battleZone = value; }
     }
 
     /// <summary>
@@ -84,7 +94,7 @@ public class TimeManager
     {
         send_local_time = LocalMillis();
         SFSObject sfso = new SFSObject();
-        if (this == battleZoneInstance)
+        if (this == battleZone)
         {
             BattleZoneManager.getInstants().sendMessage("time", sfso);
         }

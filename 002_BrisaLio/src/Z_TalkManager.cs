@@ -222,6 +222,7 @@ public class Z_TalkManager : MonoBehaviour
         talkLabel.text = string.Empty;
 
         m_hidelabel.text = dialog.strs.Replace("<player>", Z_Player_Manager.getInstants().getPlayeInfo().getName(true));
+        TotalTalk = m_hidelabel.text;
 
         G_MusicManager.playEffectMusic("sys108", true, false, 0, 0);
     }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): the immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent)
 // used by the debug and load-test screens. Nothing is drawn. EngineLoop calls OnGUI once per frame; a control
 // returns what it was given (a text field its text, a toggle its value), and a button returns true once after the
-// host or a test presses it by its text with GUI.PressButton(text).
+// host or a test presses it by its text with GUI.PressButton(text); the next text field returns the text typed
+// with GUI.TypeText(text).
 using System;
 using System.Collections.Generic;
 
@@ -118,6 +119,7 @@ namespace UnityEngine
 
         private static GUISkin s_Skin;
         private static readonly List<string> s_Pressed = new List<string>();
+        private static readonly Queue<string> s_Typed = new Queue<string>();
 
         public static GUISkin skin
         {
@@ -135,6 +137,14 @@ namespace UnityEngine
 
         /// <summary>Makes the next button with this text report a click (for a host or test).</summary>
         public static void PressButton(string text) { s_Pressed.Add(text ?? ""); }
+
+        /// <summary>Makes the next text field drawn return this text, as typed there (for a host or test).</summary>
+        public static void TypeText(string text) { s_Typed.Enqueue(text ?? ""); }
+
+        internal static string TakeText(string text)
+        {
+            return s_Typed.Count > 0 ? s_Typed.Dequeue() : text;
+        }
 
         internal static bool TakePress(string text)
         {
@@ -158,9 +168,9 @@ namespace UnityEngine
         public static bool Button(Rect position, Texture image) { return TakePress(image == null ? "" : image.name); }
         public static bool Button(Rect position, Texture image, GUIStyle style) { return TakePress(image == null ? "" : image.name); }
         public static bool Button(Rect position, GUIContent content) { return TakePress(content.text); }
-        public static string TextField(Rect position, string text) { return text; }
-        public static string TextField(Rect position, string text, int maxLength) { return text; }
-        public static string TextField(Rect position, string text, GUIStyle style) { return text; }
+        public static string TextField(Rect position, string text) { return TakeText(text); }
+        public static string TextField(Rect position, string text, int maxLength) { return TakeText(text); }
+        public static string TextField(Rect position, string text, GUIStyle style) { return TakeText(text); }
         public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return Pick(selected, texts); }
         public static void DrawTexture(Rect position, Texture image) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
@@ -200,9 +210,9 @@ namespace UnityEngine
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.TakePress(text); }
         public static bool Button(Texture image, params GUILayoutOption[] options) { return GUI.TakePress(image == null ? "" : image.name); }
         public static bool Button(GUIContent content, params GUILayoutOption[] options) { return GUI.TakePress(content.text); }
-        public static string TextField(string text, params GUILayoutOption[] options) { return text; }
-        public static string TextField(string text, int maxLength, params GUILayoutOption[] options) { return text; }
-        public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return text; }
+        public static string TextField(string text, params GUILayoutOption[] options) { return GUI.TakeText(text); }
+        public static string TextField(string text, int maxLength, params GUILayoutOption[] options) { return GUI.TakeText(text); }
+        public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.TakeText(text); }
         public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return GUI.Pick(selected, texts); }
         public static int SelectionGrid(int selected, string[] texts, int xCount, GUIStyle style, params GUILayoutOption[] options) { return GUI.Pick(selected, texts); }
         public static void Space(float pixels) { }

@@ -168,12 +168,13 @@ namespace UnityEngine
         }
 
         /// <summary>What a scene file (or a prefab) sets in the inspector: each public GameObject, Transform or
-        /// component field left empty gets the child of that name (made if missing) with that component; a component
-        /// field whose type an object above holds refers to that one. Objects made here are wired in turn. Only the
+        /// component field of a game component left empty gets the child of that name (made if missing) with that
+        /// component; a component field whose type an object above holds refers to that one. Objects made here are wired in turn. Only the
         /// engine's and the UI library's components are made so: the game's own are those that the view or scene lists
         /// (a field naming one refers to the listed child of that name), the rest is left to the code.</summary>
         public static void Wire(Component c, GameObject go, int depth)
         {
+            if (IsLibrary(c.GetType())) return;
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (f.GetValue(c) != null || s_Set.Contains(new KeyValuePair<Component, FieldInfo>(c, f)) || !(f.FieldType == typeof(GameObject) || (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract))) continue;
@@ -182,8 +183,7 @@ namespace UnityEngine
                 {
                     Component[] up = go.GetComponentsInParent(f.FieldType, true);
                     if (up.Length > 0) { f.SetValue(c, up[0]); continue; }
-                    string library = f.FieldType.Assembly.GetName().Name;
-                    if (library != "UnityEngine" && library != "NGUI") continue;
+                    if (!IsLibrary(f.FieldType)) continue;
                 }
                 GameObject child = existing != null ? existing.gameObject : Child(go, f.Name, null);
                 bool made = existing == null || (f.FieldType != typeof(GameObject) && f.FieldType != typeof(Transform) && child.GetComponent(f.FieldType) == null);
@@ -192,6 +192,13 @@ namespace UnityEngine
                     foreach (Component added in child.GetComponents<Component>())
                         if (!(added is Transform)) Wire(added, child, depth - 1);
             }
+        }
+
+        /// <summary>The engine's and the UI library's types (their components keep their own defaults).</summary>
+        private static bool IsLibrary(Type t)
+        {
+            string name = t.Assembly.GetName().Name;
+            return name == "UnityEngine" || name == "NGUI";
         }
 
         /// <summary>Splits at the separator outside parentheses, brackets and quotes; drops empty parts.</summary>

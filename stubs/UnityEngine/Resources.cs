@@ -59,17 +59,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The host's part of the project's assets: a prefab at path, an asset GameObject holding the
-        /// given components (not in the scene; Instantiate copies it). Returns it so the host can set it up.</summary>
-        public static GameObject RegisterPrefab(string path, params Type[] components)
-        {
-            GameObject go = GameObject.CreateAsset(System.IO.Path.GetFileName(path));
-            foreach (Type t in components) go.AddComponent(t);
-            s_Cache[path + "|"] = go;
-            s_Cache[path + "|" + typeof(GameObject).FullName] = go;
-            return go;
-        }
-
         public static Object Load(string path) { return Load(path, null); }
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): WWW, WWWForm and AssetBundle. file:// URLs (and plain local paths) are
 // read from this machine's files, jar:file://...!/assets/x (an Android package's assets) from
-// Application.streamingAssetsPath/x; nothing is ever fetched from the network: http(s) and other URLs finish at once
-// with an error. An asset bundle file gives a bundle whose assets are blank placeholders named after their paths.
+// Application.streamingAssetsPath/x; an http:// URL on this machine (127.0.0.1, localhost) is fetched from there (a GET, or a
+// POST of the given data); nothing else is fetched from the network: other http(s) and other URLs finish at once with an error. An asset
+// bundle file gives a bundle whose assets are blank placeholders named after their paths.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,7 +26,20 @@ namespace UnityEngine
         {
             this.url = url;
             string path = LocalPath(url);
-            if (path == null)
+            if (path == null && IsThisMachine(url))
+            {
+                try
+                {
+                    using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) })
+                        m_Bytes = postData == null ? http.GetByteArrayAsync(url).Result
+                            : http.PostAsync(url, new System.Net.Http.ByteArrayContent(postData)).Result.Content.ReadAsByteArrayAsync().Result;
+                }
+                catch (Exception e)
+                {
+                    m_Error = (e.InnerException ?? e).Message;
+                }
+            }
+            else if (path == null)
             {
                 m_Error = "Could not resolve host: network access is not available";
             }
@@ -41,6 +55,12 @@ namespace UnityEngine
                 }
             }
             m_Done = true;
+        }
+
+        private static bool IsThisMachine(string url)
+        {
+            Uri u;
+            return Uri.TryCreate(url, UriKind.Absolute, out u) && u.Scheme == "http" && (u.Host == "127.0.0.1" || u.Host == "localhost");
         }
 
         private static string LocalPath(string url)

@@ -173,7 +173,7 @@ namespace Sfs2X.StandIn
 			}
 			catch (InvalidCastException)
 			{
-				return null;
+				return p.GetInt(key).ToString();
 			}
 		}
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using RENLETEC;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Battle
@@ -53,6 +55,24 @@ namespace BrisaLio.Tests.Battle
             Assert.False(Check(Load("Time}3@Time{4"), 5f));
             Assert.True(Check(Load("Time}9|Time{10"), 5f));
             Assert.False(Check(Load("Time}9|Time{4"), 5f));
+        }
+
+        [Fact]
+        public void AWolfChasesTheHeroAsItsTableSays()
+        {
+            BootWithStage(wolfAi: Ai("wolf", Action("chase", Line("walk", "MoveToTarget:0.5,-30,30,-10,10", ""))));
+            EnterStage();
+            RENLETEC_ActorControl wolf = RENLETEC_WorldManager.getInstance().GetEnemyList().Cast<RENLETEC_ActorControl>().First();
+            Vector3 hero = G_GameDataCentre.mainPlayer.transform.localPosition;
+            float before = Vector3.Distance(wolf.myTransform.localPosition, hero);
+            int mark = Log.Count;
+
+            RunUntil(() => false, 5);
+            Assert.Equal("chase", wolf.Aicontrol.AImodel.currentAction.name);
+            Assert.Equal("walk", wolf.currentStateName);
+            Assert.True(RunUntil(() => Vector3.Distance(wolf.myTransform.localPosition, hero) < 40, 60));   // the table's offset from its target: 30, 10
+            Assert.True(before > 100);
+            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

@@ -1,65 +1,57 @@
-using System.Collections;
+using System.Linq;
+using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Battle
 {
-    /// <summary>FIGHTHUD: a quick-use item slot of the fight HUD (Z_FightUI_EquipItemButton): a click uses one item
-    /// (ext playerUseItem on the main zone outside a battle-zone fight) and starts the slot's cooldown, during which
-    /// clicks do nothing.</summary>
+    /// <summary>FIGHTHUD: the fight HUD's quick-item slot (Z_FightUI_EquipItemButton) holding the hero's inner-force
+    /// potions: refused while the force is full, used once the skill has spent some (ext playerUseItem to the battle
+    /// server in a fight), whose answer (playerUseBattleItem) gives the force back; the slot counts down its stock.</summary>
     [Collection("UnityEngine")]
     public class FightHudTests : BattleHost
     {
-        static Z_FightUI_EquipItemButton Slot()
-        {
-            // The slot prefab's widgets, found by Init under these paths.
-            GameObject go = new GameObject("item_btn");
-            GameObject anim = Child(go, "cd_ani_go");
-            anim.AddComponent<Animation>();
-            GameObject scale = Child(anim, "scale_go");
-            Child(scale, "item_icon").AddComponent<UISprite>();
-            Child(scale, "Label").AddComponent<UILabel>();
-            Child(scale, "cd_num").AddComponent<UILabel>();
-            Child(scale, "cool").AddComponent<UISprite>();
-            return go.AddComponent<Z_FightUI_EquipItemButton>();
-        }
-
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.parent = parent.transform;
-            return go;
-        }
+        const int PotionID = 930002;
 
         [Fact]
-        public void UsingAQuickItemSendsTheUseAndBlocksTheSlotUntilItsCooldownEnds()
+        public void TheQuickItemSlotRefusesAFullForceAndItsUseGivesTheForceTheServerGrants()
         {
-            BootPlayer();
-            ConnectMainZone();
-            Z_Item_data scroll = new Z_Item_data();
-            scroll.setID(930001);
-            scroll.setEffect("9;100");
-            scroll.setResource("Atlas_items_1;scroll");
-            Z_Item_data_Control.getInstants().item_data_list = new ArrayList { scroll };
-
-            Z_FightUI_EquipItemButton slot = Slot();
-            slot.Init("930001;p77");
-            slot.item_num = 3;
+            BootWithStage(boot =>
+            {
+                // Two potions (effect 8: inner force, 20) in the bag and in the HUD's first quick slot (basicID;propID).
+                boot.AddRow("item", Fields("1i3s8i1s3i1s1i1s1i2s", 0, PotionID, 1, "Force Potion", 3, "Atlas_items_1;potion", 12, "8;20", 13, 99));
+                boot.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("itemData", Arr(1, Arr(2, PotionID, 2, 99, "p1", 1, 0, 0, 0f, Arr(0))));
+                boot.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("PackageData", Arr(1, 1, "p1", 0, 0f, 0, 0));
+                Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 63, "[" + PotionID + ";p1,,]");
+            });
+            Const.ui_chars["qiliangyiman"] = "Inner force is full";
+            // The battle server's answer to the use: the potion spent (usedCailiao: count, then itemObject stacks).
+            Server.SetExtensionHandler("playerUseItem", q => q.Session.SendExtensionResponse("playerUseBattleItem",
+                Obj("result", true, "basicID", q.Params.GetInt("basicID"), "uid", q.Params.GetUtfString("u_id"),
+                    "usedCailiao", Arr(1, Arr(2, PotionID, 1, 99, "p1", 1, 0, 0, 0f, Arr(0))))));
+            EnterStage();
+            Z_FightUI_EquipItemButton slot = Z_FightUI_Manager.instance.equip_item_manager.button_item_01;
+            Z_Player_Manager hero = Z_Player_Manager.getInstants();
+            Assert.Equal(2, slot.item_num);
             int mark = Log.Count;
 
-            slot.OnClick();
-            var sent = Sent(Main, "playerUseItem");
-            Assert.NotNull(sent);
-            Assert.Equal(930001, sent.Params.GetInt("basicID"));
-            Assert.Equal("p77", sent.Params.GetUtfString("propID"));
-            Assert.Equal(1, sent.Params.GetInt("num"));
-            Assert.Equal(2, slot.item_num);
-            Assert.True(slot.isCD);
+            UICamera.Click(slot.gameObject);
+            RunUntil(() => false, 3);
+            Assert.Equal("Inner force is full", G_PanelRoot.instance.transform.GetComponentsInChildren<Z_Tip_TipLabel>().Last().label.text);
+            Assert.Null(Sent("playerUseItem", frames: 5));
 
-            slot.OnClick();
+            UICamera.Click(Z_FightUI_Manager.instance.skill_buttons[2].gameObject);   // spends 30
+            RunUntil(() => hero.GetCurrentSp() < hero.GetMaxSp(), 20);
+            float sp = hero.GetCurrentSp();
+            UICamera.Click(slot.gameObject);
+            ISFSObject use = Sent("playerUseItem").Params;
+            Assert.Same(Session("BattleZone"), Sent("playerUseItem").Session);
+            Assert.Equal(PotionID, use.GetInt("basicID"));
+            Assert.Equal("p1", use.GetUtfString("propID"));
             RunUntil(() => false, 5);
-            Assert.Equal(2, slot.item_num);
-            Assert.Single(Server.Requests.FindAll(r => r.Command == "playerUseItem"));
+            Assert.Equal(sp + 20, hero.GetCurrentSp());
+            Assert.Equal(1, slot.item_num);
+            Assert.True(slot.isCD);
             Assert.Equal("", ExceptionsSince(mark));
         }
     }

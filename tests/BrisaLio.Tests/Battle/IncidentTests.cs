@@ -10,9 +10,9 @@ namespace BrisaLio.Tests.Battle
     {
         // G_LevelIncident.init: id, scale, condition ids, condition parameters, functions, function parameters,
         // cycle index, complete trigger, parallel incidents.
-        internal static object[] Incident(int id, int scale, string conditions, string parameters)
+        internal static object[] Incident(int id, int scale, string conditions, string parameters, string functions = "1", string functionParameters = "0", string completeTrigger = "1", int cycle = 0)
         {
-            return new object[] { id, scale, conditions, parameters, "1", "0", 0, "1", "1" };
+            return new object[] { id, scale, conditions, parameters, functions, functionParameters, cycle, completeTrigger, "1" };
         }
 
         internal static void LoadIncidents()
@@ -24,16 +24,23 @@ namespace BrisaLio.Tests.Battle
         }
 
         [Fact]
-        public void AnIncidentOfTheTableStartsAtOnceInASinglePlayerLevel()
+        public void TheDistrictsIncidentsStartFromTheTableAndSpawnTheirWave()
         {
-            BootPlayer();
-            LoadIncidents();
-            Assert.Equal(3, G_LevelIncidentControl.getInstance().getLevelIncidentList().Count);
+            DistrictEvents = "601";
+            BootWithStage();
+            // 601 (always met, once) spawns a wave of one wolf (1090: waves, then monster, count, x, z, width, depth)
+            // and then starts 602; 602 waits for the server's word (9999), which a single-player stage never gives.
+            Assert.True(LoadTable("level_incident",
+                ("levelincident_data_first", Rows(Incident(601, 10, "1000", "0", "1090", "1;" + WolfID + ";1;100;0;30;30", "602", 1))),
+                ("levelincident_data_last", Rows(Incident(602, 10, "9999", "0")))));
+            int mark = Log.Count;
+            EnterStage();
 
-            G_Incident incident = T_IncidentManager.getInstance().addIncident(501, null, null);
-            Assert.Equal(2, incident.IncidentCondList.Count);
-            Assert.True(incident.updataActiveCond());
-            Assert.Null(T_IncidentManager.getInstance().addIncident(999, null, null));
+            Assert.True(RunUntil(() => T_IncidentManager.getInstance().getFinishIncidentForID(601) != null, 100));
+            Assert.Equal(3, G_GameDataCentre.enemyList.Count);   // the district's two wolves and the wave's one
+            Assert.Equal(1, G_GameDataCentre.createEnemyWaveAtDistrict);
+            Assert.True(T_IncidentManager.getInstance().getIncidentForID(602).checkState(G_Incident.UNUSED));
+            Assert.Equal("", ExceptionsSince(mark));
         }
 
         [Fact]

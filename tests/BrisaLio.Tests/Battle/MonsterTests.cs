@@ -1,9 +1,14 @@
+using System.Linq;
 using Sfs2X.Entities.Data;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Battle
 {
-    /// <summary>MONSTER: the Monster_Info table (two parts) as G_BaseTabelHandler hands it to Monster_Info_Data_control.</summary>
+    /// <summary>MONSTER: the stage's wolves (level_monster, Monster_Info, Monster_Attribute) killed by the hero's skill:
+    /// each death is told to the battle server (enemyDropItemHandler killmonster), whose answer drops the wolf's loot
+    /// on the fight's HUD and pays its gold and experience; and the Monster_Info table (two parts) as
+    /// G_BaseTabelHandler hands it to Monster_Info_Data_control.</summary>
     [Collection("UnityEngine")]
     public class MonsterTests : BattleHost
     {
@@ -17,6 +22,32 @@ namespace BrisaLio.Tests.Battle
         static bool LoadMonsters(SFSArray first, SFSArray last)
         {
             return LoadTable("Monster_Info", ("monsterInfo_data_first", first), ("monsterInfo_data_Last", last));
+        }
+
+        [Fact]
+        public void WolvesKilledByTheSkillDieAndDropWhatTheBattleServerDeals()
+        {
+            BootWithStage();
+            int drops = 0;
+            // The battle server's answer to a kill: the loot (itemObject ids: basicID, rank, enemy, item, kind), gold, exp.
+            Server.SetExtensionHandler("enemyDropItemHandler", q => Reply(q, Obj("method", "killmonster", "pID", q.Params.GetUtfString("pID"),
+                "dontDrop", false, "itemData", Arr(1, FangID, 1, q.Params.GetUtfString("pID"), "loot" + ++drops, WolfID), "Money", 5, "Exp", 10)));
+            EnterStage();
+            Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
+            int gold = player.getActorgold();
+            var wolves = RENLETEC_WorldManager.getInstance().GetEnemyList().Cast<RENLETEC_ActorControl>().ToList();
+            int mark = Log.Count;
+
+            UICamera.Click(Z_FightUI_Manager.instance.skill_buttons[2].gameObject);
+            Assert.True(RunUntil(() => wolves.All(w => w.isDead()), 120));
+            RunUntil(() => false, 10);
+            var kills = Server.Requests.Where(r => r.Command == "enemyDropItemHandler").ToList();
+            Assert.Equal(2, kills.Count);
+            Assert.All(kills, k => Assert.Equal(WolfID.ToString(), k.Params.GetUtfString("basicID")));
+            Assert.Equal(2, G_GameDataCentre.killEnemyNumForLevel);
+            Assert.Equal(new[] { "loot1", "loot2" }, G_FightManager.getInstance().item_manager.item_list.Cast<Z_FightUI_Item>().Select(d => d.io.pid).OrderBy(p => p));
+            Assert.Equal(gold + 10, player.getActorgold());
+            Assert.Equal("", ExceptionsSince(mark));
         }
 
         [Fact]

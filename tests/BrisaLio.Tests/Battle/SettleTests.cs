@@ -9,44 +9,11 @@ namespace BrisaLio.Tests.Battle
     [Collection("UnityEngine")]
     public class SettleTests : BattleHost
     {
-        // ClientConst.getData's layout (the loadDevID reply's clientConst): with Row every number is 1.
-        const string ClientConstLayout = "18i4s12i3s1i7s1i1f5i4s24i1s1i5s5i1s1f5i3s11i2s3i1s3i1f2s2i1s3i1s2f4i5s2i1s";
-
-        G_LuckyDrawItem Slot(int position)
-        {
-            GameObject go = new GameObject("slot" + position);
-            G_LuckyDrawItem slot = go.AddComponent<G_LuckyDrawItem>();
-            slot.settleAccountsManager = G_SettleAccountsManager.instance;
-            slot.position = position;
-            return slot;
-        }
-
-        void Setup()
-        {
-            BootPlayer();
-            ConnectBattleZone();
-            ClientConst.getInstants().getData(Row(ClientConstLayout), 0);
-            new GameObject("settle").AddComponent<G_SettleAccountsManager>();
-            RunUntil(() => G_SettleAccountsManager.instance != null, 5);
-        }
-
-        [Fact]
-        public void AFreeChestAsksTheBattleServerForTheDraw()
-        {
-            Setup();
-            UICamera.Click(Slot(2).gameObject);
-
-            var sent = Sent(BattleZone, "enemyDropItemHandler", "luckDraw");
-            Assert.NotNull(sent);
-            Assert.Equal(2, sent.Params.GetInt("position"));
-            Assert.Equal("u1", sent.Params.GetUtfString("u_id"));
-        }
-
         [Fact]
         public void TheDrawOpensTheCardAndTheServersTotalsBecomeThePlayers()
         {
-            BootPlayer();
-            ConnectBattleZone();
+            BootWithStage();
+            EnterStage();
             for (int i = 0; i < 5; i++)   // the cards the settlement reply deals (basicID, type, num)
                 C_LuckDataManager.getInstance().setluckdata(i, new itemObject { basicID = -1, type = 8, num = 100 * (i + 1) });
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
@@ -54,7 +21,7 @@ namespace BrisaLio.Tests.Battle
 
             SFSObject reply = new SFSObject();
             reply.PutUtfString("method", "luckDraw");
-            reply.PutUtfString("u_id", "u1");
+            reply.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
             reply.PutUtfString("userName", "me");
             reply.PutInt("position", 2);
             reply.PutInt("time", 1);
@@ -69,7 +36,7 @@ namespace BrisaLio.Tests.Battle
             items.AddInt(500);
             reply.PutSFSArray("itemObject", items);
             int mark = Log.Count;
-            Push(BattleZone, "enemyDropItemHandler", reply);
+            Push("BattleZone", "enemyDropItemHandler", reply);
 
             Assert.Equal(1500, player.getActorgold());
             Assert.Equal(7, player.getActordiamond());

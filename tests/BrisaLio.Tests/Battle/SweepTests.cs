@@ -1,70 +1,54 @@
 using Sfs2X.Entities.Data;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Battle
 {
-    /// <summary>SWEEP: the sweep request (ext HangUp) and the server's end-of-sweep reply (cmd HangUp ->
-    /// ServerSendList.HandleHangUpEvent) applied to the player. The sweep panels themselves need their preview
-    /// model (Z_SweepPlayerControl) and reward widgets from the prefab, so the requests are made as their buttons make them.</summary>
+    /// <summary>SWEEP: a cleared stage swept from its stage panel (G_LevelInfoPanelManager.onSweepBtnClick, then the
+    /// sweep panel's one / five sweep buttons, C_SweepPanelManager): the sweep is asked of the server (ext HangUp
+    /// mutipleImmediatelyEnd) and its answer pays each run's gold and exp less the sweep's cost; a sweep the stamina does
+    /// not cover is refused before asking.</summary>
     [Collection("UnityEngine")]
     public class SweepTests : BattleHost
     {
-        Z_Player_basicInfo player;
-
-        void Setup()
-        {
-            BootPlayer();
-            ConnectMainZone();
-            C_Level_Status level = new C_Level_Status();
-            level.setLevelID(101);
-            level.setLevelDifficulty(1);
-            level.setSdconsumegold(50);
-            level.setExpendPower(6);
-            C_Level_Status_Control.getInstance().getLevelStatusList().Add(level);
-            player = Z_Player_Manager.getInstants().getPlayeInfo();
-            player.setActorgold(1000);
-            player.setPower(30);
-        }
-
-        static SFSObject EndHangUp(int result)
-        {
-            SFSObject o = new SFSObject();
-            o.PutUtfString("method", "endHangUp");
-            o.PutInt("result", result);
-            o.PutInt("gold", 300);
-            o.PutInt("exp", 40);
-            o.PutBool("needStart", false);
-            o.PutInt("levelID", 101);
-            o.PutInt("difficulty", 1);
-            return o;
-        }
+        const int TicketID = 980016;
 
         [Fact]
-        public void AFiveSweepIsRequestedAndItsRewardIsPaidLessTheSweepCost()
+        public void FiveSweepsArePaidRunByRunAndAFiveSweepTheStaminaNoLongerCoversIsRefused()
         {
-            Setup();
-            NetworkManager.getInstants().hangUpMutipleImmediatelyEnd(5, 101, 1);
-            var sent = Sent(Main, "HangUp", "mutipleImmediatelyEnd");
-            Assert.NotNull(sent);
-            Assert.Equal(5, sent.Params.GetInt("num"));
-            Assert.Equal(101, sent.Params.GetInt("levelID"));
+            BootWithStage(boot =>
+            {
+                Replace(boot.Reply("loadDevID"), "clientConst", 70, 10);   // sweeps a day (everyDayCanHangUpTimes)
+                Replace(boot.Reply("loadDevID"), "clientConst", 92, WolfID.ToString());   // the monsters the sweep shows fought
+                // Three sweep tickets in the bag: the item, its stack (itemObject.GetData) and its bag box.
+                boot.AddRow("item", Fields("1i3s8i1s3i1s1i1s1i2s", 0, TicketID, 1, "Sweep Ticket", 3, "Atlas_items_1;ticket", 13, 99));
+                boot.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("itemData", Arr(1, Arr(2, TicketID, 3, 99, "t1", 1, 0, 0, 0f, Arr(0))));
+                boot.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("PackageData", Arr(1, 1, "t1", 0, 0f, 0, 0));
+            });
+            // The server's sweep: each run pays 300 gold and 40 exp.
+            Server.SetExtensionHandler("HangUp", q => Reply(q, Obj("method", "mutipleImmediatelyEnd", "result", 1, "gold", 300, "exp", 40,
+                "num", q.Params.GetInt("num"), "levelID", q.Params.GetInt("levelID"), "difficulty", q.Params.GetInt("difficulty"))));
+            Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
+            OpenStagePanel();
+            Transform panel = G_GameDataCentre.levelInfoPanel.transform;
+            int gold = player.getActorgold(), times = player.getEveryDayHangUpTimes();
 
-            int times = player.getEveryDayHangUpTimes();
-            int mark = Log.Count;
-            Push(Main, "HangUp", EndHangUp(1));
-            Assert.Equal(1250, player.getActorgold());       // 300 won, 50 sweep cost
-            Assert.Equal(24f, player.getPower());
-            Assert.Equal(times + 1, player.getEveryDayHangUpTimes());
-            Assert.Equal("", ExceptionsSince(mark));
-        }
+            UICamera.Click(panel.Find("sweepBtn").gameObject);
+            // The panel's clip showSweepAnim ends with its event: art that the engine stand-in does not play.
+            panel.gameObject.SendMessage("showSweepPanelHandler");
+            UICamera.Click(panel.Find("m_sweepPanelManager/fiveSweepBtn").gameObject);
+            ISFSObject sent = Sent("HangUp", "mutipleImmediatelyEnd").Params;
+            Assert.Equal(5, sent.GetInt("num"));
+            Assert.Equal(StageID, sent.GetInt("levelID"));
+            RunUntil(() => false, 5);
+            Assert.Equal(gold + 5 * (300 - 20), player.getActorgold());   // less the sweep's cost of 20 a run
+            Assert.Equal(5f, player.getPower());                           // 30 less 5 a run
+            Assert.Equal(times + 5, player.getEveryDayHangUpTimes());
 
-        [Fact]
-        public void ASweepThatIsNotOverYetPaysNothing()
-        {
-            Setup();
-            Push(Main, "HangUp", EndHangUp(7));
-            Assert.Equal(1000, player.getActorgold());
-            Assert.Equal(30f, player.getPower());
+            UICamera.Click(panel.Find("m_sweepPanelManager/fiveSweepBtn").gameObject);
+            RunUntil(() => false, 5);
+            Assert.Single(Server.Requests.FindAll(r => r.Command == "HangUp"));
+            Assert.True(G_PanelRoot.instance.promptRoot.Find("AffirmPanel").gameObject.activeSelf);   // stamina to buy?
         }
     }
 }

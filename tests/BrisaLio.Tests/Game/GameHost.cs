@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using BrisaLio.Host;
 using Sfs2X.Entities.Data;
 using Sfs2X.StandIn;
@@ -30,8 +31,28 @@ namespace BrisaLio.Tests.Game
 
         protected void Boot(string scene = "MainMenu")
         {
+            // A program starts without the static state an earlier test's run left: no request queued, no level stood
+            // in, no tables' versions or data folder of that run, no open functions of its player.
+            ServerSendList.getInstants().clearMessage();
+            G_GameDataCentre.currentLevelID = 0;
+            G_GameDataCentre.currentLevelType = 0;
+            G_GameDataCentre.isFirstDistrict = true;
+            G_GameDataCentre.mainPlayer = null;
+            typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Z_Player_Manager.Instants = null;
+            Z_Player_Function.destoryInstants();
+            FuncControl.getInstance().getFuncList().Clear();
+            Z_Hall_MonoManager.isCloseFuncBtns = false;
+            typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
             HostStart.Boot(scene, data);
+            WithBootData(Server.BootData());
+        }
+
+        /// <summary>A test's rows and replies on top of the stand-in's boot data, before the program asks for any.</summary>
+        protected virtual void WithBootData(SfsBootData data)
+        {
         }
 
         /// <summary>From the program's start to the city as a player goes: the stand-in answers the boot with its data,

@@ -1,94 +1,78 @@
-using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Items
 {
-    // Job 38 ACHIEVE: chengjiu table -> getChengjiuInfo reply; claim -> ext playerChengjiu GetChengjiuGoods -> HandleGetChengjiu.
+    // Job 38 ACHIEVE: the character panel's achievement button -> UI/Chengjiu (Z_ChengJiu_UIManager); a series' row
+    // (UI/ChengJiu/chengjiu_info, Z_ChengJiu_BigInfo.LingjiangBtn) and the point chests (Z_ChengJiu_AwardGoal)
+    // -> ext playerChengjiu -> HandleGetChengjiu.
     [Collection("UnityEngine")]
-    public class AchievementTests : ItemsHost
+    public class AchievementTests : GrowthHost
     {
-        const int Id = 101;
-
-        void Table(string award, params string[] goals)
+        /// <summary>Two battle achievements of one series (500 gold and 10 points; 30 diamonds and 20 points); the
+        /// battle category's chests at 10 points (100 gold) and 30 points (50 diamonds). The first is done.</summary>
+        static void Achievements(SfsBootData b)
         {
-            SFSArray t = new SFSArray();
-            t.AddInt(1);
-            t.AddInt(Id); t.AddInt(1); t.AddFloat(1f); t.AddInt(1); t.AddInt(1); t.AddUtfString("d"); t.AddInt(10);
-            t.AddUtfString(award); t.AddUtfString("n"); t.AddUtfString("1;50");
-            for (int i = 0; i < 5; i++) t.AddUtfString(i < goals.Length ? goals[i] : "");
-            ChengjiuControl.getInstance().getData(t, 0);
-        }
-
-        void LoadPlayer(int state)
-        {
-            SFSArray one = new SFSArray();
-            one.AddInt(Id); one.AddInt(state); one.AddUtfString("");
-            SFSArray list = new SFSArray();
-            list.AddInt(1); list.AddSFSArray(one);
-            SFSArray goals = new SFSArray();
-            goals.AddInt(0);
-            SFSArray all = new SFSArray();
-            all.AddSFSArray(list); all.AddSFSArray(goals);
-            SFSObject r = Obj("getChengjiuInfo");
-            r.PutInt("result", 1);
-            r.PutSFSArray("chengjiu", all);
-            Reply("playerChengjiu", r);
-        }
-
-        SFSObject Claimed(int result)
-        {
-            SFSObject r = Obj("GetChengjiuGoods");
-            r.PutInt("result", result);
-            r.PutInt("chengjiu_id", Id);
-            return r;
+            b.SetTable("chengjiu", Table(
+                new object[] { 101, 1, 1f, 1, 0, "Win 5 fights", 10, "0;500", "", "1;5", "10;0;100", "30;1;50", "0;0", "0;0", "0;0" },
+                new object[] { 102, 1, 1f, 2, 1, "Win 50 fights", 20, "1;30", "", "1;50", "10;0;100", "30;1;50", "0;0", "0;0", "0;0" }));
+            b.SetReply("playerChengjiu", "method=getChengjiuInfo", Obj("method", "getChengjiuInfo", "result", 1,
+                "chengjiu", Arr(Arr(2, Arr(101, 1, ""), Arr(102, 0, "")), Arr(0))));
+            Opened(b, 7);
         }
 
         [Fact]
-        public void ClaimingADoneAchievementPaysItsGoldAndMarksItClaimed()
+        public void ADoneAchievementPaysAndItsPointsOpenTheFirstChestButNotTheSecond()
         {
-            BootMainZone();
-            Table("0;500");
-            LoadPlayer(1);
-            Z_Player_ChengJiu cj = Z_Player_Manager.getInstants().getPlayerChengJiuManager().GetChengjiuByChengjiuID(Id);
-            Assert.Equal(1, cj.getState());
+            BootWith = Achievements;
+            City();
+            Const.ui_chars["chengjiudianshubuzu"] = "Not enough achievement points";
+            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            Click(Hall.transform.parent.Find("MyRole"), "chengjiu_btn");
+            Z_ChengJiu_UIManager screen = Hall.ComMainBg_tran.Find("Chengjiu").GetComponent<Z_ChengJiu_UIManager>();
+            Assert.Equal(Z_ChengJiu_UIManager.PAGE_INDEX.ZHANDOU, screen.page_index);   // the category with a claim waiting
+            Assert.Equal("0/30", screen.submain_page.total_point_label.text);
 
-            NetworkManager.getInstants().getChengjiuGoods(Id);
-            Assert.Equal(Id, Sent("playerChengjiu", "GetChengjiuGoods").Params.GetInt("chengjiu_id"));
+            // The series' row opens its two achievements; the first one's claim is paid.
+            Click(screen.submain_page.info_table, "00wancheng0");   // a row with a claim waiting sorts first
+            Transform tips = screen.submain_page.tipPage_manager.info_table.transform;
+            Assert.StartsWith("Win 50 fights", tips.Find("chengjiu_info1").GetComponent<Z_ChengJiu_BigInfo>().des_label.text);
+            int gold = Info.getActorgold();
+            Click(tips, "chengjiu_info0/lingjiangBtn");
+            Assert.Equal(101, Sent("playerChengjiu", "GetChengjiuGoods").Params.GetInt("chengjiu_id"));
+            Reply("playerChengjiu", Obj("method", "GetChengjiuGoods", "result", 1, "chengjiu_id", 101));
+            RunUntil(() => false, 5);
+            Assert.Equal(gold + 500, Info.getActorgold());
+            Assert.True(tips.Find("chengjiu_info0").GetComponent<Z_ChengJiu_BigInfo>().lingjiang_state_03.enabled);   // claimed
+            Assert.Equal("10/30", screen.submain_page.total_point_label.text);
 
-            int gold = Z_Player_Manager.getInstants().getPlayeInfo().getActorgold();
-            Reply("playerChengjiu", Claimed(1));
-            Assert.Equal(2, cj.getState());
-            Assert.Equal(gold + 500, Z_Player_Manager.getInstants().getPlayeInfo().getActorgold());
+            // 10 points: the 30-point chest refuses, the 10-point chest pays.
+            Click(screen.submain_page, "awardGoal1");
+            Assert.Equal("Not enough achievement points", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Click(screen.submain_page, "awardGoal0");
+            Assert.Equal(0, Sent("playerChengjiu", "GetChengjiuAwardGoalGoods").Params.GetInt("awardindex"));
+            Reply("playerChengjiu", Obj("method", "GetChengjiuAwardGoalGoods", "result", 1, "chengkind", 1, "awardindex", 0));
+            Assert.Equal(gold + 600, Info.getActorgold());
+            Assert.True(Z_Player_Manager.getInstants().getPlayerChengJiuManager().IsGetAwardGoalByKindAndIndex(1, 0));
+
+            // The overview asks for the player's rank.
+            Click(screen, "upBtns/zonglan_btn");
+            Assert.NotNull(Sent("playerChengjiu", "GetChengjiuRank"));
+            Reply("playerChengjiu", Obj("method", "GetChengjiuRank", "result", 1, "chengJiuRank", 7));
+            Assert.Equal("Rank:7", screen.main_page.current_paihang_label.text);
+            Assert.Equal("10/30", screen.main_page.zhandou_btn.num_label.text);
         }
 
         [Fact]
         public void ARefusedClaimPaysNothing()
         {
-            BootMainZone();
-            Table("1;30");
-            LoadPlayer(1);
-            int diamonds = Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond();
-            foreach (int refused in new[] { 2, 3, 4 }) Reply("playerChengjiu", Claimed(refused));
-            Assert.Equal(1, Z_Player_Manager.getInstants().getPlayerChengJiuManager().GetChengjiuByChengjiuID(Id).getState());
-            Assert.Equal(diamonds, Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond());
-        }
-    
-        [Fact]
-        public void AStageAwardPaysTheGoalPickedByItsIndex()
-        {
-            BootMainZone();
-            Table("0;500", "10;0;100", "20;1;30");
-            LoadPlayer(1);
-            NetworkManager.getInstants().getChengjiuAwardGoalGoods(1, 1);
-            Assert.Equal(1, Sent("playerChengjiu", "GetChengjiuAwardGoalGoods").Params.GetInt("awardindex"));
-
-            int gold = Z_Player_Manager.getInstants().getPlayeInfo().getActorgold();
-            SFSObject r = Obj("GetChengjiuAwardGoalGoods");
-            r.PutInt("result", 1); r.PutInt("chengkind", 1); r.PutInt("awardindex", 1);
-            Reply("playerChengjiu", r);
-            Assert.Equal(30, Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond());
-            Assert.Equal(gold, Z_Player_Manager.getInstants().getPlayeInfo().getActorgold());
-            Assert.Single(Z_Player_Manager.getInstants().getPlayerChengJiuManager().awardGoal_list);
+            BootWith = Achievements;
+            City();
+            int diamonds = Info.getActordiamond();
+            foreach (int refused in new[] { 2, 3, 4 }) Reply("playerChengjiu", Obj("method", "GetChengjiuGoods", "result", refused, "chengjiu_id", 101));
+            Assert.Equal(1, Z_Player_Manager.getInstants().getPlayerChengJiuManager().GetChengjiuByChengjiuID(101).getState());
+            Assert.Equal(diamonds, Info.getActordiamond());
         }
     }
 }

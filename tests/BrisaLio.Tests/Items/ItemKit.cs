@@ -1,45 +1,90 @@
+using System;
 using Sfs2X.Entities.Data;
 
 namespace BrisaLio.Tests.Items
 {
     /// <summary>
     /// Table rows and item rows laid out as the game's readers read them (Z_Item_data.init, Z_Equip_data.init,
-    /// itemObject.GetData), and a bag filled the way the server's package data fills it.
+    /// StrengthEn_Data.init, itemObject.GetData, Player_PackageInfo.GetData).
     /// </summary>
     public static class ItemKit
     {
-        /// <summary>Prop table (Z_Item_data_Control.reciveFormServer): each id stacks to 99, sells for 10.</summary>
-        public static void PropTable(params int[] ids)
+        /// <summary>Z_Equip_data.init: id, name, resource, surface, level, profession, type, step, rank, part, binding,
+        /// price, 25 stats, groove_num, droplv, describe, suipiannub, effect_des, other, buyprice, taoid, qianghua, source.</summary>
+        public const string EquipLayout = "isss6isi25isissssssis";
+        /// <summary>Z_Item_data.init: id, name, describe, resource, rank, step, item_type, stuff_type, prop_type, task_type,
+        /// survival, binding, effect, max_number, price, part, effect_des, droplv, food, level, buyprice, source.</summary>
+        public const string ItemLayout = "isss8isiiisisiss";
+        /// <summary>StrengthEn_Data.init: level, ascension, red, basis, white, blue, purple, gold, acquire_common,
+        /// acquire_advanced, fail, fujia1..8, tongbixiaohao.</summary>
+        public const string StrengthenLayout = "ifsfssssssi8sf";
+
+        /// <summary>One row's values in a layout ("3i2s1f": ints 0, strings "", floats 0), with the given positions set:
+        /// (index, value) pairs.</summary>
+        public static object[] Row(string layout, params object[] at)
         {
-            SFSArray t = new SFSArray();
-            t.AddInt(ids.Length);
-            foreach (int id in ids)
+            System.Collections.Generic.List<object> row = new System.Collections.Generic.List<object>();
+            int n = 0;
+            foreach (char c in layout)
             {
-                t.AddInt(id); t.AddUtfString("prop" + id); t.AddUtfString("d"); t.AddUtfString("icon;1");
-                for (int i = 0; i < 8; i++) t.AddInt(i == 0 ? 1 : 0);
-                t.AddUtfString(""); t.AddInt(99); t.AddInt(10); t.AddInt(0); t.AddUtfString(""); t.AddInt(0);
-                t.AddUtfString(""); t.AddInt(0); t.AddUtfString(""); t.AddUtfString("");
+                if (char.IsDigit(c)) { n = n * 10 + (c - '0'); continue; }
+                for (int i = 0; i < Math.Max(n, 1); i++) row.Add(c == 'i' ? 0 : c == 's' ? "" : (object)0f);
+                n = 0;
             }
-            Z_Item_data_Control.getInstants().reciveFormServer(t);
+            for (int j = 0; j + 1 < at.Length; j += 2) row[(int)at[j]] = at[j + 1];
+            return row.ToArray();
         }
 
-        /// <summary>Equipment table (Z_Equip_data_Control.reciveFormServer): rank 1, part 1, sockets "0;3".</summary>
-        public static void EquipTable(params int[] ids)
+        /// <summary>A table as its reader reads it: the row count, then each row's values.</summary>
+        public static SFSArray Rows(params object[][] rows)
         {
-            SFSArray t = new SFSArray();
-            t.AddInt(ids.Length);
-            foreach (int id in ids)
-            {
-                t.AddInt(id); t.AddUtfString("equip" + id); t.AddUtfString("model;1"); t.AddUtfString("s");
-                t.AddInt(1); t.AddInt(0); t.AddInt(0); t.AddInt(0); t.AddInt(1); t.AddInt(1);
-                t.AddUtfString("0"); t.AddInt(10);
-                for (int i = 0; i < 25; i++) t.AddInt(0);
-                t.AddUtfString("0;3"); t.AddInt(0);
-                for (int i = 0; i < 6; i++) t.AddUtfString("");
-                t.AddInt(0); t.AddUtfString("");
-            }
-            Z_Equip_data_Control.getInstants().initData();
-            Z_Equip_data_Control.getInstants().reciveFormServer(t);
+            SFSArray a = new SFSArray();
+            a.AddInt(rows.Length);
+            foreach (object[] row in rows)
+                foreach (object v in row)
+                {
+                    if (v is int) a.AddInt((int)v);
+                    else if (v is float) a.AddFloat((float)v);
+                    else a.AddUtfString((string)v);
+                }
+            return a;
+        }
+
+        /// <summary>An equipment row: a weapon (type 1, icon icon_id) of that part, rank, level, enhancement stone (step) and
+        /// enhance cost.</summary>
+        public static object[] EquipRow(int id, string name, int part = 1, int rank = 1, int level = 5, int step = 0, int qianghua = 0)
+        {
+            return Row(EquipLayout, 0, id, 1, name, 2, "Atlas_items_1;icon_" + id, 4, level, 6, 1, 7, step, 8, rank, 9, part, 10, "0", 37, "0;3", 45, qianghua);
+        }
+
+        /// <summary>A strengthen row: the level, its gold factor (tongbixiaohao, times the equipment's qianghua) and one
+        /// bonus (stat 1, +5 per level) for every part.</summary>
+        public static object[] StrengthenRow(int level, float goldFactor)
+        {
+            object[] row = Row(StrengthenLayout, 0, level, 19, goldFactor);
+            for (int i = 11; i < 19; i++) row[i] = "1;" + (5 * level);
+            return row;
+        }
+
+        /// <summary>The strengthen table for levels 1..n, level l's gold factor l.</summary>
+        public static SFSArray Strengthen(int levels)
+        {
+            object[][] rows = new object[levels][];
+            for (int l = 1; l <= levels; l++) rows[l - 1] = StrengthenRow(l, l);
+            return Rows(rows);
+        }
+
+        /// <summary>An item row: icon in Atlas_items_1, stacks to 99, sells for the price.</summary>
+        public static object[] ItemRow(int id, string name, int price = 10)
+        {
+            return Row(ItemLayout, 0, id, 1, name, 3, "Atlas_items_1;icon_" + id, 4, 1, 13, 99, 14, price);
+        }
+
+        /// <summary>A tempering plate (stuff type 20) for equipment up to that level: +20 on a weapon, +15 on armour, +10 on a
+        /// belt or trousers (effect 13).</summary>
+        public static object[] PlateRow(int id, string name, int forLevel)
+        {
+            return Row(ItemLayout, 0, id, 1, name, 3, "Atlas_items_1;icon_" + id, 7, 20, 12, "13;" + forLevel + ";20;15;10", 13, 99);
         }
 
         /// <summary>A prop as itemObject.GetData reads it.</summary>
@@ -47,22 +92,28 @@ namespace BrisaLio.Tests.Items
         {
             SFSArray second = new SFSArray();
             second.AddInt(0);
-            return Row(2, basicId, num, 99, pid, second);
+            return Item(2, basicId, num, 99, pid, second);
         }
 
-        /// <summary>A piece of equipment as itemObject.GetData reads it (Z_Equip's saved fields).</summary>
+        /// <summary>A piece of equipment as itemObject.GetData reads it (Z_Equip's saved fields): three sockets, the enhance
+        /// level and the souls in its sockets.</summary>
         public static SFSArray Equip(int basicId, string pid, int enhancedLevel = 0, params string[] souls)
         {
-            Z_Equip e = new Z_Equip(null);
-            e.EnhancedLevel = enhancedLevel;
-            e.Groove_num = 3;
-            e.Groove_Soul_Array.AddRange(souls);
-            SFSArray second = new SFSArray();
-            e.SaveData(second);
-            return Row(1, basicId, 1, 1, pid, second);
+            return Equip(basicId, pid, e => { e.EnhancedLevel = enhancedLevel; e.Groove_Soul_Array.AddRange(souls); });
         }
 
-        static SFSArray Row(int type, int basicId, int num, int max, string pid, SFSArray second)
+        /// <summary>A piece of equipment with three sockets and what the action sets of its saved fields.</summary>
+        public static SFSArray Equip(int basicId, string pid, Action<Z_Equip> with)
+        {
+            Z_Equip e = new Z_Equip(null);
+            e.Groove_num = 3;
+            with(e);
+            SFSArray second = new SFSArray();
+            e.SaveData(second);
+            return Item(1, basicId, 1, 1, pid, second);
+        }
+
+        static SFSArray Item(int type, int basicId, int num, int max, string pid, SFSArray second)
         {
             SFSArray r = new SFSArray();
             r.AddInt(type); r.AddInt(basicId); r.AddInt(num); r.AddInt(max); r.AddUtfString(pid);
@@ -70,33 +121,13 @@ namespace BrisaLio.Tests.Items
             return r;
         }
 
-        /// <summary>Reads one row into an itemObject as the game's replies are read.</summary>
-        public static itemObject Read(SFSArray row)
-        {
-            SFSArray wrap = new SFSArray();
-            wrap.AddSFSArray(row);
-            itemObject io = new itemObject();
-            io.GetData(wrap, 0);
-            return io;
-        }
-
-        /// <summary>An open bag of the given box count (Player_PackageInfo.GetData) holding the given items.</summary>
-        public static Player_PackageInfo Bag(int boxes, params SFSArray[] rows)
-        {
-            return Bag(boxes, 0, rows);
-        }
-
-        /// <summary>A bag of open boxes followed by locked ones (boxState -1).</summary>
-        public static Player_PackageInfo Bag(int boxes, int locked, params SFSArray[] rows)
+        /// <summary>An item list as the replies carry it: the count, then one row per item.</summary>
+        public static SFSArray List(params SFSArray[] rows)
         {
             SFSArray a = new SFSArray();
-            a.AddInt(boxes + locked);
-            for (int i = 0; i < boxes + locked; i++) { a.AddInt(i < boxes ? 0 : -1); a.AddUtfString("-1"); }
-            a.AddInt(0); a.AddFloat(0f); a.AddInt(0); a.AddInt(0);
-            Z_Player_Manager pm = Z_Player_Manager.getInstants();
-            pm.getPlayer_PackageInfo().GetData(a, 0);
-            foreach (SFSArray r in rows) pm.getPlayer_PackageInfo().getGoods(Read(r), pm, true);
-            return pm.getPlayer_PackageInfo();
+            a.AddInt(rows.Length);
+            foreach (SFSArray r in rows) a.AddSFSArray(r);
+            return a;
         }
 
         /// <summary>One item as a reply carries it for a single GetData(arr, 0).</summary>
@@ -107,12 +138,20 @@ namespace BrisaLio.Tests.Items
             return wrap;
         }
 
-        /// <summary>An item list as the replies carry it: the count, then one row per item.</summary>
-        public static SFSArray List(params SFSArray[] rows)
+        /// <summary>The package as the server sends it (Player_PackageInfo.GetData then Player_ItemInfo.GetData): open
+        /// boxes holding the items in order, then locked ones.</summary>
+        public static SFSArray Package(int open, int locked, params SFSArray[] items)
         {
             SFSArray a = new SFSArray();
-            a.AddInt(rows.Length);
-            foreach (SFSArray r in rows) a.AddSFSArray(r);
+            a.AddInt(open + locked);
+            for (int i = 0; i < open + locked; i++)
+            {
+                a.AddInt(i < open ? (i < items.Length ? 1 : 0) : -1);
+                a.AddUtfString(i < items.Length ? items[i].GetUtfString(4) : "-1");
+            }
+            a.AddInt(0); a.AddFloat(0f); a.AddInt(0); a.AddInt(0);
+            a.AddInt(items.Length);
+            foreach (SFSArray r in items) a.AddSFSArray(r);
             return a;
         }
 

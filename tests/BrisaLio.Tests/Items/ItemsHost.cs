@@ -1,63 +1,173 @@
 using System;
 using System.Linq;
+using BrisaLio.Host;
 using BrisaLio.Tests.Game;
-using Sfs2X;
-using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.StandIn;
 using UnityEngine;
+using Xunit;
 
 namespace BrisaLio.Tests.Items
 {
     /// <summary>
-    /// The program booted, a player set up as Init leaves it, and the main-zone client connected to the stand-in
-    /// server as SConnectionGUI connects it, with the login bit set so NetworkManager pumps ServerSendList.
+    /// The program booted to the city as a player goes (GameHost.BootToCity), the stand-in answering the boot from its
+    /// data set, changed first by the test's BootWith; the main-zone session is the one the boot opened.
     /// </summary>
     public abstract class ItemsHost : GameHost, IDisposable
     {
+        /// <summary>The boot data's character.</summary>
+        protected const string Me = "10001";
         protected SfsStandInSession Main;
 
-        readonly System.Collections.Generic.List<string> traces = new System.Collections.Generic.List<string>();
+        /// <summary>Changes to the stand-in's boot data (tables, held replies), made before the program's first request.</summary>
+        protected Action<SfsBootData> BootWith;
+        SfsStandInServer prepared;
 
-        void OnTrace(string condition, string stackTrace, LogType type)
+        protected ItemsHost()
         {
-            if (type == LogType.Exception) traces.Add(condition + "\n" + stackTrace);
+            // The boot starts its server and logs its first state change before it sends anything.
+            Application.logMessageReceived += BeforeTheBootAsks;
         }
 
-        protected void BootMainZone()
+        void BeforeTheBootAsks(string condition, string stackTrace, LogType type)
         {
-            Application.logMessageReceived += OnTrace;
-            Boot();
-            ServerSendList.getInstants().clearMessage();
-            Z_Player_Manager.Instants = new Z_Player_Manager();
-            Z_Player_Manager.Instants.Init();
-            Z_Player_Manager.Instants.setU_id("u1");
-            int before = Server.Sessions.Count;
-            SmartFox sfs = new SmartFox(false);
-            SConnectionGUI.smartFox = sfs;
-            sfs.AddEventListener(SFSEvent.EXTENSION_RESPONSE, NetworkManager.getInstants().OnExtensionResponse);
-            sfs.Connect(Server.Host, Server.Port);
-            RunUntil(() => false, 2);
-            if (!RunUntil(() => sfs.IsConnected && Server.Sessions.Count > before, 50)) throw new InvalidOperationException("main zone not connected");
-            Main = Server.Sessions.Last();
-            TimeManager.mainZoneInstance = new TimeManager();
-            SConnectionGUI.connectState |= 1;
+            if (HostStart.Server == null || HostStart.Server == prepared) return;
+            prepared = HostStart.Server;
+            SfsBootData data = prepared.BootData();
+            // The boot's ordered requests (the queue sends the next only once one is answered) that the boot data leaves
+            // unanswered get a plain answer: nothing on offer, no events, the launch event closed.
+            Hold(data, "ServerOpenAwardHandler", null, Obj("method", ServerOpenAwardHandler.SERVEROPENAWARD_GETINFO,
+                "data", Arr(1, 0L, 0L, 0L, playerServerOpenAwardManager.STATE_CLOSED, 0)));
+            Hold(data, "ShopEvent", "method=getBuyLimitItems", Obj("method", "getBuyLimitItems", "result", 1, "pidArray", Arr(), "data", Arr()));
+            Hold(data, "worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Arr(0)));
+            Hold(data, "playerGetAward", "method=getAwardDataByType", Obj("method", "getAwardDataByType", "qiandao_type", Arr(false, 0),
+                "zaixian_type", Arr(false, -1, 0), "jingjichang_type", Arr(false, 0), "vip_type", Arr(false, 0), "yueka_type", Arr(false, 0, 0, 0)));
+            Hold(data, "functionData", null, Obj("lianqige", Arr(), "qiandao", Arr(), "qdReward", Arr(), "qiandaoTIme", 0, "serverTime", 0));
+            Hold(data, "blackmarket", "method=enterMainCity", Obj("method", "enterMainCity", "serdata", Arr(0, 0, 0, 0, 0), "selfData", Arr(Me, 0, Arr(0), 0)));
+            Hold(data, "luandou", "method=getLuandouTiaoZhanNum", Obj("method", "getLuandouTiaoZhanNum", "tiaozhannum", 0));
+            Hold(data, "enterLevelNum", null, Obj("result", 0));
+            // The character panel asks for the level's average attributes (LevelAverageAttribute.getData: 22 ints).
+            Hold(data, "getLevelAttribute", null, Obj("result", 1, "data", Arr(ItemKit.Row("22i", 0, 1))));
+            if (BootWith != null) BootWith(data);
         }
 
-        /// <summary>The request the main-zone client sent with this command (and method, if given); null if none within the frames.</summary>
-        protected ReceivedRequest Sent(string cmd, string method = null, int frames = 20)
+        static void Hold(SfsBootData data, string cmd, string when, SFSObject reply)
+        {
+            if (data.Reply(cmd, when) == null) data.SetReply(cmd, when, reply);
+        }
+
+        protected static Z_Player_basicInfo Info { get { return Z_Player_Manager.getInstants().getPlayeInfo(); } }
+        protected static Z_Hall_MonoManager Hall { get { return Z_Hall_MonoManager.Instance; } }
+
+        /// <summary>Boots to the city: the hero stands in the Level scene, the hall is up and the hero can be moved.</summary>
+        protected void City()
+        {
+            Assert.True(BootToCity());
+            // The hero is the player's to move (the city hands over control once it has entered).
+            Assert.True(RunUntil(() => Const.GameActorControl, 2000));
+            Main = Server.Sessions.Last(s => s.Zone == G_GameDataCentre.getMainName());
+        }
+
+        /// <summary>Sets values of the boot's PlayerInfo BasicData (index, value pairs; Z_Player_basicInfo.GetData's order).</summary>
+        protected static void Basic(SfsBootData boot, params object[] at)
+        {
+            SFSObject info = boot.Reply("PlayerInfo", "Key=getData.ALL");
+            ISFSArray old = info.GetSFSArray("BasicData");
+            string layout = Player.PlayerTests.BasicLayout;
+            SFSArray a = new SFSArray();
+            for (int i = 0; i < layout.Length; i++)
+            {
+                object v = layout[i] == 's' ? old.GetUtfString(i) : layout[i] == 'f' ? old.GetFloat(i) : (object)old.GetInt(i);
+                for (int j = 0; j + 1 < at.Length; j += 2) if ((int)at[j] == i) v = at[j + 1];
+                if (v is string) a.AddUtfString((string)v); else if (v is float) a.AddFloat((float)v); else a.AddInt((int)v);
+            }
+            info.PutSFSArray("BasicData", a);
+        }
+
+        /// <summary>BasicData's openIcon (index 64): the 18 hall functions then the 40 others, these open.</summary>
+        protected static string Opened(params int[] functions)
+        {
+            string[] flags = new string[58];
+            for (int i = 0; i < flags.Length; i++) flags[i] = Array.IndexOf(functions, i) >= 0 ? "1" : "0";
+            return string.Join(",", flags);
+        }
+
+        /// <summary>The player's whole package as the server sends it (updataPlayerInfo OrderplayerPackage, read by
+        /// handleupdataPlayerInfo), then a few frames.</summary>
+        protected void Package(int open, int locked, params SFSArray[] items)
+        {
+            SFSObject r = Obj("OrderplayerPackage");
+            r.PutSFSArray("data", ItemKit.Package(open, locked, items));
+            Reply("updataPlayerInfo", r);
+        }
+
+        /// <summary>The hall's function button of that index (Z_Hall_MonoManager.UpdateFunctionButtons), clicked.</summary>
+        protected void HallButton(int index)
+        {
+            Click(Hall.BaseTableGo.transform, "Hall_Func_Btn" + index.ToString("d2"));
+        }
+
+        /// <summary>The row of a list of C_Forge_Pack rows (the workshop's equipment lists) that shows this item's icon.</summary>
+        protected static Transform RowOf(Transform list, int basicId)
+        {
+            foreach (C_Forge_Pack row in list.GetComponentsInChildren<C_Forge_Pack>())
+                if (row.m_icosprite.spriteName == "icon_" + basicId) return row.transform;
+            throw new Xunit.Sdk.XunitException("no row of " + basicId);
+        }
+
+        /// <summary>A table as the game loads it (G_BaseTabelHandler.getDBForName); the equipment table comes in its two parts.</summary>
+        protected static void Table(string name, ISFSArray rows)
+        {
+            SFSObject dt = new SFSObject();
+            if (name == G_BaseTabelHandler.equipment_table)
+            {
+                SFSArray none = new SFSArray();
+                none.AddInt(0);
+                dt.PutByteArray("Equip_List_Data_First", rows.ToBinary());
+                dt.PutByteArray("Equip_List_Data_Last", none.ToBinary());
+            }
+            else dt.PutByteArray(name, rows.ToBinary());
+            Assert.True(G_BaseTabelHandler.getInstance().getDBForName(false, name, dt));
+        }
+
+        /// <summary>The last request with this command (and method), after running frames until it came; null if none.</summary>
+        protected ReceivedRequest Sent(string cmd, string method = null, int frames = 100)
         {
             ReceivedRequest found = null;
-            RunUntil(() => (found = Server.Requests.LastOrDefault(r => r.Session == Main && r.Command == cmd
-                && (method == null || (r.Params.ContainsKey("method") && r.Params.GetUtfString("method") == method)))) != null, frames);
+            RunUntil(() => (found = Find(cmd, method)) != null, frames);
             return found;
         }
 
-        /// <summary>Sends a reply/push on the main zone and runs a few frames so it is handled.</summary>
-        protected void Reply(string cmd, ISFSObject reply, int frames = 3)
+        ReceivedRequest Find(string cmd, string method)
         {
+            return Server.Requests.LastOrDefault(r => r.Session == Main && r.Command == cmd
+                && (method == null || (r.Params.ContainsKey("method") && r.Params.GetUtfString("method") == method)));
+        }
+
+        /// <summary>A reply on the main zone (echoing the sendMessageID of the last request of that command, or of the command
+        /// it answers, as the server does; a push where none was sent), then a few frames for the game to take it.</summary>
+        protected void Reply(string cmd, ISFSObject reply, string answers = null)
+        {
+            ReceivedRequest asked = Find(answers ?? cmd, null);
+            if (asked != null && asked.Params.ContainsKey("sendMessageID") && !reply.ContainsKey("sendMessageID"))
+                reply.PutInt("sendMessageID", asked.Params.GetInt("sendMessageID"));
             Main.SendExtensionResponse(cmd, reply);
+            RunUntil(() => false, 3);
+        }
+
+        /// <summary>Clicks the object at that path under the root (NGUI's click), then runs a few frames.</summary>
+        protected void Click(Component root, string path = null, int frames = 3)
+        {
+            Transform t = path == null ? root.transform : root.transform.Find(path);
+            Assert.True(t != null, "no " + path + " under " + root.name);
+            UICamera.Click(t.gameObject);
             RunUntil(() => false, frames);
+        }
+
+        /// <summary>A row of the game's text table (csv/ui-chars), as if loaded with it.</summary>
+        protected static void Text(string key, string text)
+        {
+            Const.ui_chars[key] = text;
         }
 
         protected static SFSObject Obj(string method)
@@ -69,11 +179,7 @@ namespace BrisaLio.Tests.Items
 
         public new void Dispose()
         {
-            string dump = Environment.GetEnvironmentVariable("ITEMS_LOG");
-            if (dump != null) System.IO.File.AppendAllText(dump, "== " + GetType().Name + "\n" + string.Join("\n", Log) + "\n" + string.Join("\n", traces) + "\n");
-            Application.logMessageReceived -= OnTrace;
-            SConnectionGUI.connectState = 0;
-            SConnectionGUI.smartFox = null;
+            Application.logMessageReceived -= BeforeTheBootAsks;
             ServerSendList.getInstants().clearMessage();
             base.Dispose();
         }

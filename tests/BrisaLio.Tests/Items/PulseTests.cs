@@ -1,57 +1,86 @@
+using System.Collections.Generic;
 using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
 using Xunit;
 
 namespace BrisaLio.Tests.Items
 {
-    // Job 34 PULSE: sendPlayerPulseInfo("chongXue") (called only from the meridian panel, which the first commit
-    // lacks) -> ext playerPulseInfo -> HandlePlayerPulseInfo.
+    // Job 34 PULSE: hall button 01 -> Prefabs/UI/JingMaiPanel (C_JingMaiManager, G_PulsePanelManager); a channel's
+    // acupoints, break through -> ext playerPulseInfo chongXue -> HandlePlayerPulseInfo.
     [Collection("UnityEngine")]
-    public class PulseTests : ItemsHost
+    public class PulseTests : GrowthHost
     {
-        G_PulseBaseData Pulse(int energy)
+        /// <summary>A channel table row (Channel_Data.Init): rank limit 3, 10 zhenqi and 100 gold a try, attack +5 a rank.</summary>
+        static object[] Acupoint(int id, string name, string after, int minProbability)
         {
-            SFSArray a = new SFSArray();
-            a.AddInt(0);
-            a.AddInt(1);
-            a.AddInt(energy); a.AddLong(0); a.AddLong(0); a.AddLong(0); a.AddLong(0); a.AddLong(0); a.AddBool(false);
-            G_AcupointDynamicDataControl c = Z_Player_Manager.getInstants().getGAcupointDynamicDataControl();
-            c.getData(a, 0);
-            return (G_PulseBaseData)c.m_gpBaseDataControl.GetPluseBaseDataList()[0];
+            List<object> row = new List<object> { id, id / 100000, name, 0, 3, 0, 0, 0, after, 0, 10, 100, 0, 0, minProbability, 100, "", 10, 5 };
+            for (int i = 0; i < 25; i++) row.Add(0);
+            row.AddRange(new object[] { "", "", "", "", "", "", 0, after.Length > 0 ? "1" : "", "", 0, 0, "0" });
+            return row.ToArray();
+        }
+
+        void Meridians(SfsBootData b, int gold)
+        {
+            // Channel 1: two acupoints, the second after the first's rank 1; channels 2..8 one each, after those.
+            List<object[]> rows = new List<object[]> { Acupoint(101101, "Yongquan", "", 100), Acupoint(101102, "Taixi", "101101", 30) };
+            for (int c = 2; c <= 8; c++) rows.Add(Acupoint(c * 100000 + 1101, "Point" + c, "101102", 30));
+            b.SetTable("channel", Table(rows.ToArray()));
+            b.SetTable("channel_energy", Table(new object[] { 1, 1, 0, "100", "1", "60" }));
+            // The first acupoint open; 50 zhenqi.
+            List<object> pulse = new List<object> { rows.Count };
+            foreach (object[] row in rows) pulse.AddRange(new object[] { row[0], 0, row[0].Equals(101101) ? 1 : 0, 0 });
+            pulse.AddRange(new object[] { 1, 50, 0L, 0L, 0L, 0L, 0L, false });
+            PlayerInfo(b).PutSFSArray("pulseInfo", Arr(pulse.ToArray()));
+            Basic(b, 1, gold);
         }
 
         [Fact]
-        public void OpeningAnAcupointIsSentAndASuccessSpendsTheGoldAndSetsTheEnergy()
+        public void ABreakThroughRaisesTheRankOpensTheNextAcupointAndTooLittleGoldStopsTheNext()
         {
-            BootMainZone();
-            G_PulseBaseData pulse = Pulse(100);
-            Z_Player_Manager.getInstants().getPlayeInfo().setActorgold(1000);
+            BootWith = b => Meridians(b, 150);
+            City();
+            Click(Hall, "BaseTableGo/Hall_Func_Btn01");
+            G_PulsePanelManager pulse = C_JingMaiManager.getInstance().m_pulsemanager;
+            Assert.Equal("Yongquan", pulse.name_label.text);
+            Assert.Equal("0/3", pulse.rank_label.text);
+            Assert.Equal("50/100", pulse.energy_label.text);
+            Assert.False(pulse.xiu_btns[2].gameObject.activeSelf);   // the channel has two acupoints
 
-            NetworkManager.getInstants().sendPlayerPulseInfo("chongXue", 2, 3, "");
-            ISFSObject p = Sent("playerPulseInfo", "chongXue").Params;
-            Assert.Equal(2, p.GetInt("pulseID"));
-            Assert.Equal(3, p.GetInt("curXueRank"));
+            Click(pulse, "chongxueBtn");
+            ISFSObject asked = Sent("playerPulseInfo", "chongXue").Params;
+            Assert.Equal(101101, asked.GetInt("pulseID"));
+            Assert.Equal(0, asked.GetInt("curXueRank"));
+            Reply("playerPulseInfo", Obj("method", "chongXue", "result", 1, "gold", 100, "chongXueTotalTime", 0L, "energy", 40,
+                "actorDiamond", 0, "curXueRank", 1, "chongXueRand", 60, "chongXueTimeOut", false));
+            Assert.Equal("1/3", pulse.rank_label.text);
+            Assert.Equal("40/100", pulse.energy_label.text);
+            Assert.Equal(50, Info.getActorgold());
+            G_AcupointDynamicDataControl points = Z_Player_Manager.getInstants().getGAcupointDynamicDataControl();
+            Assert.Equal(1, points.getAcupiontDynamicDataForId(101102).getState());
+            Assert.Equal(5, points.GetTotalAttributs()[0]);
 
-            SFSObject r = Obj("chongXue");
-            r.PutInt("result", 1); r.PutInt("gold", 250); r.PutLong("chongXueTotalTime", 60L); r.PutInt("energy", 40);
-            r.PutInt("actorDiamond", 5); r.PutInt("curXueRank", 4); r.PutInt("chongXueRand", 0); r.PutBool("chongXueTimeOut", false);
-            Reply("playerPulseInfo", r);
-            Assert.Equal(750, Z_Player_Manager.getInstants().getPlayeInfo().getActorgold());
-            Assert.Equal(40, pulse.getEnergy());
+            // The opened acupoint costs 100 gold; 50 are left: refused before anything is sent.
+            Click(pulse, "xue/body/points/xiu1");
+            Assert.Equal("Taixi", pulse.name_label.text);
+            Const.ui_chars["jinbibuzubunengjinxingchongxue"] = "Not enough gold";
+            Click(pulse, "chongxueBtn");
+            Assert.Equal("Not enough gold", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            RunUntil(() => false, 10);
+            Assert.Single(Server.Requests.FindAll(r => r.Command == "playerPulseInfo"));
         }
 
         [Fact]
         public void AFailureTakesTheServersGoldAndEnergyAsTheyAre()
         {
-            BootMainZone();
-            G_PulseBaseData pulse = Pulse(100);
-            Z_Player_Manager.getInstants().getPlayeInfo().setActorgold(1000);
-
-            SFSObject r = Obj("chongXue");
-            r.PutInt("result", 6); r.PutInt("playerActorgold", 90); r.PutInt("playerEnergy", 70);
-            Reply("playerPulseInfo", r);
-            Assert.Equal(90, Z_Player_Manager.getInstants().getPlayeInfo().getActorgold());
-            Assert.Equal(70, pulse.getEnergy());
-            Assert.Equal(6, G_PulsePanelManager.g_chongxueresult);
+            BootWith = b => Meridians(b, 1000);
+            City();
+            Click(Hall, "BaseTableGo/Hall_Func_Btn01");
+            G_PulsePanelManager pulse = C_JingMaiManager.getInstance().m_pulsemanager;
+            Click(pulse, "chongxueBtn");
+            Reply("playerPulseInfo", Obj("method", "chongXue", "result", 6, "playerActorgold", 90, "playerEnergy", 70));
+            Assert.Equal(90, Info.getActorgold());
+            Assert.Equal("70/100", pulse.energy_label.text);
+            Assert.Equal("0/3", pulse.rank_label.text);
         }
     }
 }

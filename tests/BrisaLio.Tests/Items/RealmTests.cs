@@ -1,70 +1,95 @@
 using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Items
 {
-    // Job 33 REALM: altar click -> sendJingJieInfo (ext playerJingJieInfo) -> HandlePlayerJingjieInfo.
+    // Job 33 REALM: hall button 00 -> UI/JingjiePanel (Z_Jingjie_MonoManager); altars, slots and the essence pools'
+    // conversion (C_ConverManager) -> ext playerJingJieInfo -> HandlePlayerJingjieInfo.
     [Collection("UnityEngine")]
-    public class RealmTests : ItemsHost
+    public class RealmTests : GrowthHost
     {
-        Z_Jingjie_Manager Realm(params int[] keng)
+        /// <summary>Essence tables (six kinds: 2 of a kind make one of the next, 5 fill a pool; altar n costs 100n gold,
+        /// yields kind 1 or 2) and the character's realm: pool 1 holds 4, pool 2 holds 9, slot 0 a kind-1 stone.</summary>
+        void Realm(SfsBootData b, int gold)
         {
-            SFSArray a = new SFSArray();
-            a.AddInt(6);
-            for (int i = 1; i <= 6; i++) { a.AddInt(i); a.AddInt(0); a.AddInt(0); }
-            a.AddInt(1);
-            for (int i = 0; i < 12; i++) a.AddInt(i < keng.Length ? keng[i] : -1);
-            Z_Jingjie_Manager m = Z_Player_Manager.getInstants().getJingjieManager();
-            m.GetData(a, 0);
-            return m;
+            object[][] exp = new object[6][], gen = new object[6][];
+            for (int h = 1; h <= 6; h++)
+            {
+                exp[h - 1] = new object[] { h, 0, 2, 5, h == 1 ? 10 : 0, h == 2 ? 20 : 0, 0, h > 2 ? 50 : 0, 0, 0 };
+                gen[h - 1] = new object[] { h, 1f, "50;10", "50;20", "0;30", "0;40", "0;50", "0;60", "0;70", 0f, 100 * h, 150 * h };
+            }
+            b.SetTable("jingyuanexp", Table(exp));
+            b.SetTable("jingyuanshengcheng", Table(gen));
+            PlayerInfo(b).PutSFSArray("JingjieData", Arr(6, 1, 0, 4, 2, 0, 9, 3, 0, 0, 4, 0, 0, 5, 0, 0, 6, 0, 0, 1,
+                1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1));
+            Basic(b, 1, gold);
+        }
+
+        Z_Jingjie_MonoManager Open()
+        {
+            Click(Hall, "BaseTableGo/Hall_Func_Btn00");
+            return Hall.ComMainBg_tran.Find("JingjiePanel").GetComponent<Z_Jingjie_MonoManager>();
         }
 
         [Fact]
-        public void AnAltarClickIsSentAndTheReplyPutsTheStoneInItsSlotAndSetsTheGold()
+        public void AnAltarFillsASlotTheSlotFeedsItsPoolAndAFullPoolConvertsUpward()
         {
-            BootMainZone();
-            Z_Jingjie_Manager realm = Realm();
-            Z_Player_Manager.getInstants().getPlayeInfo().setActorgold(5000);
+            BootWith = b => Realm(b, 150);
+            City();
+            Z_Jingjie_MonoManager realm = Open();
+            Z_Jingjie_Manager data = Z_Player_Manager.getInstants().getJingjieManager();
+            Assert.Equal("150", realm.m_gold.text);
+            Assert.Equal("4/5", realm.m_converobj.m_jingyuans[0].m_precentlabel.text);
 
-            NetworkManager.getInstants().sendJingJieInfo("innerButtonClick", 0, null);
+            Click(realm, "InHunButtons0");
             Assert.Equal(0, Sent("playerJingJieInfo", "innerButtonClick").Params.GetInt("randCount"));
+            Reply("playerJingJieInfo", Obj("method", "innerButtonClick", "result", 1, "actorGold", 50, "actorDiamond", 0,
+                "netButton", 2, "kengIndex", 1, "hunId", 2));
+            RunUntil(() => false, 60);
+            Assert.Equal(50, Info.getActorgold());
+            Assert.Equal("[ff0000]50", realm.m_gold.text);   // the next altar (200) is beyond the gold left
+            Assert.Equal(2, data.kengArr[1]);
+            Assert.EndsWith("+20", realm.OutHunButtons[1].m_shuxing.text);
 
-            SFSObject r = Obj("innerButtonClick");
-            r.PutInt("result", 1); r.PutInt("actorGold", 4200); r.PutInt("actorDiamond", 9);
-            r.PutInt("netButton", 2); r.PutInt("kengIndex", 3); r.PutInt("hunId", 1);
-            Reply("playerJingJieInfo", r);
+            Click(realm, "OutHunButtons0");
+            Assert.Equal(100, Sent("playerJingJieInfo", "outterButtonClick").Params.GetInt("buttonID"));
+            Reply("playerJingJieInfo", Obj("method", "outterButtonClick", "result", 1, "buttonID", 100));
+            RunUntil(() => false, 60);
+            Assert.Equal(-1, data.kengArr[0]);
+            Assert.False(realm.OutHunButtons[0].m_yuan.gameObject.activeSelf);
+            Assert.Equal("5/5", realm.m_converobj.m_jingyuans[0].m_precentlabel.text);
 
-            Assert.Equal(4200, Z_Player_Manager.getInstants().getPlayeInfo().getActorgold());
-            Assert.Equal(1, realm.kengArr[3]);
-            Assert.Equal(2, realm.CanTouchHunButton);
-        }
+            // Pool 1 is full but holds nothing beyond it: nothing to convert.
+            Const.ui_chars["xxxqixiweidashangxian"] = "[XXX] has nothing beyond its pool";
+            Const.ui_chars["qixi_1"] = "White";
+            Click(realm, "m_converobj/zhuanhuan1");
+            Assert.Equal("[ffffff]White[-] has nothing beyond its pool", Z_Tip_Manager.getInstants().ShowTipLabelText);
 
-        [Fact]
-        public void AbsorbingEmptiesTheSlotNamedByTheLastTwoDigitsAndFeedsThatStone()
-        {
-            BootMainZone();
-            Z_Jingjie_Manager realm = Realm(-1, -1, -1, -1, -1, 2);
-
-            SFSObject r = Obj("outterButtonClick");
-            r.PutInt("result", 1); r.PutInt("buttonID", 105);
-            Reply("playerJingJieInfo", r);
-
-            Assert.Equal(-1, realm.kengArr[5]);
-            Assert.Equal(1, realm.jingyuans[1].getOnnum());
-            Assert.Equal(0, realm.jingyuans[0].getOnnum());
+            // Pool 2 holds 4 beyond its 5: two kind-3 essences at most; the picker offers them.
+            Click(realm, "m_converobj/zhuanhuan2");
+            Transform picker = G_PanelRoot.instance.uiRoot.Find("SelectNumberPanel");
+            Assert.Equal("2", picker.GetComponent<C_SelectNumberMonoManager>().m_numberinput.text);
+            Click(picker, "okBtn");
+            ISFSObject asked = Sent("playerJingJieInfo", "composeJingYuan").Params;
+            Assert.Equal(1, asked.GetInt("buttonID"));
+            Assert.Equal(4, asked.GetInt("num"));
+            Reply("playerJingJieInfo", Obj("method", "composeJingYuan", "composeResult", true));
+            Assert.Equal("5/5", realm.m_converobj.m_jingyuans[1].m_precentlabel.text);
+            Assert.Equal("2/5", realm.m_converobj.m_jingyuans[2].m_precentlabel.text);
         }
 
         [Fact]
         public void AFailedExtractionKeepsGoldAndSlots()
         {
-            BootMainZone();
-            Z_Jingjie_Manager realm = Realm();
-            Z_Player_Manager.getInstants().getPlayeInfo().setActorgold(5000);
-            SFSObject r = Obj("innerButtonClick");
-            r.PutInt("result", 0);
-            Reply("playerJingJieInfo", r);
-            Assert.Equal(5000, Z_Player_Manager.getInstants().getPlayeInfo().getActorgold());
-            Assert.All(realm.kengArr, k => Assert.Equal(-1, k));
+            BootWith = b => Realm(b, 150);
+            City();
+            Z_Jingjie_MonoManager realm = Open();
+            Click(realm, "InHunButtons0");
+            Reply("playerJingJieInfo", Obj("method", "innerButtonClick", "result", 0));
+            Assert.Equal(150, Info.getActorgold());
+            Assert.Equal(new[] { 1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 }, Z_Player_Manager.getInstants().getJingjieManager().kengArr);
         }
     }
 }

@@ -1,81 +1,77 @@
-using Sfs2X.Entities.Data;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Items
 {
-    // Job 37 TITLE: Z_ChengHaoManager.Equip/Get (Z_ChengHao_UIDes buttons) -> ext chenghao -> HandleChenghao.
+    // Job 37 TITLE: the character panel's title button -> UI/ChengHao (Z_ChengHao_UIManager); Z_ChengHao_UIDes wears,
+    // claims (GetBtn) and drops (RemoveBtn) titles -> ext chenghao -> HandleChenghao.
     [Collection("UnityEngine")]
-    public class TitleTests : ItemsHost
+    public class TitleTests : GrowthHost
     {
-        Z_ChengHaoManager Titles(int slots, params int[] ids)
+        void Titles(Sfs2X.StandIn.SfsBootData b, int held)
         {
-            ClientConst.getInstants().setChenghao_max_equip_num(slots);
-            Z_ChengHaoManager m = Z_Player_Manager.getInstants().GetChengHaoManager();
-            foreach (int id in ids)
-            {
-                Z_ChengHaoInfo info = new Z_ChengHaoInfo();
-                info.setChenghao_id(id);
-                info.setState(1);
-                m.chenghao_infos.Add(info);
-            }
-            return m;
-        }
-
-        SFSObject Ok(string method, int id)
-        {
-            SFSObject r = Obj(method);
-            r.PutInt("result", 1);
-            r.PutInt("changhao_id", id);
-            return r;
+            // Two titles of one category; the character holds the first (or both); one slot (the boot's clientConst).
+            b.SetTable("chenghao", Table(new object[] { 1, "", 1, "99", "Hero", "0;10", "0;20", 0, "Win a fight", 1, "", "1" },
+                new object[] { 2, "", 1, "99", "Sage", "0;5", "0;15", 0, "Read a book", 1, "", "2" }));
+            PlayerInfo(b).PutSFSArray("chenghaoInfo", Arr(Arr(2, Arr(1, 0, 0, 1), Arr(2, 0, 0, held > 1 ? 1 : 0)), Arr(0), Arr(0)));
+            Opened(b, 7);
         }
 
         [Fact]
-        public void EquippingATitleIsRequestedAndTheReplyEquipsIt()
+        public void ATitleIsWornAnotherClaimedAndDroppedAndNoSecondOneFitsTheSingleSlot()
         {
-            BootMainZone();
-            Z_ChengHaoManager titles = Titles(1, 7);
+            BootWith = b => Titles(b, 1);
+            City();
+            Const.ui_chars["chenghaohuodexxge"] = "XX held";
+            Const.ui_chars["chenghaoyiman"] = "All title slots are taken";
+            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            Click(Hall.transform.parent.Find("MyRole"), "chenghao_btn");
+            Z_ChengHao_UIManager titles = Hall.ComMainBg_tran.Find("ChengHao").GetComponent<Z_ChengHao_UIManager>();
+            Z_ChengHaoManager held = Z_Player_Manager.getInstants().GetChengHaoManager();
+            Assert.Equal("1/2 held", titles.chenghao_get_num_label.text);
+            Transform hero = titles.mingcheng_table.transform.Find("00_mingcheng01"), sage = titles.mingcheng_table.transform.Find("mingcheng02");
+            Assert.Equal("Sage", sage.GetComponent<Z_ChengHao_MingChengBtn>().mingcheng_name_label.text);
 
-            titles.Equip(7);
-            var req = Sent("chenghao", "equipChengHao");
-            Assert.NotNull(req);
-            Assert.Equal(7, req.Params.GetInt("changhao_id"));
+            Click(titles, "Main/Des/Btn");
+            Assert.Equal(1, Sent("chenghao", "equipChengHao").Params.GetInt("changhao_id"));
+            Reply("chenghao", Obj("method", "equipChengHao", "result", 1, "changhao_id", 1));
+            Assert.True(held.IsChengHaoEquip(1));
+            Assert.True(hero.GetComponent<Z_ChengHao_MingChengBtn>().state_sp.enabled);
 
-            Reply("chenghao", Ok("equipChengHao", 7));
-            Assert.True(titles.IsChengHaoEquip(7));
-            Assert.Equal(new[] { 7 }, titles.equip_chenghao_list.ToArray());
+            UICamera.Click(sage.gameObject);
+            RunUntil(() => false, 3);
+            Assert.False(titles.des.btn_go.activeSelf);   // not held: nothing to wear
+            Click(titles, "Main/Des/GetBtn");
+            Assert.Equal(2, Sent("chenghao", "getChengHao").Params.GetInt("changhao_id"));
+            Reply("chenghao", Obj("method", "getChengHao", "result", 1, "changhao_id", 2, "getTime", 0));
+            Assert.True(held.IsChengHaoGet(2));
+            Assert.True(titles.des.btn_go.activeSelf);
+
+            // The one slot holds the first title: the second is refused before anything is sent.
+            Click(titles, "Main/Des/Btn");
+            Assert.Equal("All title slots are taken", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Single(Server.Requests.FindAll(r => r.Command == "chenghao" && r.Params.GetUtfString("method") == "equipChengHao"));
+
+            Click(titles, "Main/Des/RemoveBtn");
+            Assert.Equal(2, Sent("chenghao", "removeChengHaoArray").Params.GetSFSArray("changhao_remove").GetInt(0));
+            Reply("chenghao", Obj("method", "removeChengHaoArray", "result", 1, "changhao_id", 0, "changhao_remove", Arr(2)));
+            Assert.False(held.IsChengHaoGet(2));
+            Assert.False(titles.des.btn_go.activeSelf);
+            Assert.True(held.IsChengHaoEquip(1));
         }
 
         [Fact]
-        public void NoTitleIsEquippedBeyondTheSlotCount()
+        public void NeitherAFailedReplyNorOneBeyondTheSlotsWearsATitle()
         {
-            BootMainZone();
-            Z_ChengHaoManager titles = Titles(1, 7, 8);
-            Reply("chenghao", Ok("equipChengHao", 7));
-
-            Reply("chenghao", Ok("equipChengHao", 8));
-            Assert.False(titles.IsChengHaoEquip(8));
-            Assert.False(titles.IsCanEquip());
-        }
-
-        [Fact]
-        public void AFailedReplyChangesNothingAndRemovalResetsTheTitle()
-        {
-            BootMainZone();
-            Z_ChengHaoManager titles = Titles(2, 7);
-            SFSObject failed = Ok("equipChengHao", 7);
-            failed.PutInt("result", 0);
-            Reply("chenghao", failed);
-            Assert.False(titles.IsChengHaoEquip(7));
-
-            titles.Remove(7);
-            var req = Sent("chenghao", "removeChengHaoArray");
-            Assert.Equal(7, req.Params.GetSFSArray("changhao_remove").GetInt(0));
-            SFSObject removed = Ok("removeChengHaoArray", 0);
-            SFSArray list = new SFSArray();
-            list.AddInt(7);
-            removed.PutSFSArray("changhao_remove", list);
-            Reply("chenghao", removed);
-            Assert.False(titles.IsChengHaoGet(7));
+            BootWith = b => Titles(b, 2);
+            City();
+            Z_ChengHaoManager held = Z_Player_Manager.getInstants().GetChengHaoManager();
+            Reply("chenghao", Obj("method", "equipChengHao", "result", 0, "changhao_id", 1));
+            Assert.False(held.IsChengHaoEquip(1));
+            Reply("chenghao", Obj("method", "equipChengHao", "result", 1, "changhao_id", 1));
+            Reply("chenghao", Obj("method", "equipChengHao", "result", 1, "changhao_id", 2));
+            Assert.True(held.IsChengHaoEquip(1));
+            Assert.False(held.IsChengHaoEquip(2));
         }
     }
 }

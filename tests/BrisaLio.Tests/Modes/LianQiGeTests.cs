@@ -4,8 +4,9 @@ using Xunit;
 
 namespace BrisaLio.Tests.Modes
 {
-    /// <summary>69 LIANQIGE: refining-pavilion rooms (C_RoomSelectManager refresh, occupy -> ext lianqige ->
-    /// HandleLianqige, Lianqige).</summary>
+    /// <summary>69 LIANQIGE, the rules under the refining-pavilion screen (its screen, a subtree of the meridian panel's
+    /// view, is not shipped yet): the refresh's price (Lianqige) and the occupy / refresh replies (ext lianqige ->
+    /// HandleLianqige).</summary>
     [Collection("UnityEngine")]
     public class LianQiGeTests : ModesHost
     {
@@ -34,32 +35,18 @@ namespace BrisaLio.Tests.Modes
         }
 
         [Fact]
-        public void TheFreeRefreshIsSentAtOnceAndTheReplyCountsItAndOccupyingLoadsTheRoom()
+        public void OccupyingLoadsTheRoomAndAPaidRefreshCostsMoreWithEachRefresh()
         {
             Pavilion(0);
-            C_RoomSelectManager ui = Panel<C_RoomSelectManager>();
-            UICamera.Notify(ui.gameObject, "shuaxin", null);
-            Assert.NotNull(Sent("lianqige", "refreshRoom"));
-            Reply("lianqige", Obj("method", "refreshRoom", "result", 1, "data", Arr(1, 2, 3), "refreshTimes", 1));
-            Assert.Equal(1, Lianqige.getInstance().getRefreshtimes());
-
+            Assert.Equal(0, Lianqige.getInstance().getrereshdiamond());
             NetworkManager.getInstants().occupyRoom(3);
             Assert.Equal(3, Sent("lianqige", "occupyRoom").Params.GetInt("quality"));
-            Reply("lianqige", Obj("method", "occupyRoom", "result", 1, "data", Room(3, 1)));
+            Reply("lianqige", Obj("method", "occupyRoom", "result", 1, "data", Room(3, 2)));
             Assert.Equal(3, Lianqige.getInstance().getQuality());
             Assert.Equal(50, Lianqige.getInstance().getRoom_pluse_left());
-        }
-
-        [Fact]
-        public void APaidRefreshCostsMoreWithEachRefreshAndIsNotSentWithoutTheDiamonds()
-        {
-            Pavilion(2);
+            Assert.Equal(2, Lianqige.getInstance().getRefreshtimes());
+            // One free refresh, then (paid refreshes) * 10 * 2 diamonds.
             Assert.Equal(40, Lianqige.getInstance().getrereshdiamond());
-            Player.setActordiamond(39);
-            C_RoomSelectManager ui = Panel<C_RoomSelectManager>();
-            UICamera.Notify(ui.gameObject, "shuaxin", null);
-            RunUntil(() => false, 5);
-            Assert.False(Received("lianqige"));
         }
 
         [Fact]

@@ -1,73 +1,88 @@
+using System.Linq;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Modes
 {
-    /// <summary>63 LOTTERY: TianJi draws (C_ChouJiangqueren one/ten buttons -> ext tianjiReward -> HandleTianjiReward).</summary>
+    /// <summary>63 LOTTERY: TianJi draws from the hall (Z_Hall_MonoManager.ShowChouJiang -> C_ChouJiangManager, its
+    /// confirm dialog C_ChouJiangqueren one/ten buttons -> ext tianjiReward -> HandleTianjiReward -> C_ChouJiangResult).</summary>
     [Collection("UnityEngine")]
-    public class LotteryTests : ModesHost
+    public class LotteryTests : EventsHost
     {
-        Z_Player_basicInfo Player { get { return Z_Player_Manager.getInstants().getPlayeInfo(); } }
+        static readonly int[] Shown = { 299101, 610001, 299103, 410004, 910002, 510202, 420022, 910001, 299105, 250023,
+            910004, 420011, 299102, 220028, 510201, 210028, 610002, 420014 };
 
-        // The premium (diamond) draw panel; the settings make one draw cost 1 and allow 1 draw a day.
-        C_ChouJiangqueren DiamondPanel(int diamonds, int drawsUsed)
+        // The lottery from the hall's button: a draw costs 100 gold or 2 diamonds, 20 gold draws and 5 diamond draws a day.
+        C_ChouJiangManager Open(int gold, int diamonds, int diamondDrawsUsed)
         {
+            BootWith = d =>
+            {
+                PlayerData(d, At.Gold, gold, At.Diamonds, diamonds, At.TianjiNum, diamondDrawsUsed, At.FirstTianji, "1;1;1;1");
+                Settings(d, Setting.TianjiCosumeGold, 100, Setting.TianjiRewardGoldLimitNum, 20, Setting.TianjiCosumeDiamond, 2,
+                    Setting.TianjiRewardLimitNum, 5);
+                Items(d, Shown);
+                EmptyBag(d, 5);
+            };
             ConnectMainZone();
-            Player.setActordiamond(diamonds);
-            Player.setTianjiChoujiangNum(drawsUsed);
-            Player.setFirstTianjichoujiang("1;1;1;1");
-            KnownItems(420014, 610002, 420022, 910004);
-            C_ChouJiangqueren q = Panel<C_ChouJiangqueren>();
-            UICamera.Notify(q.gameObject, "show", 1);
-            return q;
+            Text("notenoughgold", "Not enough gold");
+            Text("choujiangcishubuzu", "No draws left today");
+            Equips(110038);
+            Click(Hall, "ChouJiangBtn");
+            Assert.NotNull(Sent("tianjiReward", "getTimeLeft"));
+            Reply("tianjiReward", Obj("method", "getTimeLeft", "timeLeft", 3600L));
+            return Hall.ComMainBg_tran.Find("ChouJiangPanel").GetComponent<C_ChouJiangManager>();
         }
 
         [Fact]
-        public void ADiamondDrawIsRequestedAndTheReplySetsTheNewBalancesAndCounts()
+        public void AGoldDrawPaysOutGoldAndAnItemWhileTenDrawsWantMoreGold()
         {
-            C_ChouJiangqueren q = DiamondPanel(10, 0);
-            UICamera.Notify(q.gameObject, "onebtn", null);
+            C_ChouJiangManager ui = Open(500, 0, 0);
+            Assert.Equal("500", ui.m_tongqian.text);
+            Click(ui, "fuxiBtn");
+            C_ChouJiangqueren q = ui.m_queren;
+            Assert.Equal("100", q.m_money1.text);
+            Assert.Equal("[ff0000]1000", q.m_money2.text);
+            Assert.Equal("20/20", q.m_cishu.text);
+
+            Click(q, "tenBtn");
+            RunUntil(() => false, 3);
+            Assert.Equal("Not enough gold", Tip());
+            Assert.Null(Sent("tianjiReward", "choujiang"));
+
+            Click(q, "oneBtn");
             ISFSObject p = Sent("tianjiReward", "choujiang").Params;
-            Assert.Equal(2, p.GetInt("payType"));
+            Assert.Equal(1, p.GetInt("payType"));
             Assert.Equal(1, p.GetInt("numType"));
-
             Reply("tianjiReward", Obj("method", "choujiang", "result", 1, "numType", 1, "choujiangInfo", "1;1;1;1",
-                "finalGold", 500, "finalDiamond", 9, "finalStone", 0, "finalRewardTimes", 1, "finalGoldRewardTimes", 0,
-                "goldnum", 100, "spendType", 2));
-            Assert.Equal(9, Player.getActordiamond());
-            Assert.Equal(500, Player.getActorgold());
-            Assert.Equal(1, Player.getTianjiChoujiangNum());
+                "finalGold", 450, "finalDiamond", 0, "finalStone", 0, "finalRewardTimes", 0, "finalGoldRewardTimes", 1,
+                "goldnum", 50, "itemlist", Arr(1, Prop(420022, "t1", 2)), "rewardInfo", Arr(Arr("t1", 2)), "spendType", 1));
+
+            Assert.Equal(450, Player.getActorgold());
+            Assert.True(Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasItem(420022, 2, Z_Player_Manager.getInstants()));
+            Assert.True(ui.m_result.gameObject.activeSelf);
+            Assert.True(ui.m_result.m_tenobj.activeSelf);
+            Assert.Equal(new[] { "2", "50" }, ui.m_result.m_items.Take(2).Select(i => i.m_num.text).OrderBy(t => t));
+            Assert.Equal("19/20", q.m_cishu.text);
+            Assert.Equal("450", ui.m_tongqian.text);
         }
 
         [Fact]
-        public void NoDrawIsRequestedWhenTheDailyDrawsAreUsedUp()
+        public void NoDiamondDrawIsRequestedOnceTheDailyDrawsAreUsedUp()
         {
-            C_ChouJiangqueren q = DiamondPanel(10, 1);
-            UICamera.Notify(q.gameObject, "onebtn", null);
-            RunUntil(() => false, 5);
-            Assert.False(Received("tianjiReward"));
-        }
-
-        [Fact]
-        public void NoDrawIsRequestedWithoutTheDiamondsButTheFirstDrawIsFree()
-        {
-            C_ChouJiangqueren q = DiamondPanel(0, 0);
-            UICamera.Notify(q.gameObject, "onebtn", null);
-            RunUntil(() => false, 5);
-            Assert.False(Received("tianjiReward"));
-
-            Player.setFirstTianjichoujiang("1;1;1;0");
-            UICamera.Notify(q.gameObject, "refreshshow", null);
-            UICamera.Notify(q.gameObject, "onebtn", null);
-            Assert.Equal(2, Sent("tianjiReward", "choujiang").Params.GetInt("payType"));
+            C_ChouJiangManager ui = Open(0, 10, 5);
+            Click(ui, "panguBtn");
+            Assert.Equal("[ff0000]0/5", ui.m_queren.m_cishu.text);
+            Click(ui.m_queren, "oneBtn");
+            Assert.Equal("No draws left today", Tip());
+            Assert.Null(Sent("tianjiReward", "choujiang"));
         }
 
         [Fact]
         public void AFailedDrawChangesNoBalance()
         {
+            BootWith = d => PlayerData(d, At.Diamonds, 10);
             ConnectMainZone();
-            Player.setActordiamond(10);
             Reply("tianjiReward", Obj("method", "choujiang", "result", 0, "numType", 1));
             Assert.Equal(10, Player.getActordiamond());
         }

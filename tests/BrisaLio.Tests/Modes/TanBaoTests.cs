@@ -1,42 +1,76 @@
+using System.Linq;
 using Sfs2X.Entities.Data;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Modes
 {
-    /// <summary>62 TANBAO: the 36-cell board (ext playerTanBao -> handlePlayerTanBao, Z_Player_TanBaoManager).</summary>
+    /// <summary>62 TANBAO: the 36-cell board from the hall's treasure button (Z_Hall_MonoManager.ShowTanBao ->
+    /// Z_TanBan_UIManager; ext playerTanBao refreshTanBao / tanBao -> handlePlayerTanBao, Z_TanBao_UICube).</summary>
     [Collection("UnityEngine")]
     public class TanBaoTests : ModesHost
     {
-        // enterTanBao's tanBaoData: stand, first, end, moved, power, reward ids, cell count (no cells sent).
-        static ISFSArray Board(int stand, int first)
+        // tanBaoData: stand, first, end, moved, power, reward ids and counts, then the 36 cells (index, state, no item).
+        static ISFSArray Board(int stand, int first, string rewards)
         {
             SFSArray a = Arr(stand, first, 35, 0, 10);
-            a.AddUtfString("");
-            a.AddInt(0);
+            a.AddUtfString(rewards);
+            a.AddInt(36);
+            for (int i = 0; i < 36; i++) { a.AddInt(i); a.AddInt(Const.Cube_State_No_Open); a.AddInt(0); }
             return a;
         }
 
         static Z_TanBao_OneCube[] Cubes { get { return Z_Player_Manager.getInstants().GetTanBaoManager().GetTanBaoCubes(); } }
 
         [Fact]
-        public void OpeningACellSendsItsIndexAndTheReplyMovesThePlayerThereAndPaysTheFoundDiamonds()
+        public void ANewBoardIsBoughtWithDiamondsAndTheCellBesideTheStartOpensWithItsFind()
         {
+            // The board is open, each search takes 2 action power (the player has 4), a new board costs 10 diamonds
+            // (the player has 5); the bag has room.
+            BootWith = d =>
+            {
+                PlayerData(d, Diamonds, 5, ActionPower, 4, OpenIcon, Opened(5));
+                Settings(d, 32, 2, 33, 10);
+                Items(d, 250001);
+                EmptyBag(d, 3);
+            };
             ConnectMainZone();
-            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(0, 0)));
-            Assert.Equal(Const.Cube_State_Can_Open, Cubes[1].state);
+            Text("suoxuxuanshibuzushifougoumai", "Too few diamonds: buy some?");
+            // The server's board of the day, pushed with the login: rewards 3 diamonds and one item 250001.
+            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(0, 0, "1;3;250001;1")));
 
-            NetworkManager.getInstants().tanBao(1);
+            Click(Hall, "TanBaoBtn");
+            Z_TanBan_UIManager ui = Hall.ComMainBg_tran.Find("TanBao").GetComponent<Z_TanBan_UIManager>();
+            Assert.Equal("X10", ui.refresh_money_label.text);
+            Assert.Equal("2", ui.move_num_label.text);
+            Assert.Equal(36, ui.cube_table.transform.childCount);
+            Assert.Equal(new[] { "X3", "X1" }, ui.jiangli_table.GetComponentsInChildren<Z_TanBao_Jiangli>().Select(j => j.numbaer_label.text));
+
+            Click(ui, "RefreshButton");
+            Assert.Equal("Too few diamonds: buy some?", G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
+            Assert.False(Received("playerTanBao"));
+
+            Player.setActordiamond(30);
+            Click(ui, "RefreshButton");
+            Assert.NotNull(Sent("playerTanBao", "refreshTanBao"));
+            Reply("playerTanBao", Obj("method", "refreshTanBao", "isSuccess", true, "tanBaoData", Board(0, 0, "1;3;250001;1")));
+            Assert.Equal(20, Player.getActordiamond());
+            Z_TanBao_UICube right = ui.cube_table.transform.Find("TanBaoCube_01").GetComponent<Z_TanBao_UICube>();
+            Assert.Equal("tanbao_fangkai", right.state_sp.spriteName);
+            Assert.Equal("tanbao_sf", ui.cube_table.transform.Find("TanBaoCube_02").GetComponent<Z_TanBao_UICube>().state_sp.spriteName);
+
+            // The cell right of the start: the server finds the item in it.
+            Click(right);
             Assert.Equal(1, Sent("playerTanBao", "tanBao").Params.GetInt("index"));
-
             SFSArray cell = Arr(1, Const.Cube_State_Openned, 1);
-            AddItem(cell, 10, 1, 50);
+            cell.AddSFSArray(Arr(2, 250001, 1, 99, "t1", 1, 0, 0, 0f, Arr(0)));
             Reply("playerTanBao", Obj("method", "tanBao", "index", 1, "tanBao", cell));
-
-            Z_Player_TanBaoManager m = Z_Player_Manager.getInstants().GetTanBaoManager();
-            Assert.Equal(1, m.stand_index);
-            Assert.Equal(1, m.moved_num);
-            Assert.Equal(50, Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond());
-            Assert.Equal(Const.Cube_State_Can_Open, Cubes[7].state);
+            Assert.Equal(1, Z_Player_Manager.getInstants().GetTanBaoManager().stand_index);
+            Assert.Equal(Const.Cube_State_Can_Open, Cubes[2].state);
+            Assert.True(RunUntil(() => right.open_go.activeSelf, 100));   // the flip shows the face halfway
+            Assert.Equal("icon_250001", right.m_ico.spriteName);
+            Assert.True(Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasItem(250001, 1, Z_Player_Manager.getInstants()));
+            Assert.Equal("1", ui.move_num_label.text);
         }
 
         [Fact]
@@ -44,13 +78,13 @@ namespace BrisaLio.Tests.Modes
         {
             ConnectMainZone();
             // Standing at the end of the first row: 6 starts the next row and is no neighbour.
-            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(5, 0)));
+            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(5, 0, "")));
             Assert.Equal(Const.Cube_State_Can_Open, Cubes[4].state);
             Assert.Equal(Const.Cube_State_Can_Open, Cubes[11].state);
             Assert.Equal(Const.Cube_State_No_Open, Cubes[6].state);
 
             // At the start of the second row: 5 ends the row above and is no neighbour.
-            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(6, 30)));
+            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(6, 30, "")));
             Assert.Equal(Const.Cube_State_No_Open, Cubes[5].state);
             Assert.Equal(Const.Cube_State_Can_Open, Cubes[7].state);
             Assert.Equal(Const.Cube_State_Can_Open, Cubes[0].state);
@@ -59,15 +93,12 @@ namespace BrisaLio.Tests.Modes
         [Fact]
         public void AFailedRefreshKeepsTheBoardAndChargesNothing()
         {
+            BootWith = d => PlayerData(d, Diamonds, 100);
             ConnectMainZone();
-            Z_Player_Manager.getInstants().getPlayeInfo().setActordiamond(100);
-            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(3, 3)));
+            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(3, 3, "")));
             Reply("playerTanBao", Obj("method", "refreshTanBao", "isSuccess", false));
             Assert.Equal(3, Z_Player_Manager.getInstants().GetTanBaoManager().stand_index);
-            Assert.Equal(100, Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond());
-
-            Reply("playerTanBao", Obj("method", "refreshTanBao", "isSuccess", true, "tanBaoData", Board(0, 0)));
-            Assert.Equal(99, Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond());
+            Assert.Equal(100, Player.getActordiamond());
         }
     }
 }

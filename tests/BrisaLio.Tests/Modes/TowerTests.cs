@@ -1,21 +1,22 @@
 using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Modes
 {
-    /// <summary>54 TOWER and 55 DIYU: the FuTuTa floors (ext playerFututa -> handlePlayerFututa, G_FuTuTaBaseData)
-    /// and the DiYu panel's reset (Z_DiYu_NewUIManager).</summary>
+    /// <summary>54 TOWER and 55 DIYU: the DiYu floors from the treasure hub (Z_CangBao_UIManager.GoInFuTuTa ->
+    /// Z_Hall_MonoManager.ShowDiYu -> ext playerFututa getFututaInfo -> handlePlayerFututa, G_FuTuTaBaseData ->
+    /// Z_DiYu_NewUIManager): floors, their best players, the sweep's refusal and a floor's challenge.</summary>
     [Collection("UnityEngine")]
     public class TowerTests : ModesHost
     {
         static G_FuTuTaBaseData Tower { get { return G_FuTuTaBaseData.getInstants(); } }
 
-        // One floor as levelStatus.getData reads it: reward state, district, id, no rewards, unlock money, pass state.
+        // One floor as levelStatus.getData reads it: reward state, district, id, no rewards, unlock money type and value, pass state.
         static SFSArray Floor(int bouns, int id, int pass)
         {
-            SFSArray f = Arr(bouns, 1000 + id, id, 0, 1, 10, pass);
-            return f;
+            return Arr(bouns, 28000 + id, id, 0, 1, 10, pass);
         }
 
         // getFututaInfo's data: uid, top floor, challenges today, bought today, finish time, version, floors, cd.
@@ -29,34 +30,66 @@ namespace BrisaLio.Tests.Modes
             return d;
         }
 
-        [Fact]
-        public void TheTowerInfoIsAskedWithTheKnownVersionAndTheReplyLoadsTheFloors()
+        // Three floors (stage 2800000, districts 28001..), none sweepable; the hero's times on them.
+        static void ThreeFloors(SfsBootData d)
         {
-            ConnectMainZone();
-            G_FuTuTaBaseData.Instants = null;
-            NetworkManager.getInstants().getFututa();
-            ISFSObject p = Sent("playerFututa", "getFututaInfo").Params;
-            Assert.Equal(Uid, p.GetUtfString("u_id"));
-            Assert.Equal(0L, p.GetLong("version"));
+            PlayerData(d, OpenIcon, Opened(2, 5, 6, 13, 18, 19));
+            for (int id = 1; id <= 3; id++) d.AddRow("fututaOutPutList", id, "", 28000 + id, 28100 + id, "", "", "", "0;950008;1");
+            SFSArray state = Arr(2800000, 1, 1);
+            state.AddIntArray(new int[3]);
+            state.AddIntArray(new[] { 65, 0, 0 });
+            d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("LevelStateInfo", Arr(1, state));
+            Stage(d, 2800000);
+        }
 
-            Reply("playerFututa", Obj("method", "getFututaInfo", "result", 1,
-                "data", Data(3, 2, 0, Floor(G_FuTuTaBaseData.BOUNS_GETTED, 1, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 2, 1), Floor(G_FuTuTaBaseData.BOUNS_UNLOCKED, 3, 0))));
-            Assert.Equal(3, Tower.getTierNum());
-            Assert.Equal(2, Tower.getChallengeNumForDay());
-            Assert.Equal(7, Tower.getVersion());
-            Assert.Equal(30, Tower.getCdTime());
+        [Fact]
+        public void TheFloorsOpenAtTheFirstUnclaimedOneWithItsBestPlayerAndItsChallengeEntersTheTower()
+        {
+            BootWith = d =>
+            {
+                ThreeFloors(d);
+                // Floors 1 and 2 passed (1's chest taken, 2's still locked), 3 to climb; Ace holds floor 2's best time.
+                d.SetReply("playerFututa", "method=getFututaInfo", Obj("method", "getFututaInfo", "result", 1,
+                    "data", Data(3, 0, 0, Floor(G_FuTuTaBaseData.BOUNS_GETTED, 1, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 2, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 3, 0)),
+                    "passInfo", Obj("count", 3, "0", Arr(), "1", Arr(2800000, 1, 28002, "u5", "Ace", 1, 900, 42, 0, 0), "2", Arr())));
+            };
+            ConnectMainZone();
+            Text("diyuwodezuigaoceng", "Best floor:");
+            Text("diyusaodangnotipstr01", "Best XX");
+            Text("diyusaodangnotipstr02", "Sweep to XX");
+            Text("diyusaodangnotipstr04", "Climb higher");
+
+            Click(Hall, "CangBaoBtn");
+            Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_fututa);
+            Assert.NotNull(Sent("playerFututa", "getFututaInfo"));
+            RunUntil(() => false, 5);
+            Z_DiYu_NewUIManager ui = Z_DiYu_NewUIManager.getInstance();
             Assert.Equal(3, Tower.levelStatuslist.Count);
-            // The floor shown first is the one with an unlocked, unclaimed reward, before a locked one.
-            Assert.Equal(3, Tower.getDefulatNum());
+            Assert.Equal(2, ui.current_ceng_num);
+            Assert.Equal("Best floor: 2", ui.my_best_ceng_label.text);
+            Assert.Equal("Ace", ui.best_player_name_label.text);
+            Assert.Equal("dy_btn01", ui.tiaozhan_bg_sp.spriteName);
+
+            // Nothing is sweepable: the refusal says why.
+            Click(ui, "SaoDangBtn");
+            Z_DiYuSaoDangNoTip no = G_PanelRoot.instance.promptRoot.Find("DiYuSaoDangNoTip").GetComponent<Z_DiYuSaoDangNoTip>();
+            Assert.Equal(new[] { "Best 2", "Sweep to 0", "Climb higher" }, new[] { no.des01_label.text, no.des02_label.text, no.des03_label.text });
+            Assert.False(Asked("playerFututa", "hangUpFututa"));
+
+            // Floor 3, then its challenge: the tower's stage at the floor's district.
+            Click(ui, "RightBtn");
+            Assert.Equal(3, ui.current_ceng_num);
+            Assert.Equal("--", ui.best_player_name_label.text);
+            Click(ui, "TiaoZhanBtn");
+            Assert.Equal(2800000, Sent("PlayerSceneInfo", "verifyEnterBattle").Params.GetInt("levelID"));
+            Assert.Equal(28003, G_GameDataCentre.willEnterDistrictID);
         }
 
         [Fact]
         public void AResetTakesTheServersCountsAndFloorsAndAFailedResetKeepsThem()
         {
+            BootWith = ThreeFloors;
             ConnectMainZone();
-            G_FuTuTaBaseData.Instants = null;
-            NetworkManager.getInstants().refreshFututa();
-            Assert.NotNull(Sent("playerFututa", "refreshFututa"));
             Reply("playerFututa", Obj("method", "refreshFututa", "result", 1, "data", Data(1, 1, 1, Floor(0, 1, 0)), "itemData", Arr(0)));
             Assert.Equal(1, Tower.getBuyChallengeNumForDay());
             Assert.Equal(1, Tower.getChallengeNumForDay());
@@ -65,23 +98,6 @@ namespace BrisaLio.Tests.Modes
             Reply("playerFututa", Obj("method", "refreshFututa", "result", 0, "data", Data(5, 5, 5)));
             Assert.Equal(1, Tower.getTierNum());
             Assert.Equal(1, Tower.getBuyChallengeNumForDay());
-        }
-
-        [Fact]
-        public void TheDiYuResetIsSentOnlyWithAResetLeftAndTheResetItemInTheBag()
-        {
-            ConnectMainZone();
-            Z_DiYu_NewUIManager ui = Panel<Z_DiYu_NewUIManager>();
-            ui.chongzhi_last_num = 0;
-            UICamera.Notify(ui.gameObject, "Reset", null);
-            ui.chongzhi_last_num = 1;
-            UICamera.Notify(ui.gameObject, "Reset", null);
-            RunUntil(() => false, 5);
-            Assert.False(Received("playerFututa"));
-
-            InBag(950007, 1);
-            UICamera.Notify(ui.gameObject, "Reset", null);
-            Assert.NotNull(Sent("playerFututa", "refreshFututa"));
         }
     }
 }

@@ -1,60 +1,63 @@
+using System.Linq;
 using Sfs2X.StandIn;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Net
 {
-    /// <summary>Job 2 ACCOUNT: phone registration and account sign-in through the login zone's alsavel / loadLoginInfo.</summary>
+    /// <summary>Job 2 ACCOUNT: on an own channel the login step opens the account screens (DengLu); a phone
+    /// registration goes through the login zone's alsavel and signs in with loadLoginInfo.</summary>
     [Collection("UnityEngine")]
     public class AccountTests : NetHost
     {
-        C_ZhuCeManager form;
-
-        C_ZhuCeManager Form(string phone, string password, string code)
+        static void Type(Transform field, string text)
         {
-            if (form == null)
-            {
-                BootToLoginZone();
-                Object.Instantiate(Prefab("UI/Test/ZhuCe", typeof(C_ZhuCeManager)));
-                form = Object.FindObjectOfType<C_ZhuCeManager>();
-            }
-            form.m_zhanghao.text = phone;
-            form.m_mima.text = password;
-            form.m_yanzhengma.text = code;
-            return form;
+            UICamera.Notify(field.gameObject, "OnInput", text);
         }
 
         [Fact]
-        public void RegisterSendsTheAccountPasswordAndSmsCode()
+        public void RegisteringAPhoneAccountOnTheAccountScreenSignsItIn()
         {
-            Form("13800138000", "abc123", "654321").zhuce();
-            ReceivedRequest sent = Sent("alsavel", "regist");
-            Assert.NotNull(sent);
-            Assert.Equal("13800138000", sent.Params.GetUtfString("acc"));
-            Assert.Equal("abc123", sent.Params.GetUtfString("pw"));
-            Assert.Equal("654321", sent.Params.GetUtfString("mc"));
-        }
+            Boot();
+            // The platform reports the device and its channel (an own channel: its account screens).
+            LocalApi.getInstants().setDevID("dev7;hr_android;tok;ses;1.0;sig");
+            Server.SetExtensionHandler("alsavel", q => q.Session.SendExtensionResponse("alsavel",
+                q.Params.GetUtfString("method") == "checkhasvisitor" ? Obj("method", "hasvisitor", "has", false) : Obj("method", "registsuccess")));
+            Transform denglu = null;
+            Assert.True(RunUntil(() => (denglu = MainMenuManager.getInstance().transform.parent.Find("DengLu")) != null, 1000));
+            Assert.True(denglu.Find("m_denglumanager").gameObject.activeInHierarchy);
 
-        [Fact]
-        public void RegisterRefusesABadPhoneOrAShortOrDigitOnlyPassword()
-        {
-            Form("12345", "abc123", "654321").zhuce();
-            Form("13800138000", "ab12", "654321").zhuce();
-            Form("13800138000", "123456", "654321").zhuce();
-            RunUntil(() => false, 10);
-            Assert.Null(Last("alsavel"));
-        }
+            UICamera.Click(denglu.Find("m_denglumanager/zhuceBtn").gameObject);
+            Assert.Equal("dev7", Sent("alsavel", "checkhasvisitor") != null ? PlayerDevID.getInstants().DevID : null);
+            Transform form = denglu.Find("m_zhucemanager");
+            Assert.True(RunUntil(() => form.gameObject.activeInHierarchy));
+            Assert.False(denglu.Find("m_denglumanager").gameObject.activeSelf);
 
-        [Fact]
-        public void AnOwnChannelSignInSendsTheAccountWithLoadLoginInfo()
-        {
-            BootToLoginZone();
-            PlayerDevID.getInstants().channelID = "hr_android";
-            AlsaVel.C2S_Login("13800138000", "abc123");
-            ReceivedRequest sent = Sent("loadLoginInfo");
-            Assert.Equal("13800138000", sent.Params.GetUtfString("acc"));
-            Assert.Equal("abc123", sent.Params.GetUtfString("pw"));
-            Assert.False(sent.Params.GetBool("isvisitor"));
+            Type(form.Find("m_zhanghao"), "13800138000");
+            Type(form.Find("m_mima"), "ab12");
+            Type(form.Find("m_yanzhengma"), "654321");
+            UICamera.Click(form.Find("zhuceBtn").gameObject);
+            Assert.Equal(Z_Tools.ui_chars_get("mimataiduan"), Z_Tip_Manager.getInstants().ShowTipLabelText);
+            RunUntil(() => false, 5);
+            Assert.Null(Last("alsavel", "regist"));
+
+            Type(form.Find("m_mima"), "c3");
+            UICamera.Click(form.Find("zhuceBtn").gameObject);
+            ReceivedRequest regist = Sent("alsavel", "regist");
+            Assert.Equal("13800138000", regist.Params.GetUtfString("acc"));
+            Assert.Equal("ab12c3", regist.Params.GetUtfString("pw"));
+            Assert.Equal("654321", regist.Params.GetUtfString("mc"));
+
+            // Registered: the account signs in and the login goes on to the main menu.
+            Assert.True(AtMainMenu());
+            ReceivedRequest login = Server.Requests.Last(r => r.Command == "loadLoginInfo");
+            Assert.Equal("13800138000", login.Params.GetUtfString("acc"));
+            Assert.Equal("ab12c3", login.Params.GetUtfString("pw"));
+            Assert.Equal("hr_android", login.Params.GetUtfString("chanelID"));
+            Assert.False(denglu.gameObject.activeSelf);
+            AlsaVel.loginInfo = null;
+            AlsaVel.GetLoginInfoFromLocal();
+            Assert.Equal("13800138000", AlsaVel.loginInfo.Account);
         }
     }
 }

@@ -1,58 +1,51 @@
 using System.Linq;
-using Sfs2X.Entities.Data;
 using Sfs2X.StandIn;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Net
 {
-    /// <summary>Job 4 ACTIVATION: the 12-character code goes to the login zone's ExchangeSystem; a VIP code starts the game.</summary>
+    /// <summary>Job 4 ACTIVATION: the login zone's activation check opens the code panel on the main menu; a
+    /// 12-character code goes to ExchangeSystem, and an accepted activation code creates the character.</summary>
     [Collection("UnityEngine")]
     public class ActivationTests : NetHost
     {
-        G_ActivationCodeManager AskForCode()
-        {
-            BootToLoginZone();
-            PlayerDevID.getInstants().zone = StandInZone("5");
-            Prefab("UI/ActivationCode/activationCodePanel", typeof(G_ActivationCodeManager));
-            MainMenuManager.getInstance().acceptServerActivationCheck(false);
-            return G_ActivationCodeManager.getInstance();
-        }
-
         [Fact]
-        public void AValidCodeIsSentUpperCasedAndAnActivationReplyCreatesTheCharacter()
+        public void TheActivationCheckOpensTheCodePanelAndAnAcceptedCodeCreatesTheCharacter()
         {
-            G_ActivationCodeManager panel = AskForCode();
-            panel.inputLabel.text = "abcd1234efgh";
-            panel.buyButtonHandler();
+            Boot();
+            Server.SetExtensionHandler("ExchangeSystem", q => q.Session.SendExtensionResponse("ExchangeSystem", Obj("Method", "exchangegoods", "bSuccess", 1,
+                "exchangeinfo", Arr(q.Params.GetSFSObject("Data").GetUtfString("exchangecode"), "", 0, "vip", 0, 1, 0, "", "", "1", "", ""))));
+            Assert.True(AtMainMenu());
+            MainMenuManager menu = MainMenuManager.getInstance();
+            UICamera.Click(menu.transform.Find("serverBtn").gameObject);
+            UICamera.Click(menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
+            UICamera.Click(menu.m_servermanager.transform.Find("confirmBtn").gameObject);
+            UICamera.Notify(menu.selectPlayerPanel.input.gameObject, "OnInput", "Hero");
 
+            // The login zone answers the activation check: not activated.
+            Server.Requests.First(r => r.Command == "loadDevID").Session.SendExtensionResponse("checkActivation", Obj("result", false));
+            Assert.True(RunUntil(() => G_ActivationCodeManager.isExist()));
+            G_ActivationCodeManager panel = G_ActivationCodeManager.getInstance();
+            Assert.Same(G_PanelRoot.instance.promptRoot, panel.transform.parent);
+
+            UICamera.Notify(panel.input.gameObject, "OnInput", "abcd1234efg");
+            UICamera.Click(panel.transform.Find("buyBtn").gameObject);
+            Assert.Equal(Z_Tools.ui_chars_get("jihuomageshibudui"), G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
+            RunUntil(() => false, 5);
+            Assert.Null(Last("ExchangeSystem"));
+
+            UICamera.Notify(panel.input.gameObject, "OnInput", "abcd1234efgh");
+            UICamera.Click(panel.transform.Find("buyBtn").gameObject);
             ReceivedRequest sent = Sent("ExchangeSystem");
             Assert.Equal("exchangegoods", sent.Params.GetUtfString("Method"));
             Assert.Equal("ABCD1234EFGH", sent.Params.GetSFSObject("Data").GetUtfString("exchangecode"));
-            Assert.Equal("5", sent.Params.GetSFSObject("Data").GetUtfString("zoneid"));
-
-            MainMenuManager.getInstance().selectPlayerPanel.inputLabel.text = "Hero";
-            SFSObject reply = new SFSObject();
-            reply.PutUtfString("Method", "exchangegoods");
-            reply.PutInt("bSuccess", 1);
-            SFSArray info = new SFSArray();
-            foreach (object v in new object[] { "ABCD1234EFGH", "", 0, "vip", 0, 1, 0, "", "", "5", "", "" })
-                if (v is int) info.AddInt((int)v); else info.AddUtfString((string)v);
-            reply.PutSFSArray("exchangeinfo", info);
-            sent.Session.SendExtensionResponse("ExchangeSystem", reply);
+            Assert.Equal("1", sent.Params.GetSFSObject("Data").GetUtfString("zoneid"));
 
             ReceivedRequest create = Sent("CreateNewPlayer");
-            Assert.NotNull(create);
-            Assert.Equal("5", create.Params.GetUtfString("zoneId"));
-        }
-
-        [Fact]
-        public void ACodeNotTwelveCharactersLongIsNotSent()
-        {
-            G_ActivationCodeManager panel = AskForCode();
-            panel.inputLabel.text = "abcd1234efg";
-            panel.buyButtonHandler();
-            RunUntil(() => false, 20);
-            Assert.Null(Last("ExchangeSystem"));
+            Assert.False(G_ActivationCodeManager.isExist());
+            Assert.Equal("1", create.Params.GetUtfString("zoneId"));
+            Assert.Equal("Hero", System.Text.Encoding.UTF8.GetString(create.Params.GetByteArray("nameByteArray").Bytes));
         }
     }
 }

@@ -14,7 +14,7 @@ namespace BrisaLio.Tests.Net
     /// The program booted to its login zone, with helpers to pick a zone (server list entry) whose servers are the
     /// stand-in, to join the main zone as the game does it, and to find recorded requests.
     /// </summary>
-    public abstract class NetHost : GameHost
+    public abstract class NetHost : GameHost, IDisposable
     {
         protected const string Address = "127.0.0.1:9933";
 
@@ -23,6 +23,12 @@ namespace BrisaLio.Tests.Net
             PlayerDevID.Instants = null;
             Boot(scene);
             ServerSendList.getInstants().clearMessage();
+        }
+
+        /// <summary>Runs frames until the login reaches the main menu (the boot's last step).</summary>
+        protected bool AtMainMenu()
+        {
+            return RunUntil(() => GameLoginManager.getInstane() != null && GameLoginManager.getInstane().CurrentStateName == GameLoginManager.enum_statename.game, 3000);
         }
 
         /// <summary>Boots the first scene and waits for the login zone's first request.</summary>
@@ -99,6 +105,21 @@ namespace BrisaLio.Tests.Net
         protected ReceivedRequest Last(string command, string method)
         {
             return Server.Requests.LastOrDefault(r => r.Command == command && r.Params.ContainsKey("method") && r.Params.GetUtfString("method") == method);
+        }
+
+        public new void Dispose()
+        {
+            // The device's account and channel, and the debug login's id, are static: a later test starts without them.
+            PlayerDevID.Instants = null;
+            GSLogin2.Playeraccountid = null;
+            AlsaVel.loginInfo = null;
+            // So is the login notice, which a later boot would show and wait on.
+            SL_GongGaoManager.GetInstance().SetGongGaoInfoByType("logingonggao", string.Empty);
+            // And the open functions, the table versions and the data folder of this boot.
+            Z_Player_Function.destoryInstants();
+            typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            base.Dispose();
         }
     }
 }

@@ -6,8 +6,7 @@ using Xunit;
 
 namespace BrisaLio.Tests.Net
 {
-    /// <summary>Job 78 NOTICE: the login reply's notices reach the notice store and the main menu; the chat server's
-    /// serverNotice fills the notice board.</summary>
+    /// <summary>Job 78 NOTICE at the login: the login reply's notices reach the notice store and the main menu.</summary>
     [Collection("UnityEngine")]
     public class NoticeTests : NetHost
     {
@@ -39,31 +38,48 @@ namespace BrisaLio.Tests.Net
             Assert.Equal("Event", G_GameDataCentre.gongGaoActiveTitleMSG);
             Assert.Equal("Double drops", banner.text);
         }
+    }
 
+    /// <summary>Job 78 NOTICE in the city: the hall's notice board (Z_Hall_MonoManager.ShowGongGao -> Z_GongGao_UIManager,
+    /// the chat server's serverNotice list, a row per notice) and the scrolling banner (C_ZouMaDengMonoManager) of the
+    /// chat server's pushed messages.</summary>
+    [Collection("UnityEngine")]
+    public class CityNoticeTests : BrisaLio.Tests.Modes.EventsHost
+    {
         [Fact]
-        public void TheChatServersNoticeListFillsTheNoticeBoard()
+        public void TheBoardShowsTheChatServersNoticesAndTheBannerItsSystemMessageFirst()
         {
-            BootToLoginZone();
-            ChatManager.m_strServerIP = Server.Host;
-            ChatManager.m_nPort = Server.Port;
-            ChatManager.getInstance().start();
-            Assert.True(RunUntil(() => ChatManager.getInstance().state == 1));
-            Z_GongGao_UIManager.g_refresh = false;
+            ConnectMainZone();
+            ConnectChatZone();
+            Click(Hall, "GongGaoBtn");
+            Z_GongGao_UIManager board = Hall.ComMainBg_tran.Find("GongGaoPanel").GetComponent<Z_GongGao_UIManager>();
+            Assert.True(RunUntil(() => Server.Requests.Any(r => r.Command == "serverNotice")));
+            SfsStandInSession chat = Server.Requests.Last(r => r.Command == "serverNotice").Session;
+            // ServerNotice.getData per notice: id, title, content, tag, priority (1 = new).
+            chat.SendExtensionResponse("serverNotice", Obj("result", 1,
+                "data", Arr(2, 7, "Maintenance", "Tonight at ten", "News", 1, 8, "Festival", "Double drops all week", "Event", 0)));
+            RunUntil(() => false, 3);
 
-            ChatManager.getInstance().getServerNotice();
-            ReceivedRequest sent = Sent("serverNotice");
-            SFSObject reply = new SFSObject();
-            reply.PutInt("result", 1);
-            SFSArray data = new SFSArray();
-            data.AddInt(1);
-            data.AddInt(7); data.AddUtfString("Maintenance"); data.AddUtfString("Tonight"); data.AddUtfString("new"); data.AddInt(1);
-            reply.PutSFSArray("data", data);
-            sent.Session.SendExtensionResponse("serverNotice", reply);
+            C_GongGaoBtn[] rows = board.m_btns.GetComponentsInChildren<C_GongGaoBtn>();
+            Assert.Equal(new[] { "News", "Event" }, rows.Select(r => r.m_showlabel.text));
+            Assert.True(rows[0].m_xinobj.activeSelf);
+            Assert.False(rows[1].m_xinobj.activeSelf);
+            Assert.Equal("Maintenance", board.m_title.text);
+            Assert.True(rows[0].m_select.activeSelf);
 
-            Assert.True(RunUntil(() => Z_GongGao_UIManager.g_refresh, 20));
-            ServerNotice notice = ServerNoticeControl.getInstants().getServerNoticeList().Single();
-            Assert.Equal("Maintenance", notice.getTitle());
-            Assert.Equal("Tonight", notice.getContent());
+            Click(rows[1]);
+            Assert.Equal("Festival", board.m_title.text);
+            Assert.Equal("Double drops all week", board.m_detail.text);
+            Assert.True(rows[1].m_select.activeSelf);
+            Assert.False(rows[0].m_select.activeSelf);
+
+            // Two pushed messages: the system one (type 1) scrolls before the player's (type 2).
+            chat.SendExtensionResponse("sendplayerMsg", Obj("u_id", "20001", "type", 2, "sendMsg", "Ava found a sword", "GMMsg", false));
+            chat.SendExtensionResponse("sendplayerMsg", Obj("u_id", "GM", "type", 1, "sendMsg", "Server restarts at noon", "GMMsg", true));
+            RunUntil(() => false, 5);
+            C_ZouMaDengMonoManager banner = Object.FindObjectOfType<C_ZouMaDengMonoManager>();
+            Assert.True(banner.m_zoumadengobj.activeSelf);
+            Assert.Equal("Server restarts at noon", banner.m_showlabel_1.text);
         }
     }
 }

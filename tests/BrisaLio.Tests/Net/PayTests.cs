@@ -1,70 +1,81 @@
 using System.Linq;
+using BrisaLio.Tests.Social;
 using Sfs2X.Entities.Data;
 using Sfs2X.StandIn;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Net
 {
-    /// <summary>Job 42 PAY: a recharge is credited only on the server's verification; the SDK answers unpaid.</summary>
+    /// <summary>Job 42 PAY: the recharge panel (G_BuyDiamondComponent) reached from a stamina purchase the player cannot
+    /// pay, a pack's buy button and its confirm (LocalApi.buyIapFromStore, ext verfiyBuyIapStore requestOrderID, QuickSDK.pay).
+    /// The billing stand-in answers unpaid; a paid report is the test's own call, and diamonds come only with the
+    /// server's verification (VerifyIAP).</summary>
     [Collection("UnityEngine")]
-    public class PayTests : NetHost
+    public class PayTests : SocialHost
     {
-        const string Channel = "hr_android";
-
-        Z_Player_Manager SignedIn(string uid)
+        ReceivedRequest Order(string method)
         {
-            JoinMainZone(uid);
-            PlayerDevID.getInstants().channelID = Channel;
-            SFSArray store = new SFSArray();
-            store.AddInt(1);
-            store.AddInt(1); store.AddInt(60); store.AddUtfString("60"); store.AddUtfString("d"); store.AddFloat(6f);
-            store.AddUtfString(""); store.AddUtfString(Channel); store.AddUtfString("p60"); store.AddUtfString("diamond");
-            DemonStore_Data_Control.getInstance().getData(store, 0);
-            return Player(uid, 100);
+            return Sent("verfiyBuyIapStore", method);
         }
 
         [Fact]
-        public void ABuyThroughTheStoreIsNotCreditedWhenTheSdkAnswersUnpaid()
+        public void APackIsCreditedOnlyOnTheServersVerificationOfAPaidOrder()
         {
-            Z_Player_Manager player = SignedIn("u4201");
-            LocalApi.getInstants().setCurrentBuyInfo("p60");
+            City(d =>
+            {
+                // The player's channel (debug) sells two diamond packs.
+                d.AddRow("demonstore", 1, 60, "60 diamonds", "small", 6f, "", "debug", "p60", "diamond");
+                d.AddRow("demonstore", 2, 300, "300 diamonds", "big", 30f, "", "debug", "p300", "diamond");
+                TableData(d, "actor_info", MaxPower, 120);
+                Settings(d, ActivityBuyLimit, 5, ActivityPrice, 60, ActivityNumForBuy, 20);
+                PlayerData(d, Power, 10f);
+            });
+            // Too few diamonds for stamina: the recharge panel opens on its first-recharge offer; the player asks not to be
+            // reminded of it and opens the panel again.
+            Click(Hall.transform, "XingDongLiBtn");
+            Click(G_BuyActivityHandler.getInstance(), "buyBtn");
+            G_BuyDiamondComponent recharge = G_PanelRoot.instance.promptRoot.GetComponentInChildren<G_BuyDiamondComponent>();
+            Assert.True(recharge.sore_tuiguang.gameObject.activeSelf);
+            Click(recharge, "sore_tuiguang/noRemindBtn");
+            Click(recharge, "backBtn");
+            Click(Hall.transform, "XingDongLiBtn");
+            Click(G_BuyActivityHandler.getInstance(), "buyBtn");
+            recharge = G_PanelRoot.instance.promptRoot.GetComponentInChildren<G_BuyDiamondComponent>();
+            G_DiamondItem[] packs = recharge.dragPanel.GetComponentsInChildren<G_DiamondItem>();
+            Assert.Equal(new[] { "60 diamonds", "300 diamonds" }, packs.Select(p => p.name_label.text).ToArray());
 
-            LocalApi.buyIapFromStore(1);
-            ReceivedRequest order = Sent("verfiyBuyIapStore", "requestOrderID");
-            Assert.NotNull(order);
+            Click(packs[0], "");
+            Click(G_PanelRoot.instance.promptRoot, "StoreBuyPanel/okBtn");
+            ReceivedRequest order = Order("requestOrderID");
             Assert.StartsWith("p60;", order.Params.GetUtfString("orderInfo"));
-
-            SFSObject reply = ReplyTo(order, "requestOrderID");
-            reply.PutUtfString("orderinfo", order.Params.GetUtfString("orderInfo") + ";cp1");
-            reply.PutUtfString("roleInfo", order.Params.GetUtfString("roleInfo"));
-            Server.Sessions.Last().SendExtensionResponse("verfiyBuyIapStore", reply);
-            RunUntil(() => false, 5);
-
-            // QuickSDK answered onPayFailed to EventHandle, which dropped the purchase in progress.
+            SFSObject reply = Obj("method", "requestOrderID", "orderinfo", order.Params.GetUtfString("orderInfo") + ";cp1",
+                "roleInfo", order.Params.GetUtfString("roleInfo"), "sendMessageID", order.Params.GetInt("sendMessageID"));
+            Push(order.Session, "verfiyBuyIapStore", reply);
+            // QuickSDK answered unpaid: nothing is credited and the purchase in progress is dropped.
             Assert.Equal(string.Empty, LocalApi.getInstants().currentBuyInfo);
-            Assert.Equal(100, player.getPlayeInfo().getActordiamond());
-            Assert.Null(Last("verfiyBuyIapStore", "VerifyIAP"));
+            Assert.Equal(0, Info.getActordiamond());
+
+            // The channel reports the order paid; the diamonds come with the server's verification, doubled as a first
+            // recharge.
+            quicksdk.QuickSDK.getInstance().testOnlyReportPaid(new quicksdk.OrderInfo { cpOrderID = "cp1", goodsID = "p60" }, "q1");
+            Assert.Equal(0, Info.getActordiamond());
+            Push(order.Session, "verfiyBuyIapStore", Obj("method", "VerifyIAP", "reslut", 1, "storeID", "p60", "order_id", "q1"));
+            Assert.Equal(120, Info.getActordiamond());
+            Assert.Equal(1, Info.getPayTimes());
         }
 
         [Fact]
         public void AStoreReceiptWaitsForTheServerAndAnUnverifiedOneCreditsNothing()
         {
-            Z_Player_Manager player = SignedIn("u4202");
+            City(d => d.AddRow("demonstore", 1, 60, "60 diamonds", "small", 6f, "", "debug", "p60", "diamond"));
             LocalApi.getInstants().callBackFromAppStore("didCompleteTransaction;p60;receipt1");
-            ReceivedRequest verify = Sent("verfiyBuyIapStore", "VerifyIAP");
+            ReceivedRequest verify = Order("VerifyIAP");
             Assert.Equal("receipt1", verify.Params.GetUtfString("recipt"));
-            Assert.Equal("offical", verify.Params.GetUtfString("mode"));
             Assert.True(EventHandle.instance.oAODic.ContainsKey("receipt1"));
-            Assert.Equal(100, player.getPlayeInfo().getActordiamond());
 
-            SFSObject reply = ReplyTo(verify, "VerifyIAP");
-            reply.PutInt("reslut", 0);
-            reply.PutUtfString("storeID", "p60");
-            reply.PutUtfString("order_id", "receipt1");
-            Server.Sessions.Last().SendExtensionResponse("verfiyBuyIapStore", reply);
-            RunUntil(() => false, 5);
-
-            Assert.Equal(100, player.getPlayeInfo().getActordiamond());
+            Push(verify.Session, "verfiyBuyIapStore", Obj("method", "VerifyIAP", "reslut", 0, "storeID", "p60", "order_id", "receipt1"));
+            Assert.Equal(0, Info.getActordiamond());
             Assert.True(EventHandle.instance.oAODic.ContainsKey("receipt1"));
         }
     }

@@ -1,9 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Threading;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Net
 {
-    /// <summary>Job 77 PLATFORM: the native side's UnitySendMessage callbacks on LocalApi fill the device record.
-    /// (Analytics SDK calls and the remote log's HTTP GET leave nothing observable here.)</summary>
+    /// <summary>Job 77 PLATFORM: the native side's UnitySendMessage callbacks on LocalApi fill the device record.</summary>
     [Collection("UnityEngine")]
     public class PlatformTests : NetHost
     {
@@ -20,6 +24,56 @@ namespace BrisaLio.Tests.Net
             Assert.Equal("idfa-1", PlayerDevID.getInstants().idfaId);
             Assert.Equal("1.0.3", PlayerDevID.getInstants().version);
             Assert.Equal("hr_android", PlayerDevID.getInstants().channelID);
+        }
+    }
+
+    /// <summary>Job 77 PLATFORM, remote logging: a request the server leaves unanswered for 50 seconds is reported
+    /// (ServerSendList.updata -> LogSender.sendLogError) to the log server that the settings name (logServer), here a
+    /// listener on this machine.</summary>
+    [Collection("UnityEngine")]
+    public class LogUploadTests : BrisaLio.Tests.Modes.EventsHost
+    {
+        [Fact]
+        public void AnUnansweredRequestIsReportedToTheLogServerOfTheSettings()
+        {
+            List<string> received = new List<string>();
+            ConnectMainZone();
+            using (HttpListener listener = new HttpListener())
+            {
+                listener.Prefixes.Add("http://" + FileManager.getConfigInfoForKey("logServer") + "/");
+                listener.Start();
+                Thread serve = new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            HttpListenerContext c = listener.GetContext();
+                            lock (received) received.Add(c.Request.RawUrl);
+                            c.Response.StatusCode = 200;
+                            c.Response.Close();
+                        }
+                    }
+                    catch (Exception) { }
+                });
+                serve.IsBackground = true;
+                serve.Start();
+
+                Click(Hall, "PaiHangBtn");
+                Assert.NotNull(Sent("paiHang"));
+                // The server never answers: after 50 seconds of play the queue reports it.
+                EngineLoop.RunFrames(60, 1f);
+                Assert.True(RunUntil(() => { lock (received) return received.Count >= 2; }, 50));
+                listener.Stop();
+            }
+
+            // Two reports: the connection break it shows the player (C_NewbieGuideManager.SetBreakLine) and the request.
+            Assert.All(received, u => Assert.StartsWith("/interface/WriteLogImpAction!writeLog.action?logInfo=", u));
+            List<string> infos = received.ConvertAll(u => Uri.UnescapeDataString(u.Substring(u.IndexOf('=') + 1)));
+            string device = "||" + PlayerDevID.getInstants().DevID + "||debug||1||0||";
+            Assert.Equal("cltry||Excption" + device + "SetBreakLine: 1 >>> 1||" + Uid, infos[0]);
+            Assert.StartsWith("cltry||Exception" + device + "MsgSend:paiHang", infos[1]);
+            Assert.EndsWith("||" + Uid, infos[1]);
         }
     }
 }

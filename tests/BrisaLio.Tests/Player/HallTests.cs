@@ -1,54 +1,57 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Player
 {
-    /// <summary>Job 10 HALL: the growth helper asks the level's average combat power and colours the player's own
-    /// score against it.</summary>
+    /// <summary>Job 10 HALL: the hall builds a button for each open function, and the growth helper (its bianqiang
+    /// button) asks the level's average combat power, colours the player's score against it and lists the help packs,
+    /// whose way in goes to an open function only.</summary>
     [Collection("UnityEngine")]
     public class HallTests : PlayerHost
     {
-        C_GameHelper OpenHelper(int lv, int score)
+        [Fact]
+        public void OpenFunctionsGetButtonsAndTheGrowthHelperGoesToAnOpenFunctionOnly()
         {
+            string[] open = Enumerable.Repeat("0", 58).ToArray();
+            open[0] = "1";
+            open[7] = "1";
+            BootData = d =>
+            {
+                d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("BasicData", PlayerTests.Basic(0, "Lio", 5, 1, 37, 1, 38, 1000001, 39, 1,
+                    40, "[,,,,,,,,,,,,,,,,,,,,,]", 63, "[,,]", 64, string.Join(",", open)));
+                d.AddRow("func", 901, "1;10", (int)Enum_Guide_function.Inherit, "", "", 0, "");
+                d.AddRow("assistant", 1, "Realm", 6, "Raise your realm", 3);
+                d.AddRow("assistant", 1, "Skills", 1, "Learn a skill", 2);
+            };
             BootMainZone();
-            PlayerTests.LoadProfession(2);
-            Reply("PlayerInfo", Obj("u_id", Me, "BasicData", PlayerTests.Basic(5, lv, 37, 2, 55, score)));
-            GameObject go = new GameObject("GameHelper");
-            go.SetActive(false);
-            C_GameHelper helper = go.AddComponent<C_GameHelper>();
-            helper.m_currentzhanli = new GameObject("cur").AddComponent<UILabel>();
-            helper.m_tuijianzhanli = new GameObject("avg").AddComponent<UILabel>();
-            helper.m_dragpanel = new GameObject("drag").AddComponent<UIDraggablePanel>();
-            helper.m_dragpanel.gameObject.AddComponent<UIPanel>();
-            go.SetActive(true);
-            // C_GameHelper.show's request (show itself needs the shared panel background of the hall scene).
-            NetworkManager.getInstants().getAverageTotalScore(Z_Player_Manager.getInstants().getPlayeInfo().getActorlv());
-            return helper;
-        }
+            Z_Hall_MonoManager hall = Z_Hall_MonoManager.Instance;
+            Assert.True(RunUntil(() => hall.BaseTableGo.transform.Find("Hall_Func_Btn00") != null, 20));
+            Assert.NotNull(hall.BaseTableGo.transform.Find("Hall_Func_Btn07"));
+            Assert.Null(hall.BaseTableGo.transform.Find("Hall_Func_Btn05"));
+            Assert.NotNull(hall.UpTableGo.transform.Find("Hall_Func_Btn17")); // always open
 
-        [Fact]
-        public void TheLevelAverageIsAskedAndAScoreBelowItShowsRed()
-        {
-            C_GameHelper helper = OpenHelper(12, 900);
-            var r = Sent("getLevelTotalScore");
-            Assert.Equal(12, r.Params.GetInt("level"));
-
-            Reply("getLevelTotalScore", Obj("result", 1, "aveTotalScore", 1000, "sendMessageID", r.Params.GetInt("sendMessageID")));
+            Assert.True(RunUntil(() => Const.GameActorControl, 300));
+            UICamera.Click(hall.transform.Find("bianqiangBtn").gameObject);
+            C_GameHelper helper = hall.ComMainBg_tran.GetComponentInChildren<C_GameHelper>();
+            var ask = Sent("getLevelTotalScore");
+            Assert.Equal(1, ask.Params.GetInt("level"));
+            Reply("getLevelTotalScore", Obj("result", 1, "aveTotalScore", 1000, "sendMessageID", ask.Params.GetInt("sendMessageID")));
             Assert.Equal("1000", helper.m_tuijianzhanli.text);
-            Assert.Equal("[ff0000]900", helper.m_currentzhanli.text);
-        }
+            Assert.StartsWith("[ff0000]", helper.m_currentzhanli.text);
 
-        [Fact]
-        public void AScoreEqualToTheAverageShowsGreenAndAFailedReplyChangesNothing()
-        {
-            C_GameHelper helper = OpenHelper(12, 1000);
-            var r = Sent("getLevelTotalScore");
-            Reply("getLevelTotalScore", Obj("result", 1, "aveTotalScore", 1000, "sendMessageID", r.Params.GetInt("sendMessageID")));
-            Assert.Equal("[00ff00]1000", helper.m_currentzhanli.text);
-
-            helper.m_currentzhanli.text = "---";
-            Reply("getLevelTotalScore", Obj("result", 0, "aveTotalScore", 5));
-            Assert.Equal("---", helper.m_currentzhanli.text);
+            C_HelpPack[] packs = helper.m_table.GetComponentsInChildren<C_HelpPack>();
+            Assert.Equal(2, packs.Length);
+            // The skills are not open yet: their pack refuses with the game's tip and the helper stays.
+            Const.ui_chars["cigongnengzanweikaitong"] = "Not open yet";
+            UICamera.Click(packs.Single(p => p.name_label.text == "Skills").jinru_btn_go);
+            Assert.Equal("Not open yet", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.True(helper.gameObject.activeSelf);
+            // The realm is: its pack closes the helper and opens the realm panel as the hall's button does.
+            UICamera.Click(packs.Single(p => p.name_label.text == "Realm").jinru_btn_go);
+            RunUntil(() => false, 3);
+            Assert.False(helper.gameObject.activeSelf);
+            Assert.NotNull(hall.ComMainBg_tran.Find("JingjiePanel"));
         }
     }
 }

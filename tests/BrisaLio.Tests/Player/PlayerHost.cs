@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
+using System.Reflection;
 using BrisaLio.Tests.Game;
-using Sfs2X;
-using Sfs2X.Core;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using Sfs2X.StandIn;
@@ -11,47 +9,45 @@ using Sfs2X.StandIn;
 namespace BrisaLio.Tests.Player
 {
     /// <summary>
-    /// The program booted with a fresh player and its main-zone client connected to the stand-in server as
-    /// SConnectionGUI connects it (replies go to NetworkManager.OnExtensionResponse, the login bit set so
-    /// NetworkManager pumps ServerSendList).
+    /// The program booted to the city as a player goes (GameHost.BootToCity): the stand-in's character 10001 stands
+    /// in the city, its main-zone session is Main.
     /// </summary>
     public abstract class PlayerHost : GameHost, IDisposable
     {
-        protected const string Me = "u1";
+        protected const string Me = "10001";
         protected SfsStandInSession Main;
+
+        /// <summary>What a test adds to the stand-in's boot data (tables, replies) before the boot asks for it.</summary>
+        protected Action<SfsBootData> BootData;
 
         protected void BootMainZone()
         {
-            Boot();
+            // The open functions are a process-wide singleton the login fills once: a test starts without them.
+            Z_Player_Function.destoryInstants();
+            // So are the table versions and the data folder an earlier boot read: without them this boot's folder is
+            // read and every table the stand-in holds is fetched anew.
+            typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            previousServer = Server;
+            UnityEngine.Application.logMessageReceived += AddBootData;
+            try { Xunit.Assert.True(BootToCity()); }
+            finally { UnityEngine.Application.logMessageReceived -= AddBootData; }
             // A few rows of the ui-chars table (Const reads it once per process) that the tests read back.
             foreach (string[] row in new[] { new[] { "huode", "got " }, new[] { "jinbi", " gold" }, new[] { "xuanshi", " diamonds" }, new[] { "jingyan", " exp" },
                 new[] { "notenoughxuanshi", "not enough diamonds" }, new[] { "dangqianyidaozuigaoxingji", "top star already" },
                 new[] { "qingshuruxiangxidewentimiaoshu", "Describe the problem" }, new[] { "qingshuruyouxiaodexinxineirong", "Please enter a message" } })
                 Const.ui_chars[row[0]] = row[1];
-            ServerSendList.getInstants().clearMessage();
-            Z_Player_Manager.Instants = null;
-            Z_Player_Function.destoryInstants();
-            FuncControl.getInstance().getFuncList().Clear();
-            Z_Player_Manager.getInstants().Init();
-            Z_Player_Manager.getInstants().setU_id(Me);
-            PlayerDevID.getInstants().u_id = Me;
-            // The picked server (Zone.getData's order), every server at the stand-in.
-            string addr = Server.Host + ":" + Server.Port;
-            Zone zone = new Zone();
-            zone.getData(Arr("1", "S1", 0, 0, addr, "LoginZone", addr, "MainZone", addr, "BattleZone", addr, "ChatZone"), 0);
-            PlayerDevID.getInstants().zone = zone;
-            int before = Server.Sessions.Count;
-            SmartFox sfs = new SmartFox(false);
-            sfs.AddEventListener(SFSEvent.EXTENSION_RESPONSE, NetworkManager.getInstants().OnExtensionResponse);
-            SConnectionGUI.smartFox = sfs;
-            sfs.Connect(Server.Host, Server.Port);
-            sfs.Send(new LoginRequest(Me, string.Empty, "MainZone"));
-            Main = Server.Sessions.Last();
-            TimeManager.mainZoneInstance = new TimeManager();
-            SConnectionGUI.connectState |= 1;
-            // The server acknowledges saved open flags (an ordered request: the queue waits for it).
-            Server.SetExtensionHandler("playerOpenIcon", q => q.Session.SendExtensionResponse("playerOpenIcon",
-                Obj("result", true, "sendMessageID", q.Params.GetInt("sendMessageID"))));
+            Main = Server.Requests.Last(r => r.Request is LoginRequest && ((LoginRequest)r.Request).ZoneName == "MainZone").Session;
+        }
+
+        private SfsStandInServer previousServer;
+
+        // The boot's first log line comes once its stand-in is started and before it is asked anything.
+        private void AddBootData(string condition, string stackTrace, UnityEngine.LogType type)
+        {
+            if (Server == null || Server == previousServer) return;
+            previousServer = Server;
+            if (BootData != null) BootData(Server.BootData());
         }
 
         /// <summary>The last request of that command (and method) the main zone got, after running frames until it came.</summary>
@@ -106,6 +102,9 @@ namespace BrisaLio.Tests.Player
             SConnectionGUI.smartFox = null;
             ServerSendList.getInstants().clearMessage();
             FuncControl.getInstance().getFuncList().Clear();
+            Z_Player_Function.destoryInstants();
+            typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             G_GameDataCentre.currentLevelType = 0;
             G_GameDataCentre.cameraPlayer = null;
             base.Dispose();

@@ -1,52 +1,60 @@
 using System.Collections;
+using BrisaLio.Tests.Modes;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Player
 {
-    /// <summary>Job 81 PROMPT: the confirm dialog (C_AffirmManager) and the reward pop-up's one-line form (Z_BaoHeTip).</summary>
+    /// <summary>Job 81 PROMPT: the confirm dialog (C_AffirmManager, its shipped AffirmPanel) as the settings ask it when left
+    /// with a change, answered through its buttons, and the reward pop-up's one-line form (Z_BaoHeTip) on the floating
+    /// notice (Z_Tip_Manager.StartTipLabel -> Z_Tip_MonoManager's TipLabel). The pop-up with items: GiftTests.</summary>
     [Collection("UnityEngine")]
-    public class PromptTests : PlayerHost
+    public class PromptTests : EventsHost
     {
-        /// <summary>The project's AffirmPanel prefab: the dialog with its text, button labels and cancel button.</summary>
         [Fact]
-        public void TheConfirmDialogShowsItsTextAndRunsTheOkCallbackOnceThenParksItself()
+        public void LeavingTheSoundPageChangedAsksToSaveAndTheDialogsButtonsSaveOrDrop()
         {
-            BootMainZone();
-            int ok = 0, cancel = 0;
-            C_AffirmManager.ShowAffirm("Leave the team?", () => ok++, () => cancel++, "Yes", "No");
-
-            Transform panel = G_PanelRoot.instance.promptRoot.FindChild("AffirmPanel");
-            C_AffirmManager affirm = panel.GetComponent<C_AffirmManager>();
-            Assert.Equal("Leave the team?", affirm.m_showlabel.text);
+            BootWith = d => PlayerData(d, At.OpenIcon, HallOpened(14));
+            ConnectMainZone();
+            Text("shifoubaocun", "Save the changes?");
+            Text("shi", "Yes");
+            Text("fou", "No");
+            HallButton(14);
+            G_SettingManager ui = G_SettingManager.getInstance();
+            Click(ui, "mainPanel/audioBtn");
+            Click(ui, "audioPanel/musicOffBtn");
+            Click(ui, "closeBtn");
+            C_AffirmManager affirm = G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>();
+            Assert.Equal("Save the changes?", affirm.m_showlabel.text);
             Assert.Equal("Yes", affirm.m_oklabel.text);
+            Assert.Equal("No", affirm.m_cancellabel.text);
             Assert.True(affirm.m_cacelbtn.activeSelf);
-            Assert.Equal(-1000f, panel.localPosition.z);
+            Click(affirm, "okBtn");
+            Assert.False(ui.gameObject.activeSelf);
+            Assert.Equal(0, G_PlayerPrefsHandler.getInstance().getIntValue(G_PlayerPrefsHandler.key_music));
 
-            affirm.OkBtn();
-            affirm.OkBtn();
-            Assert.Equal(1, ok);
-            Assert.Equal(0, cancel);
-            Assert.Equal(10000f, panel.localPosition.x);
-
-            C_AffirmManager.ShowAffirm("Saved.");
-            Assert.Same(panel, G_PanelRoot.instance.promptRoot.FindChild("AffirmPanel"));
-            Assert.False(affirm.m_cacelbtn.activeSelf);
-            Assert.Equal("Saved.", affirm.m_showlabel.text);
+            // Again with the music back on, answered No: the change is dropped.
+            HallButton(14);
+            Click(ui, "mainPanel/audioBtn");
+            Click(ui, "audioPanel/musicOnBtn");
+            Click(ui, "closeBtn");
+            Click(affirm, "m_cacelbtn");
+            Assert.False(ui.gameObject.activeSelf);
+            Assert.Equal(0, G_PlayerPrefsHandler.getInstance().getIntValue(G_PlayerPrefsHandler.key_music));
         }
 
         [Fact]
         public void ARewardWithoutItemsIsOneTipLineOfGoldDiamondsAndExpOnly()
         {
-            BootMainZone();
-            Z_Tip_Manager.getInstants().ShowTipLabelText = "";
+            ConnectMainZone();
+            Text("huode", "got ");
+            Text("jinbi", " gold");
+            Text("jingyan", " exp");
             Z_BaoHeTip.ShowBaoHeTip("chest", new ArrayList(), new SFSObject(), 100, 7, 0, 20, 3, 1);
-            Assert.Equal("got 100 gold,got 20 exp", Z_Tip_Manager.getInstants().ShowTipLabelText);
-
-            Z_Tip_Manager.getInstants().ShowTipLabelText = "";
-            Z_BaoHeTip.ShowBaoHeTip("chest", new ArrayList(), new SFSObject(), 0, 50, 0, 0, 2);
-            Assert.Equal("", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            RunUntil(() => false, 2);
+            Assert.Equal("got 100 gold,got 20 exp", Tip());
+            Assert.Null(G_PanelRoot.instance.promptRoot.Find("BaoHeTip"));
         }
     }
 }

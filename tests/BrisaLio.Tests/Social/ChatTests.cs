@@ -7,28 +7,12 @@ using Xunit;
 
 namespace BrisaLio.Tests.Social
 {
-    /// <summary>Job 47 CHAT: C_SendMessageManager.SendBtn -> ChatManager (chat ext ClientChatRequest) and the chat lines it receives.</summary>
+    /// <summary>Job 47 CHAT: the hall's chat button, C_SendMessageManager's send (chat ext ClientChatRequest) and the
+    /// chat lines C_MessagelistManager shows from chat-zone sendWorldMessage.</summary>
     [Collection("UnityEngine")]
     public class ChatTests : SocialHost
     {
-        C_SendMessageManager NewChatPanel(string text, int chargeRmb)
-        {
-            GmManager.Instants = null;
-            Assert.True(JoinChat());
-            Z_Player_Manager.getInstants().getPlayeInfo().setTotalChargeRMB(chargeRmb);
-            GameObject go = new GameObject("Chat");
-            C_SendMessageManager chat = go.AddComponent<C_SendMessageManager>();
-            chat.m_input = new GameObject("in").AddComponent<UIInput>();
-            chat.m_privateinput = new GameObject("pin").AddComponent<UIInput>();
-            chat.m_selectpanelmanager = new GameObject("sel").AddComponent<C_SelectPanelManager>();
-            chat.m_expresspaks = new GameObject("exp").AddComponent<C_ExpressPacks>();
-            chat.m_sendlabel = new GameObject("sl").AddComponent<UISprite>();
-            chat.m_refreshtimelabel = new GameObject("rt").AddComponent<UILabel>();
-            chat.m_refreshbg = new GameObject("bg").AddComponent<UISprite>();
-            chat.m_input.text = text;
-            RunUntil(() => false, 5);
-            return chat;
-        }
+        Transform send;
 
         ReceivedRequest[] WorldMessages()
         {
@@ -40,12 +24,32 @@ namespace BrisaLio.Tests.Social
             return Encoding.UTF8.GetString(message.GetByteArray(i).Bytes);
         }
 
-        [Fact]
-        public void AWorldLineGoesOutFilteredOnTheChatZoneAndComesBackAsAChatLine()
+        void Say(string text)
         {
-            BootMainZone();
-            NewChatPanel("hi " + SensitiveWord, 6).SendBtn();
+            send.Find("m_input").GetComponent<UIInput>().text = text;
+            Click(send, "sendBtn");
+        }
 
+        void OpenChat(int chargeRmb)
+        {
+            City();
+            Info.setTotalChargeRMB(chargeRmb);
+            Click(Hall.transform, "ChatBtn");
+            send = Hall.chat_manager.m_sendmessmanager.transform;
+        }
+
+        [Fact]
+        public void AWorldLineGoesOutFilteredAndComesBackAsAChatLine()
+        {
+            OpenChat(5);
+            Const.ui_chars["shouchongjihuoliaotian"] = "Recharge to chat";
+            // World chat needs 6 in total charge.
+            Say("hi");
+            Assert.Equal("Recharge to chat", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Empty(WorldMessages());
+
+            Info.setTotalChargeRMB(6);
+            Say("hi " + SensitiveWord);
             ReceivedRequest sent = WorldMessages().Single();
             Assert.Same(Chat, sent.Session);
             ISFSArray message = sent.Params.GetSFSArray("Message");
@@ -53,40 +57,25 @@ namespace BrisaLio.Tests.Social
             Assert.StartsWith("1hi ", Text(message, message.Size() - 1));
             Assert.DoesNotContain(SensitiveWord, Text(message, message.Size() - 1));
 
-            int before = MessageManager.getInstants().GetMessages().Count;
-            Push(Chat, "sendWorldMessage", Obj("u_id", "u200", "Name", "Lio", "Message", message));
-            Assert.Equal(before + 1, MessageManager.getInstants().GetMessages().Count);
+            Transform lines = Hall.chat_manager.m_messagelistmanager.m_parent.transform;
+            int before = lines.childCount;
+            Push(Chat, "sendWorldMessage", Obj("u_id", "u200", "Name", "Lio2", "Message", message));
+            Push(Chat, "sendWorldMessage", Obj("u_id", "u300", "Name", "Mia", "Message", message));
+            Assert.True(RunUntil(() => lines.childCount == before + 2, 500));
+            Assert.Contains(lines.GetComponentsInChildren<UILabel>(true), l => l.text != null && l.text.Contains("hi "));
         }
 
         [Fact]
-        public void WorldChatNeedsSixInTotalCharge()
+        public void AMutedPlayerOrASecondLineWithinTheCooldownSendsNothing()
         {
-            BootMainZone();
-            NewChatPanel("hi", 5).SendBtn();
-            RunUntil(() => false, 5);
-            Assert.Empty(WorldMessages());
-        }
-
-        [Fact]
-        public void AMutedPlayerSendsNothing()
-        {
-            BootMainZone();
-            C_SendMessageManager chat = NewChatPanel("hi", 6);
+            OpenChat(6);
             Push(Chat, "updateUserLimit", Obj("userLimit", Arr(1, Me, 2, 0)));
-            chat.SendBtn();
-            RunUntil(() => false, 5);
+            Say("one");
             Assert.Empty(WorldMessages());
-        }
 
-        [Fact]
-        public void ASecondWorldLineWithinTheCooldownIsRefused()
-        {
-            BootMainZone();
-            C_SendMessageManager chat = NewChatPanel("one", 6);
-            chat.SendBtn();
-            chat.m_input.text = "two";
-            RunUntil(() => false, 2);
-            chat.SendBtn();
+            Push(Chat, "updateUserLimit", Obj("userLimit", Arr(0)));
+            Say("one");
+            Say("two");
             Assert.Single(WorldMessages());
         }
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using Sfs2X.Entities.Data;
 using Sfs2X.Util;
@@ -6,84 +7,70 @@ using Xunit;
 
 namespace BrisaLio.Tests.Social
 {
-    /// <summary>Job 45 MAIL: NetworkManager.PlayerMail (ext playermail) and HandlePlayerMail.</summary>
+    /// <summary>Job 45 MAIL: the hall's social button, the mail tab (C_MailManager), a mail's attachment taken
+    /// (C_ShowDetail.ReciveButton) and a send refused (C_SendMailManager.SendButton); ext playermail, cmd playerMail.</summary>
     [Collection("UnityEngine")]
     public class MailTests : SocialHost
     {
         // One mail as PlayerMail.getData reads it: ids, names, title, content bytes, money, items, cost, type,
         // read flag, time, shown time, total charge, pay money.
-        static SFSArray Mail(string id, int readFlag)
+        static SFSArray Mail(string id, string title, int gold, int readFlag)
         {
-            return Arr(Arr(id, Me, "me", "u200", "sender", "title", new ByteArray(Encoding.UTF8.GetBytes("hello")),
-                50, Arr(0), 100, 1, readFlag, 10, "1h", 0, "0"));
+            return Arr(id, Me, "Lio", "u200", "Brisa", title, new ByteArray(Encoding.UTF8.GetBytes("hello " + title)),
+                gold, Arr(0), 100, 1, readFlag, 10, "3600", 0, "0");
         }
 
         [Fact]
-        public void TheLoginMailRequestFillsTheMailboxAndCountsTheUnread()
+        public void TheInboxListsTheMailsAndTakingAnAttachmentCreditsItsGold()
         {
-            BootMainZone();
-            NetworkManager.getInstants().PlayerMail("getPlayerMail", Me);
-            Assert.Equal(Me, Sent("playermail").Params.GetUtfString("u_id"));
+            // The mailbox the login asks for.
+            SFSArray box = Arr(2, Mail("m1", "Old news", 0, 1), Mail("m2", "Gift", 50, 0));
+            City(d => Server.SetExtensionHandler("playermail", r => { if (r.Params.GetUtfString("method") == "getPlayerMail") r.Session.SendExtensionResponse("playerMail",
+                Obj("method", "getPlayerMail", "maxMailSize", 30, "mailData", box, "sendMessageID", r.Params.GetInt("sendMessageID"))); }));
+            Const.ui_chars["notenoughgold"] = "Not enough gold";
+            Info.setActorgold(40);
 
-            SFSArray mails = Arr(2);
-            mails.AddSFSArray(Mail("m1", 0).GetSFSArray(0));
-            mails.AddSFSArray(Mail("m2", 1).GetSFSArray(0));
-            Reply("playermail", "playerMail", Obj("method", "getPlayerMail", "maxMailSize", 30, "mailData", mails));
+            Click(Hall.UpTableGo.transform, "Hall_Func_Btn17");
+            GameObject social = Hall.ComMainBg_tran.Find("SocialPanel").gameObject;
+            Click(social.transform, "mailTab");
+            Transform mail = social.transform.Find("MailPanel/m_showmailmanager");
+            RunUntil(() => false, 20);
+            Assert.Equal("2/30", mail.Find("m_maillistmanager/m_showcountlabel").GetComponent<UILabel>().text);
+            // The unread mail with gold comes first; opening it tells the server it was read.
+            Transform first = mail.Find("m_maillistmanager/m_paks/pack0");
+            Assert.Equal("Gift", first.GetComponent<C_MailPack>().m_title.text);
+            Click(first, "");
+            Assert.Equal("Gift", mail.Find("m_showdetail/m_title").GetComponent<UILabel>().text);
+            Assert.Equal("m2", Sent("playermail", "HasRead").Params.GetUtfString("mail_id"));
 
-            PlayerMailManager box = Z_Player_Manager.getInstants().getPlayer_mail_manager();
-            Assert.Equal(30, box.m_maxcount);
-            Assert.Equal(2, box.getPlayerMailList().Count);
-            Assert.Equal("hello", ((PlayerMail)box.getPlayerMailList()[0]).getContent());
-            Assert.Equal(1, box.HasNotReadCount);
-        }
+            Click(mail, "m_showdetail/m_recivebtn");
+            Reply("playermail", "playerMail", Obj("method", "recieveItem", "mail_id", "m2", "m_result", 0, "mailItemList", Arr(0)), "recieveItem");
+            Assert.Equal(90, Info.getActorgold());
+            Assert.False(mail.Find("m_showdetail/m_recivebtn").gameObject.activeSelf);
 
-        [Fact]
-        public void MailToAFriendGoesOutOnlyWhenThePlayerHasTheGoldItCarries()
-        {
-            BootMainZone();
-            // The recipient is a friend (Friend.getData layout), so the send needs no name lookup on the server.
-            Z_Player_Manager.getInstants().getFriendManager().getData(Arr(1, Arr("u200", "friend", 0, 1, 0, 30, "", "", "", "", 0, 0, 1, "s1", 0, 1), 0, 0, 0, 0), 0);
-            C_SendMailManager send = NewSendPanel("friend", "title", "100");
-
-            Z_Player_Manager.getInstants().getPlayeInfo().setActorgold(99);
-            send.SendButton();
-            RunUntil(() => false, 5);
-            Assert.False(Received("playermail"));
-
-            Z_Player_Manager.getInstants().getPlayeInfo().setActorgold(100);
-            send.SendButton();
-            ISFSObject sent = Sent("playermail").Params;
-            Assert.Equal("SendMail", sent.GetUtfString("method"));
-            Assert.Equal("u200", sent.GetUtfString("toUID"));
-            Assert.Equal(100, Z_Player_Manager.getInstants().getPlayeInfo().getActorgold());
+            // Mail carrying more gold than the player holds is refused before it goes out.
+            Click(social.transform, "MailPanel/sendTab");
+            Transform send = social.transform.Find("MailPanel/m_sendmailmanager");
+            send.Find("m_reciveinput").GetComponent<UIInput>().text = "Brisa";
+            send.Find("m_titleinput").GetComponent<UIInput>().text = "Hi";
+            send.Find("m_goldinput").GetComponent<UIInput>().text = "100";
+            int requests = Server.Requests.Count;
+            Click(send, "sendBtn");
+            Assert.Equal("Not enough gold", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.DoesNotContain(Server.Requests.Skip(requests), r => r.Command == "playermail" || r.Command == "playerFriendInfo");
         }
 
         [Fact]
         public void AFullMailboxAtTheOtherEndReleasesTheSendPanelWithAFailure()
         {
-            BootMainZone();
+            City();
             C_SendMailManager.g_recivesend = false;
             C_SendMailManager.g_result = true;
             NetworkManager.getInstants().PlayerMail("SendMail", Me, "u200", "", new SFSArray());
-            Assert.Equal("u200", Sent("playermail").Params.GetUtfString("toUID"));
-            Reply("playermail", "playerMail", Obj("method", "SendMail", "m_result", 3));
+            Assert.Equal("u200", Sent("playermail", "SendMail").Params.GetUtfString("toUID"));
+            Reply("playermail", "playerMail", Obj("method", "SendMail", "m_result", 3), "SendMail");
             Assert.True(C_SendMailManager.g_recivesend);
             Assert.False(C_SendMailManager.g_result);
-        }
-
-        static C_SendMailManager NewSendPanel(string to, string title, string gold)
-        {
-            GameObject go = new GameObject("SendMail");
-            C_SendMailManager send = go.AddComponent<C_SendMailManager>();
-            send.m_reciveinput = go.AddComponent<UIInput>();
-            send.m_titleinput = new GameObject("t").AddComponent<UIInput>();
-            send.m_textinput = new GameObject("x").AddComponent<UIInput>();
-            send.m_goldinput = new GameObject("g").AddComponent<UIInput>();
-            send.m_reciveinput.text = to;
-            send.m_titleinput.text = title;
-            send.m_textinput.text = "text";
-            send.m_goldinput.text = gold;
-            return send;
         }
     }
 }

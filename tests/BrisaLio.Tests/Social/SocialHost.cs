@@ -1,96 +1,178 @@
 using System;
-using System.IO;
 using System.Linq;
 using BrisaLio.Tests.Game;
-using Sfs2X;
-using Sfs2X.Core;
 using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
 using Sfs2X.StandIn;
-using Sfs2X.Util;
+using UnityEngine;
 
 namespace BrisaLio.Tests.Social
 {
     /// <summary>
-    /// The program booted with a fresh player, its main-zone connection made as SConnectionGUI makes it (the
-    /// extension replies go to NetworkManager.OnExtensionResponse) and, on demand, the chat zone joined through
-    /// ChatManager.start. Both connect to the stand-in server the settings name.
+    /// The program booted to the city as a player goes (GameHost.BootToCity): its main-zone and chat-zone connections are
+    /// the ones the boot made to the stand-in server; the hall (Z_Hall_MonoManager) is the screens' opener.
     /// </summary>
     public abstract class SocialHost : GameHost, IDisposable
     {
-        protected const string Me = "u100";
+        /// <summary>The boot data's character.</summary>
+        protected const string Me = "10001";
         protected const string SensitiveWord = "badword";
 
         /// <summary>The program's main-zone and chat-zone connections as the stand-in server sees them.</summary>
         protected SfsStandInSession Main, Chat;
 
-        protected readonly System.Collections.Generic.List<string> Errors = new System.Collections.Generic.List<string>();
+        protected Z_Hall_MonoManager Hall { get { return Z_Hall_MonoManager.Instance; } }
+        protected Z_Player_basicInfo Info { get { return Z_Player_Manager.getInstants().getPlayeInfo(); } }
 
-        protected SocialHost()
+        private Action<SfsBootData> beforeBoot;
+        private SfsStandInServer previous;
+
+        /// <summary>Boots to the city and waits for the chat zone that the boot joins (ChatManager.start); data, if given,
+        /// adds to the stand-in's boot data (tables, replies) before the boot asks for it.</summary>
+        protected void City(Action<SfsBootData> data = null)
         {
-            UnityEngine.Application.logMessageReceived += OnError;
+            beforeBoot = data;
+            previous = Server;
+            UnityEngine.Application.logMessageReceived += BeforeTheBootAsks;
+            Xunit.Assert.True(BootToCity());
+            Xunit.Assert.True(RunUntil(() => ChatManager.getInstance().state == ChatManager.CHATZONE_INIT_OVER));
+            Xunit.Assert.True(RunUntil(() => Const.GameActorControl, 1000));
+            Main = Server.Sessions.Last(s => s.Zone == G_GameDataCentre.getMainName());
+            Chat = Server.Sessions.Last(s => s.Zone != G_GameDataCentre.getMainName() && s.Zone != "LoginZone");
         }
 
-        void OnError(string condition, string stackTrace, UnityEngine.LogType type)
+        // The booting program logs its first line once the host has started the stand-in, before it sends anything.
+        private void BeforeTheBootAsks(string condition, string stackTrace, LogType type)
         {
-            if (type == UnityEngine.LogType.Exception || type == UnityEngine.LogType.Error) Errors.Add(condition + "\n" + stackTrace);
+            if (Server == null || Server == previous) return;
+            UnityEngine.Application.logMessageReceived -= BeforeTheBootAsks;
+            FreshStatics();
+            CityAnswers(Server);
+            if (beforeBoot != null) beforeBoot(Server.BootData());
+        }
+
+        /// <summary>The game keeps its state in statics and the tests run one program after another in one process: what an
+        /// earlier test left there goes before a boot, and what these tests leave goes after them. TODO(lead): this belongs
+        /// in GameHost's boot.</summary>
+        static void FreshStatics()
+        {
+            // The request queue: a program starts with none of an earlier test's requests.
+            ServerSendList.getInstants().clearMessage();
+            // Nor stands in a level yet (else the way to the city first leaves an earlier test's city room), nor holds an
+            // earlier test's player, hall functions, mute list, VIP table, VIP page or chat channel.
+            G_GameDataCentre.currentLevelID = 0;
+            G_GameDataCentre.currentLevelType = 0;
+            Z_Player_Manager.Instants = null;
+            Z_Player_Function.destoryInstants();
+            GmManager.Instants = null;
+            VipControl.instance = null;
+            Z_StoreNew_VipManager.isNeedUpdateCurVip = false;
+            C_ChatManager.g_selectqieye = 1;
+            C_SendMessageManager.g_autouserid = string.Empty;
+            C_SendMessageManager.g_autousername = string.Empty;
+            // Nor knows the tables of an earlier run (their versions would count as loaded, and the boot data's tables
+            // would not be asked for).
+            typeof(Version_Data_Control).GetField("Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         void IDisposable.Dispose()
         {
-            UnityEngine.Application.logMessageReceived -= OnError;
-            // What the tests set in the game's statics does not outlive them.
-            SConnectionGUI.smartFox = null;
-            SConnectionGUI.connectState = 0;
-            GmManager.Instants = null;
-            VipControl.instance = null;
+            FreshStatics();
             Dispose();
         }
 
-        protected void BootMainZone()
+        /// <summary>The replies the city's first main-zone requests wait for (their ordered queue stops until they come), as
+        /// an empty account has them. TODO(lead): these belong in BootData.txt (Modes/ModesHost.cs holds the same).</summary>
+        static void CityAnswers(SfsStandInServer server)
         {
-            Boot();
-            PlayerDevID.getInstants().u_id = Me;
-            Z_Player_Manager.Instants = null;
-            Z_Player_Manager player = Z_Player_Manager.getInstants();
-            player.Init();
-            player.setU_id(Me);
-            player.getPlayeInfo().setName("Me");
-            ServerSendList.getInstants().clearMessage();
-
-            SmartFox sfs = new SmartFox(false);
-            sfs.AddEventListener(SFSEvent.EXTENSION_RESPONSE, NetworkManager.getInstants().OnExtensionResponse);
-            SConnectionGUI.smartFox = sfs;
-            sfs.Connect(Server.Host, Server.Port);
-            Main = Server.Sessions.Last();
-            sfs.Send(new LoginRequest(Me, string.Empty, G_GameDataCentre.getMainName()));
-            TimeManager.mainZoneInstance = new TimeManager();
-            SConnectionGUI.connectState |= 1;
+            SfsBootData d = server.BootData();
+            // The mail server answers under "playerMail".
+            server.SetExtensionHandler("playermail", r => { if (r.Params.GetUtfString("method") == "getPlayerMail") r.Session.SendExtensionResponse("playerMail",
+                Obj("method", "getPlayerMail", "maxMailSize", 30, "mailData", Arr(0), "sendMessageID", r.Params.GetInt("sendMessageID"))); });
+            d.SetReply("playerChengjiu", "method=getChengjiuInfo", Obj("method", "getChengjiuInfo", "result", 0));
+            d.SetReply("playerFriendInfo", "method=getFriendList", Obj("method", "getFriendList", "friendList", Arr(0, 0, 0, 0, 0)));
+            d.SetReply("ServerOpenAwardHandler", null, Obj("method", 1, "data", Arr(1, 0L, 0L, 0L, 0, 0)));
+            d.SetReply("ShopEvent", "method=getBuyLimitItems", Obj("method", "getBuyLimitItems", "result", 1, "pidArray", Arr(), "data", Arr()));
+            d.SetReply("worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Arr(0)));
+            d.SetReply("playerGetAward", "method=getAwardDataByType", Obj("method", "getAwardDataByType", "qiandao_type", Arr(false, 0),
+                "zaixian_type", Arr(false, -1, 0), "jingjichang_type", Arr(false, 0), "vip_type", Arr(false, 0), "yueka_type", Arr(false, 0, 0, 0)));
+            d.SetReply("functionData", null, Obj("lianqige", Arr(), "qiandao", Arr(), "qdReward", Arr(), "qiandaoTIme", 0, "serverTime", 0));
+            d.SetReply("blackmarket", "method=enterMainCity", Obj("method", "enterMainCity", "result", 0));
+            d.SetReply("luandou", "method=getLuandou", Obj("method", "getLuandou", "result", 1, "data", Arr(Me, 0, 0, "", Arr(0), 0, 0)));
+            d.SetReply("luandou", "method=getLuandouTiaoZhanNum", Obj("method", "getLuandouTiaoZhanNum", "result", 1, "tiaozhannum", 0));
+            d.SetReply("enterLevelNum", null, Obj("result", 1, "levelEnterNum", Arr(0)));
         }
 
-        /// <summary>ChatManager.start as G_BaseDataLoading calls it (at the settings' address, whatever zone an earlier
-        /// test chose); true once the chat zone logged in.</summary>
-        protected bool JoinChat()
+        // Positions in the PlayerInfo reply's BasicData (Z_Player_basicInfo.GetData's order), in loadDevID's clientConst
+        // (ClientConst.getData's order) and in actor_info's profession row (maxpower, after the row count).
+        protected const int Gold = 1, Diamonds = 3, Power = 8, OpenIcon = 64, TotalChargeRMB = 77;
+        protected const int ActivityBuyLimit = 10, ActivityPrice = 11, ActivityNumForBuy = 12;
+        protected const int MaxPower = 36;
+
+        /// <summary>The character as the boot's PlayerInfo reply holds it: (position, value) pairs.</summary>
+        protected static void PlayerData(SfsBootData d, params object[] at)
         {
-            ChatManager.m_strServerIP = Server.Host;
-            ChatManager.m_nPort = Server.Port;
-            ChatManager.getInstance().start();
-            Chat = Server.Sessions.Last();
-            return RunUntil(() => ChatManager.getInstance().state == ChatManager.CHATZONE_INIT_OVER);
+            Set(d.Reply("PlayerInfo", "Key=getData.ALL").GetSFSArray("BasicData"), at);
         }
 
-        /// <summary>The last request of this command (after running frames until it was sent).</summary>
-        protected ReceivedRequest Sent(string command)
+        /// <summary>The client settings as the boot's loadDevID reply holds them: (position, value) pairs.</summary>
+        protected static void Settings(SfsBootData d, params object[] at)
         {
+            Set(d.Reply("loadDevID").GetSFSArray("clientConst"), at);
+        }
+
+        /// <summary>The player's bag as the server sends it (updataPlayerInfo OrderplayerPackage, Player_PackageInfo.GetData then
+        /// Player_ItemInfo.GetData): that many open boxes, the first ones holding the given props (basic id, count).</summary>
+        protected void Bag(int boxes, params int[] props)
+        {
+            SFSArray bag = new SFSArray();
+            bag.AddInt(boxes);
+            for (int i = 0; i < boxes; i++) { bag.AddInt(i < props.Length / 2 ? 1 : 0); bag.AddUtfString(i < props.Length / 2 ? "p" + i : "-1"); }
+            bag.AddInt(0); bag.AddFloat(0f); bag.AddInt(0); bag.AddInt(0);
+            bag.AddInt(props.Length / 2);
+            for (int i = 0; i < props.Length / 2; i++)
+                bag.AddSFSArray(Arr(2, props[2 * i], props[2 * i + 1], 99, "p" + i, 1, 0, 0, 0f, Arr(0)));
+            Push(Main, "updataPlayerInfo", Obj("method", "OrderplayerPackage", "data", bag));
+        }
+
+        /// <summary>A held table's values: (position, value) pairs (position 0 is the row count).</summary>
+        protected static void TableData(SfsBootData d, string table, params object[] at)
+        {
+            Set(d.Table(table), at);
+        }
+
+        static void Set(ISFSArray a, object[] at)
+        {
+            System.Reflection.PropertyInfo elements = typeof(SFSArray).GetProperty("Elements", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            for (int i = 0; i < at.Length; i += 2)
+                ((System.Collections.IList)elements.GetValue(a))[(int)at[i]] = ((System.Collections.IList)elements.GetValue(Arr(at[i + 1])))[0];
+        }
+
+        /// <summary>For the tests of other jobs in this folder (HireTests): the city with both zones.</summary>
+        protected void BootMainZone() { City(); }
+
+        /// <summary>Clicks the object at the path below the root (a button) and runs a few frames.</summary>
+        protected void Click(Component root, string path)
+        {
+            Transform t = path.Length == 0 ? root.transform : root.transform.Find(path);
+            Xunit.Assert.True(t != null, "no " + path + " under " + root.name);
+            UICamera.Click(t.gameObject);
             RunUntil(() => false, 3);
-            RunUntil(() => Received(command), 50);
-            return Server.Requests.LastOrDefault(r => r.Command == command);
         }
 
-        /// <summary>Answers the last request of this command on its own connection, echoing its sendMessageID.</summary>
-        protected void Reply(string request, string replyCmd, ISFSObject reply)
+        /// <summary>The last request of this command (and method, where given), after running frames until it was sent.</summary>
+        protected ReceivedRequest Sent(string command, string method = null)
         {
-            ReceivedRequest r = Sent(request);
+            Func<ReceivedRequest> last = () => Server.Requests.LastOrDefault(r => r.Command == command
+                && (method == null || (r.Params.ContainsKey("method") && r.Params.GetUtfString("method") == method)));
+            RunUntil(() => false, 3);
+            RunUntil(() => last() != null, 50);
+            return last();
+        }
+
+        /// <summary>Answers the last request of this command (and method) on its own connection, echoing its sendMessageID.</summary>
+        protected void Reply(string request, string replyCmd, ISFSObject reply, string requestMethod = null)
+        {
+            ReceivedRequest r = Sent(request, requestMethod);
             if (r.Params.ContainsKey("sendMessageID")) reply.PutInt("sendMessageID", r.Params.GetInt("sendMessageID"));
             r.Session.SendExtensionResponse(replyCmd, reply);
             RunUntil(() => false, 3);
@@ -103,5 +185,10 @@ namespace BrisaLio.Tests.Social
             RunUntil(() => false, 3);
         }
 
+        /// <summary>The exceptions and errors the game logged.</summary>
+        protected string[] Errors
+        {
+            get { return Log.Where(l => l.StartsWith("Exception: ") || l.StartsWith("Error: ")).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToArray(); }
+        }
     }
 }

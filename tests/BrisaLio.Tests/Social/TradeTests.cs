@@ -1,61 +1,119 @@
+using System.Linq;
 using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Social
 {
-    /// <summary>Job 44 TRADE: SL_Player_TradeInfoManager (ext PlayerTradeLine) bids and their replies (RecvServerCallBack).</summary>
+    /// <summary>Job 44 TRADE: the hall's trading-house button (Hall_Func_Btn13, SL_UITradeLineManager), its listings
+    /// (SL_UITradeLine_GoodsTradeInfoManager), a buy-now purchase through the trade tips and a bid through the auction
+    /// window (SL_UITradeLine_JingPaiManager); ext PlayerTradeLine answered by the stand-in with the test's listings.</summary>
     [Collection("UnityEngine")]
     public class TradeTests : SocialHost
     {
-        SL_Player_TradeInfoManager trade;
-
-        // A listing as SL_TradeInfo.GetData reads it (auction, once price 900, start price 200).
-        static SL_TradeInfo Listing(string id)
+        // A listing as SL_TradeInfo.GetData reads it: id, item, name, type, part, rank, level, count, listed at, lasting,
+        // seller, buyer, trade type (1 buy-now, 2 auction, 3 both), buy-now price, start price, top bid.
+        static object[] Listing(string id, int item, string name, int tradeType, int once, int top)
         {
-            SL_TradeInfo ti = new SL_TradeInfo();
-            ti.GetData(Arr(id, 310001, "Sword", 2, 1, 3, 20, 1, 0, 3600, "u200", "Lio", "", "", 2, 900, 200, 200), 0);
-            return ti;
+            return new object[] { id, item, name, 2, 0, 1, 1, 5, 0, 3600, "u200", "Mia", "", "", tradeType, once, top, top };
         }
 
-        void Bid(int price, bool success)
+        static readonly object[][] Listings = { Listing("t1", 200001, "Herb", 1, 300, 0), Listing("t2", 200002, "Ore", 2, 0, 200),
+            Listing("t3", 200001, "Herb", 1, 5000, 0) };
+
+        // The trading house as the server answers it: the listings found, no own trades, and each purchase confirmed.
+        void TradingHouse(SfsStandInServer server)
         {
-            trade.BuyItem(Listing("t9"), 2, price);
-            ISFSObject data = Sent("PlayerTradeLine").Params.GetSFSObject("Data");
-            Assert.Equal(price, data.GetInt("auctionprice"));
-            Reply("PlayerTradeLine", "PlayerTradeLine", Obj("Method", "BuyItem", "bSuccess", success,
-                "buyiteminfo", data.GetSFSArray("buyiteminfo"), "tradetype", 2, "auctionprice", price));
+            server.SetExtensionHandler("PlayerTradeLine", r =>
+            {
+                string method = r.Params.GetUtfString("Method");
+                SFSObject reply = Obj("Method", method, "bSuccess", true, "sendMessageID", r.Params.GetInt("sendMessageID"));
+                if (method == "FindTradeInfo")
+                {
+                    reply.PutSFSArray("findtradeinfo", Arr(new object[] { Listings.Length }.Concat(Listings.SelectMany(l => l)).ToArray()));
+                    reply.PutInt("currentpage", 1);
+                    reply.PutInt("totalpage", 1);
+                    reply.PutInt("currenttime", 100);
+                }
+                else if (method == "FindOwnTradeInfo") reply.PutSFSArray("owntradeinfo", Arr(10, 0, 0));
+                else if (method == "BuyItem")
+                {
+                    ISFSObject data = r.Params.GetSFSObject("Data");
+                    foreach (string k in new[] { "tradetype", "auctionprice" }) reply.PutInt(k, data.GetInt(k));
+                    reply.PutSFSArray("buyiteminfo", data.GetSFSArray("buyiteminfo"));
+                    reply.PutInt("onceprice", data.GetSFSArray("buyiteminfo").GetInt(15));
+                }
+                r.Session.SendExtensionResponse("PlayerTradeLine", reply);
+            });
         }
 
-        Z_Player_basicInfo Start()
+        /// <summary>Waits for the listings of the n-th search (a purchase searches again).</summary>
+        void Listed(Transform goods, int searches)
         {
-            BootMainZone();
-            trade = Z_Player_Manager.getInstants().getPlayerTradeInfoManager();
-            Z_Player_basicInfo info = Z_Player_Manager.getInstants().getPlayeInfo();
-            info.setActorgold(1000);
-            return info;
+            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "PlayerTradeLine" && r.Params.GetUtfString("Method") == "FindTradeInfo") == searches, 50));
+            RunUntil(() => false, 5);
+            Assert.True(RunUntil(() => goods.Find("m_tranTables/t3") != null, 50));
         }
 
         [Fact]
-        public void AConfirmedBidTakesItsGoldAndARaisedBidKeepsOneEntry()
+        public void TheTradingHouseListsGoodsBuysOneOutrightBidsOnAnotherAndRefusesOneTooDear()
         {
-            Z_Player_basicInfo info = Start();
-            Bid(300, true);
-            Assert.Equal(700, info.getActorgold());
-            SL_BuyTradeInfo bid = trade.GetPlayerBuyTradeInfoByTradeID("t9");
-            Assert.Equal(2, bid.getM_nTradeState());
-            Assert.Equal(Me, bid.getBuyPlayerID());
+            City(d =>
+            {
+                foreach (int id in new[] { 200001, 200002 })
+                    d.AddRow("item", id, "Item " + id, "", "Atlas_items_1;icon_" + id, 1, 0, 0, 0, 0, 0, 0, 0, "", 99, 1, 0, "", 1, "", 1, "", "");
+                PlayerData(d, Gold, 1000);
+                TradingHouse(Server);
+            });
+            Const.ui_chars["notenoughgold"] = "Not enough gold";
+            // The guide opens the trading house among the hall's functions (C_Player_GuideFunctionInfo).
+            Z_Player_Function.getInstants().OpenFunction(13);
+            Hall.StartUpdateUI();
+            Assert.True(RunUntil(() => Hall.UpTableGo.transform.Find("Hall_Func_Btn13") != null, 50));
+            Click(Hall.UpTableGo.transform, "Hall_Func_Btn13");
+            Transform goods = Hall.ComMainBg_tran.Find("TradeLine/m_objGoodsList/m_objTradeInfo");
+            // The panel asks once as it opens and its search asks again.
+            Listed(goods, 2);
+            Assert.Equal("Mia", goods.Find("m_tranTables/t1").GetComponent<SL_UITradeLine_TradeInfoGoodsItem>().m_labelSalerName.text);
 
-            Bid(350, true);
-            Assert.Single(trade.m_listBuyTradeInfo);
-            Assert.Equal(350, trade.GetPlayerBuyTradeInfoByTradeID("t9").getCurMaxAuctionPrice());
+            // Buy-now: the trade tips ask first; the gold goes with the server's confirmation.
+            Click(goods, "m_tranTables/t1");
+            Click(goods, "oncePriceBtn");
+            Click(goods, "m_tranTradeTips/m_objSure");
+            Assert.True(RunUntil(() => Info.getActorgold() == 700, 20));
+            Listed(goods, 3);
+
+            // A bid: the auction window proposes 5% over the top bid.
+            Click(goods, "m_tranTables/t2");
+            Click(goods, "auctionPriceBtn");
+            Assert.Equal("210", goods.Find("m_objJingPai").GetComponent<SL_UITradeLine_JingPaiManager>().m_inputAuctionPrice.text);
+            Click(goods, "m_objJingPai/auctionBtn");
+            Assert.True(RunUntil(() => Info.getActorgold() == 490, 20));
+            Listed(goods, 4);
+            Assert.Equal(210, Z_Player_Manager.getInstants().getPlayerTradeInfoManager().GetPlayerBuyTradeInfoByTradeID("t2").getCurMaxAuctionPrice());
+
+            // 5000 gold is more than the player holds: the purchase is refused before it goes out.
+            int requests = Server.Requests.Count;
+            Click(goods, "m_tranTables/t3");
+            Click(goods, "oncePriceBtn");
+            Click(goods, "m_tranTradeTips/m_objSure");
+            Assert.Equal("Not enough gold", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.DoesNotContain(Server.Requests.Skip(requests), r => r.Command == "PlayerTradeLine" && r.Params.GetUtfString("Method") == "BuyItem");
         }
 
         [Fact]
         public void ARefusedBidTakesNoGoldAndRecordsNoBid()
         {
-            Z_Player_basicInfo info = Start();
-            Bid(300, false);
-            Assert.Equal(1000, info.getActorgold());
+            City(d => PlayerData(d, Gold, 1000));
+            SL_Player_TradeInfoManager trade = Z_Player_Manager.getInstants().getPlayerTradeInfoManager();
+            SL_TradeInfo listing = new SL_TradeInfo();
+            listing.GetData(Arr(Listing("t9", 200001, "Herb", 2, 0, 200)), 0);
+            trade.BuyItem(listing, 2, 300);
+            ISFSObject data = Sent("PlayerTradeLine").Params.GetSFSObject("Data");
+            Reply("PlayerTradeLine", "PlayerTradeLine", Obj("Method", "BuyItem", "bSuccess", false, "buyiteminfo", data.GetSFSArray("buyiteminfo"),
+                "tradetype", 2, "auctionprice", 300));
+            Assert.Equal(1000, Info.getActorgold());
             Assert.Null(trade.GetPlayerBuyTradeInfoByTradeID("t9"));
         }
     }

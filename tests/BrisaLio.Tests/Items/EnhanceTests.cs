@@ -1,0 +1,68 @@
+using Sfs2X.Entities.Data;
+using UnityEngine;
+using Xunit;
+using static BrisaLio.Tests.Items.ItemKit;
+
+namespace BrisaLio.Tests.Items
+{
+    /// <summary>Job 27 ENHANCE: the character panel's enhance button opens the workshop (C_StrengthenPanlManager); a
+    /// weapon picked from its list is enhanced with the stones the strengthen table asks for (C_StrengthenManager.qianghua
+    /// -> setPlayerPackage RequestEnhanceEquip -> PlayerEquip -> FinishStreagth).</summary>
+    [Collection("UnityEngine")]
+    public class EnhanceTests : ItemsHost
+    {
+        const int Stone = 610001, Sword = 110101, Blade = 110102;
+
+        [Fact]
+        public void AWeaponPickedInTheWorkshopIsEnhancedWithItsStonesAndGold()
+        {
+            // Gold 500; the bag (7), enhance (other 3) functions open.
+            BootWith = boot => Basic(boot, 1, 500, 64, Opened(7, 18 + 3));
+            City();
+            Table("item", Rows(ItemRow(Stone, "Stone")));
+            Table("equipment", Rows(EquipRow(Sword, "Sword", step: Stone, qianghua: 100), EquipRow(Blade, "Blade", step: Stone, qianghua: 100)));
+            Table("strengthen", Strengthen(4));
+            Package(6, 0, Equip(Sword, "e1"), Equip(Blade, "e2", 3), Prop(Stone, "m1", 3));
+            Text("cailiaobuzuqinghuodezugouwupinzhihouzaijinxingqianghua", "Not enough stones");
+            Text("gongxinidexxxchenggongqianghuadaojiaxxx", "[XXX] is now +[XX]");
+
+            HallButton(7);
+            SL_MyRoleManager role = Object.FindObjectOfType<SL_MyRoleManager>();
+            Click(role, "qianghua_btn");
+            C_StrengthenManager workshop = C_StrengthenPanlManager.getInstance().m_strengthenmanager;
+            Click(workshop, "m_zhuangbeibtn");
+            Transform list = workshop.m_equips.m_table.transform;
+            Assert.Equal(2, list.childCount);
+
+            // The Blade at +3 needs ceil(1.6 * (1 + 0.5 * 3)) = 4 stones: three are refused.
+            Click(RowOf(list, Blade));
+            Assert.Equal("[ff0000]X4", workshop.m_qianghuashi_num.text);
+            Click(workshop, "m_qianghua_bg");
+            Assert.Equal("Not enough stones", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Null(Sent("setPlayerPackage", "RequestEnhanceEquip", 10));
+
+            // The Sword at +0 needs 2 stones and 100 gold (qianghua 100 x the level-1 factor 1).
+            Click(workshop, "zhuangbei0");
+            Click(RowOf(list, Sword));
+            Assert.Equal("[ffffff]-100[-]", workshop.m_strengthinfo.m_costlabel.text);
+            Click(workshop, "m_qianghua_bg");
+            ISFSObject p = Sent("setPlayerPackage", "RequestEnhanceEquip").Params;
+            Assert.Equal("e1", p.GetUtfString("c_mainid"));
+            Assert.Equal(Stone.ToString(), p.GetUtfString("c_cailiaopid"));
+
+            SFSObject r = Obj("RequestEnhanceEquip");
+            r.PutBool("m_Ehanceresult", true); r.PutInt("type", 0); r.PutInt("level", 1); r.PutInt("needGold", 100);
+            r.PutSFSArray("usedCailiao", List(Prop(Stone, "m1", 1)));
+            Reply("PlayerEquip", r, "setPlayerPackage");
+            Assert.Equal(1, EquipOf("e1").EnhancedLevel);
+            Assert.Equal(400, Info.getActorgold());
+            Assert.Equal(1, Owned("m1").num);
+            Assert.Equal("[3caefe]Sword[-] is now +1", workshop.m_result.m_resultlabel.text);
+
+            // The result closes on its button; the workshop shows the next level's cost (100 x 2).
+            RunUntil(() => workshop.m_result.gameObject.activeSelf, 300);
+            Click(workshop.m_result, "closeBtn");
+            Assert.Equal("[ffffff]-200[-]", workshop.m_strengthinfo.m_costlabel.text);
+        }
+    }
+}

@@ -1,0 +1,170 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using BrisaLio.Host;
+using BrisaLio.Tests.Game;
+using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
+using UnityEngine;
+using Xunit;
+
+namespace BrisaLio.Tests.Items
+{
+    /// <summary>
+    /// For the growth jobs (issue 19): the program booted to the city as a player goes (GameHost.BootToCity), the
+    /// stand-in answering the boot from its data set as changed first by the test's BootWith (tables, held replies);
+    /// the hall (Z_Hall_MonoManager) opens the screens.
+    /// </summary>
+    public abstract class GrowthHost : GameHost, IDisposable
+    {
+        /// <summary>Changes to the stand-in's boot data, made before the program's first request.</summary>
+        protected Action<SfsBootData> BootWith;
+        SfsStandInServer prepared;
+
+        protected GrowthHost()
+        {
+            // The boot starts its server and logs before it sends anything.
+            Application.logMessageReceived += BeforeTheBootAsks;
+        }
+
+        void BeforeTheBootAsks(string condition, string stackTrace, LogType type)
+        {
+            if (HostStart.Server == null || HostStart.Server == prepared) return;
+            prepared = HostStart.Server;
+            SfsBootData data = prepared.BootData();
+            // The city's ordered requests (the queue sends the next only once one is answered) that the boot data leaves
+            // unanswered get a plain answer: nothing on offer, no events, the launch event closed.
+            Hold(data, "ServerOpenAwardHandler", null, Obj("method", ServerOpenAwardHandler.SERVEROPENAWARD_GETINFO,
+                "data", Arr(1, 0L, 0L, 0L, playerServerOpenAwardManager.STATE_CLOSED, 0)));
+            Hold(data, "ShopEvent", "method=getBuyLimitItems", Obj("method", "getBuyLimitItems", "result", 1, "pidArray", Arr(), "data", Arr()));
+            Hold(data, "worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Arr(0)));
+            Hold(data, "playerGetAward", "method=getAwardDataByType", Obj("method", "getAwardDataByType", "qiandao_type", Arr(false, 0),
+                "zaixian_type", Arr(false, -1, 0), "jingjichang_type", Arr(false, 0), "vip_type", Arr(false, 0), "yueka_type", Arr(false, 0, 0, 0)));
+            Hold(data, "functionData", null, Obj("lianqige", Arr(), "qiandao", Arr(), "qdReward", Arr(), "qiandaoTIme", 0, "serverTime", 0));
+            Hold(data, "blackmarket", "method=enterMainCity", Obj("method", "enterMainCity", "serdata", Arr(0, 0, 0, 0, 0), "selfData", Arr("10001", 0, Arr(0), 0)));
+            Hold(data, "luandou", "method=getLuandouTiaoZhanNum", Obj("method", "getLuandouTiaoZhanNum", "tiaozhannum", 0));
+            Hold(data, "enterLevelNum", null, Obj("result", 0));
+            // The character panel asks for the level's average attributes (LevelAverageAttribute.getData: 22 ints).
+            Hold(data, "getLevelAttribute", null, Obj("result", 1, "data", Row("22i")));
+            if (BootWith != null) BootWith(data);
+        }
+
+        static void Hold(SfsBootData data, string cmd, string when, SFSObject reply)
+        {
+            if (data.Reply(cmd, when) == null) data.SetReply(cmd, when, reply);
+        }
+
+        /// <summary>The boot's PlayerInfo reply (the character as the server sends it at login).</summary>
+        protected static SFSObject PlayerInfo(SfsBootData b)
+        {
+            return b.Reply("PlayerInfo", "Key=getData.ALL");
+        }
+
+        /// <summary>Sets one value of the character's BasicData (Z_Player_basicInfo.GetData's order: 1 gold, 3 diamonds, 5 level).</summary>
+        protected static void Basic(SfsBootData b, int index, object value)
+        {
+            SFSArray basic = (SFSArray)PlayerInfo(b).GetSFSArray("BasicData");
+            PropertyInfo elements = typeof(SFSArray).GetProperty("Elements", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((IList)elements.GetValue(basic))[index] = ((IList)elements.GetValue(Arr(value)))[0];
+        }
+
+        /// <summary>The character's open features (BasicData's openIcon: 18 hall functions, then 40 others), the given
+        /// hall functions open.</summary>
+        protected static void Opened(SfsBootData b, params int[] functions)
+        {
+            string[] flags = Enumerable.Repeat("0", 58).ToArray();
+            foreach (int f in functions) flags[f] = "1";
+            Basic(b, 64, string.Join(",", flags));
+        }
+
+        /// <summary>A table as its reader reads it: the row count, then the rows' values one after another.</summary>
+        protected static SFSArray Table(params object[][] rows)
+        {
+            List<object> all = new List<object> { rows.Length };
+            foreach (object[] row in rows) all.AddRange(row);
+            return Arr(all.ToArray());
+        }
+
+        /// <summary>A table as the game loads it (G_BaseTabelHandler.getDBForName); the equipment table comes in its two parts.</summary>
+        protected static void LoadTable(string name, ISFSArray rows)
+        {
+            SFSObject dt = new SFSObject();
+            if (name == G_BaseTabelHandler.equipment_table)
+            {
+                dt.PutByteArray("Equip_List_Data_First", rows.ToBinary());
+                dt.PutByteArray("Equip_List_Data_Last", Arr(0).ToBinary());
+            }
+            else dt.PutByteArray(name, rows.ToBinary());
+            Assert.True(G_BaseTabelHandler.getInstance().getDBForName(false, name, dt));
+        }
+
+        /// <summary>The player's whole package as the server sends it (updataPlayerInfo OrderplayerPackage).</summary>
+        protected void Package(int open, params SFSArray[] items)
+        {
+            Reply("updataPlayerInfo", Obj("method", "OrderplayerPackage", "data", ItemKit.Package(open, 0, items)));
+        }
+
+        protected static Z_Player_basicInfo Info { get { return Z_Player_Manager.getInstants().getPlayeInfo(); } }
+        protected static Z_Hall_MonoManager Hall { get { return Z_Hall_MonoManager.Instance; } }
+
+        /// <summary>Boots to the city: the hero stands in the Level scene, the loading screen gone, the hall is up.</summary>
+        protected void City()
+        {
+            Assert.True(BootToCity());
+            Assert.True(RunUntil(() => Const.GameActorControl, 500));
+        }
+
+        /// <summary>Clicks the object at that path under the root (NGUI's click), then runs a few frames.</summary>
+        protected void Click(Component root, string path = null)
+        {
+            Transform t = path == null ? root.transform : root.transform.Find(path);
+            Assert.True(t != null, "no " + path + " under " + root.name);
+            UICamera.Click(t.gameObject);
+            RunUntil(() => false, 3);
+        }
+
+        /// <summary>The last request of that command (and method) the server received, after running frames until it came.</summary>
+        protected ReceivedRequest Sent(string command, string method = null)
+        {
+            RunUntil(() => Find(command, method) != null, 100);
+            return Find(command, method);
+        }
+
+        ReceivedRequest Find(string command, string method)
+        {
+            return Server.Requests.LastOrDefault(r => r.Command == command
+                && (method == null || (r.Params.ContainsKey("method") && r.Params.GetUtfString("method") == method)));
+        }
+
+        /// <summary>Answers on the main zone under cmd (echoing the sendMessageID of the last request of that command, or
+        /// of the request named, as the server does), then a few frames for the game to take it.</summary>
+        protected void Reply(string cmd, ISFSObject data, string request = null)
+        {
+            ReceivedRequest asked = Find(request ?? cmd, null);
+            if (asked != null && asked.Params.ContainsKey("sendMessageID") && !data.ContainsKey("sendMessageID"))
+                data.PutInt("sendMessageID", asked.Params.GetInt("sendMessageID"));
+            Server.Sessions.Last(s => s.Zone == "MainZone").SendExtensionResponse(cmd, data);
+            RunUntil(() => false, 3);
+        }
+
+        public new void Dispose()
+        {
+            Application.logMessageReceived -= BeforeTheBootAsks;
+            // The request queue, the scene the hero stands in and the open features are static: a later test starts as
+            // the program does, without this one's requests, outside any city room (else its boot leaves this room
+            // first) and with the features its own login reads (as G_SceneManager.reloadClean leaves them).
+            ServerSendList.getInstants().clearMessage();
+            G_GameDataCentre.currentLevelID = 0;
+            G_GameDataCentre.currentLevelType = 0;
+            Z_Player_Function.destoryInstants();
+            // The next boot starts as a fresh install: no table is held locally (the game keeps its table cache where the
+            // first boot of the process put it), so every table is asked of the server.
+            Version_Data_Control.GetInstance().local.Clear();
+            string versions = SL_FileManager.GetInstance().GetApplicationPath() + "version.txt";
+            if (System.IO.File.Exists(versions)) System.IO.File.Delete(versions);
+            base.Dispose();
+        }
+    }
+}
