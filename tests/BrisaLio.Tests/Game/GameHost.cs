@@ -42,7 +42,7 @@ namespace BrisaLio.Tests.Game
             typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Z_Player_Manager.Instants = null;
             Z_Player_Function.destoryInstants();
-            FuncControl.getInstance().getFuncList().Clear();
+            FuncControl.instance = null;
             Z_Hall_MonoManager.isCloseFuncBtns = false;
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
