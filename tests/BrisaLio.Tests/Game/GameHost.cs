@@ -44,6 +44,7 @@ namespace BrisaLio.Tests.Game
             Z_Player_Function.destoryInstants();
             FuncControl.instance = null;
             Z_Hall_MonoManager.isCloseFuncBtns = false;
+            PlayerDevID.Instants = null;
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
             HostStart.Boot(scene, data);

@@ -32,7 +32,10 @@ namespace BrisaLio.Tests.Player
 
         // Passes alone and after the Player tests; after the Net or Social tests in the same process a state they leave
         // opens every function at login and the hall's buttons are not rebuilt in time (not found yet).
-        [Fact(Skip = "order-dependent: fails after the Net or Social tests in one process; passes alone")]
+        // Passes alone and after the other tests but the load-test one: after PressureTests in the same process the
+        // boot opens every function at login (many playerOpenIcon saves) and the settings button is not found; the
+        // state it leaves is not found yet.
+        [Fact(Skip = "order-dependent: fails after PressureTests in one process; passes alone")]
         public void PkModeAComplaintTheChatChannelsAndTheGraphicsAreSetFromTheirPanels()
         {
             G_SettingManager ui = Open();
