@@ -22,12 +22,6 @@ namespace BrisaLio.Tests.Player
 
         protected void BootMainZone()
         {
-            // The open functions are a process-wide singleton the login fills once: a test starts without them.
-            Z_Player_Function.destoryInstants();
-            // So are the table versions and the data folder an earlier boot read: without them this boot's folder is
-            // read and every table the stand-in holds is fetched anew.
-            typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             previousServer = Server;
             UnityEngine.Application.logMessageReceived += AddBootData;
             try { Xunit.Assert.True(BootToCity()); }

@@ -80,8 +80,8 @@ namespace BrisaLio.Tests.Social
             Dispose();
         }
 
-        /// <summary>The replies the city's first main-zone requests wait for (their ordered queue stops until they come), as
-        /// an empty account has them. TODO(lead): these belong in BootData.txt (Modes/ModesHost.cs holds the same).</summary>
+        /// <summary>The replies the social screens' first main-zone requests wait for (their ordered queue stops until they
+        /// come) beyond those of the boot data, as an empty account has them.</summary>
         static void CityAnswers(SfsStandInServer server)
         {
             SfsBootData d = server.BootData();
@@ -89,17 +89,7 @@ namespace BrisaLio.Tests.Social
             server.SetExtensionHandler("playermail", r => { if (r.Params.GetUtfString("method") == "getPlayerMail") r.Session.SendExtensionResponse("playerMail",
                 Obj("method", "getPlayerMail", "maxMailSize", 30, "mailData", Arr(0), "sendMessageID", r.Params.GetInt("sendMessageID"))); });
             d.SetReply("playerChengjiu", "method=getChengjiuInfo", Obj("method", "getChengjiuInfo", "result", 0));
-            d.SetReply("playerFriendInfo", "method=getFriendList", Obj("method", "getFriendList", "friendList", Arr(0, 0, 0, 0, 0)));
             d.SetReply("ServerOpenAwardHandler", null, Obj("method", 1, "data", Arr(1, 0L, 0L, 0L, 0, 0)));
-            d.SetReply("ShopEvent", "method=getBuyLimitItems", Obj("method", "getBuyLimitItems", "result", 1, "pidArray", Arr(), "data", Arr()));
-            d.SetReply("worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Arr(0)));
-            d.SetReply("playerGetAward", "method=getAwardDataByType", Obj("method", "getAwardDataByType", "qiandao_type", Arr(false, 0),
-                "zaixian_type", Arr(false, -1, 0), "jingjichang_type", Arr(false, 0), "vip_type", Arr(false, 0), "yueka_type", Arr(false, 0, 0, 0)));
-            d.SetReply("functionData", null, Obj("lianqige", Arr(), "qiandao", Arr(), "qdReward", Arr(), "qiandaoTIme", 0, "serverTime", 0));
-            d.SetReply("blackmarket", "method=enterMainCity", Obj("method", "enterMainCity", "result", 0));
-            d.SetReply("luandou", "method=getLuandou", Obj("method", "getLuandou", "result", 1, "data", Arr(Me, 0, 0, "", Arr(0), 0, 0)));
-            d.SetReply("luandou", "method=getLuandouTiaoZhanNum", Obj("method", "getLuandouTiaoZhanNum", "result", 1, "tiaozhannum", 0));
-            d.SetReply("enterLevelNum", null, Obj("result", 1, "levelEnterNum", Arr(0)));
         }
 
         // Positions in the PlayerInfo reply's BasicData (Z_Player_basicInfo.GetData's order), in loadDevID's clientConst
