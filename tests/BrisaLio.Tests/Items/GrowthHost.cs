@@ -17,35 +17,17 @@ namespace BrisaLio.Tests.Items
     /// stand-in answering the boot from its data set as changed first by the test's BootWith (tables, held replies);
     /// the hall (Z_Hall_MonoManager) opens the screens.
     /// </summary>
-    public abstract class GrowthHost : GameHost, IDisposable
+    public abstract class GrowthHost : GameHost
     {
         /// <summary>Changes to the stand-in's boot data, made before the program's first request.</summary>
         protected Action<SfsBootData> BootWith;
-        SfsStandInServer prepared;
 
-        protected GrowthHost()
+        protected override void WithBootData(SfsBootData data)
         {
-            // The boot starts its server and logs before it sends anything.
-            Application.logMessageReceived += BeforeTheBootAsks;
-        }
-
-        void BeforeTheBootAsks(string condition, string stackTrace, LogType type)
-        {
-            if (HostStart.Server == null || HostStart.Server == prepared) return;
-            prepared = HostStart.Server;
-            SfsBootData data = prepared.BootData();
             // The city's ordered requests (the queue sends the next only once one is answered) that the boot data leaves
-            // unanswered get a plain answer: nothing on offer, no events, the launch event closed.
+            // unanswered get a plain answer: the launch event closed.
             Hold(data, "ServerOpenAwardHandler", null, Obj("method", ServerOpenAwardHandler.SERVEROPENAWARD_GETINFO,
                 "data", Arr(1, 0L, 0L, 0L, playerServerOpenAwardManager.STATE_CLOSED, 0)));
-            Hold(data, "ShopEvent", "method=getBuyLimitItems", Obj("method", "getBuyLimitItems", "result", 1, "pidArray", Arr(), "data", Arr()));
-            Hold(data, "worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Arr(0)));
-            Hold(data, "playerGetAward", "method=getAwardDataByType", Obj("method", "getAwardDataByType", "qiandao_type", Arr(false, 0),
-                "zaixian_type", Arr(false, -1, 0), "jingjichang_type", Arr(false, 0), "vip_type", Arr(false, 0), "yueka_type", Arr(false, 0, 0, 0)));
-            Hold(data, "functionData", null, Obj("lianqige", Arr(), "qiandao", Arr(), "qdReward", Arr(), "qiandaoTIme", 0, "serverTime", 0));
-            Hold(data, "blackmarket", "method=enterMainCity", Obj("method", "enterMainCity", "serdata", Arr(0, 0, 0, 0, 0), "selfData", Arr("10001", 0, Arr(0), 0)));
-            Hold(data, "luandou", "method=getLuandouTiaoZhanNum", Obj("method", "getLuandouTiaoZhanNum", "tiaozhannum", 0));
-            Hold(data, "enterLevelNum", null, Obj("result", 0));
             // The character panel asks for the level's average attributes (LevelAverageAttribute.getData: 22 ints).
             Hold(data, "getLevelAttribute", null, Obj("result", 1, "data", Row("22i")));
             if (BootWith != null) BootWith(data);
@@ -147,24 +129,6 @@ namespace BrisaLio.Tests.Items
                 data.PutInt("sendMessageID", asked.Params.GetInt("sendMessageID"));
             Server.Sessions.Last(s => s.Zone == "MainZone").SendExtensionResponse(cmd, data);
             RunUntil(() => false, 3);
-        }
-
-        public new void Dispose()
-        {
-            Application.logMessageReceived -= BeforeTheBootAsks;
-            // The request queue, the scene the hero stands in and the open features are static: a later test starts as
-            // the program does, without this one's requests, outside any city room (else its boot leaves this room
-            // first) and with the features its own login reads (as G_SceneManager.reloadClean leaves them).
-            ServerSendList.getInstants().clearMessage();
-            G_GameDataCentre.currentLevelID = 0;
-            G_GameDataCentre.currentLevelType = 0;
-            Z_Player_Function.destoryInstants();
-            // The next boot starts as a fresh install: no table is held locally (the game keeps its table cache where the
-            // first boot of the process put it), so every table is asked of the server.
-            Version_Data_Control.GetInstance().local.Clear();
-            string versions = SL_FileManager.GetInstance().GetApplicationPath() + "version.txt";
-            if (System.IO.File.Exists(versions)) System.IO.File.Delete(versions);
-            base.Dispose();
         }
     }
 }

@@ -21,31 +21,13 @@ namespace BrisaLio.Tests.Items
 
         /// <summary>Changes to the stand-in's boot data (tables, held replies), made before the program's first request.</summary>
         protected Action<SfsBootData> BootWith;
-        SfsStandInServer prepared;
 
-        protected ItemsHost()
+        protected override void WithBootData(SfsBootData data)
         {
-            // The boot starts its server and logs its first state change before it sends anything.
-            Application.logMessageReceived += BeforeTheBootAsks;
-        }
-
-        void BeforeTheBootAsks(string condition, string stackTrace, LogType type)
-        {
-            if (HostStart.Server == null || HostStart.Server == prepared) return;
-            prepared = HostStart.Server;
-            SfsBootData data = prepared.BootData();
             // The boot's ordered requests (the queue sends the next only once one is answered) that the boot data leaves
-            // unanswered get a plain answer: nothing on offer, no events, the launch event closed.
+            // unanswered get a plain answer: the launch event closed.
             Hold(data, "ServerOpenAwardHandler", null, Obj("method", ServerOpenAwardHandler.SERVEROPENAWARD_GETINFO,
                 "data", Arr(1, 0L, 0L, 0L, playerServerOpenAwardManager.STATE_CLOSED, 0)));
-            Hold(data, "ShopEvent", "method=getBuyLimitItems", Obj("method", "getBuyLimitItems", "result", 1, "pidArray", Arr(), "data", Arr()));
-            Hold(data, "worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Arr(0)));
-            Hold(data, "playerGetAward", "method=getAwardDataByType", Obj("method", "getAwardDataByType", "qiandao_type", Arr(false, 0),
-                "zaixian_type", Arr(false, -1, 0), "jingjichang_type", Arr(false, 0), "vip_type", Arr(false, 0), "yueka_type", Arr(false, 0, 0, 0)));
-            Hold(data, "functionData", null, Obj("lianqige", Arr(), "qiandao", Arr(), "qdReward", Arr(), "qiandaoTIme", 0, "serverTime", 0));
-            Hold(data, "blackmarket", "method=enterMainCity", Obj("method", "enterMainCity", "serdata", Arr(0, 0, 0, 0, 0), "selfData", Arr(Me, 0, Arr(0), 0)));
-            Hold(data, "luandou", "method=getLuandouTiaoZhanNum", Obj("method", "getLuandouTiaoZhanNum", "tiaozhannum", 0));
-            Hold(data, "enterLevelNum", null, Obj("result", 0));
             // The character panel asks for the level's average attributes (LevelAverageAttribute.getData: 22 ints).
             Hold(data, "getLevelAttribute", null, Obj("result", 1, "data", Arr(ItemKit.Row("22i", 0, 1))));
             if (BootWith != null) BootWith(data);
@@ -179,7 +161,6 @@ namespace BrisaLio.Tests.Items
 
         public new void Dispose()
         {
-            Application.logMessageReceived -= BeforeTheBootAsks;
             ServerSendList.getInstants().clearMessage();
             base.Dispose();
         }
