@@ -22,10 +22,7 @@ namespace BrisaLio.Tests.Player
 
         protected void BootMainZone()
         {
-            previousServer = Server;
-            UnityEngine.Application.logMessageReceived += AddBootData;
-            try { Xunit.Assert.True(BootToCity()); }
-            finally { UnityEngine.Application.logMessageReceived -= AddBootData; }
+            Xunit.Assert.True(BootToCity());
             // A few rows of the ui-chars table (Const reads it once per process) that the tests read back.
             foreach (string[] row in new[] { new[] { "huode", "got " }, new[] { "jinbi", " gold" }, new[] { "xuanshi", " diamonds" }, new[] { "jingyan", " exp" },
                 new[] { "notenoughxuanshi", "not enough diamonds" }, new[] { "dangqianyidaozuigaoxingji", "top star already" },
@@ -34,14 +31,9 @@ namespace BrisaLio.Tests.Player
             Main = Server.Requests.Last(r => r.Request is LoginRequest && ((LoginRequest)r.Request).ZoneName == "MainZone").Session;
         }
 
-        private SfsStandInServer previousServer;
-
-        // The boot's first log line comes once its stand-in is started and before it is asked anything.
-        private void AddBootData(string condition, string stackTrace, UnityEngine.LogType type)
+        protected override void WithBootData(SfsBootData data)
         {
-            if (Server == null || Server == previousServer) return;
-            previousServer = Server;
-            if (BootData != null) BootData(Server.BootData());
+            if (BootData != null) BootData(data);
         }
 
         /// <summary>The last request of that command (and method) the main zone got, after running frames until it came.</summary>

@@ -24,15 +24,12 @@ namespace BrisaLio.Tests.Social
         protected Z_Player_basicInfo Info { get { return Z_Player_Manager.getInstants().getPlayeInfo(); } }
 
         private Action<SfsBootData> beforeBoot;
-        private SfsStandInServer previous;
 
         /// <summary>Boots to the city and waits for the chat zone that the boot joins (ChatManager.start); data, if given,
         /// adds to the stand-in's boot data (tables, replies) before the boot asks for it.</summary>
         protected void City(Action<SfsBootData> data = null)
         {
             beforeBoot = data;
-            previous = Server;
-            UnityEngine.Application.logMessageReceived += BeforeTheBootAsks;
             Xunit.Assert.True(BootToCity());
             Xunit.Assert.True(RunUntil(() => ChatManager.getInstance().state == ChatManager.CHATZONE_INIT_OVER));
             Xunit.Assert.True(RunUntil(() => Const.GameActorControl, 1000));
@@ -40,38 +37,25 @@ namespace BrisaLio.Tests.Social
             Chat = Server.Sessions.Last(s => s.Zone != G_GameDataCentre.getMainName() && s.Zone != "LoginZone");
         }
 
-        // The booting program logs its first line once the host has started the stand-in, before it sends anything.
-        private void BeforeTheBootAsks(string condition, string stackTrace, LogType type)
+        protected override void WithBootData(SfsBootData data)
         {
-            if (Server == null || Server == previous) return;
-            UnityEngine.Application.logMessageReceived -= BeforeTheBootAsks;
             FreshStatics();
             CityAnswers(Server);
-            if (beforeBoot != null) beforeBoot(Server.BootData());
+            if (beforeBoot != null) beforeBoot(data);
         }
 
         /// <summary>The game keeps its state in statics and the tests run one program after another in one process: what an
-        /// earlier test left there goes before a boot, and what these tests leave goes after them. TODO(lead): this belongs
-        /// in GameHost's boot.</summary>
+        /// earlier test left there of the social screens goes before a boot (GameHost's boot clears the rest), and what
+        /// these tests leave goes after them.</summary>
         static void FreshStatics()
         {
-            // The request queue: a program starts with none of an earlier test's requests.
-            ServerSendList.getInstants().clearMessage();
-            // Nor stands in a level yet (else the way to the city first leaves an earlier test's city room), nor holds an
-            // earlier test's player, hall functions, mute list, VIP table, VIP page or chat channel.
-            G_GameDataCentre.currentLevelID = 0;
-            G_GameDataCentre.currentLevelType = 0;
-            Z_Player_Manager.Instants = null;
-            Z_Player_Function.destoryInstants();
+            // A program holds no earlier test's mute list, VIP table, VIP page or chat channel.
             GmManager.Instants = null;
             VipControl.instance = null;
             Z_StoreNew_VipManager.isNeedUpdateCurVip = false;
             C_ChatManager.g_selectqieye = 1;
             C_SendMessageManager.g_autouserid = string.Empty;
             C_SendMessageManager.g_autousername = string.Empty;
-            // Nor knows the tables of an earlier run (their versions would count as loaded, and the boot data's tables
-            // would not be asked for).
-            typeof(Version_Data_Control).GetField("Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         void IDisposable.Dispose()
