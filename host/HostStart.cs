@@ -43,8 +43,8 @@ namespace BrisaLio.Host
 Loading: G_BaseDataLoading
   levelLoadingManager <- Prefabs/UI/loading/LoadingPanel"); });
             Application.RegisterScene("Level", delegate { PrefabView.Scene(Ui + Level); });
-            Application.RegisterScene("Fight", delegate { TagMainCamera(PrefabView.Scene(Ui + Fight)); });
-            Application.RegisterScene("Arena", delegate { TagMainCamera(PrefabView.Scene(Ui + Arena)); });
+            Application.RegisterScene("Fight", delegate { PrefabView.Scene(Ui + Fight); });
+            Application.RegisterScene("Arena", delegate { PrefabView.Scene(Ui + Arena); });
             Application.RegisterScene("GM", delegate { PrefabView.Scene("GM: GM_ToolsManager GMToolsServer"); });
             Application.RegisterScene("Pressure", delegate
             {

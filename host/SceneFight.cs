@@ -44,19 +44,9 @@ FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, skill_buttons=[" + SkillSlot
   time_over: Z_FightUI_TimeOver
   Exit_go: UIButtonMessage(target=@, functionName=FuncButton03)
   item_manager: Z_FightUI_ItemManager(fightUI_manager=@)   // the drops of the fight (UI/Fight/Item)
-Main Camera: Camera G_CameraController
+Main Camera#MainCamera: Camera G_CameraController
 RENLETEC: RENLETEC_Main
-sceneManager: G_FightManager";
-
-        /// <summary>What the scene file sets across its roots: the camera's tag (Camera.main is the camera tagged
-        /// MainCamera) and the scene manager's drop list, which is the HUD's (G_FightManager.item_manager).</summary>
-        static void TagMainCamera(System.Collections.Generic.List<UnityEngine.GameObject> roots)
-        {
-            foreach (UnityEngine.GameObject go in roots)
-                if (go.name == "Main Camera") go.tag = "MainCamera";
-            G_FightManager fight = roots.Find(go => go.name == "sceneManager").GetComponent<G_FightManager>();
-            if (fight != null) fight.item_manager = roots.Find(go => go.name == "FightUI").GetComponentInChildren<Z_FightUI_ItemManager>(true);
-        }
+sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)";
 
         /// <summary>The fight HUD's skill slots as references: prefix00, .., prefix11.</summary>
         static string SkillSlots(string prefix)
@@ -96,6 +86,6 @@ sceneManager: G_FightManager";
         }
 
         /// <summary>The arena: the fight HUD, the camera and the scene's manager.</summary>
-        static readonly string Arena = Fight.Replace("sceneManager: G_FightManager", "sceneManager: G_ArenaManager");
+        static readonly string Arena = Fight.Replace("sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)", "sceneManager: G_ArenaManager");
     }
 }

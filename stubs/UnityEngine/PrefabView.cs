@@ -2,10 +2,11 @@
 // <path>.prefab under Resources, which Resources.Load builds into an asset object tree. One object a line, its depth
 // by indentation (two spaces a level), "//" starts a comment:
 //     name: Component Component(field=value, field=value) ...
-// A leading "!" makes the object inactive. A value is "@" (the root of the object's tree), "@a/b" (the object at
-// that path from that root) or "@./a/b" (from the component's own object; a GameObject, Transform or component field gets that object, its transform or its component of the
-// field's type), "*n" (an array or list of n elements; object elements are children named field0..field{n-1} of the
-// holder), "[v, v]" (the listed values), "$path" (the prefab at that Resources path), "null" (left empty, as the
+// A leading "!" makes the object inactive; "name#tag" gives it that tag. A value is "@" (the root of the object's
+// tree), "@a/b" (the object at that path from that root), "@/r/a/b" (under the scene's root r) or "@./a/b" (from the
+// component's own object; a GameObject, Transform or component field gets that object, its transform or its component
+// of the field's type), "*n" (an array or list of n elements; object elements are children named field0..field{n-1} of
+// the holder), "[v, v]" (the listed values), "$path" (the prefab at that Resources path), "null" (left empty, as the
 // code fills it itself) or a literal (number, bool, enum name, text; "..." keeps commas).
 // Then each component's public object fields that are still empty are wired as a scene file wires them (Wire).
 using System;
@@ -62,6 +63,9 @@ namespace UnityEngine
                 if (depth > stack.Count) throw new FormatException("View line indented too deep: " + raw);
                 stack.RemoveRange(depth, stack.Count - depth);
                 string name = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                int hash = name.IndexOf('#');
+                string tag = hash < 0 ? null : name.Substring(hash + 1).Trim();
+                if (hash >= 0) name = name.Substring(0, hash).Trim();
                 int arrow = name.IndexOf("<-", StringComparison.Ordinal);
                 Transform parent = depth > 0 ? stack[depth - 1].transform : null;
                 GameObject go;
@@ -74,6 +78,7 @@ namespace UnityEngine
                 else if (parent != null && parent.Find(name) != null) go = parent.Find(name).gameObject;
                 else go = asset ? GameObject.CreateAsset(name) : new GameObject(name);
                 go.name = name;
+                if (tag != null) go.tag = tag;
                 if (inactive || (depth == 0 && !asset)) go.SetActive(false);
                 if (parent != null) go.transform.parent = parent;
                 else roots.Add(go);
@@ -97,7 +102,7 @@ namespace UnityEngine
                     string fieldName = assignment.Substring(0, eq).Trim();
                     FieldInfo f = s.Key.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                     if (f == null) throw new FormatException("View sets an unknown field " + s.Key.GetType().Name + "." + fieldName);
-                    f.SetValue(s.Key, Value(f.FieldType, fieldName, assignment.Substring(eq + 1).Trim(), s.Key.gameObject, s.Key.transform.root.gameObject));
+                    f.SetValue(s.Key, Value(f.FieldType, fieldName, assignment.Substring(eq + 1).Trim(), s.Key.gameObject, s.Key.transform.root.gameObject, roots));
                     s_Set.Add(new KeyValuePair<Component, FieldInfo>(s.Key, f));
                 }
             }
@@ -108,7 +113,7 @@ namespace UnityEngine
             return roots;
         }
 
-        private static object Value(Type type, string field, string text, GameObject holder, GameObject root)
+        private static object Value(Type type, string field, string text, GameObject holder, GameObject root, List<GameObject> roots)
         {
             Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
             if (element != null && (text.StartsWith("*") || text.StartsWith("[")))
@@ -123,7 +128,7 @@ namespace UnityEngine
                 else
                 {
                     foreach (string item in Split(text.Substring(1, text.Length - 2), ','))
-                        items.Add(Value(element, field, item.Trim(), holder, root));
+                        items.Add(Value(element, field, item.Trim(), holder, root, roots));
                 }
                 IList list = type.IsArray ? (IList)Array.CreateInstance(element, items.Count) : (IList)Activator.CreateInstance(type);
                 for (int i = 0; i < items.Count; i++)
@@ -135,6 +140,13 @@ namespace UnityEngine
             }
             if (text.StartsWith("@"))
             {
+                if (text.StartsWith("@/"))
+                {
+                    // Another root of the scene: its name, then the path under it.
+                    string[] rootAndPath = text.Substring(2).Split(new[] { '/' }, 2);
+                    root = roots.Find(r => r.name == rootAndPath[0]);
+                    text = "@" + (rootAndPath.Length > 1 ? rootAndPath[1] : "");
+                }
                 Transform at = text.Length == 1 ? root.transform : text.StartsWith("@./") ? holder.transform.Find(text.Substring(3)) : root.transform.Find(text.Substring(1));
                 if (at == null) throw new FormatException("View refers to a missing object " + text);
                 return Reference(type, at.gameObject);
