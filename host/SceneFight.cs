@@ -27,7 +27,8 @@ FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, skill_buttons=[" + SkillSlot
   monster_state: Z_FightUI_State UITable
   zhenhun_up: Z_FightUI_ZhenHunUp
   arena_manager: Z_FightUI_ArenaManager
-  team_hp: Z_FightUI_Team
+  team_hp: Z_FightUI_Team(persons=*4)   // the bars of the team or the hired helpers (a hired helper: its name, level, hp)
+  jindutiao: GL_FightUI_JinDuTiao(own=*2)   // an escort's road progress (GL_HuSong_Manger)
   FuncButtons_tran: Animation
   equip_item_manager: Z_FightUI_EquipItem
     button_item_01: Z_FightUI_EquipItemButton" + ItemSlot("      ") + @"
@@ -39,14 +40,18 @@ FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, skill_buttons=[" + SkillSlot
   kuangdong: Z_FightUI_KuangDongS
   hp_add_label: Z_FightUI_HPSPAddLabel
   sp_add_label: Z_FightUI_HPSPAddLabel
-  back_city_number: G_TimeNumber
+  !back_city_number: G_TimeNumber(numIcons=*9)   // the return to the city's countdown, shown once the stage is over
+  !Exit_eff_go                      // the leave button's glow and panel, shown with that countdown
+  !m_exitpanel
   time_number: Z_TimeNumber
   time_over: Z_FightUI_TimeOver
   Exit_go: UIButtonMessage(target=@, functionName=FuncButton03)
   item_manager: Z_FightUI_ItemManager(fightUI_manager=@)   // the drops of the fight (UI/Fight/Item)
 Main Camera#MainCamera: Camera G_CameraController
 RENLETEC: RENLETEC_Main
-sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)";
+sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)
+  !statisticsNumber: G_StatisticsNumber(numIcons=*4)   // the level's kill count, shown by its incidents
+  !trailerAnimSprite: UISprite   // a trailer's black mask (G_LevelManager.startTrailer, its skip)";
 
         /// <summary>The fight HUD's skill slots as references: prefix00, .., prefix11.</summary>
         static string SkillSlots(string prefix)
@@ -85,7 +90,28 @@ sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)";
 " + indent + @"    cool: UISprite";
         }
 
-        /// <summary>The arena: the fight HUD, the camera and the scene's manager.</summary>
-        static readonly string Arena = Fight.Replace("sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)", "sceneManager: G_ArenaManager");
+        /// <summary>The arena: the fight HUD, the camera, the scene's manager and the arena's panels.</summary>
+        static readonly string Arena = Fight.Replace("sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)", "sceneManager: G_ArenaManager") + ArenaPanels;
+
+        /// <summary>The arena's panels (C_ArenaMonoManager): the ZhenWu duel's info (points, rank, wins, daily task, the
+        /// search), the Sword Pavilion's opening and its screen (C_JianGeMonomanager: ranks, opponent search, revive).</summary>
+        const string ArenaPanels = @"
+ArenaUI: C_ArenaMonoManager
+  m_zhenwuinfo: C_ZhenwuInfo
+    m_paiming: G_Number(numIcons=*4)
+    !m_xunzhaoing
+    m_strengthing: C_Strengthing(m_dians=*3)
+    xunzhaoBtn: UIButtonMessage(target=@m_zhenwuinfo, functionName=xunzhaobtn)
+    rcjiangliBtn: UIButtonMessage(target=@m_zhenwuinfo, functionName=rcjiangli)
+  m_jiangeinfo: C_JiangeInfo(m_kaiqishijian=*6, m_daojishijian=*6, m_jiangemanager=@m_jiangemanager)
+    jiangeBtn: UIButtonMessage(target=@m_jiangeinfo, functionName=jiangebtn)
+  !m_jiangemanager: C_JianGeMonomanager
+    !m_findmanager: C_FindJiangePerson
+    m_jiangerankmanager: C_JianGe_RankManager(m_touxiang=*5, m_detail=*5, m_jifen=*5, m_wuzhandou=*5)
+      m_jiangepacks: C_Jiange_packs
+    !m_dontcontrol
+    startBtn: UIButtonMessage(target=@m_jiangemanager, functionName=start)
+    fuhuoBtn: UIButtonMessage(target=@m_jiangemanager, functionName=fuhuo)
+    closeBtn: UIButtonMessage(target=@m_jiangemanager, functionName=hide)";
     }
 }

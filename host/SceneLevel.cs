@@ -28,8 +28,23 @@ namespace BrisaLio.Host
         touchPoint
     m_messagelistmanager: C_MessageListManager
       m_showpaks: C_ShowMessPaks UIPanel
-    m_zhutask: C_HallTask
+    // the quest trackers (main, side): a click walks to the quest's place (xunlu); the side one switches quests
+    m_zhutask: C_HallTask(m_iszhu=true)
+      myjiangli: C_Task_Jiangli(m_texiao=@./fx/m_texiao)
+        m_rankeff: Z_ItemRankEff
+        fx
+          m_texiao: UISpriteAnimation
+      xunluBtn: UIButtonMessage(target=@Hall/m_zhutask, functionName=xunlu)
     m_zhitask: C_HallTask
+      myjiangli: C_Task_Jiangli(m_texiao=@./fx/m_texiao)
+        m_rankeff: Z_ItemRankEff
+        fx
+          m_texiao: UISpriteAnimation
+      xunluBtn: UIButtonMessage(target=@Hall/m_zhitask, functionName=xunlu)
+      qieBtn: UIButtonMessage(target=@Hall/m_zhitask, functionName=qiebtn)
+    // the auto-walk sign; its Update takes each step of a walk to a quest's place (C_AutoFindPath.SetStart)
+    autoFindPath: C_AutoFindPath
+      m_bowen: C_Bowen(m_bowendian=*6)
     zhandouli: Z_MyRole_ZhanDouli(num_sps=*7)
     up_info_label: Z_Hall_UpInfoLabel
       wild_equip: Z_Wild_Equip
@@ -55,15 +70,50 @@ namespace BrisaLio.Host
     sb_btns: Z_Hall_SBBtns(sb_btns=[@Hall/sb_btns/beibaoBtn, @Hall/sb_btns/heishiBtn])
       beibaoBtn
       heishiBtn: UIButtonMessage(target=@Hall, functionName=GoToHeiShi)
-    new_up_score: Z_Hall_NewUpScore
+    new_up_score: Z_Hall_NewUpScore(nums=*7, num_trans=*7)
+      new_up_score_tip: Z_Hall_NewUpScore02(nums=*7, num_trans=*7)
+        BigUp_score: Z_Hall_BigUpScore(nums=[@./n0, @./n1, @./n2])
+          n0: Z_Hall_BigUp_Numnum(num_sps=*3)
+          n1: Z_Hall_BigUp_Numnum(num_sps=*3)
+          n2: Z_Hall_BigUp_Numnum(num_sps=*3)
     libao_time: Z_Hall_LiBaoTime
     vip_num: Z_Hall_UPVipNum
     team_panel_manager: C_TeamPanelManager
       m_teamusers <- Prefabs/UI/Team/TeamUserPanel
+    // the team's ready-check: a member's prompt to enter the leader's stage, the leader's view of the answers
+    team_status: C_TeamStatusManager(m_iscity=true, m_stime=*0, m_anchors=*0, m_showlbel=@./m_userobj/m_showlbel, m_teamusers=[@./m_leaderstatusobj/user1, @./m_leaderstatusobj/user2, @./m_leaderstatusobj/user3, @./m_leaderstatusobj/user4])
+      !m_leaderstatusobj
+        user1: C_TeamUser BoxCollider
+        user2: C_TeamUser BoxCollider
+        user3: C_TeamUser BoxCollider
+        user4: C_TeamUser BoxCollider
+      !m_userobj
+        m_showlbel: UILabel
+        okBtn: UIButtonMessage(target=@Hall/team_status, functionName=OkBtn)
+        cancelBtn: UIButtonMessage(target=@Hall/team_status, functionName=CancelBtn)
+      !m_btn
+    // the arena queue: the in-city sign-up badge and its status, the found-opponent prompt (accept, go on, withdraw)
+    pipei: C_PiPeiManager(ComMainBg_tran=@Hall/ComMainBg_tran, m_nownum=@./m_citybtn/m_nownum, m_querenbtn=@./m_pipeiobj/m_querenbtn, m_jixubtn=@./m_pipeiobj/m_jixubtn, m_quxiaobtn=@./m_pipeiobj/m_quxiaobtn, m_selftime=@./m_pipeiobj/m_selftime, m_othertime=@./m_pipeiobj/m_othertime, m_otherlabel=@./m_pipeiobj/m_otherlabel, m_otherstatus=@./m_pipeiobj/m_otherstatus)
+      !m_citybtn: UIButtonMessage(target=@Hall/pipei, functionName=showstatus)
+        m_nownum: UILabel
+      !m_statusobj
+        quxiaoBtn: UIButtonMessage(target=@Hall/pipei, functionName=quxiaobaoming)
+        closeBtn: UIButtonMessage(target=@Hall/pipei, functionName=nowhide)
+      !m_pipeiobj
+        m_querenbtn: UIButtonMessage(target=@Hall/pipei, functionName=queren)
+        m_jixubtn: UIButtonMessage(target=@Hall/pipei, functionName=jixu)
+        m_quxiaobtn: UIButtonMessage(target=@Hall/pipei, functionName=quxiaobaoming)
+        m_selftime: UILabel
+        m_othertime: UILabel
+        m_otherlabel: UILabel
+        m_otherstatus: UILabel
     ChatBtn: UIButtonMessage(target=@Hall, functionName=ShowChat)
     XueMengBtn: UIButtonMessage(target=@Hall, functionName=ShowXueMeng)
     XingDongLiBtn: UIButtonMessage(target=@Hall, functionName=ButXingDongliButton)
     ShangChengBtn: UIButtonMessage(target=@Hall, functionName=ShangCheng)
+    ShouChongBtn: UIButtonMessage(target=@Hall, functionName=ShowShouChong)
+    // the zhenqi bar: its window (C_XiuweiAndZhenqi) with the quick-buy of its potions
+    zhenqi_bar: UIButtonMessage(target=@Hall, functionName=hall_left_bar)
     chat_manager: C_ChatManager
       m_sendmessmanager: C_SendMessageManager(m_messagelistmanager=@Hall/chat_manager/m_messagelistmanager)
         m_selectpanelmanager: C_SelectPanelManager(m_sendmessagemanager=@Hall/chat_manager/m_sendmessmanager)
@@ -106,8 +156,23 @@ namespace BrisaLio.Host
   ZouMaDeng: C_ZouMaDengMonoManager(m_anchors=*1)
   // the next feature to open, previewed in the hall
   AboutOpen: C_AboutOpenManager
+  // the guides' hints and an unlocked feature's notice (its icon and title; a click on it closes it)
+  NewbieGuide: C_NewbieGuideManager
+    !m_middleguide: C_MiddleGuide(m_anchors=*0)
+    !m_functionactivate: C_FunctionActivateManager(m_normal01=@./normal01_go) UIButtonMessage(target=@NewbieGuide, functionName=funhide) BoxCollider
+      normal01_go: C_GuideAct_Normal01(m_icoobj=null)
+        // the feature's rewards, one slot each
+        items: Z_GuideAct_Items(items=[@./item0, @./item1, @./item2])
+          item0: Z_OnlyItem
+            item_rank_eff: Z_ItemRankEff
+          item1: Z_OnlyItem
+            item_rank_eff: Z_ItemRankEff
+          item2: Z_OnlyItem
+            item_rank_eff: Z_ItemRankEff
 Main Camera: Camera G_CameraController
 main: RENLETEC_Main
-sceneManager: G_CityManager(CommMainbgPanel_tran=null)  // the hall's ComMainBg_tran (another root; made here it would sit at x 0 and lock control)";
+// the city's world is laid out at 1/100 (its map, NPCs, portals and the hero are in game units, the nav agent, portal
+// bounds and taps in world units x100)
+sceneManager: Transform(localScale=[0.01, 0.01, 0.01]) G_CityManager(CommMainbgPanel_tran=null)  // the hall's ComMainBg_tran (another root; made here it would sit at x 0 and lock control)";
     }
 }

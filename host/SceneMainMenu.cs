@@ -9,6 +9,7 @@ namespace BrisaLio.Host
         const string Ui = @"
 MainUI: G_PanelRoot(uiCamera=@Camera)
   Camera: Camera(orthographic=true, orthographicSize=1, nearClipPlane=-10, farClipPlane=10) UICamera
+    Anchor                                  // the world boss fight's buff panel (UI_Fight_WorldBuff.CreateUI)
   WaitePanel: C_WaiteControl
     m_icoroate: C_icoRoate
   Tips: Z_Tip_MonoManager

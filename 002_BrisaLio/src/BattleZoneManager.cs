@@ -1088,6 +1088,9 @@ public class BattleZoneManager : MonoBehaviour
 		else if(cmd.Equals ("worldbossmethod")) {
 			WorldBossBattleManager.GetOrCreateInstance.HandleMethod(dt);
 		}
+		else if(cmd.Equals ("WorldBossHandler")) {
+			WorldBossBattleManager.GetOrCreateInstance.HandleWorldBossHandler(dt);
+		}
 
         else if(cmd.Equals ("playerRefreshPower")) {
 			ServerSendList.getInstants().HandleRefreshPowerEvent(dt);

@@ -92,6 +92,7 @@ public class G_LoginItemManager : MonoBehaviour {
 		// "day12".
 		string dayStr = day >= 10 ? "day" : "day0";
 		labelDay.text = Z_Tools.ui_chars_get(dayStr + day);
+		refresh(loginAwardState, isCurrent);
 	}
 
 	public void refresh(int loginAwardState, bool isCurrent)

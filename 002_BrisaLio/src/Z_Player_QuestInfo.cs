@@ -171,7 +171,7 @@ public class Z_Player_QuestInfo
             for (int cout = 0; cout < count; cout++)
             {
                 HuanTask hunTask = new HuanTask();
-                index = hunTask.getData(sfsa, 0);
+                index = hunTask.getData(sfsa, index);
                 evert.huanTaskList.Add(hunTask);
             }
             return index;
@@ -184,7 +184,7 @@ public class Z_Player_QuestInfo
             for (int cout = 0; cout < count; cout++)
             {
                 HuanTask hunTask = new HuanTask();
-                index = hunTask.getData(sfsa, 0);
+                index = hunTask.getData(sfsa, index);
                 evert.huanTaskList.Add(hunTask);
             }
             everyDayTask.Add(evert);

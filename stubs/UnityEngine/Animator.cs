@@ -1,6 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): Animator as a holder of its parameters and of the state it was told to
 // play (nothing is animated and no state machine runs). A state's normalizedTime grows with play time over a length
-// of 1 second.
+// of 1 second. The animation events of its controller's clips (art, not shipped) are listed by the view that holds
+// the animator: events=["state@time:function", ...] ("@time:function" for the controller's default state, which plays
+// from when the animator starts running until it is told to play another; "function(text)" for an event with a string
+// argument); as Unity does after Update, each is sent (SendMessage) to the animator's object once the playing state's
+// time passes it, while the animator is enabled and its object active.
 using System;
 using System.Collections.Generic;
 
@@ -56,6 +60,15 @@ namespace UnityEngine
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         private float m_Speed = 1f;
+
+        /// <summary>The controller clips' animation events as a view lists them: "state@time:function" or
+        /// "state@time:function(text)" (time in seconds).</summary>
+        [SerializeField] private string[] events;
+        private float m_EventsDone = float.NegativeInfinity;
+        private bool m_Running;
+        private static readonly List<Animator> s_All = new List<Animator>();
+
+        public Animator() { s_All.Add(this); }
 
         /// <summary>Play speed; a change applies from now on (0 holds the state where it is).</summary>
         public float speed
@@ -121,6 +134,7 @@ namespace UnityEngine
         {
             if (stateNameHash != m_StateHash) m_StateName = null;
             bool same = stateNameHash == m_StateHash;
+            if (!same || !float.IsNegativeInfinity(normalizedTime)) m_EventsDone = float.NegativeInfinity;
             m_StateHash = stateNameHash;
             if (!float.IsNegativeInfinity(normalizedTime))
             {
@@ -162,5 +176,39 @@ namespace UnityEngine
         }
 
         public void Update(float deltaTime) { }
+
+        /// <summary>Sends the events that the playing states' times have passed since the last frame.</summary>
+        internal static void FireEvents()
+        {
+            foreach (Animator a in s_All.ToArray())
+            {
+                if (a.m_Destroyed) { s_All.Remove(a); continue; }
+                if (a.events == null) continue;
+                bool running = a.isActiveAndEnabled;
+                if (running && !a.m_Running && a.m_StateHash == 0)
+                {
+                    // The default state (its name hashes to 0) starts as the animator does.
+                    a.m_StateStart = Time.time;
+                    a.m_StateOffset = 0f;
+                    a.m_EventsDone = float.NegativeInfinity;
+                }
+                a.m_Running = running;
+                if (!running) continue;
+                float from = a.m_EventsDone, now = a.CurrentNormalizedTime();
+                int state = a.m_StateHash;
+                a.m_EventsDone = now;
+                foreach (string e in a.events)
+                {
+                    int at = e.IndexOf('@'), colon = e.IndexOf(':');
+                    float time = float.Parse(e.Substring(at + 1, colon - at - 1), System.Globalization.CultureInfo.InvariantCulture);
+                    int open = e.IndexOf('(', colon);
+                    if (StringToHash(e.Substring(0, at)) == state && time > from && time <= now && a.m_StateHash == state && !a.m_Destroyed)
+                    {
+                        if (open < 0) a.gameObject.SendMessage(e.Substring(colon + 1));
+                        else a.gameObject.SendMessage(e.Substring(colon + 1, open - colon - 1), e.Substring(open + 1, e.LastIndexOf(')') - open - 1));
+                    }
+                }
+            }
+        }
     }
 }

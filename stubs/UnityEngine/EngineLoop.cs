@@ -4,7 +4,8 @@
 //                                time advances (Time.time += dt * timeScale, frameCount++), FixedUpdate and the
 //                                trigger messages (OnTriggerEnter/Stay/Exit from collider bounds), Start for
 //                                scripts not started yet, Update, Invoke/InvokeRepeating calls that are due, coroutines
-//                                (yield null / WaitForSeconds / WWW / AsyncOperation / nested), LateUpdate,
+//                                (yield null / WaitForSeconds / WWW / AsyncOperation / nested), the animators'
+//                                animation events, LateUpdate,
 //                                NavMeshAgents move after Update; OnWillRenderObject for renderers seen by an enabled
 //                                camera, OnGUI, WaitForEndOfFrame coroutines, then the objects passed to Destroy are
 //                                destroyed and Input's down/up states end; a level LoadLevel asked for loads last.
@@ -91,6 +92,7 @@ namespace UnityEngine
             NavMeshAgent.TickAll(Time.s_DeltaTime);
             RunInvokes();
             ResumeCoroutines(Phase.Update);
+            Animator.FireEvents();
             CallOnRunning("LateUpdate");
             Camera.RenderAll();
             CallOnRunning("OnGUI");

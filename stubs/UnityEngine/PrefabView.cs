@@ -6,8 +6,11 @@
 // tree), "@a/b" (the object at that path from that root), "@/r/a/b" (under the scene's root r) or "@./a/b" (from the
 // component's own object; a GameObject, Transform or component field gets that object, its transform or its component
 // of the field's type), "*n" (an array or list of n elements; object elements are children named field0..field{n-1} of
-// the holder), "[v, v]" (the listed values), "$path" (the prefab at that Resources path), "null" (left empty, as the
-// code fills it itself) or a literal (number, bool, enum name, text; "..." keeps commas).
+// the holder, elements of a plain [Serializable] class are made with its parameterless constructor, as Unity makes
+// them inline), "[v, v]" (the listed values), "{a=v, b=v}" (such a class's object with those fields set, e.g. in a
+// list: [{a=1}, {a=2}]), "$path" (the prefab at that Resources path), "null" (left empty, as the code fills it itself)
+// or a literal (number, bool, enum name, text; "..." keeps commas). The pseudo-component "Transform(localScale=[x, y, z],
+// localPosition=[x, y, z])" sets the object's own Transform (a Vector3 is "[x, y, z]").
 // Then each component's public object fields that are still empty are wired as a scene file wires them (Wire).
 using System;
 using System.Collections;
@@ -101,6 +104,13 @@ namespace UnityEngine
                     int eq = assignment.IndexOf('=');
                     string fieldName = assignment.Substring(0, eq).Trim();
                     FieldInfo f = s.Key.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                    PropertyInfo p = f == null && s.Key is Transform ? typeof(Transform).GetProperty(fieldName) : null;
+                    if (p != null)
+                    {
+                        // The object's own Transform: its local position, scale, angles as the inspector sets them.
+                        p.SetValue(s.Key, Value(p.PropertyType, fieldName, assignment.Substring(eq + 1).Trim(), s.Key.gameObject, s.Key.transform.root.gameObject, roots));
+                        continue;
+                    }
                     if (f == null) throw new FormatException("View sets an unknown field " + s.Key.GetType().Name + "." + fieldName);
                     f.SetValue(s.Key, Value(f.FieldType, fieldName, assignment.Substring(eq + 1).Trim(), s.Key.gameObject, s.Key.transform.root.gameObject, roots));
                     s_Set.Add(new KeyValuePair<Component, FieldInfo>(s.Key, f));
@@ -123,7 +133,7 @@ namespace UnityEngine
                 {
                     int n = int.Parse(text.Substring(1), CultureInfo.InvariantCulture);
                     for (int i = 0; i < n; i++)
-                        items.Add(IsObjectType(element) ? Reference(element, Child(holder, field + i, element)) : element.IsValueType ? Activator.CreateInstance(element) : null);
+                        items.Add(IsObjectType(element) ? Reference(element, Child(holder, field + i, element)) : element.IsValueType || IsInline(element) ? Activator.CreateInstance(element, true) : null);
                 }
                 else
                 {
@@ -152,6 +162,24 @@ namespace UnityEngine
                 return Reference(type, at.gameObject);
             }
             if (text == "null") return null;
+            if (type == typeof(Vector3) && text.StartsWith("["))
+            {
+                List<string> xyz = Split(text.Substring(1, text.Length - 2), ',');
+                return new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
+            }
+            if (text.StartsWith("{") && IsInline(type))
+            {
+                // A plain serializable class's object, its fields set as a component's are.
+                object o = Activator.CreateInstance(type, true);
+                foreach (string assignment in Split(text.Substring(1, text.Length - 2), ','))
+                {
+                    int eq = assignment.IndexOf('=');
+                    FieldInfo f = type.GetField(assignment.Substring(0, eq).Trim(), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (f == null) throw new FormatException("View sets an unknown field " + type.Name + "." + assignment.Substring(0, eq).Trim());
+                    f.SetValue(o, Value(f.FieldType, f.Name, assignment.Substring(eq + 1).Trim(), holder, root, roots));
+                }
+                return o;
+            }
             if (text.StartsWith("$")) return Reference(type, (GameObject)Resources.Load(text.Substring(1), typeof(GameObject)));
             if (text.StartsWith("\"")) text = text.Substring(1, text.Length - 2);
             if (type == typeof(string)) return text;
@@ -162,6 +190,12 @@ namespace UnityEngine
         private static bool IsObjectType(Type t)
         {
             return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
+        }
+
+        /// <summary>A plain [Serializable] class (not an engine object), which Unity serializes inline.</summary>
+        private static bool IsInline(Type t)
+        {
+            return t.IsClass && !t.IsAbstract && t != typeof(string) && t.IsSerializable && !IsObjectType(t) && !typeof(Object).IsAssignableFrom(t);
         }
 
         private static object Reference(Type type, GameObject go)
@@ -213,7 +247,7 @@ namespace UnityEngine
             return name == "UnityEngine" || name == "NGUI";
         }
 
-        /// <summary>Splits at the separator outside parentheses, brackets and quotes; drops empty parts.</summary>
+        /// <summary>Splits at the separator outside parentheses, brackets, braces and quotes; drops empty parts.</summary>
         private static List<string> Split(string s, char separator)
         {
             List<string> parts = new List<string>();
@@ -223,8 +257,8 @@ namespace UnityEngine
             foreach (char ch in s)
             {
                 if (ch == '"') quoted = !quoted;
-                else if (!quoted && (ch == '(' || ch == '[')) nesting++;
-                else if (!quoted && (ch == ')' || ch == ']')) nesting--;
+                else if (!quoted && (ch == '(' || ch == '[' || ch == '{')) nesting++;
+                else if (!quoted && (ch == ')' || ch == ']' || ch == '}')) nesting--;
                 if (ch == separator && nesting == 0 && !quoted)
                 {
                     if (b.ToString().Trim().Length > 0) parts.Add(b.ToString().Trim());

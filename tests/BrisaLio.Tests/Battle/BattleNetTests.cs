@@ -1,9 +1,15 @@
+using System.Linq;
 using Sfs2X.Entities.Data;
+using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Battle
 {
-    /// <summary>BATTLENET: the battle server's incident pushes (cmd sendIncidentChange) in an online level.</summary>
+    /// <summary>BATTLENET: a team's stage, which the chat server starts (enterbattle), joins the battle zone as
+    /// BattleZoneManager.playerJoinBattle does in its online mode: the battle client's login, the zone switch, the
+    /// battle room the chat server names, the team's loading panel, the scene's change told to the battle server; the
+    /// level's incidents following its pushes (sendIncidentChange) meanwhile; its players, wolves and start then begin
+    /// the fight.</summary>
     [Collection("UnityEngine")]
     public class BattleNetTests : BattleHost
     {
@@ -18,27 +24,79 @@ namespace BrisaLio.Tests.Battle
             return o;
         }
 
-        [Fact]
-        public void InAnOnlineLevelAnIncidentWaitsForTheBattleServerAndItsStateChangesComeFromIt()
-        {
-            BootWithStage();
-            EnterStage();
-            IncidentTests.LoadIncidents();
-            // online level, battle not started (its scene still loading): incidents move only by the server
-            BattleZoneManager.getInstants().isServerMode = BattleZoneManager.BATTLE_ZONE_TYPE_IN_MUTILY_BATTLE;
-            BattleZoneManager.getInstants().state = BattleZoneManager.BATTLE_ZONE_START_CRATEBTSCENEOVER;
-            G_Incident waiting = T_IncidentManager.getInstance().addIncident(502, null, null);
-            G_Incident used = T_IncidentManager.getInstance().addIncident(503, null, null);
-            Assert.False(waiting.updataActiveCond());
+        // A team member as C_Player_showInfo.getData reads it: name, uid, level, profession, 4 floats, 6 ints, 22 equip
+        // ids, no items / doushi / titles, 5 ints, guild id and name, no jingjie yuan.
+        static object[] Member(string uid, string name) =>
+            new object[] { name, uid, 10, 1, 1f, 1f, 1f, 1f, 0, 0, 0, 0, 0, 0 }.Concat(Enumerable.Repeat((object)"", 22))
+                .Concat(new object[] { 0, 0, 0, 0, 0, 0, 0, 0, "", "", 0 }).ToArray();
 
+        [Fact]
+        public void ATeamsStageJoinsTheBattleRoomTheChatServerNamesAndItsIncidentsFollowTheBattleServer()
+        {
+            DistrictEvents = "502;503";
+            BootWithStage();
+            IncidentTests.LoadIncidents();
+            string me = Z_Player_Manager.getInstants().getU_id();
+            var chat = Server.Sessions.Last(s => s.Zone != G_GameDataCentre.getMainName() && s.Zone != "LoginZone");
+            // The player is in Mia's team (the team list, then the join: the team, its members).
+            chat.SendExtensionResponse("listUpdate", Obj("TeamData", Arr(1, "t1", "t1", 4, "", 0, "u200", 1)));
+            chat.SendExtensionResponse("joinTeamSuccess", Obj("reslut", 0, "TeamName", "t1",
+                "TeamData", Arr(new object[] { "t1", "t1", 4, "", 0, "u200", 2, 2 }.Concat(Member("u200", "Mia")).Concat(Member(me, "Lio")).ToArray())));
+            Assert.True(RunUntil(() => ChatManager.getInstance().isInTeam(), 20));
+            // The battle room's join tells how far each of the team has loaded (Mia: all).
+            Server.SetExtensionHandler("OnUserJoinRoom", q => Reply(q, Obj("reslut", 1, "levelID", StageID, "districtID", DistrictID, "difficult", 1,
+                "doubleItem", false, "loadProgress", Arr(1, "u200", 100), "pvpTime", 0)));
+            int mark = Log.Count;
+
+            // The leader's stage starts: the chat server sends the team into its battle room.
+            chat.SendExtensionResponse("enterbattle", Obj("levelid", StageID, "districtid", DistrictID, "difficult", 1, "teamName", "t1", "battleRoom", "t1#battle"));
+            Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && G_LevelLoadingManager.isExist()
+                && G_LevelLoadingManager.getInstance().GetComponentInChildren<G_TeamLoadingPanel>() != null, 1000));
+            G_TeamLoadingPanel loading = G_LevelLoadingManager.getInstance().GetComponentInChildren<G_TeamLoadingPanel>();
+            Assert.Equal("Mia", loading.playerState1.playerNameLabel.text);   // the leader first
+            Assert.Equal("Lio", loading.playerState2.playerNameLabel.text);
+            Assert.Equal("BattleZone", Sent("SwichZone").Params.GetUtfString("toZoneName"));
+            var join = Sent("OnUserJoinRoom");
+            Assert.Same(Session("BattleZone"), join.Session);
+            Assert.Equal("t1#battle", join.Params.GetUtfString("roomName"));
+            // Loaded, the scene's change is told to the battle server, which starts the battle once the team has.
+            Assert.Equal("changeSceneOver", Sent("BattleZoneUserInit", frames: 300).Params.GetUtfString("method"));
+            Assert.Equal(BattleZoneManager.BATTLE_ZONE_START_CRATEBTSCENEOVER, BattleZoneManager.getInstants().state);
+
+            // While the team loads, the level's incidents move only by the battle server's word (sendIncidentChange).
+            G_Incident waiting = T_IncidentManager.getInstance().getIncidentForID(502);
+            G_Incident used = T_IncidentManager.getInstance().getIncidentForID(503);
+            Assert.False(waiting.updataActiveCond());
             Push("BattleZone", "sendIncidentChange", IncidentChange(true, 502, 9999));
             Assert.True(waiting.updataActiveCond());
-
             used.setState(G_Incident.USED);
             Push("BattleZone", "sendIncidentChange", IncidentChange(false, 502, G_Incident.USING));
             Push("BattleZone", "sendIncidentChange", IncidentChange(false, 503, G_Incident.USING));
             Assert.Equal(G_Incident.USING, waiting.getState());
             Assert.Equal(G_Incident.USED, used.getState());   // a running incident is not changed by the server
+
+            // The battle server places the room's players (name, state, control, transform: position, scale, time; team,
+            // id, kind, type, direction) and, asked for them, the room's wolves (count, then id, monster, transform, target);
+            // then it starts the battle with the players' HP and force (max HP, HP, max force).
+            Server.SetExtensionHandler("BattleZoneUserInit", q =>
+            {
+                if (q.Params.GetUtfString("method") == "createEnemy")
+                    q.Session.SendExtensionResponse("sendCreateEnemyInfoToPlayer", Obj("Data", Arr(2, "w1", WolfID, 150f, 0f, 50f, 1f, 1f, 1f, 0L, "",
+                        "w2", WolfID, 200f, 0f, 50f, 1f, 1f, 1f, 0L, "")));
+            });
+            SFSObject hero = Obj("name", "Chikuang", "stateName", "stand1", "controlMode", 0, "transform", Arr(0f, 0f, 0f, 1f, 1f, 1f, 0L),
+                "team_id", 1, "p_id", me, "ActorKind", 1, "ActorType", 0, "direction", 1);
+            Push("BattleZone", "sendAllPlayerInfoToMe", Obj("count", 1, "0", hero, "enterWayPoint", true));
+            Assert.True(RunUntil(() => RENLETEC_WorldManager.getInstance().GetEnemyList().Count == 2, 30));
+            SFSObject hp = new SFSObject();
+            hp.PutSFSArray(me, Arr(500f, 400f, 100f));
+            Push("BattleZone", "gamestart", Obj("gamestart", true, "playerHpData", hp));
+            Assert.True(RunUntil(() => G_GameDataCentre.isCompleteEnterScene && Z_Player_Manager.getInstants().actor_control != null, 300));
+            RENLETEC_ActorControl self = Z_Player_Manager.getInstants().actor_control;
+            Assert.Equal(500f, self.getMaxHp());
+            Assert.Equal(400f, self.getMyHp());
+            Assert.True(RunUntil(() => !G_LevelLoadingManager.isLoading && Z_FightUI_Manager.instance.Skill_Buttons_go.activeInHierarchy, 100));
+            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

@@ -7,7 +7,8 @@ namespace BrisaLio.Tests.Battle
 {
     /// <summary>FIGHTHUD: the fight HUD's quick-item slot (Z_FightUI_EquipItemButton) holding the hero's inner-force
     /// potions: refused while the force is full, used once the skill has spent some (ext playerUseItem to the battle
-    /// server in a fight), whose answer (playerUseBattleItem) gives the force back; the slot counts down its stock.</summary>
+    /// server in a fight), whose answer (playerUseBattleItem) gives the force back; the slot counts down its stock.
+    /// And the revive prompt (C_RebornQueRen) of a hero who died, whose revive the battle server grants.</summary>
     [Collection("UnityEngine")]
     public class FightHudTests : BattleHost
     {
@@ -52,6 +53,46 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(sp + 20, hero.GetCurrentSp());
             Assert.Equal(1, slot.item_num);
             Assert.True(slot.isCD);
+            Assert.Equal("", ExceptionsSince(mark));
+        }
+
+        [Fact]
+        public void TheRevivePromptOfADeadHeroSpendsAFreeReviveTheServerGrants()
+        {
+            DistrictEvents = "702";
+            BootWithStage(boot =>
+            {
+                Replace(boot.Reply("loadDevID"), "clientConst", 29, 1);   // one free revive a day
+                boot.AddRow("actorStateInfo", State(8, "Common", "reborn", 0));
+            });
+            // 702 starts the stage's timer 1 (1040: id, seconds, shown, counting down) and then 703, which ends the
+            // stage's time once it has run 3 s (1010, 1301): the hero dies a second later.
+            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(702, 10, "1000", "0", "1040", "1;3;0;0", "703", 1))),
+                ("levelincident_data_last", Rows(IncidentTests.Incident(703, 10, "1010", "1;3", "1301", "0")))));
+            Const.ui_chars["mianfeifuhuo"] = "Free revive";
+            Server.SetExtensionHandler("StageInfoHandler", q =>
+            {
+                if (q.Params.GetUtfString("method") == "Reborn")   // reborn_type 0: a free revive spent
+                    Reply(q, Obj("method", "Reborn", "u_id", q.Params.GetUtfString("u_id"), "result", 1, "reborn_type", 0, "price", 0,
+                        "reborn_pos_x", 0f, "reborn_pos_y", 0f, "reborn_pos_z", 0f, "aliveTime", 0));
+            });
+            EnterStage();
+            RENLETEC_ActorControl hero = Z_Player_Manager.getInstants().actor_control;
+            Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
+            int mark = Log.Count;
+
+            Assert.True(RunUntil(() => G_PanelRoot.instance.promptRoot.Find("Reborn") != null, 300));
+            C_RebornQueRen reborn = G_PanelRoot.instance.promptRoot.Find("Reborn").GetComponent<C_RebornQueRen>();
+            Assert.True(hero.isDead());
+            Assert.Equal("Free revive", reborn.btn_label.text);
+            Assert.Equal(1, player.getRealReliveCoin(Z_Player_Manager.getInstants()));
+
+            UICamera.Click(reborn.transform.Find("okBtn").gameObject);
+            Assert.Same(Session("BattleZone"), Sent("StageInfoHandler", "Reborn").Session);
+            Assert.True(RunUntil(() => !hero.isDead(), 20));
+            Assert.Equal(hero.getMaxHp(), hero.getMyHp());
+            Assert.Equal(0, player.getRealReliveCoin(Z_Player_Manager.getInstants()));
+            Assert.Null(G_PanelRoot.instance.promptRoot.Find("Reborn"));
             Assert.Equal("", ExceptionsSince(mark));
         }
     }

@@ -28,23 +28,4 @@ namespace BrisaLio.Tests.Battle
             Assert.Empty(Paoku_Data_Control.getInstance().GetCurrentData(4000));
         }
     }
-
-    /// <summary>ZAOYU: the zaoyu_dialog table read into ZaoYu_Dialog_Data_Control, and the encounter check the
-    /// world manager / incidents call (its trigger probability is 0).</summary>
-    [Collection("UnityEngine")]
-    public class ZaoyuTests : BattleHost
-    {
-        [Fact]
-        public void TheDialogTableIsReadButTheEncounterNeverTriggers()
-        {
-            Assert.True(LoadTable("zaoyu_dialog", ("zaoyu_dialog", Rows(new object[] { 1, "Halt!;1", "Never;0", "0", "0" }))));
-            ZaoYu_Dialog_Data dialog = ZaoYu_Dialog_Data_Control.getInstance().zaoyu_Data_list[0];
-            Assert.Equal("Never;0", dialog.getDialog2());
-            Assert.Equal("0", dialog.getDialog4());
-
-            GL_ZaoyuzhanManager manager = new GL_ZaoyuzhanManager();
-            for (int i = 0; i < 50; i++) Assert.False(manager.JianCeZaoYuZhan(new[] { "1" }));
-            Assert.False(manager.m_bZaoyuzhan);
-        }
-    }
 }

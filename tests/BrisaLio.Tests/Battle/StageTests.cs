@@ -5,9 +5,10 @@ using Xunit;
 
 namespace BrisaLio.Tests.Battle
 {
-    /// <summary>SCENE (leaving a stage) and BATTLENET: a stage entered from the city goes through the battle zone as
-    /// BattleZoneManager.playerJoinBattle does (the city room left, the battle client's login and UDP, the zone switch,
-    /// the battle room joined), loads the Fight scene through Loading; the HUD's leave button goes back the same way.</summary>
+    /// <summary>SCENE (leaving a stage) and BATTLENET: a stage entered from the city's chapter map goes through the
+    /// battle zone as BattleZoneManager.playerJoinBattle does (the city room left, the battle client's login and UDP, the
+    /// zone switch, the battle room joined), loads the Fight scene through Loading; the HUD's leave button goes back the
+    /// same way.</summary>
     [Collection("UnityEngine")]
     public class StageTests : BattleHost
     {

@@ -31,8 +31,9 @@ namespace BrisaLio.Tests.Game
 
         protected void Boot(string scene = "MainMenu")
         {
-            // A program starts without the static state an earlier test's run left: no request queued, no level stood
-            // in, no tables' versions or data folder of that run, no open functions of its player.
+            // A program starts without the static state an earlier test's run left: no request queued, no level load
+            // asked for or level stood in, no tables' versions or data folder of that run, no open functions, city
+            // quests, open talk or pending helper popup of its player.
             ServerSendList.getInstants().clearMessage();
             G_GameDataCentre.currentLevelID = 0;
             G_GameDataCentre.currentLevelType = 0;
@@ -41,13 +42,17 @@ namespace BrisaLio.Tests.Game
             typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Z_Player_Manager.Instants = null;
+            Z_Scene_AtHome_Manager.Instants = null;
             Z_Player_Function.destoryInstants();
             FuncControl.instance = null;
             Z_Hall_MonoManager.isCloseFuncBtns = false;
+            Z_Hall_MonoManager.isShowGameHelper = false;
+            Z_TalkManager.g_talkshow = false;
             PlayerDevID.Instants = null;
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
             HostStart.Boot(scene, data);
+            Const.LoadName = string.Empty; // after the game's folder is set: Const reads its tables from it
             WithBootData(Server.BootData());
         }
 

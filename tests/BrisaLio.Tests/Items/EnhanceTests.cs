@@ -5,9 +5,10 @@ using static BrisaLio.Tests.Items.ItemKit;
 
 namespace BrisaLio.Tests.Items
 {
-    /// <summary>Job 27 ENHANCE: the character panel's enhance button opens the workshop (C_StrengthenPanlManager); a
-    /// weapon picked from its list is enhanced with the stones the strengthen table asks for (C_StrengthenManager.qianghua
-    /// -> setPlayerPackage RequestEnhanceEquip -> PlayerEquip -> FinishStreagth).</summary>
+    /// <summary>Job 27 ENHANCE: the forge panel (Hall_Func_Btn04, UI/ForgePanel) lists the equipment on its strengthen tab
+    /// (C_ForgeMonoManager); a weapon's tip sends it to the enhance workshop (QiangHuaButton -> C_StrengthenPanlManager),
+    /// which enhances it with the stones the strengthen table asks for (C_StrengthenManager.qianghua -> setPlayerPackage
+    /// RequestEnhanceEquip -> PlayerEquip -> FinishStreagth). C_EnhancedManager is opened by nothing and sends nothing.</summary>
     [Collection("UnityEngine")]
     public class EnhanceTests : ItemsHost
     {
@@ -16,8 +17,8 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void AWeaponPickedInTheWorkshopIsEnhancedWithItsStonesAndGold()
         {
-            // Gold 500; the bag (7), enhance (other 3) functions open.
-            BootWith = boot => Basic(boot, 1, 500, 64, Opened(7, 18 + 3));
+            // Gold 500; the forge (4), enhance (other 3) functions open.
+            BootWith = boot => Basic(boot, 1, 500, 64, Opened(4, 18 + 3));
             City();
             Table("item", Rows(ItemRow(Stone, "Stone")));
             Table("equipment", Rows(EquipRow(Sword, "Sword", step: Stone, qianghua: 100), EquipRow(Blade, "Blade", step: Stone, qianghua: 100)));
@@ -25,17 +26,24 @@ namespace BrisaLio.Tests.Items
             Package(6, 0, Equip(Sword, "e1"), Equip(Blade, "e2", 3), Prop(Stone, "m1", 3));
             Text("cailiaobuzuqinghuodezugouwupinzhihouzaijinxingqianghua", "Not enough stones");
             Text("gongxinidexxxchenggongqianghuadaojiaxxx", "[XXX] is now +[XX]");
+            Text(":", ":");
 
-            HallButton(7);
-            SL_MyRoleManager role = Object.FindObjectOfType<SL_MyRoleManager>();
-            Click(role, "qianghua_btn");
+            // The forge panel's strengthen tab lists both weapons; the Blade's tip sends it to the workshop.
+            HallButton(4);
+            C_LianQiMonoManager forge = Object.FindObjectOfType<C_LianQiMonoManager>();
+            Click(forge, "strengthTab");
+            Transform packs = forge.m_forgemanager.m_rightmanger.m_equippacks.transform;
+            Assert.NotNull(RowOf(packs, Sword));
+            Click(RowOf(packs, Blade));
+            Z_Tip_PopEquipMonoManager tip = Object.FindObjectOfType<Z_Tip_PopEquipMainManager>().this_equip_popmanager;
+            Assert.Equal("[3caefe][3caefe]Blade[-][-]", tip.equip_name.text);
+            Assert.False(Z_Tip_Manager.getInstants().IsStartTipPopEquipInfo);
+            Click(tip, "buttons_tran/m_qianghuabtn");
             C_StrengthenManager workshop = C_StrengthenPanlManager.getInstance().m_strengthenmanager;
-            Click(workshop, "m_zhuangbeibtn");
+            Assert.True(workshop.gameObject.activeInHierarchy);
             Transform list = workshop.m_equips.m_table.transform;
-            Assert.Equal(2, list.childCount);
 
             // The Blade at +3 needs ceil(1.6 * (1 + 0.5 * 3)) = 4 stones: three are refused.
-            Click(RowOf(list, Blade));
             Assert.Equal("[ff0000]X4", workshop.m_qianghuashi_num.text);
             Click(workshop, "m_qianghua_bg");
             Assert.Equal("Not enough stones", Z_Tip_Manager.getInstants().ShowTipLabelText);
@@ -43,6 +51,7 @@ namespace BrisaLio.Tests.Items
 
             // The Sword at +0 needs 2 stones and 100 gold (qianghua 100 x the level-1 factor 1).
             Click(workshop, "zhuangbei0");
+            Assert.Equal(2, list.childCount);
             Click(RowOf(list, Sword));
             Assert.Equal("[ffffff]-100[-]", workshop.m_strengthinfo.m_costlabel.text);
             Click(workshop, "m_qianghua_bg");

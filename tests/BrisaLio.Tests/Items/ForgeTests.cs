@@ -8,7 +8,10 @@ namespace BrisaLio.Tests.Items
 {
     /// <summary>Job 31 FORGE: the workshop (Hall_Func_Btn04, UI/ForgePanel) forges a tempering plate from the Job_production
     /// recipe it picks (Z_DuanZao_MT_AY.DaZaoBtn -> duanzao duanzao), then its temper tab puts the plate on a sword
-    /// (Z_CuiHuo_Manager.DaZaoBtn -> duanzao MoTie).</summary>
+    /// (Z_CuiHuo_Manager.DaZaoBtn -> duanzao MoTie). Its legendary-set button (Z_DuanZaoNew_Manager.FuncBtn03, Z_DuanZao_ShenQi)
+    /// forges a set's piece from the old piece in the bag (Z_DuanZaoChuanChengTip -> duanzao chuancheng). The GongFang workshop
+    /// (Hall_Func_Btn02) builds no recipe list (SL_StateDiagram_GongFangManager.CreateProduction is empty) and sends no
+    /// synthesis request (OnClickHeCheng; SL_StateDiagramAllInfoManager.HeChengCaiLiao is called by nothing).</summary>
     [Collection("UnityEngine")]
     public class ForgeTests : ItemsHost
     {
@@ -69,7 +72,63 @@ namespace BrisaLio.Tests.Items
             Assert.EndsWith(":+20", temper.left_info.up_info.tie_pian_label.text);
         }
 
-[Fact]
+        [Fact]
+        public void ALegendaryPieceIsForgedFromTheOldOneInTheBag()
+        {
+            const int OldHelm = 130101, Helm = 130201, OldSword = 110201, Legend = 110301;
+            BootWith = boot => Basic(boot, 1, 500, 64, Opened(4));
+            City();
+            // The tempering plates' recipes and one legendary set (71, level 10, rank 3) of two pieces, each forged from its
+            // old piece (its enhancement carried over) and two stones for 100 gold; the old helm is worn.
+            Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
+            Table("equipment", Rows(EquipRow(OldHelm, "Old helm", part: 0), EquipRow(Helm, "Star helm", part: 0, rank: 3, level: 10),
+                EquipRow(OldSword, "Old sword"), EquipRow(Legend, "Star sword", rank: 3, level: 10)));
+            string set = "71;Star set;10;3;0;icon_set71";
+            Table("Job_production", Rows(new object[] { 1, Helm, OldHelm + ";1;" + Stone + ";2", "", 100, set, "", 0, "" },
+                new object[] { 2, Legend, OldSword + ";1;" + Stone + ";2", "", 100, set, "", 0, "" }, Recipe(3, Plate1, 2), Recipe(4, Plate2, 2), Recipe(5, Plate3, 5)));
+            Package(6, 0, Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Equip(OldSword, "e2", 2), Prop(Stone, "m1", 3));
+            Text("duanzaoshenqinoequiptip", "Take it off first");
+            Text("duanzaochenggong", "Forged");
+
+            HallButton(4);
+            Z_DuanZaoNew_Manager forge = Object.FindObjectOfType<C_LianQiMonoManager>().duanzao_manager;
+            Click(forge, "funcBtn03");
+            Z_DuanZao_ShenQi shenqi = forge.shenqi;
+            Click(shenqi.shenqi_tao.tao_table.transform, "TaoItem00/item0");
+            Z_DuanZao_ShenQi_Info info = shenqi.shenqi_info;
+            Assert.Equal(2, info.equip_table.transform.childCount);
+
+            // The helm, shown first, would take the worn old helm: refused.
+            Click(info, "dazao_bg_sp");
+            Assert.Equal("Take it off first", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Null(Sent("duanzao", "chuancheng", 10));
+
+            // The sword takes the old sword from the bag, once confirmed.
+            Click(info.equip_table.transform, "TaoInfo01");
+            Assert.Equal("[ffffff]100[-]", info.cost02_label.text);
+            Assert.Equal("[ff3c3c][ff3c3c]Star sword[-][-]", info.equip_mono_manager.equip_name.text);
+            Click(info, "dazao_bg_sp");
+            Click(Object.FindObjectOfType<Z_DuanZaoChuanChengTip>(), "ok_btn_go");
+            ISFSObject p = Sent("duanzao", "chuancheng").Params;
+            Assert.Equal(Legend, p.GetInt("job_pro_id"));
+            Assert.Equal("e2", p.GetUtfString("chuancheng_equip_pid"));
+
+            // The server gives the old sword's place to the legendary one, its enhancement carried over.
+            SFSObject r = Obj("chuancheng");
+            r.PutInt("result", 1); r.PutInt("have_gold", 400);
+            r.PutSFSArray("usedCailiao", List(Prop(Stone, "m1", 1)));
+            r.PutSFSArray("itemlist", List(Equip(Legend, "e2", 2)));
+            Reply("duanzao", r);
+            Assert.Equal(Legend, Owned("e2").basicID);
+            Assert.Equal(2, EquipOf("e2").EnhancedLevel);
+            Assert.Equal(400, Info.getActorgold());
+            Assert.Equal(1, Owned("m1").num);
+            Z_DuanZao_Doing doing = Object.FindObjectOfType<Z_DuanZao_Doing>();
+            RunUntil(() => doing.title_label.text == "Forged", 300);
+            Assert.Equal("Forged", doing.title_label.text);
+        }
+
+        [Fact]
         public void AFullBagRefusesTheForging()
         {
             BootWith = boot => Basic(boot, 1, 500);
@@ -87,7 +146,7 @@ namespace BrisaLio.Tests.Items
 
                 static object[] Recipe(int id, int product, int stones)
         {
-            return new object[] { id, product, Stone + ";" + stones, "", 100, "", "", 0, "" };
+            return new object[] { id, product, Stone + ";" + stones, "", 100, "0", "", 0, "" };
         }
     }
 }

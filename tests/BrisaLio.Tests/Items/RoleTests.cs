@@ -6,9 +6,10 @@ using static BrisaLio.Tests.Items.ItemKit;
 
 namespace BrisaLio.Tests.Items
 {
-    /// <summary>Job 26 ROLE: the character panel (Hall_Func_Btn07/08, UI/MyRole) puts on a weapon double-clicked in its
-    /// bag (SL_BaoguoGoodsItem.WareEquip -> SL_RightPanelManager.PutDragGoodsItem -> setPlayerPackage equipItem ->
-    /// PlayerEquip): the slot shows it and the attributes count its strength.</summary>
+    /// <summary>Job 26 ROLE: the character panel (Hall_Func_Btn07/08, UI/MyRole): its empty weapon slot (SL_Wuqi.OnClick)
+    /// opens the bag's equipment page, which puts on a weapon double-clicked in it (SL_BaoguoGoodsItem.WareEquip ->
+    /// SL_RightPanelManager.PutDragGoodsItem -> setPlayerPackage equipItem -> PlayerEquip): the slot shows it and the
+    /// attributes count its strength.</summary>
     [Collection("UnityEngine")]
     public class RoleTests : ItemsHost
     {
@@ -29,6 +30,14 @@ namespace BrisaLio.Tests.Items
             UILabel strength = role.m_objAttributePanel.GetComponent<SL_AttributeInfoManager>().m_labelLiDao1;
             string before = strength.text;
 
+            // From the attribute page, the empty weapon slot opens the bag at its equipment page, whose pieces a double
+            // click puts on.
+            Transform slot = role.m_objBaseEquip.transform.Find("wuqi");
+            Click(role.funcBtns_manager, "shuxing");
+            Assert.True(role.m_objAttributePanel.activeSelf);
+            Click(slot);
+            Assert.True(role.packageManager.gameObject.activeSelf);
+            Assert.False(role.m_objAttributePanel.activeSelf);
             DoubleClick(role, "e3");
             Assert.Equal("Level too low", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Null(Sent("setPlayerPackage", "equipItem", 10));
@@ -40,7 +49,6 @@ namespace BrisaLio.Tests.Items
             Reply("PlayerEquip", r, "setPlayerPackage");
 
             Assert.Equal("e1", Info.getEquip()[0]);
-            Transform slot = role.m_objBaseEquip.transform.Find("wuqi");
             Assert.Equal("icon_" + Sword, slot.Find("Pos/Sprite").GetComponent<UISprite>().spriteName);
             Assert.Equal(int.Parse(before) + 10, int.Parse(strength.text));
             Assert.DoesNotContain(role.packageManager.m_baoguoGoodsItemList, c => c.getPackMessage() != null && c.getPackMessage().m_PID == "e1");

@@ -1,4 +1,5 @@
 using System.Linq;
+using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
@@ -6,7 +7,9 @@ namespace BrisaLio.Tests.Modes
 {
     /// <summary>53 FENGSHENG: the FengShen tournament from the hall (Z_Hall_MonoManager.fengsheng -> chat-zone ext arenaSystem
     /// RequestType 65538 -> ChatManager.handleNewPlayerArenaSystem -> C_FengShengPanelManager) and its sign-up
-    /// (C_FSBaoMingPanelManager.baoming -> RequestType 65552).</summary>
+    /// (C_FSBaoMingPanelManager.baoming -> RequestType 65552); signed up, its points stage (the rank, points and chests, the
+    /// rank list (65553), the opponent search (65539 -> 65541/65542)) and its knockout (fengshengSystem 0x40001 ->
+    /// GL_HolyBattleHandler -> the bracket of C_FSJinJiePanelManage; ready 0x40009).</summary>
     [Collection("UnityEngine")]
     public class FengShengTests : ModesHost
     {
@@ -23,8 +26,8 @@ namespace BrisaLio.Tests.Modes
             BootWith = d =>
             {
                 // The weekly contests: Wednesday 20-21 h (item 250001), Saturday to Sunday 19-20 h (item 250002).
-                d.AddRow("fengsheng", 1, 1, "", "", "3;3", "20:00;21:00", "250001");
-                d.AddRow("fengsheng", 7, 1, "", "", "6;7", "19:00;20:00", "250002");
+                d.AddRow("fengsheng", 1, 2, "", "", "3;3", "20:00;21:00", "250001");
+                d.AddRow("fengsheng", 7, 2, "", "", "6;7", "19:00;20:00", "250002");
                 Items(d, 250001, 250002);
             };
             ConnectMainZone();
@@ -54,6 +57,88 @@ namespace BrisaLio.Tests.Modes
             Reply("arenaSystem", Obj("RequestType", 65552, "result", 1, "jifen", 100), "Chat");
             Assert.Equal("You start with 100 points", affirm().m_showlabel.text);
             Assert.Equal(new[] { 65538, 65552, 65552 }, TypesAsked().Skip(before));
+        }
+
+        // A tournament member (GL_HolyBattleMember.GetData): uid, name, group, match, place, result, ready, fighting.
+        static SFSArray Member(string uid, string name, int ready)
+        {
+            SFSArray m = Arr(uid, name, 1, (int)GL_HolyBattleMatch.HolyBattleMatchPosition.TOP_A, 0, 0);
+            m.AddShort((short)ready); m.AddShort(0);
+            return m;
+        }
+
+        [Fact]
+        public void ThePointsStageShowsTheRanksAndSearchesAnOpponentAndTheKnockoutItsBracketAndTheReadyButton()
+        {
+            BootWith = d =>
+            {
+                d.AddRow("fengsheng", 1, 2, "", "3;1", "3;3", "20:00;21:00", "250001");
+                // The points chests at 100 to 500 points.
+                for (int i = 1; i <= 5; i++) d.AddRow("fengsheng", 1 + i, 1, (i * 100) + ";250001;1", "", "", "", "");
+                d.AddRow("fengsheng", 7, 2, "", "", "6;7", "19:00;20:00", "250002");
+                Items(d, 250001, 250002);
+            };
+            ConnectMainZone();
+            ConnectChatZone();
+            Text("meiyousouxundaoduishou", "No opponent");
+            Text("fen", "pts");
+            Text("qiang", "th");
+            Text("jikejie", "L+");
+
+            // Signed up, the points stage on: fifth with 150 points, two of the day's three matches played, chest 1 taken,
+            // chest 2 to take.
+            Click(Hall, "FengShengBtn");
+            Reply("arenaSystem", Obj("RequestType", 65538, "result", 1, "arenaType", 0, "jianGeEndTime", 7200000L, "LeftTime", 0L, "periodIndex", 2,
+                "playerRank", 5, "playerMark", 150, "leftArenaTimes", 2, "baoxiangState", "2;1;0;0;0"), "Chat");
+            C_FSJiFenPanelManager points = C_FengShengPanelManager.getInstance().m_fsjifenmanager;
+            Assert.True(points.gameObject.activeSelf);
+            Assert.Equal(new[] { "5", "150" }, new[] { points.m_paiming.text, points.m_jifen.text });
+            Assert.Equal(new[] { true, true, false }, points.m_xings.Select(x => x.activeSelf));
+            Assert.Equal(new[] { "100pts", "500pts" }, new[] { points.m_baoxiangs[0].m_fen_label.text, points.m_baoxiangs[4].m_fen_label.text });
+            Assert.Equal("chengjiu_baoxiang01_02", points.m_baoxiangs[0].m_ico.spriteName);
+            Assert.True(points.m_baoxiangs[1].m_baoxiangtexiao.activeSelf);
+
+            // The rank list: its first page of three.
+            Assert.Equal(1, Sent("arenaSystem").Params.GetInt("page"));
+            SFSArray ranks = Arr(2, Uid, 1, 40, 1, "Ace", 300, 0, "u2", 2, 40, 1, "Bo", 200, 0);
+            Reply("arenaSystem", Obj("RequestType", 65553, "page", 1, "totalNum", 3, "arenaRank", ranks), "Chat");
+            Transform rows = points.m_jiangerankmanager.m_jiangepacks.transform;
+            Assert.Equal(new[] { "Ace", "Bo" }, new[] { rows.Find("pack0"), rows.Find("pack1") }.Select(r => r.GetComponent<C_Jiange_pack>().m_name.text));
+            Assert.False(rows.Find("pack2").GetComponent<C_Jiange_pack>().m_name.enabled);
+            Assert.Equal("1/3", points.m_jiangerankmanager.m_currentpagelabel.text);
+
+            // A search no opponent answers, then one that finds Cy.
+            Click(points, "m_tiaozhanbtn");
+            Assert.Equal(65539, Sent("arenaSystem").Params.GetInt("RequestType"));
+            Reply("arenaSystem", Obj("RequestType", 65542), "Chat");
+            Assert.Equal("No opponent", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.False(points.m_findmanager.gameObject.activeSelf);
+            Click(points, "m_tiaozhanbtn");
+            Reply("arenaSystem", Obj("RequestType", 65541, "enemyUid", "u3", "enemyName", "Cy", "enemyJob", 2, "enemyLevel", 42, "enemyTitle", 0, "enemyTotal_score", 0), "Chat");
+            Assert.True(points.m_findmanager.m_userobj.activeSelf);
+            Assert.StartsWith("Cy 42", points.m_findmanager.m_name.text);
+            Assert.Equal("42L", points.m_findmanager.m_lv.text);
+
+            // The knockout of 128: group A's first match, the hero against Bo, paired; the hero to fight (result 2) readies.
+            SFSArray group = Arr(1, 2, 1);
+            group.AddSFSArray(Arr((int)GL_HolyBattleMatch.HolyBattleMatchPosition.TOP_A, (int)GL_HolyBattleMatch.HolyBattleMatchStutes.MATCHED, 0, 0, Uid, "u2"));
+            SFSArray battle = Arr(1, 1);
+            battle.AddSFSArray(group);
+            Reply("fengshengSystem", Obj("RequestType", 0x40001, "result", 1, "holyBattlePlayer", Arr(2, Member(Uid, "Lio", 0), Member("u2", "Bo", 1)),
+                "HolyBattle", battle, "groupID", 1, "periodIndex", 2), "Chat");
+            Reply("fengshengSystem", Obj("RequestType", 0x40008, "result", 2, "isJoin", 1, "stage", 1, "shengyuTime", 60000L, "zongTime", 600000L, "changci", 1), "Chat");
+            C_FSJinJiePanelManage knockout = C_FengShengPanelManager.getInstance().m_fsjinjiemanager;
+            Assert.True(knockout.gameObject.activeSelf);
+            Assert.False(points.gameObject.activeSelf);
+            Assert.Equal(new[] { "128th", "64th" }, new[] { knockout.m_waibiaoqians[0].text, knockout.m_neibiaoqians[0].text });
+            Assert.Equal(new[] { "Lio", "Bo" }, new[] { knockout.m_fenzuduizhanpacks[0].m_shanguser.m_name.text, knockout.m_fenzuduizhanpacks[0].m_xiauser.m_name.text });
+            Assert.True(knockout.m_fenzuduizhanpacks[0].m_xiauser.m_yizhunbei.enabled);
+            Assert.Equal("wz_zhunbei", knockout.m_zhunbei_label.spriteName);
+            Click(knockout, "m_zhunbeibtn");
+            Assert.Equal(0x40009, Sent("fengshengSystem").Params.GetInt("RequestType"));
+            Reply("fengshengSystem", Obj("RequestType", 0x40009, "result", 1), "Chat");
+            Assert.Equal("wz_btn_yizhunbei", knockout.m_zhunbei_label.spriteName);
+            Assert.False(knockout.m_zhunbeicolider.enabled);
         }
 
         [Fact]

@@ -1,58 +1,157 @@
+using System.Linq;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Modes
 {
-    /// <summary>69 LIANQIGE, the rules under the refining-pavilion screen (its screen, a subtree of the meridian panel's
-    /// view, is not shipped yet): the refresh's price (Lianqige) and the occupy / refresh replies (ext lianqige ->
-    /// HandleLianqige).</summary>
+    /// <summary>69 LIANQIGE: the refining pavilion, the meridian screen's second tab (hall Hall_Func_Btn01 -> C_JingMaiManager
+    /// .showlianqige -> C_LianQiGeManager, ext lianqige): a room occupied from the room picker, a guard hired for it
+    /// (C_MyLianQiGeManager.yaoqing -> PlayerHireApcHandler list -> C_ZentarenQingManager -> inviteGuard), a raid on it won
+    /// back from its records (lianqigeGuardRecord -> C_FangWeiManager), and a room raided from the raid picker (startGrap ->
+    /// the raid's battle).</summary>
     [Collection("UnityEngine")]
-    public class LianQiGeTests : ModesHost
+    public class LianQiGeTests : EventsHost
     {
-        Z_Player_basicInfo Player { get { return Z_Player_Manager.getInstants().getPlayeInfo(); } }
-
-        // My room as Lianqige.getData reads it: uid, quality, start, end, pulse left, finished, refreshes,
-        // occupations, raids, raid count, raided time, guards.
-        static SFSArray Room(int quality, int refreshes)
+        // My room as Lianqige.getData reads it: uid, quality, start, end, pulse left, finished (0 none, 1 occupied),
+        // refreshes, occupations, raids, raid count, raided time, guards.
+        static SFSArray Room(int quality, int finished, int raids)
         {
-            SFSArray a = new SFSArray();
-            a.AddUtfString(Uid);
-            foreach (int v in new[] { quality, 100, 200, 50, 0, refreshes, 1, 0, 0, 0 }) a.AddInt(v);
+            SFSArray a = Arr(Uid);
+            foreach (int v in new[] { quality, Today, Today + 3600, 50, finished, 0, finished, raids, 0, 0 }) a.AddInt(v);
             a.AddSFSArray(new SFSArray());
             return a;
         }
 
-        void Pavilion(int refreshes)
+        C_LianQiGeManager Pavilion(int gold)
         {
-            ConnectMainZone();
+            BootWith = d =>
+            {
+                // The meridians (hall function 1) and the pavilion (other function 24) open; the pavilion's settings: three
+                // uses a day, rooms of quality 1 / 2 / 3 held 8 / 4 / 2 hours for 30 / 20 / 10 pulse an hour.
+                PlayerData(d, At.OpenIcon, string.Join(",", Enumerable.Range(0, 58).Select(i => i == 1 || i == 18 + 24 ? "1" : "0")), At.Gold, gold);
+                Settings(d, 98, 3, 100, "8;4;2", 101, "30;20;10");
+            };
+            // The player's room is kept for the program's run (Lianqige.instance): a test starts without the last one's.
             Lianqige.instance = null;
-            Lianqige.getInstance().setRefreshtimes(refreshes);
+            ConnectMainZone();
+            Text("zhong", "Middle");
+            Text("zhenqimeixiaoshi", " pulse/h");
+            Text("xiaoshi", " h");
+            Text("zhengzaixiulian", "Refining in progress");
+            Text("jinbibuzubunengguyong", "Not enough gold to hire");
+            Text("fangjianyibeilueduo", "Room already raided");
+            Click(Hall, "BaseTableGo/Hall_Func_Btn01");
+            C_JingMaiManager meridians = Hall.ComMainBg_tran.Find("JingMaiPanel").GetComponent<C_JingMaiManager>();
+            Click(meridians, "tab1");
+            Assert.NotNull(Sent("lianqige", "getMyRoom"));
+            Reply("lianqige", Obj("method", "getMyRoom", "result", 1, "data", Room(0, 0, 1)));
+            return meridians.m_lianqigemanager;
+        }
+
+        [Fact]
+        public void ARoomIsOccupiedGuardedByTheHiredPlayerThatTheGoldPaysAndARaidOnItWonBack()
+        {
+            C_LianQiGeManager ui = Pavilion(300);
+            Assert.Equal(new[] { "3/3", "2/3" }, new[] { ui.m_cishu_label.text, ui.m_fight_cishu.text });
+
+            Click(ui, "mainpanel/shangceng/roombtn");
+            Assert.NotNull(Sent("lianqige", "getLianqiRoomList"));
+            Reply("lianqige", Obj("method", "getLianqiRoomList", "result", 1, "data", Arr(3, 2, 1)));
+            C_RoomPack middle = ui.m_roommanager.m_rooms[1];
+            Assert.Equal("[cb61f2]Middle", middle.m_lv_label.text);
+            Assert.Equal("[cb61f2]4 h", middle.m_time_label.text);
+            Click(middle, "zhanyong");
+            Assert.Equal(2, Sent("lianqige", "occupyRoom").Params.GetInt("quality"));
+            Reply("lianqige", Obj("method", "occupyRoom", "result", 1, "data", Room(2, 1, 1)));
+            Assert.True(ui.m_mylianqige.gameObject.activeSelf);
+            Assert.Equal("[cb61f2]20 pulse/h", ui.m_mylianqige.m_speed_label.text);
+            Assert.Equal("80", ui.m_mylianqige.m_zongzhenqi.text);
+
+            // The guards on offer (PlayerApcPageInfo: price, type, friend, uid, name, profession, level, power, ...): a
+            // player dearer than the gold held, a friend at half price, an APC not listed.
+            Click(ui.m_mylianqige, "yaoqingBtn");
+            Assert.NotNull(Sent("PlayerHireApcHandler", "getEmployPlayerList"));
+            SFSArray offer = Arr(3, Arr(500L, "player", false, "20001", "Ava", 1, 30, 9000, 0, 0, 0, 0),
+                Arr(200L, "player", true, "20002", "Bo", 2, 28, 7000, 0, 0, 0, 1), Arr(50L, "apc", false, "a1", "Guard", 1, 20, 100, 0, 0, 0, 0));
+            Reply("PlayerHireApcHandler", Obj("method", "getEmployPlayerList", "result", 1, "data", offer, "data2", Arr()));
+            C_ZentarenQingManager hire = C_ZentarenQingManager.instance;
+            C_ZentarenQingPack[] rows = hire.m_packs.GetComponentsInChildren<C_ZentarenQingPack>();
+            Assert.Equal(new[] { "Ava", "Bo" }, rows.Select(r => r.m_name.text));
+            Assert.Equal(new[] { "[ff0000]500", "100" }, rows.Select(r => r.m_costlabel.text));
+            Click(rows[0], "m_guyongobj");
+            Assert.Equal("Not enough gold to hire", Tip());
+            Click(rows[1], "m_guyongobj");
+            Assert.True(rows[1].m_quxiaoobj.activeSelf);
+            Assert.Equal("1/2", hire.m_yaoqingnum.text);
+            Click(hire, "yaoqingBtn");
+            ISFSArray invited = Sent("lianqige", "inviteGuard").Params.GetSFSArray("inviteUids");
+            Assert.Equal(new[] { "20002" }, Enumerable.Range(0, invited.Size()).Select(invited.GetUtfString));
+            Reply("lianqige", Obj("method", "inviteGuard", "result", 1, "actorgold", 200));
+            Assert.Equal(200, Player.getActorgold());
+            Assert.Equal(new[] { "20002" }, Lianqige.getInstance().getemploys());
+            Assert.Equal("20002", Sent("getTheOtherPlayerInfo").Params.GetUtfString("p_id"));
+
+            // Back on the menu, a raid is refused while the room is held; the room button goes back to my room.
+            Click(ui.m_mylianqige, "fanhui");
+            Click(ui, "mainpanel/shangceng/fightbtn");
+            Assert.Equal("Refining in progress", Tip());
+            Assert.Null(Sent("lianqige", "getGrabRoom"));
+            Click(ui, "mainpanel/shangceng/roombtn");
+            Assert.True(ui.m_mylianqige.gameObject.activeSelf);
+
+            // The raids on my room (GuardRecord: id, guard, raider, time, result (2 lost, 1 held), pulse taken, won back,
+            // dealt, name, power, level): the lost one is won back, a battle against its raider.
+            Click(ui.m_mylianqige, "jiluBtn");
+            Assert.NotNull(Sent("lianqige", "lianqigeGuardRecord"));
+            Reply("lianqige", Obj("method", "lianqigeGuardRecord", "result", 1, "data", Arr(2, "r1", Uid, "20005", Today, 2, 40, 0, 0, "Dax", 8000, 31,
+                "r2", Uid, "20006", Today, 1, 0, 0, 0, "Eve", 5000, 22)));
+            C_FangWeiPack[] raids = C_FangWeiManager.instance.m_packs.GetComponentsInChildren<C_FangWeiPack>();
+            Assert.Equal(new[] { "Dax", "Eve" }, raids.Select(r => r.m_name.text));
+            Assert.Equal(new[] { "wz_bai", "wz_sheng" }, raids.Select(r => r.m_result.spriteName));
+            Assert.True(raids[0].m_duohuibtn.activeSelf && !raids[1].m_duohuibtn.activeSelf);
+            Click(raids[0], "m_duohuibtn");
+            Assert.Equal("r1", C_LianQiGeManager.getguardID());
+            Assert.False(C_LianQiGeManager.getislueduo());
+            Assert.NotNull(Sent("userLeaveRoom"));
+        }
+
+        [Fact]
+        public void ARoomIsRaidedFromTheRaidPickerItsOwnerAndGuardsBecomingTheOpponents()
+        {
+            C_LianQiGeManager ui = Pavilion(300);
+            Click(ui, "mainpanel/shangceng/fightbtn");
+            Assert.NotNull(Sent("lianqige", "getGrabRoom"));
+            // GrabRoomRecord: uid, name, level, power, raids, start, quality, times raided, guards.
+            SFSArray rooms = Arr(2, "20001", "Ava", 30, 9000, 2, Today, 1, 0, Arr("20003"), "20004", "Cy", 25, 6000, 0, Today, 3, 1, Arr());
+            Reply("lianqige", Obj("method", "getGrabRoom", "result", 1, "data", rooms, "grabNum", 4));
+            C_Lueduoroompack[] packs = ui.m_fightmanager.m_lueduopacks;
+            Assert.Equal(new[] { "Ava  LV.30", "Cy  LV.25" }, packs.Take(2).Select(p => p.m_name.text));
+            Assert.False(packs[2].gameObject.activeSelf);
+            Assert.Equal("4", ui.m_fightmanager.m_lueduo.text);
+
+            Click(packs[0], "lueduoBtn");
+            Assert.Equal("20001", Sent("lianqige", "startGrap").Params.GetUtfString("beGrabedUid"));
+            Reply("lianqige", Obj("method", "startGrap", "result", 9));
+            Assert.Equal("Room already raided", Tip());
+            Click(packs[0], "lueduoBtn");
+            Reply("lianqige", Obj("method", "startGrap", "result", 1, "guardId", "g7"));
+            Assert.Equal("g7", C_LianQiGeManager.getguardID());
+            Assert.True(C_LianQiGeManager.getislueduo());
+            // The raid's battle: the city's room is left for it.
+            Assert.NotNull(Sent("userLeaveRoom"));
+            Assert.Equal(new[] { "20001", "20003" }, ui.getuids());
+        }
+        [Fact]
+        public void APaidRefreshCostsMoreEachTimeAndARefusedOneKeepsTheCountAndTheDiamonds()
+        {
+            Pavilion(300);
             // One free refresh, then (paid refreshes) * 10 * 2 diamonds.
             ClientConst.getInstants().setChangeFreeTimes(1);
             ClientConst.getInstants().setChangeNeedDimondBase(10);
             ClientConst.getInstants().setDiamondCoefficient(2);
-        }
-
-        [Fact]
-        public void OccupyingLoadsTheRoomAndAPaidRefreshCostsMoreWithEachRefresh()
-        {
-            Pavilion(0);
-            Assert.Equal(0, Lianqige.getInstance().getrereshdiamond());
-            NetworkManager.getInstants().occupyRoom(3);
-            Assert.Equal(3, Sent("lianqige", "occupyRoom").Params.GetInt("quality"));
-            Reply("lianqige", Obj("method", "occupyRoom", "result", 1, "data", Room(3, 2)));
-            Assert.Equal(3, Lianqige.getInstance().getQuality());
-            Assert.Equal(50, Lianqige.getInstance().getRoom_pluse_left());
-            Assert.Equal(2, Lianqige.getInstance().getRefreshtimes());
-            // One free refresh, then (paid refreshes) * 10 * 2 diamonds.
+            Lianqige.getInstance().setRefreshtimes(2);
             Assert.Equal(40, Lianqige.getInstance().getrereshdiamond());
-        }
-
-        [Fact]
-        public void ARefusedRefreshKeepsTheCountAndTheDiamonds()
-        {
-            Pavilion(2);
             Player.setActordiamond(39);
             Reply("lianqige", Obj("method", "refreshRoom", "result", 2, "data", Arr(1), "diamond", 0, "refreshTimes", 3));
             Assert.Equal(2, Lianqige.getInstance().getRefreshtimes());

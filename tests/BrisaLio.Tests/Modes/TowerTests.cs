@@ -1,3 +1,4 @@
+using System.Linq;
 using Sfs2X.Entities.Data;
 using Sfs2X.StandIn;
 using UnityEngine;
@@ -7,7 +8,8 @@ namespace BrisaLio.Tests.Modes
 {
     /// <summary>54 TOWER and 55 DIYU: the DiYu floors from the treasure hub (Z_CangBao_UIManager.GoInFuTuTa ->
     /// Z_Hall_MonoManager.ShowDiYu -> ext playerFututa getFututaInfo -> handlePlayerFututa, G_FuTuTaBaseData ->
-    /// Z_DiYu_NewUIManager): floors, their best players, the sweep's refusal and a floor's challenge.</summary>
+    /// Z_DiYu_NewUIManager): floors, their best players, the sweep's refusal and a floor's challenge; the climbed floors'
+    /// hang-up (fututaHangUp). The city's tower entry opens these floors: nothing opens G_FuTuTaPanelManager.</summary>
     [Collection("UnityEngine")]
     public class TowerTests : ModesHost
     {
@@ -30,11 +32,12 @@ namespace BrisaLio.Tests.Modes
             return d;
         }
 
-        // Three floors (stage 2800000, districts 28001..), none sweepable; the hero's times on them.
-        static void ThreeFloors(SfsBootData d)
+        // Three floors (stage 2800000, districts 28001..), sweepable up to the given one (a sweep item 950008 each);
+        // the hero's times on them.
+        static void ThreeFloors(SfsBootData d, int sweepTo)
         {
             PlayerData(d, OpenIcon, Opened(2, 5, 6, 13, 18, 19));
-            for (int id = 1; id <= 3; id++) d.AddRow("fututaOutPutList", id, "", 28000 + id, 28100 + id, "", "", "", "0;950008;1");
+            for (int id = 1; id <= 3; id++) d.AddRow("fututaOutPutList", id, "", 28000 + id, 28100 + id, "", "", "", sweepTo + ";950008;1");
             SFSArray state = Arr(2800000, 1, 1);
             state.AddIntArray(new int[3]);
             state.AddIntArray(new[] { 65, 0, 0 });
@@ -47,7 +50,7 @@ namespace BrisaLio.Tests.Modes
         {
             BootWith = d =>
             {
-                ThreeFloors(d);
+                ThreeFloors(d, 0);
                 // Floors 1 and 2 passed (1's chest taken, 2's still locked), 3 to climb; Ace holds floor 2's best time.
                 d.SetReply("playerFututa", "method=getFututaInfo", Obj("method", "getFututaInfo", "result", 1,
                     "data", Data(3, 0, 0, Floor(G_FuTuTaBaseData.BOUNS_GETTED, 1, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 2, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 3, 0)),
@@ -86,9 +89,50 @@ namespace BrisaLio.Tests.Modes
         }
 
         [Fact]
+        public void TheClimbedFloorsAreHungUpForTheMissingSweepItemsDiamondsAndTheirChestsTaken()
+        {
+            BootWith = d =>
+            {
+                // Floors 1 and 2 climbed (chests not taken) and sweepable, 3 to climb; 100 diamonds, 10 a missing sweep item.
+                ThreeFloors(d, 2);
+                PlayerData(d, Diamonds, 100);
+                Settings(d, 143, 10);
+                Items(d, 950008);
+                d.SetReply("playerFututa", "method=getFututaInfo", Obj("method", "getFututaInfo", "result", 1,
+                    "data", Data(3, 0, 0, Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 1, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 2, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 3, 0)),
+                    "passInfo", Obj("count", 3, "0", Arr(), "1", Arr(), "2", Arr())));
+            };
+            ConnectMainZone();
+            Text("diyusaodangtipstr02", "Missing XX");
+            Text("diyusaodangtipstr03", "Diamonds XX");
+
+            Click(Hall, "CangBaoBtn");
+            Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_fututa);
+            RunUntil(() => false, 5);
+            Z_DiYu_NewUIManager ui = Z_DiYu_NewUIManager.getInstance();
+            Assert.False(ui.saodang_gray.activeSelf);
+
+            // Two floors' sweep takes two items; the hero has none, so 20 diamonds buy them.
+            Click(ui, "SaoDangBtn");
+            Z_DiYuSaoDangTip tip = G_PanelRoot.instance.promptRoot.Find("DiYuSaoDangTip").GetComponent<Z_DiYuSaoDangTip>();
+            Assert.Equal(new[] { "Missing 2", "Diamonds 20" }, new[] { tip.des03_label.text, tip.des04_label.text });
+            Click(tip, "ok_btn_go");
+            ISFSObject p = Sent("playerFututa", "fututaHangUp").Params;
+            Assert.Equal(new[] { 1, 2 }, p.GetIntArray("hangLayerIds"));
+            Assert.Equal(new[] { 0, 20 }, new[] { p.GetInt("realCostItemCount"), p.GetInt("costDiamond") });
+
+            Reply("playerFututa", Obj("method", "fututaHangUp", "result", 1, "hangLayerIds", new[] { 1, 2 }, "usedCailiao", Arr(0), "diamondCount", 80));
+            RunUntil(() => false, 5);
+            Assert.Equal(80, Player.getActordiamond());
+            Assert.Equal(new[] { 2, 2, 0 }, Tower.levelStatuslist.Cast<G_FuTuTaBaseData.levelStatus>().Select(f => f.bounsStatus));
+            // Nothing is left to sweep.
+            Assert.True(ui.saodang_gray.activeSelf);
+        }
+
+        [Fact]
         public void AResetTakesTheServersCountsAndFloorsAndAFailedResetKeepsThem()
         {
-            BootWith = ThreeFloors;
+            BootWith = d => ThreeFloors(d, 0);
             ConnectMainZone();
             Reply("playerFututa", Obj("method", "refreshFututa", "result", 1, "data", Data(1, 1, 1, Floor(0, 1, 0)), "itemData", Arr(0)));
             Assert.Equal(1, Tower.getBuyChallengeNumForDay());

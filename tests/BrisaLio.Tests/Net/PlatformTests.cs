@@ -71,9 +71,9 @@ namespace BrisaLio.Tests.Net
             Assert.All(received, u => Assert.StartsWith("/interface/WriteLogImpAction!writeLog.action?logInfo=", u));
             List<string> infos = received.ConvertAll(u => Uri.UnescapeDataString(u.Substring(u.IndexOf('=') + 1)));
             string device = "||" + PlayerDevID.getInstants().DevID + "||debug||1||0||";
-            Assert.Equal("cltry||Excption" + device + "SetBreakLine: 1 >>> 1||" + Uid, infos[0]);
-            Assert.StartsWith("cltry||Exception" + device + "MsgSend:paiHang", infos[1]);
-            Assert.EndsWith("||" + Uid, infos[1]);
+            // (Each is sent on its own thread: they may come in either order.)
+            Assert.Contains("cltry||Excption" + device + "SetBreakLine: 1 >>> 1||" + Uid, infos);
+            Assert.Contains(infos, i => i.StartsWith("cltry||Exception" + device + "MsgSend:paiHang") && i.EndsWith("||" + Uid));
         }
     }
 }

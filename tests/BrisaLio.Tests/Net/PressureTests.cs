@@ -26,8 +26,10 @@ namespace BrisaLio.Tests.Net
         {
             BootWithTables("Pressure");
             // The load-test client reads each client's city through the program's own player (Z_Player_basicInfo.setCityId),
-            // which the tool itself never makes: it runs beside a program whose player is made.
+            // which the tool itself never makes: it runs beside a program whose player is made and whose last city
+            // position is kept (G_GameDataCentre.getPlayerPositionAtCity, where each client joins the city).
             Z_Player_Manager.getInstants().Init();
+            G_PlayerPrefsHandler.getInstance().updatePlayerPos(new Vector3(12f, 0f, 30f));
             G_PlayerPrefsHandler.getInstance().clearDebugPressurePlayerPid();
             Server.SetExtensionHandler("CreateNewPlayer", r => r.Session.SendExtensionResponse("CreateNewPlayer",
                 Obj("m_Reslut", 0, "u_id", "p" + r.Params.GetUtfString("dev_id"))));

@@ -86,12 +86,7 @@ namespace BrisaLio.Tests.Player
         {
             SConnectionGUI.connectState = 0;
             SConnectionGUI.smartFox = null;
-            ServerSendList.getInstants().clearMessage();
             FuncControl.getInstance().getFuncList().Clear();
-            Z_Player_Function.destoryInstants();
-            typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            G_GameDataCentre.currentLevelType = 0;
             G_GameDataCentre.cameraPlayer = null;
             base.Dispose();
         }

@@ -30,12 +30,7 @@ namespace BrisaLio.Tests.Player
             return Server.Requests.Count(q => q.Command == "sendMsgToGM");
         }
 
-        // Passes alone and after the Player tests; after the Net or Social tests in the same process a state they leave
-        // opens every function at login and the hall's buttons are not rebuilt in time (not found yet).
-        // Passes alone and after the other tests but the load-test one: after PressureTests in the same process the
-        // boot opens every function at login (many playerOpenIcon saves) and the settings button is not found; the
-        // state it leaves is not found yet.
-        [Fact(Skip = "order-dependent: fails after PressureTests in one process; passes alone")]
+        [Fact]
         public void PkModeAComplaintTheChatChannelsAndTheGraphicsAreSetFromTheirPanels()
         {
             G_SettingManager ui = Open();

@@ -6,7 +6,8 @@ using Xunit;
 namespace BrisaLio.Tests.Social
 {
     /// <summary>Job 46 FRIEND: the hall's social button, the friend tab (C_FriendMonoManager) listing, the add dialog
-    /// (C_AddFriendMonoManager) and a friend's private line; chat-zone ext playerFriendInfo.</summary>
+    /// (C_AddFriendMonoManager), a friend's private line and message, the hall's friend-request notice and its accept;
+    /// chat-zone ext playerFriendInfo, ClientChatRequest SendPrivateMsg.</summary>
     [Collection("UnityEngine")]
     public class FriendTests : SocialHost
     {
@@ -50,10 +51,16 @@ namespace BrisaLio.Tests.Social
             Assert.True(RunUntil(() => !friends.Find("m_addfriendmanager").gameObject.activeSelf, 20));
             Assert.True(Z_Player_Manager.getInstants().getFriendManager().CheckUserId("u400"));
 
-            // The selected friend's private line opens the chat on that friend.
+            // The selected friend's private line opens the chat on that friend, and a line goes to her.
             Click(friends, "m_friendinfo/m_siliaobtn");
-            Assert.Equal("Mia", Hall.chat_manager.m_sendmessmanager.m_usernamelabel.text);
-            Assert.True(Hall.chat_manager.m_sendmessmanager.m_privateinput.gameObject.activeSelf);
+            C_SendMessageManager line = Hall.chat_manager.m_sendmessmanager;
+            Assert.Equal("Mia", line.m_usernamelabel.text);
+            Assert.True(line.m_privateinput.gameObject.activeSelf);
+            line.m_privateinput.text = "see you";
+            Click(line, "sendBtn");
+            ISFSObject said = Sent("ClientChatRequest").Params;
+            Assert.Equal("SendPrivateMsg", said.GetUtfString("RequestType"));
+            Assert.Equal("u300", said.GetUtfString("reciver"));
         }
 
         [Fact]

@@ -8,7 +8,8 @@ using Xunit;
 namespace BrisaLio.Tests.Social
 {
     /// <summary>Job 45 MAIL: the hall's social button, the mail tab (C_MailManager), a mail's attachment taken
-    /// (C_ShowDetail.ReciveButton) and a send refused (C_SendMailManager.SendButton); ext playermail, cmd playerMail.</summary>
+    /// (C_ShowDetail.ReciveButton), a send refused and one sent with gold (C_SendMailManager.SendButton); ext playermail,
+    /// cmd playerMail, chat-zone playerFriendInfo (the receiver's name).</summary>
     [Collection("UnityEngine")]
     public class MailTests : SocialHost
     {
@@ -58,6 +59,16 @@ namespace BrisaLio.Tests.Social
             Click(send, "sendBtn");
             Assert.Equal("Not enough gold", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.DoesNotContain(Server.Requests.Skip(requests), r => r.Command == "playermail" || r.Command == "playerFriendInfo");
+
+            // With gold it holds, the mail goes to the player the server finds by name; the gold goes with the server's yes.
+            send.Find("m_goldinput").GetComponent<UIInput>().text = "20";
+            Click(send, "sendBtn");
+            Assert.Equal("Brisa", Sent("playerFriendInfo").Params.GetUtfString("f_id"));
+            Reply("playerFriendInfo", "playerFriendInfo", Obj("method", "verifyIfExist", "verifyResult", true, "f_id", "u500"));
+            Assert.Equal("u500", Sent("playermail", "SendMail").Params.GetUtfString("toUID"));
+            Assert.Equal(90, Info.getActorgold());
+            Reply("playermail", "playerMail", Obj("method", "SendMail", "m_result", 0), "SendMail");
+            Assert.Equal(70, Info.getActorgold());
         }
 
         [Fact]

@@ -49,8 +49,15 @@ namespace BrisaLio.Tests.Social
         /// these tests leave goes after them.</summary>
         static void FreshStatics()
         {
-            // A program holds no earlier test's mute list, VIP table, VIP page or chat channel.
+            // A program holds no earlier test's mute list, VIP table, VIP page, mall tab, chat channel, arena queue, team
+            // ready-check or PK prompt.
             GmManager.Instants = null;
+            C_Player_ArenaInfo.SetXuning(false);
+            C_PiPeiManager.g_quxiaoaction = null;
+            C_TeamStatusData.Instants = null;
+            C_PVPQueRen.isShowPVP01 = false;
+            Z_StoreNew_Manager.store_type = Z_StoreNew_Manager.STORE_TYPE.STORE;
+            Z_StoreNew_Manager.store_page_state = Z_StoreNew_Manager.STORE_PAGE_STATE.STORE_PAGE_STATE_NONE;
             VipControl.instance = null;
             Z_StoreNew_VipManager.isNeedUpdateCurVip = false;
             C_ChatManager.g_selectqieye = 1;
@@ -77,8 +84,10 @@ namespace BrisaLio.Tests.Social
         }
 
         // Positions in the PlayerInfo reply's BasicData (Z_Player_basicInfo.GetData's order), in loadDevID's clientConst
-        // (ClientConst.getData's order) and in actor_info's profession row (maxpower, after the row count).
-        protected const int Gold = 1, Diamonds = 3, Power = 8, OpenIcon = 64, TotalChargeRMB = 77;
+        // (ClientConst.getData's order) and in actor_info's profession row (maxpower, after the row count). TouZi is the
+        // investment record (plan id; levels claimed), ZhpEnd the VIP trial's (VIP; end time; trial used).
+        protected const int Gold = 1, Diamonds = 3, Level = 5, Power = 8, OpenIcon = 64, TotalChargeRMB = 77, TouZi = 112,
+            ZhpEnd = 121;
         protected const int ActivityBuyLimit = 10, ActivityPrice = 11, ActivityNumForBuy = 12;
         protected const int MaxPower = 36;
 
