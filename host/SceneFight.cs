@@ -8,7 +8,7 @@ namespace BrisaLio.Host
         /// skill slots, quick items, function buttons), the camera, the battle system's frame driver and the scene's
         /// manager.</summary>
         static readonly string Fight = @"
-FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, skill_buttons=[" + SkillSlots("@Skill_Buttons_go/skill") + @"])
+FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, paoku_ui_go=@PaoKu_DataPanle, skill_buttons=[" + SkillSlots("@Skill_Buttons_go/skill") + @"])
   Skill_Buttons_go" + SkillButtons("    ") + @"
   joystick                                  // joy_go's parent, hidden with the skill buttons
     joy_go
@@ -29,6 +29,7 @@ FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, skill_buttons=[" + SkillSlot
   arena_manager: Z_FightUI_ArenaManager
   team_hp: Z_FightUI_Team(persons=*4)   // the bars of the team or the hired helpers (a hired helper: its name, level, hp)
   jindutiao: GL_FightUI_JinDuTiao(own=*2)   // an escort's road progress (GL_HuSong_Manger)
+  !PaoKu_DataPanle: GL_FightUI_PaoKuData   // a runner stage's gold and stones picked up, shown in that stage (UpdatePaoKu)
   FuncButtons_tran: Animation
   equip_item_manager: Z_FightUI_EquipItem
     button_item_01: Z_FightUI_EquipItemButton" + ItemSlot("      ") + @"
@@ -49,7 +50,7 @@ FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, skill_buttons=[" + SkillSlot
   item_manager: Z_FightUI_ItemManager(fightUI_manager=@)   // the drops of the fight (UI/Fight/Item)
 Main Camera#MainCamera: Camera G_CameraController
 RENLETEC: RENLETEC_Main
-sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)
+sceneManager: G_FightManager(item_manager=@/FightUI/item_manager) Transform(localScale=[0.01, 0.01, 0.01])   // its actors move in hundredths of the world's units (a runner's portal, GL_PaoKu_Manager)
   !statisticsNumber: G_StatisticsNumber(numIcons=*4)   // the level's kill count, shown by its incidents
   !trailerAnimSprite: UISprite   // a trailer's black mask (G_LevelManager.startTrailer, its skip)";
 
@@ -94,7 +95,8 @@ sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)
         static readonly string Arena = Fight.Replace("sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)", "sceneManager: G_ArenaManager") + ArenaPanels;
 
         /// <summary>The arena's panels (C_ArenaMonoManager): the ZhenWu duel's info (points, rank, wins, daily task, the
-        /// search), the Sword Pavilion's opening and its screen (C_JianGeMonomanager: ranks, opponent search, revive).</summary>
+        /// search), the Sword Pavilion's opening and its screen (C_JianGeMonomanager: ranks, opponent search, revive), the
+        /// search's found-opponent prompt (C_PiPeiManager).</summary>
         const string ArenaPanels = @"
 ArenaUI: C_ArenaMonoManager
   m_zhenwuinfo: C_ZhenwuInfo
@@ -112,6 +114,16 @@ ArenaUI: C_ArenaMonoManager
     !m_dontcontrol
     startBtn: UIButtonMessage(target=@m_jiangemanager, functionName=start)
     fuhuoBtn: UIButtonMessage(target=@m_jiangemanager, functionName=fuhuo)
-    closeBtn: UIButtonMessage(target=@m_jiangemanager, functionName=hide)";
+    closeBtn: UIButtonMessage(target=@m_jiangemanager, functionName=hide)
+  // the ZhenWu search's found-opponent prompt (accept, go on, withdraw); the city's queue badge and status are not here
+  pipei: C_PiPeiManager(m_citybtn=null, m_statusobj=null, m_querenbtn=@./m_pipeiobj/m_querenbtn, m_jixubtn=@./m_pipeiobj/m_jixubtn, m_quxiaobtn=@./m_pipeiobj/m_quxiaobtn, m_selftime=@./m_pipeiobj/m_selftime, m_othertime=@./m_pipeiobj/m_othertime, m_otherlabel=@./m_pipeiobj/m_otherlabel, m_otherstatus=@./m_pipeiobj/m_otherstatus)
+    !m_pipeiobj
+      m_querenbtn: UIButtonMessage(target=@pipei, functionName=queren)
+      m_jixubtn: UIButtonMessage(target=@pipei, functionName=jixu)
+      m_quxiaobtn: UIButtonMessage(target=@pipei, functionName=quxiaobaoming)
+      m_selftime: UILabel
+      m_othertime: UILabel
+      m_otherlabel: UILabel
+      m_otherstatus: UILabel";
     }
 }

@@ -72,6 +72,7 @@ namespace BrisaLio.Host
       heishiBtn: UIButtonMessage(target=@Hall, functionName=GoToHeiShi)
     new_up_score: Z_Hall_NewUpScore(nums=*7, num_trans=*7)
       new_up_score_tip: Z_Hall_NewUpScore02(nums=*7, num_trans=*7)
+        !pos_go
         BigUp_score: Z_Hall_BigUpScore(nums=[@./n0, @./n1, @./n2])
           n0: Z_Hall_BigUp_Numnum(num_sps=*3)
           n1: Z_Hall_BigUp_Numnum(num_sps=*3)
@@ -153,6 +154,16 @@ namespace BrisaLio.Host
         tab3
           bg: UISprite(mSpriteName=tab_2)
         m_parent: UIPanel
+  // the hall's top-right buttons under the path the guides find them by (C_MiddleGuide: arena, treasure, gift, lottery)
+  HallPanel
+    UpPanel
+      Anchor_TopRight
+        UpBtns
+          Up
+            01_JingJi: UIButtonMessage(target=@Hall, functionName=okjinruzhenwu)
+            02_MeiRi: UIButtonMessage(target=@Hall, functionName=ShowCangBao)
+            03_LiBao: UIButtonMessage(target=@Hall, functionName=libao)
+            07_ChouJiang: UIButtonMessage(target=@Hall, functionName=ShowChouJiang)
   ZouMaDeng: C_ZouMaDengMonoManager(m_anchors=*1)
   // the next feature to open, previewed in the hall
   AboutOpen: C_AboutOpenManager

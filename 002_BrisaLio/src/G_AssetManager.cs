@@ -21,7 +21,7 @@ public class G_AssetManager : MonoBehaviour {
 	public bool isNeedDownLoad = false;
 	private static G_AssetManager instance;
 
-	private static string SERVER_PATH = "http://assets.example/";
+	private static string SERVER_PATH = FileManager.getConfigInfoForKey("assetServer");
 	
 	/// <summary>
 	/// Joins an optional jar prefix with either the bundled asset path inside the apk or the
@@ -118,6 +118,13 @@ public class G_AssetManager : MonoBehaviour {
 		}
 	}
 	
+	void Update ()
+	{
+		if(assetState == ASSET_DOWNLOAD_ZIP) {
+			downloadAssetUpdate();
+		}
+	}
+	
 	public void setAssetState(int state) {
 		assetState = state;
 	}
@@ -146,8 +153,12 @@ public class G_AssetManager : MonoBehaviour {
 			G_InitLoadingPanel.getInstance().setProgress(0); //做个假的进度条吸引玩家注意
 		}
 
-		// The check ends right away: the state goes back to none and the main menu is told that
-		// local data is ready at progress 50.
+		// Without isNeedDownLoad the check ends right away: the state goes back to none and the main
+		// menu is told that local data is ready at progress 50.
+		if(isNeedDownLoad) {
+			StartCoroutine(checkDownloadTxtDone());
+			return;
+		}
 		assetState = ASSET_NONE;
 		if(null != MainMenuManager.getInstance()) {
 			G_GameDataCentre.isCheckLocalDataFinish = true; //告诉主界面可以进行下一步检验数据了
@@ -840,7 +851,10 @@ public class G_AssetManager : MonoBehaviour {
 		if(count == 0) {
 			//已经下载完成
 			if(isStart && !isFinish) {
+				G_AssetLoadPanelManager.getInstance().show(downloadCurrentCount,downloadTotalCount,0,0,isStart,isFinish);
 			}
+		} else {
+			G_AssetLoadPanelManager.getInstance().show(downloadCurrentCount,downloadTotalCount,0,0,isStart,isFinish);
 		}
 
 		G_GameDataCentre.SetNeedLoadAsset(false);

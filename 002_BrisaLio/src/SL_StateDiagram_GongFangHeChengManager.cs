@@ -367,6 +367,7 @@ public class SL_StateDiagram_GongFangHeChengManager : MonoBehaviour
                     Z_Equip_data data = Z_Equip_data_Control.getInstants().getEquipDataByID(id);
                     if (data != null)
                     {
+                        Z_Player_Manager.getInstants().getStateDiagramAllInfoManager().HeChengCaiLiao(m_cProductionInfo, m_cSelectRongJiItem);
                     }
                     // Clearing this flag blocks further craft clicks until breakline sets it
                     // again.
@@ -377,6 +378,7 @@ public class SL_StateDiagram_GongFangHeChengManager : MonoBehaviour
                     Z_Item_data data = Z_Item_data_Control.getInstants().getItemDataByID(id);
                     if (data != null)
                     {
+                        Z_Player_Manager.getInstants().getStateDiagramAllInfoManager().HeChengCaiLiao(m_cProductionInfo, m_cSelectRongJiItem);
                     }
                     s_bHasShowItemTips = false;
                 }

@@ -303,7 +303,69 @@ public class SL_StateDiagram_GongFangManager : MonoBehaviour
 
     public void CreateProduction(int level, string strName = null)
     {
+        ResetProduction();
+        // Lists the recipes of the equipment part the filter names (every recipe without a
+        // filter); those that need a higher level than the player's come locked.
+        int nPart = GetEquipProductionIDByName(strName);
+        List<SL_StateDiagramGongFangProduction_Info> listProduction = new List<SL_StateDiagramGongFangProduction_Info>();
+        foreach (SL_JobProduction_Data data in SL_JobProduction_Data_Control.GetInstance().m_listJobProduction)
+        {
+            int id = data.getJobpro_id();
+            if (nPart == -1 || (id >= 100000 && id < 200000 && Z_Equip_data_Control.getInstants().getEquipDataByID(id).getPart() == nPart))
+            {
+                SL_StateDiagramGongFangProduction_Info sdgfpi = new SL_StateDiagramGongFangProduction_Info();
+                sdgfpi.setM_nID(id);
+                sdgfpi.setM_bUnLock(level >= data.getNeedlv());
+                listProduction.Add(sdgfpi);
+            }
+        }
+        listProduction.Sort(SortByUnlockLevel);
 
+        for (int i = 0; i < listProduction.Count; i++)
+        {
+            SL_StateDiagramGongFangProduction_Info sdgfpi = listProduction[i];
+            SL_JobProduction_Data data = SL_JobProduction_Data_Control.GetInstance().GetProductionByProductID(sdgfpi.getM_nID());
+            GameObject obj = Instantiate(Z_Tools.LoadResourcesPrefab("UI/GongFang/HeChengItem")) as GameObject;
+            obj.name = "HeChengItem" + i.ToString("d2");
+            obj.transform.parent = m_tranDragPanel;
+            // One row under another, 80 units apart.
+            obj.transform.localPosition = new Vector3(0, -80 * i, 0);
+            obj.transform.localScale = Vector3.one;
+            SL_StateDiagram_GongFangHeChengItem sdgfhci = obj.GetComponent<SL_StateDiagram_GongFangHeChengItem>();
+            sdgfhci.m_cGongFangManager = this;
+            sdgfhci.m_cProduction = sdgfpi;
+
+            int id = sdgfpi.getM_nID();
+            int rank = 0;
+            string[] sourceArray = null;
+            if (id >= 100000 && id < 200000)
+            {
+                Z_Equip_data ed = Z_Equip_data_Control.getInstants().getEquipDataByID(id);
+                rank = ed.getRank();
+                sourceArray = ed.getResource().Split(';');
+                sdgfhci.m_labelName.text = ed.getName(true);
+            }
+            else if (id >= 200000)
+            {
+                Z_Item_data itd = Z_Item_data_Control.getInstants().getItemDataByID(id);
+                rank = itd.getRank();
+                sourceArray = itd.getResource().Split(';');
+                sdgfhci.m_labelName.text = itd.getName(true);
+            }
+            sdgfhci.m_sprIcon.atlas = Z_Tools.GetUIAtlasByName(sourceArray[0]);
+            sdgfhci.m_sprIcon.spriteName = sourceArray[1];
+            sdgfhci.m_sprRank.spriteName = "itemstate_" + rank;
+            sdgfhci.m_labelShuLianDu.text = data.getShejiexp();
+            sdgfhci.m_labelNeedLv.text = data.getNeedlv().ToString();
+            m_listProduction.Add(obj);
+        }
+        UpdateProductContainer();
+
+        // The first recipe, the lowest level, is shown at once when the player can make it.
+        if (listProduction.Count > 0 && listProduction[0].isM_bUnLock())
+        {
+            SetSelectProductionUI(m_listProduction[0].GetComponent<SL_StateDiagram_GongFangHeChengItem>(), listProduction[0]);
+        }
     }
 
     /// <summary>
@@ -525,6 +587,13 @@ public class SL_StateDiagram_GongFangManager : MonoBehaviour
     
     public void UpdateProductContainer()
     {
+        // Redraws every row unselected, its materials coloured by what the bag holds now.
+        foreach (GameObject obj in m_listProduction)
+        {
+            SL_StateDiagram_GongFangHeChengItem sdgfhci = obj.GetComponent<SL_StateDiagram_GongFangHeChengItem>();
+            sdgfhci.m_labelCaiLiao.text = GetCaiLiaoColorString(SL_JobProduction_Data_Control.GetInstance().GetProductionByProductID(sdgfhci.m_cProduction.getM_nID()).getJobpro_level());
+            UpdateLockedOrUnlockedProductionContainer(sdgfhci, sdgfhci.m_cProduction);
+        }
     }
 
     public void UpdateLockedOrUnlockedProductionContainer(SL_StateDiagram_GongFangHeChengItem sdgfhci, SL_StateDiagramGongFangProduction_Info sdgfpi)

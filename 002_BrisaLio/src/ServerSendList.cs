@@ -299,6 +299,10 @@ public partial class ServerSendList
 			{
 				Z_Player_Manager.getInstants().getPlayerTradeInfoManager().RecvServerCallBack(dt);
 			}
+			else if(cmd == "PlayerStateDiagram")
+			{
+				Z_Player_Manager.getInstants().getStateDiagramAllInfoManager().RecvServerCallBack(dt);
+			}
 			else if(cmd == "TransformInfo")
 			{
 				handlePlayerTransformInfo(dt);

@@ -86,6 +86,7 @@ public class Z_Player_Manager
     {
         m_listTmpEquipItemObject = new List<itemObject>();
         m_cTradeInfoManager = new SL_Player_TradeInfoManager();
+        m_cStateDiagramAllInfoManager = new SL_StateDiagramAllInfoManager();
 
     }
 
@@ -706,6 +707,14 @@ public class Z_Player_Manager
     public void setPlayerTradeInfoManager(SL_Player_TradeInfoManager m_cTradeInfoManager)
     {
         this.m_cTradeInfoManager = m_cTradeInfoManager;
+    }
+
+    // The workshop's synthesis (GongFang): its requests and the PlayerStateDiagram replies.
+    private SL_StateDiagramAllInfoManager m_cStateDiagramAllInfoManager;
+
+    public SL_StateDiagramAllInfoManager getStateDiagramAllInfoManager()
+    {
+        return m_cStateDiagramAllInfoManager;
     }
 
     public void setplayerguild(C_Player_GuildInfo guild)

@@ -10,7 +10,8 @@
 // them inline), "[v, v]" (the listed values), "{a=v, b=v}" (such a class's object with those fields set, e.g. in a
 // list: [{a=1}, {a=2}]), "$path" (the prefab at that Resources path), "null" (left empty, as the code fills it itself)
 // or a literal (number, bool, enum name, text; "..." keeps commas). The pseudo-component "Transform(localScale=[x, y, z],
-// localPosition=[x, y, z])" sets the object's own Transform (a Vector3 is "[x, y, z]").
+// localPosition=[x, y, z])" sets the object's own Transform (a Vector3 is "[x, y, z]"). A listed renderer carries a
+// blank material (its art is not shipped).
 // Then each component's public object fields that are still empty are wired as a scene file wires them (Wire).
 using System;
 using System.Collections;
@@ -94,6 +95,8 @@ namespace UnityEngine
                     Type t = GameObject.FindType(typeName);
                     if (t == null) throw new FormatException("View names an unknown component " + typeName);
                     Component c = go.GetComponent(t) ?? go.AddComponent(t);
+                    // A renderer's material is art (not shipped): it gets a blank one, as an imported model's has one.
+                    if (c is Renderer && ((Renderer)c).sharedMaterial == null) ((Renderer)c).sharedMaterial = new Material((Shader)null) { name = "placeholder" };
                     if (open >= 0) settings.Add(new KeyValuePair<Component, string>(c, spec.Substring(open + 1, spec.LastIndexOf(')') - open - 1)));
                 }
             }

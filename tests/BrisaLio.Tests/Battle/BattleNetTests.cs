@@ -8,8 +8,8 @@ namespace BrisaLio.Tests.Battle
     /// <summary>BATTLENET: a team's stage, which the chat server starts (enterbattle), joins the battle zone as
     /// BattleZoneManager.playerJoinBattle does in its online mode: the battle client's login, the zone switch, the
     /// battle room the chat server names, the team's loading panel, the scene's change told to the battle server; the
-    /// level's incidents following its pushes (sendIncidentChange) meanwhile; its players, wolves and start then begin
-    /// the fight.</summary>
+    /// level's incidents following its pushes (sendIncidentChange) meanwhile; its players (a teammate spawned from her
+    /// player data, shown in the HUD's team bar), wolves and start then begin the fight.</summary>
     [Collection("UnityEngine")]
     public class BattleNetTests : BattleHost
     {
@@ -86,16 +86,32 @@ namespace BrisaLio.Tests.Battle
             });
             SFSObject hero = Obj("name", "Chikuang", "stateName", "stand1", "controlMode", 0, "transform", Arr(0f, 0f, 0f, 1f, 1f, 1f, 0L),
                 "team_id", 1, "p_id", me, "ActorKind", 1, "ActorType", 0, "direction", 1);
-            Push("BattleZone", "sendAllPlayerInfoToMe", Obj("count", 1, "0", hero, "enterWayPoint", true));
+            // Another player comes with her player data (ServerSendList.HandlePlayerInfo: her id, BasicData: name, level 12,
+            // profession 1), controlled from the network (mode 3).
+            SFSObject mia = Obj("name", "Chikuang", "stateName", "stand1", "controlMode", 3, "transform", Arr(100f, 0f, 0f, 1f, 1f, 1f, 0L),
+                "team_id", 1, "p_id", "u200", "ActorKind", 1, "ActorType", 0, "direction", 1,
+                "playerData", Obj("u_id", "u200", "BasicData", Player.PlayerTests.Basic(0, "Mia", 5, 12, 37, 1)));
+            Push("BattleZone", "sendAllPlayerInfoToMe", Obj("count", 2, "0", hero, "1", mia, "enterWayPoint", true));
             Assert.True(RunUntil(() => RENLETEC_WorldManager.getInstance().GetEnemyList().Count == 2, 30));
+            RENLETEC_ActorControl other = RENLETEC_WorldManager.getInstance().getActorByPid("u200");
+            Assert.Equal("Chikuang(Clone)", other.myGameObject.name);
+            Assert.IsType<RENLETEC_NetWorkActor>(other);
             SFSObject hp = new SFSObject();
             hp.PutSFSArray(me, Arr(500f, 400f, 100f));
+            hp.PutSFSArray("u200", Arr(600f, 300f, 100f));
             Push("BattleZone", "gamestart", Obj("gamestart", true, "playerHpData", hp));
             Assert.True(RunUntil(() => G_GameDataCentre.isCompleteEnterScene && Z_Player_Manager.getInstants().actor_control != null, 300));
             RENLETEC_ActorControl self = Z_Player_Manager.getInstants().actor_control;
             Assert.Equal(500f, self.getMaxHp());
             Assert.Equal(400f, self.getMyHp());
             Assert.True(RunUntil(() => !G_LevelLoadingManager.isLoading && Z_FightUI_Manager.instance.Skill_Buttons_go.activeInHierarchy, 100));
+            // The HUD's team bar shows her: name, level, half her HP.
+            Z_FightUI_Team_Hp bar = Z_FightUI_Manager.instance.team_hp.persons[0];
+            Assert.True(RunUntil(() => bar.gameObject.activeSelf, 30));
+            Assert.Equal("Mia", bar.name_label.text);
+            Assert.Equal("12", bar.lv_label.text);
+            Assert.Equal(0.5f, bar.hp_sp.fillAmount);
+            Assert.Equal(300f, other.getMyHp());
             Assert.Equal("", ExceptionsSince(mark));
         }
     }

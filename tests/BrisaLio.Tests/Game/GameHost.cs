@@ -33,7 +33,7 @@ namespace BrisaLio.Tests.Game
         {
             // A program starts without the static state an earlier test's run left: no request queued, no level load
             // asked for or level stood in, no tables' versions or data folder of that run, no open functions, city
-            // quests, open talk or pending helper popup of its player.
+            // quests, open talk, workshop synthesis or pending helper popup of its player.
             ServerSendList.getInstants().clearMessage();
             G_GameDataCentre.currentLevelID = 0;
             G_GameDataCentre.currentLevelType = 0;
@@ -48,6 +48,10 @@ namespace BrisaLio.Tests.Game
             Z_Hall_MonoManager.isCloseFuncBtns = false;
             Z_Hall_MonoManager.isShowGameHelper = false;
             Z_TalkManager.g_talkshow = false;
+            SL_StateDiagram_GongFangHeChengManager.s_bHeChengResultFlag = false;
+            SL_StateDiagram_GongFangHeChengManager.s_bPlayHechengProcess = false;
+            SL_StateDiagram_GongFangHeChengManager.s_nHeChengStarLv = 0;
+            SL_StateDiagram_GongFangHeChengManager.s_bHasShowItemTips = true;
             PlayerDevID.Instants = null;
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));

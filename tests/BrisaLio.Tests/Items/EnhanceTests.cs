@@ -45,7 +45,7 @@ namespace BrisaLio.Tests.Items
 
             // The Blade at +3 needs ceil(1.6 * (1 + 0.5 * 3)) = 4 stones: three are refused.
             Assert.Equal("[ff0000]X4", workshop.m_qianghuashi_num.text);
-            Click(workshop, "m_qianghua_bg");
+            Click(C_StrengthenPanlManager.getInstance(), "qianghua");
             Assert.Equal("Not enough stones", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Null(Sent("setPlayerPackage", "RequestEnhanceEquip", 10));
 
@@ -54,7 +54,7 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(2, list.childCount);
             Click(RowOf(list, Sword));
             Assert.Equal("[ffffff]-100[-]", workshop.m_strengthinfo.m_costlabel.text);
-            Click(workshop, "m_qianghua_bg");
+            Click(C_StrengthenPanlManager.getInstance(), "qianghua");
             ISFSObject p = Sent("setPlayerPackage", "RequestEnhanceEquip").Params;
             Assert.Equal("e1", p.GetUtfString("c_mainid"));
             Assert.Equal(Stone.ToString(), p.GetUtfString("c_cailiaopid"));

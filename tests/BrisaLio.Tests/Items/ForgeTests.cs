@@ -10,8 +10,8 @@ namespace BrisaLio.Tests.Items
     /// recipe it picks (Z_DuanZao_MT_AY.DaZaoBtn -> duanzao duanzao), then its temper tab puts the plate on a sword
     /// (Z_CuiHuo_Manager.DaZaoBtn -> duanzao MoTie). Its legendary-set button (Z_DuanZaoNew_Manager.FuncBtn03, Z_DuanZao_ShenQi)
     /// forges a set's piece from the old piece in the bag (Z_DuanZaoChuanChengTip -> duanzao chuancheng). The GongFang workshop
-    /// (Hall_Func_Btn02) builds no recipe list (SL_StateDiagram_GongFangManager.CreateProduction is empty) and sends no
-    /// synthesis request (OnClickHeCheng; SL_StateDiagramAllInfoManager.HeChengCaiLiao is called by nothing).</summary>
+    /// (UI/GongFang, Hall_Func_Btn02, reached from a synthesis quest's tracker) lists a part's recipes and synthesizes one
+    /// (OnClickHeCheng -> PlayerStateDiagram hechengcailiao).</summary>
     [Collection("UnityEngine")]
     public class ForgeTests : ItemsHost
     {
@@ -129,6 +129,60 @@ namespace BrisaLio.Tests.Items
         }
 
         [Fact]
+        public void TheGongFangWorkshopSynthesizesARecipe()
+        {
+            const int Blade = 110201, Spear = 110202, Axe = 110203;
+            // Gold 500, level 10; the main quest asks for a synthesis (condition sort 10, the workshop 7), at 0 of 1.
+            BootWith = boot =>
+            {
+                boot.AddRow("Questlist", Player.QuestTests.Quest(100010, "q1", "q1_o", 10, "7", "1", 9, 101, "0", "1;30"));
+                Player.QuestTests.Character(boot, new object[] { 1, 500, 5, 10 }, new[] { Player.QuestTests.Mine(100010, 1, 0) }, new SFSArray[0]);
+            };
+            City();
+            // The first data (map levels: no star odds added), then three weapon recipes (level 1, 5, 20; the player is 10)
+            // and a helm's; the Blade takes 2 stones, the Spear 5.
+            G_BaseTabelHandler.getInstance().getAllData(Obj("map_level_list", Rows(ItemKit.Row("iifsififf", 0, 1, 3, "0;0;0;0;0"))));
+            Table("item", Rows(ItemRow(Stone, "Stone")));
+            Table("equipment", Rows(EquipRow(Blade, "Blade", part: 0), EquipRow(Spear, "Spear", part: 0), EquipRow(Axe, "Axe", part: 0), EquipRow(130101, "Helm", part: 1)));
+            Table("Job_production", Rows(Synthesis(1, Axe, 2, 20), Synthesis(2, Spear, 5, 5), Synthesis(3, Blade, 2, 1), Synthesis(4, 130101, 2, 1)));
+            Package(6, 0, Prop(Stone, "m1", 3));
+            Text("dangqianzhuangbeicailiaobuzu", "Too few materials");
+
+            // The hall's workshop button stays closed (Z_Player_Function): the quest tracker walks the player to it.
+            Click(Hall.m_zhutask, "xunluBtn");
+            Assert.True(RunUntil(() => Object.FindObjectOfType<SL_StateDiagram_GongFangManager>() != null, 100));
+            SL_StateDiagram_GongFangManager gongfang = Object.FindObjectOfType<SL_StateDiagram_GongFangManager>();
+            SL_StateDiagram_GongFangHeChengManager hecheng = gongfang.m_cHeChengManager;
+            Assert.Equal(new[] { Blade, Spear, Axe }, gongfang.m_listProduction.Select(o => o.GetComponent<SL_StateDiagram_GongFangHeChengItem>().m_cProduction.getM_nID()));
+            Assert.True(gongfang.m_listProduction[2].GetComponent<SL_StateDiagram_GongFangHeChengItem>().m_labelNeedLv.gameObject.activeSelf);
+            Assert.Equal("50%", hecheng.m_tranStar.Find("Star1/Label_GaiLv").GetComponent<UILabel>().text);
+
+            // The Spear's 5 stones are more than the bag holds: no synthesis button.
+            Click(gongfang.m_tranDragPanel, "HeChengItem01");
+            Assert.Equal("Too few materials", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.False(hecheng.m_objHeChengButton.activeSelf);
+
+            Click(gongfang.m_tranDragPanel, "HeChengItem00");
+            Assert.Equal("[00ff00]3/2[-]", hecheng.m_objCaiLiao1.transform.Find("Btn_Item/Label_Count").GetComponent<UILabel>().text);
+            Click(hecheng.m_objHeChengButton.transform);
+            ISFSObject p = Sent("PlayerStateDiagram").Params;
+            Assert.Equal("hechengcailiao", p.GetUtfString("Method"));
+            Assert.Equal(Blade, p.GetSFSObject("Data").GetInt("id"));
+
+            // The server makes the Blade (one star) and gives back the stones left.
+            SFSArray made = Wrap(Equip(Blade, "e9"));
+            made.AddInt(1); made.AddSFSArray(Prop(Stone, "m1", 1));
+            Reply("PlayerStateDiagram", Obj("Method", "hechengcailiao", "bSuccess", true, "id", Blade, "star", 0, "idrongji", 0, "ItemObject", made));
+            Assert.True(RunUntil(() => !SL_StateDiagram_GongFangHeChengManager.s_bPlayHechengProcess, 300));
+            Assert.Equal(Blade, Owned("e9").basicID);
+            Assert.Equal(1, Owned("m1").num);
+            Assert.Equal(400, Info.getActorgold());
+            Assert.True(hecheng.m_tranStar.Find("Star1/Sprite_Star").gameObject.activeSelf);
+            Assert.Equal("[ff0000]1/2[-]", hecheng.m_objCaiLiao1.transform.Find("Btn_Item/Label_Count").GetComponent<UILabel>().text);
+            Assert.False(hecheng.m_objHeChengButton.activeSelf);
+        }
+
+        [Fact]
         public void AFullBagRefusesTheForging()
         {
             BootWith = boot => Basic(boot, 1, 500);
@@ -147,6 +201,12 @@ namespace BrisaLio.Tests.Items
                 static object[] Recipe(int id, int product, int stones)
         {
             return new object[] { id, product, Stone + ";" + stones, "", 100, "0", "", 0, "" };
+        }
+
+        /// <summary>A synthesis recipe: stones and 100 gold, star odds 50/20/10/10/10%, needing that level.</summary>
+        static object[] Synthesis(int id, int product, int stones, int level)
+        {
+            return new object[] { id, product, Stone + ";" + stones, "1;0.5;2;0.2;3;0.1;4;0.1;5;0.1", 100, "0", "5", level, "" };
         }
     }
 }

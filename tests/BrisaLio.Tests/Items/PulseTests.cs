@@ -46,7 +46,7 @@ namespace BrisaLio.Tests.Items
             Assert.Equal("50/100", pulse.energy_label.text);
             Assert.False(pulse.xiu_btns[2].gameObject.activeSelf);   // the channel has two acupoints
 
-            Click(pulse, "chongxueBtn");
+            Click(pulse, "jingmai/JingMaiInfo/ChongXueButton");
             ISFSObject asked = Sent("playerPulseInfo", "chongXue").Params;
             Assert.Equal(101101, asked.GetInt("pulseID"));
             Assert.Equal(0, asked.GetInt("curXueRank"));
@@ -63,7 +63,7 @@ namespace BrisaLio.Tests.Items
             Click(pulse, "xue/body/points/xiu1");
             Assert.Equal("Taixi", pulse.name_label.text);
             Const.ui_chars["jinbibuzubunengjinxingchongxue"] = "Not enough gold";
-            Click(pulse, "chongxueBtn");
+            Click(pulse, "jingmai/JingMaiInfo/ChongXueButton");
             Assert.Equal("Not enough gold", Z_Tip_Manager.getInstants().ShowTipLabelText);
             RunUntil(() => false, 10);
             Assert.Single(Server.Requests.FindAll(r => r.Command == "playerPulseInfo"));
@@ -76,7 +76,7 @@ namespace BrisaLio.Tests.Items
             City();
             Click(Hall, "BaseTableGo/Hall_Func_Btn01");
             G_PulsePanelManager pulse = C_JingMaiManager.getInstance().m_pulsemanager;
-            Click(pulse, "chongxueBtn");
+            Click(pulse, "jingmai/JingMaiInfo/ChongXueButton");
             Reply("playerPulseInfo", Obj("method", "chongXue", "result", 6, "playerActorgold", 90, "playerEnergy", 70));
             Assert.Equal(90, Info.getActorgold());
             Assert.Equal("70/100", pulse.energy_label.text);

@@ -43,7 +43,7 @@ namespace BrisaLio.Tests.Items
             Assert.Equal("150", realm.m_gold.text);
             Assert.Equal("4/5", realm.m_converobj.m_jingyuans[0].m_precentlabel.text);
 
-            Click(realm, "InHunButtons0");
+            Click(realm, "right/InButtons/HunButton1");
             Assert.Equal(0, Sent("playerJingJieInfo", "innerButtonClick").Params.GetInt("randCount"));
             Reply("playerJingJieInfo", Obj("method", "innerButtonClick", "result", 1, "actorGold", 50, "actorDiamond", 0,
                 "netButton", 2, "kengIndex", 1, "hunId", 2));
@@ -86,7 +86,7 @@ namespace BrisaLio.Tests.Items
             BootWith = b => Realm(b, 150);
             City();
             Z_Jingjie_MonoManager realm = Open();
-            Click(realm, "InHunButtons0");
+            Click(realm, "right/InButtons/HunButton1");
             Reply("playerJingJieInfo", Obj("method", "innerButtonClick", "result", 0));
             Assert.Equal(150, Info.getActorgold());
             Assert.Equal(new[] { 1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 }, Z_Player_Manager.getInstants().getJingjieManager().kengArr);

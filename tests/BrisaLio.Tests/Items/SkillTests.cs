@@ -69,7 +69,7 @@ namespace BrisaLio.Tests.Items
             Assert.StartsWith("[ff0000]", skills.m_jiesuodetail.m_jiesuodetail.text);
 
             // Leaving saves the changed skills and loadout.
-            Click(skills, "exitBtn");
+            Click(skills, "BtnPanel/ExitBtn");
             ISFSObject saved = Sent("playerSkillInfo", "saveWuXueSkill").Params;
             Assert.Equal(2, saved.GetIntArray("lvs")[3]);
             Assert.Equal(100402, saved.GetIntArray("ids")[3]);

@@ -53,7 +53,7 @@ namespace BrisaLio.Tests.Items
             Package(6, Soul(Wolf, "s1", 1), Soul(Bear, "s2", 1), Soul(Bear, "s3", 2));
             Click(Hall, "BaseTableGo/Hall_Func_Btn03");
             C_ShiHunPanelManager panel = C_ShiHunPanelManager.getInstance();
-            Click(panel, "tab0");
+            Click(panel, "basePanel/tunshi");
             RunUntil(() => false, 30);   // the tab empties its slots 0.2 s after it first opens
             C_SoulEaterManager eater = panel.m_souleatermanager;
             Transform bag = eater.m_packmanager.m_leftpaks.transform;

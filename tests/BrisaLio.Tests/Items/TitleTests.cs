@@ -25,7 +25,7 @@ namespace BrisaLio.Tests.Items
             Const.ui_chars["chenghaohuodexxge"] = "XX held";
             Const.ui_chars["chenghaoyiman"] = "All title slots are taken";
             Click(Hall, "BaseTableGo/Hall_Func_Btn07");
-            Click(Hall.transform.parent.Find("MyRole"), "chenghao_btn");
+            Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/Chenghao_btn");
             Z_ChengHao_UIManager titles = Hall.ComMainBg_tran.Find("ChengHao").GetComponent<Z_ChengHao_UIManager>();
             Z_ChengHaoManager held = Z_Player_Manager.getInstants().GetChengHaoManager();
             Assert.Equal("1/2 held", titles.chenghao_get_num_label.text);

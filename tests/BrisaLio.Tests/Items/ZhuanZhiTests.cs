@@ -28,7 +28,7 @@ namespace BrisaLio.Tests.Items
             LoadTable(G_BaseTabelHandler.equipment_table, ItemKit.Rows(ItemKit.EquipRow(Sword, "Sword"), ItemKit.EquipRow(Blade, "Blade")));
             Package(6, ItemKit.Equip(Sword, "e1"), ItemKit.Equip(Blade, "e2"));
             Click(Hall, "BaseTableGo/Hall_Func_Btn07");
-            Click(Hall.transform.parent.Find("MyRole"), "tupo_btn");
+            Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/ZhuanZhi_btn");
             Z_ZhuanZhiUI_Manager furnace = Hall.ComMainBg_tran.Find("ZhuanZhiPanel").GetComponent<Z_ZhuanZhiUI_Manager>();
             Click(furnace, "toJinduBtn");
             Assert.Equal("0/100", furnace.jindu_label.text);

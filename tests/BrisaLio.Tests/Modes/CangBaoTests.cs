@@ -42,7 +42,7 @@ namespace BrisaLio.Tests.Modes
 
             // The mine's tip: one run left (the free one used), priced 10.
             Click(Hall, "CangBaoBtn");
-            Click(hub.kuangdong_game, "jinru_go");
+            Click(hub.kuangdong_game, "TurnGo");
             Assert.Equal("Runs left today: [ffffff]1[-]/2", tip.last_time_label.text);
             Assert.Equal("10", tip.xiaohao.text);
             Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(tip.items, i => i.gameObject.activeSelf));

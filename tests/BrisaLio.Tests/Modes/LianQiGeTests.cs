@@ -43,7 +43,7 @@ namespace BrisaLio.Tests.Modes
             Text("fangjianyibeilueduo", "Room already raided");
             Click(Hall, "BaseTableGo/Hall_Func_Btn01");
             C_JingMaiManager meridians = Hall.ComMainBg_tran.Find("JingMaiPanel").GetComponent<C_JingMaiManager>();
-            Click(meridians, "tab1");
+            Click(meridians, "BasePanel/lianqige");
             Assert.NotNull(Sent("lianqige", "getMyRoom"));
             Reply("lianqige", Obj("method", "getMyRoom", "result", 1, "data", Room(0, 0, 1)));
             return meridians.m_lianqigemanager;

@@ -50,7 +50,7 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal("Not enough gold", Tip());
             Assert.Null(Sent("tianjiReward", "choujiang"));
 
-            Click(q, "oneBtn");
+            Click(q, "btns/onebtn");
             ISFSObject p = Sent("tianjiReward", "choujiang").Params;
             Assert.Equal(1, p.GetInt("payType"));
             Assert.Equal(1, p.GetInt("numType"));
@@ -71,9 +71,9 @@ namespace BrisaLio.Tests.Modes
         public void NoDiamondDrawIsRequestedOnceTheDailyDrawsAreUsedUp()
         {
             C_ChouJiangManager ui = Open(0, 10, 5);
-            Click(ui, "panguBtn");
+            Click(ui, "main/pangu/pangubtn");
             Assert.Equal("[ff0000]0/5", ui.m_queren.m_cishu.text);
-            Click(ui.m_queren, "oneBtn");
+            Click(ui.m_queren, "btns/onebtn");
             Assert.Equal("No draws left today", Tip());
             Assert.Null(Sent("tianjiReward", "choujiang"));
         }

@@ -40,7 +40,7 @@ namespace BrisaLio.Tests.Player
 
             UICamera.Click(hall.BaseTableGo.transform.Find("Hall_Func_Btn06").gameObject);
             Z_TaskManager window = Object.FindObjectOfType<Z_TaskManager>();
-            UICamera.Click(window.transform.Find("tab1").gameObject);
+            UICamera.Click(window.transform.Find("BasePanel/HuanButton").gameObject);
             var init = Sent("everyDayTask", "initHuanTaskInfo");
             Reply("everyDayTask", Obj("method", "initHuanTaskInfo", "data", Arr(1, 1, 1, 3, false, 700011, 0, 1, 0), "sendMessageID", init.Params.GetInt("sendMessageID")));
             C_HuanTaskManager ring = window.m_huantaskmanager;

@@ -1,0 +1,66 @@
+using System.Linq;
+using Sfs2X.StandIn;
+using UnityEngine;
+using Xunit;
+
+namespace BrisaLio.Tests.Battle
+{
+    /// <summary>71 GUIDE: the teaching level. A new device (loadDevID's fristStage) goes from the table load straight to the
+    /// teaching level (GameLoginManager teachlevel -> G_BaseDataLoading: ClientConst's teach level and district, a hero of
+    /// a random profession 1, 2 or 4) without the main menu's login; the fight makes the tutorial's lessons (Newbie.
+    /// NewBieManager "NewBie_TrailerLevel"), whose attack lesson begins on the stage's incident 930003 and shows only the
+    /// joystick and the attack (UIFSM_TrailerLevel.AttackTeach). The stage's victory leaves the level: the first stage is
+    /// reported done (uploadfristStage finishFristStage) and the program goes back to its main menu.</summary>
+    [Collection("UnityEngine")]
+    public class TutorialTests : BattleHost
+    {
+        protected override void WithBootData(SfsBootData data)
+        {
+            StageData(data);
+            data.Reply("loadDevID").PutBool("fristStage", true);
+            // ClientConst: the teaching task, level and district.
+            Replace(data.Reply("loadDevID"), "clientConst", 0, 100000);
+            Replace(data.Reply("loadDevID"), "clientConst", 1, StageID);
+            Replace(data.Reply("loadDevID"), "clientConst", 2, DistrictID);
+            foreach (var (job, model) in new[] { (2, "Xingshushi"), (4, "Moxia") })
+                data.AddRow("actor_info", Fields("1i9s3i3f10i2s15i", 0, job, 1, model, 4, "10;1", 5, "10;1", 6, "10;1", 7, "10;1", 8, "100;10", 9, "100;10",
+                    13, 1f, 14, 1f, 15, 1f, 26, "0.01;0.01;0.01;0.01;0.01;0.01;0.01;0.01;0.01;0.01;0.01", 27, string.Join(";", Enumerable.Repeat("1", 21))));
+            // The new hero's twelve skills of each profession (Z_Tools.GetNewPlayerManager: profession * 100000 + 101 + slot * 100).
+            data.SetTable("skillmain", Rows(new[] { 1, 2, 4 }.SelectMany(job => Enumerable.Range(0, 10).Concat(new[] { 98, 97 })
+                .Select(n => Skill(job * 100000 + 101 + n * 100, job, 0))).ToArray()));
+        }
+
+        [Fact]
+        public void ANewDevicePlaysTheTeachingLevelsAttackLessonAndItsVictoryEndsTheFirstStage()
+        {
+            // 700 starts the stage's timer 1; 930003, once it has run 1 s, the attack lesson and timer 2; 701 opens the victory
+            // 2 s after timer 2 has run 3 s.
+            DistrictEvents = "700";
+            Boot();
+            Assert.True(LoadTable("Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf"))), ("monsterInfo_data_Last", Rows())));
+            Assert.True(LoadTable("Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, WolfID, 1, 1, 7, 1f, 8, 1f, 9, 1f, 16, 100f, 18, 10f))), ("monsterAttribute_data_Last", Rows())));
+            Assert.True(LoadTable("enemyAi", ("enemyAiFirst", Rows(new[] { "zhanshi_guaji", "fashi_guaji", "cike_guaji" }.Select(ai => Ai(ai, Action("idle", Line("stand1", "Wait", "")))).ToArray())),
+                ("enemyAiSecond", Rows(Ai("wolf", Action("idle", Line("stand1", "Wait", ""))))), ("enemyAiThree", Rows())));
+            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(700, 10, "1000", "0", "1040", "1;1;0;0", "930003", 1),
+                IncidentTests.Incident(930003, 10, "1010", "1;1", "1040", "2;3;0;0", "701", 1))),
+                ("levelincident_data_last", Rows(IncidentTests.Incident(701, 10, "1010", "2;3", "1030", "0;2")))));
+
+            Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && RENLETEC_WorldManager.getInstance().ActorList.Count == 3
+                && G_GameDataCentre.Trailer_Data.Newbie_GO != null, 2000));
+            Assert.Equal(GameLoginManager.enum_statename.teachlevel, GameLoginManager.getInstane().CurrentStateName);
+            Assert.True(G_GameDataCentre.IsTeachLevel());
+            Assert.Equal(StageID, G_GameDataCentre.currentLevelID);
+            Newbie.NewBieManager lessons = G_GameDataCentre.Trailer_Data.Newbie_GO.GetComponent<Newbie.NewBieManager>();
+            Assert.True(RunUntil(() => lessons.CurrentNewbie != null && Const.InputBtns.IsShowAttackTouchPad, 300));
+            Assert.Equal("attack", lessons.CurrentNewbie.name);
+            Assert.True(Const.InputBtns.IsShowMoveJoystick);
+            Assert.True(Z_FightUI_Manager.ishideAllDownBtns);
+
+            Assert.True(RunUntil(() => GameLoginManager.getInstane().CurrentStateName != GameLoginManager.enum_statename.teachlevel, 3000));
+            Assert.Equal("finishFristStage", Sent("uploadfristStage").Params.GetUtfString("method"));
+            Assert.False(PlayerDevID.getInstants().fristStage);
+            Assert.False(G_GameDataCentre.IsTeachLevel());
+            Assert.True(RunUntil(() => Application.loadedLevelName == "MainMenu", 300));
+        }
+    }
+}
