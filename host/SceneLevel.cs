@@ -6,13 +6,26 @@ namespace BrisaLio.Host
     {
         /// <summary>The city: the hall (its HUD under the UI root), the camera and the scene's manager.</summary>
         const string Level = @"
-  Hall: Z_Hall_MonoManager(m_others=*8, m_othertexiaos=*8, ping_sps=*2)
+  Hall: Z_Hall_MonoManager(m_others=[@./m_others0, @./m_others1, @./m_others2, @./m_others3, @./m_others4, @./m_others5, @./m_others6, @HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/01_JingJi/m_others7], m_othertexiaos=[@./m_othertexiaos0, @./m_othertexiaos1, @./m_othertexiaos2, @./m_othertexiaos3, @./m_othertexiaos4, @./m_othertexiaos5, @./m_othertexiaos6, @HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/01_JingJi/m_othertexiaos7], ping_sps=*2, cangbaoNumberTips=@HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/02_MeiRi/cangbaoNumberTips, libaoNumberTips=@HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/03_LiBao/libaoNumberTips)
+    // the side buttons' icons and reveal effects (m_others, m_othertexiaos by index; the arena's, 7, are on 01_JingJi below)
+    m_others0
+    m_others1
+    m_others2
+    m_others3
+    m_others4
+    m_others5
+    m_others6
+    m_othertexiaos0
+    m_othertexiaos1
+    m_othertexiaos2
+    m_othertexiaos3
+    m_othertexiaos4
+    m_othertexiaos5
+    m_othertexiaos6
     ComMainBg_tran: C_CommMainbgManager Animation
       huibg_go: UISprite
-    CangBaoBtn: UIButtonMessage(target=@Hall, functionName=ShowCangBao)
     TanBaoBtn: UIButtonMessage(target=@Hall, functionName=ShowTanBao)
     FengShengBtn: UIButtonMessage(target=@Hall, functionName=fengsheng)
-    ChouJiangBtn: UIButtonMessage(target=@Hall, functionName=ShowChouJiang)
     QianDaoBtn: UIButtonMessage(target=@Hall, functionName=QianDaoButton)
     HuoYueBtn: UIButtonMessage(target=@Hall, functionName=HuoYueButton)
     HuoYueLingJiangBtn: UIButtonMessage(target=@Hall, functionName=HuoYueLingJiangButton)
@@ -58,12 +71,10 @@ namespace BrisaLio.Host
         func_btn_go: UIButtonMessage(target=@Hall/up_info_label/sb_other, functionName=FuncBtnClick)
     activityNumberTips: G_NumberTipsPanelManager
     baokuNumberTips: G_NumberTipsPanelManager
-    cangbaoNumberTips: G_NumberTipsPanelManager
     tanbaoNumberTips: G_NumberTipsPanelManager
     chengjiuNumberTips: G_NumberTipsPanelManager
     qiandaoNumberTips: G_NumberTipsPanelManager
     huodongNumberTips: G_NumberTipsPanelManager
-    libaoNumberTips: G_NumberTipsPanelManager
     shouChongNumberTips: G_NumberTipsPanelManager
     shangChengNumberTips: G_NumberTipsPanelManager
     jianianhuaNumberTips: G_NumberTipsPanelManager
@@ -160,9 +171,14 @@ namespace BrisaLio.Host
       Anchor_TopRight
         UpBtns
           Up
+            // the arena's: shown while its function is open (Z_Hall_MonoManager.Start toggles m_others[7]'s parent)
             01_JingJi: UIButtonMessage(target=@Hall, functionName=okjinruzhenwu)
+              m_others7
+              m_othertexiaos7
             02_MeiRi: UIButtonMessage(target=@Hall, functionName=ShowCangBao)
+              cangbaoNumberTips: G_NumberTipsPanelManager
             03_LiBao: UIButtonMessage(target=@Hall, functionName=libao)
+              libaoNumberTips: G_NumberTipsPanelManager
             07_ChouJiang: UIButtonMessage(target=@Hall, functionName=ShowChouJiang)
   ZouMaDeng: C_ZouMaDengMonoManager(m_anchors=*1)
   // the next feature to open, previewed in the hall

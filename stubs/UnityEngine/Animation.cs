@@ -1,5 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): the legacy Animation component and AnimationClip as holders of the
-// clips and of which one plays (nothing is animated). A clip that does not loop stops after its length.
+// clips and of which one plays (nothing is animated). A clip that does not loop stops after its length (1 second
+// unless set). The clips (art, not shipped) and their animation events are listed by the view that holds the
+// component: events=["clip@time:function", ...] ("function(text)" for an event with a string argument); each clip
+// named there is one of the component's clips, the first its default clip. As Unity does after Update, each event is
+// sent (SendMessage) to the component's object once its clip's time passes it (a looping clip's on its first pass
+// only), while that clip plays (Play/CrossFade start it over) and the component is enabled and its object active.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -55,6 +60,8 @@ namespace UnityEngine
     {
         internal float m_StartTime;
         internal bool m_Playing;
+        internal float m_EventsDone = float.NegativeInfinity;
+        internal bool m_RanOut;
 
         internal AnimationState(AnimationClip clip, string name)
         {
@@ -87,7 +94,33 @@ namespace UnityEngine
 
     public sealed class Animation : Behaviour, IEnumerable
     {
-        private readonly List<AnimationState> m_States = new List<AnimationState>();
+        private readonly List<AnimationState> m_Clips = new List<AnimationState>();
+
+        /// <summary>The clips' animation events as a view lists them: "clip@time:function" or "clip@time:function(text)"
+        /// (time in seconds).</summary>
+        [SerializeField] private string[] events;
+        private bool m_ClipsListed;
+        private static readonly List<Animation> s_All = new List<Animation>();
+
+        public Animation() { s_All.Add(this); }
+
+        /// <summary>The clips, with those that the view's events name added the first time they are asked for.</summary>
+        private List<AnimationState> m_States
+        {
+            get
+            {
+                if (m_ClipsListed || events == null) return m_Clips;
+                m_ClipsListed = true;
+                foreach (string e in events)
+                {
+                    string name = e.Substring(0, e.IndexOf('@'));
+                    if (m_Clips.Exists(s => s.name == name)) continue;
+                    m_Clips.Add(new AnimationState(new AnimationClip { name = name }, name));
+                    if (clip == null) clip = m_Clips[m_Clips.Count - 1].clip;
+                }
+                return m_Clips;
+            }
+        }
 
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
@@ -125,7 +158,7 @@ namespace UnityEngine
         {
             if (!s.m_Playing) return false;
             WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : (wrapMode != WrapMode.Default ? wrapMode : (s.clip != null ? s.clip.wrapMode : WrapMode.Default));
-            if ((w == WrapMode.Default || w == WrapMode.Once) && s.speed > 0f && s.time > s.length) s.m_Playing = false;
+            if ((w == WrapMode.Default || w == WrapMode.Once) && s.speed > 0f && s.time > s.length) { s.m_Playing = false; s.m_RanOut = true; }
             return s.m_Playing;
         }
 
@@ -165,6 +198,7 @@ namespace UnityEngine
             foreach (AnimationState o in m_States) if (o != s) o.m_Playing = false;
             s.m_Playing = true;
             s.m_StartTime = Time.time;
+            s.m_EventsDone = float.NegativeInfinity;
             return true;
         }
 
@@ -178,17 +212,45 @@ namespace UnityEngine
         public void Blend(string animation, float targetWeight) { Play(animation); }
         public void Blend(string animation, float targetWeight, float fadeLength) { Play(animation); }
 
-        public void Stop() { foreach (AnimationState s in m_States) s.m_Playing = false; }
+        public void Stop() { foreach (AnimationState s in m_States) s.m_Playing = s.m_RanOut = false; }
 
         public void Stop(string name)
         {
             AnimationState s = this[name];
-            if (s != null) s.m_Playing = false;
+            if (s != null) s.m_Playing = s.m_RanOut = false;
         }
 
         public void Sample() { }
 
         public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
+
+        /// <summary>Sends the events that the playing clips' times have passed since the last frame.</summary>
+        internal static void FireEvents()
+        {
+            foreach (Animation a in s_All.ToArray())
+            {
+                if (a.m_Destroyed) { s_All.Remove(a); continue; }
+                if (a.events == null || !a.isActiveAndEnabled) continue;
+                foreach (AnimationState s in a.m_States.ToArray())
+                {
+                    if (!s.m_Playing && !s.m_RanOut) continue;
+                    float from = s.m_EventsDone, now = a.StillPlaying(s) ? s.time : s.length;
+                    s.m_EventsDone = now;
+                    s.m_RanOut = false;
+                    foreach (string e in a.events)
+                    {
+                        int at = e.IndexOf('@'), colon = e.IndexOf(':');
+                        float time = float.Parse(e.Substring(at + 1, colon - at - 1), System.Globalization.CultureInfo.InvariantCulture);
+                        int open = e.IndexOf('(', colon);
+                        if (e.Substring(0, at) == s.name && time > from && time <= now && s.m_EventsDone == now && !a.m_Destroyed)
+                        {
+                            if (open < 0) a.gameObject.SendMessage(e.Substring(colon + 1));
+                            else a.gameObject.SendMessage(e.Substring(colon + 1, open - colon - 1), e.Substring(open + 1, e.LastIndexOf(')') - open - 1));
+                        }
+                    }
+                }
+            }
+        }
     }
 
     public enum AnimationCullingType

@@ -93,6 +93,7 @@ namespace UnityEngine
             RunInvokes();
             ResumeCoroutines(Phase.Update);
             Animator.FireEvents();
+            Animation.FireEvents();
             CallOnRunning("LateUpdate");
             Camera.RenderAll();
             CallOnRunning("OnGUI");

@@ -31,14 +31,16 @@ namespace BrisaLio.Tests.Game
 
         protected void Boot(string scene = "MainMenu")
         {
-            // A program starts without the static state an earlier test's run left: no request queued, no level load
-            // asked for or level stood in, no tables' versions or data folder of that run, no open functions, city
-            // quests, open talk, workshop synthesis or pending helper popup of its player.
+            // A program starts without the static state an earlier test's run left: no request queued, no asset check
+            // done, no level load asked for or level stood in, no network state reported, no tables' versions or data
+            // folder of that run, no open functions, city quests, open talk, workshop synthesis or pending helper popup
+            // of its player.
             ServerSendList.getInstants().clearMessage();
             G_GameDataCentre.currentLevelID = 0;
             G_GameDataCentre.currentLevelType = 0;
             G_GameDataCentre.isFirstDistrict = true;
             G_GameDataCentre.mainPlayer = null;
+            G_GameDataCentre.isCheckLocalDataFinish = false;
             typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Z_Player_Manager.Instants = null;
@@ -56,7 +58,9 @@ namespace BrisaLio.Tests.Game
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
             HostStart.Boot(scene, data);
-            Const.LoadName = string.Empty; // after the game's folder is set: Const reads its tables from it
+            // After the game's folder is set: Const reads its tables from it.
+            Const.LoadName = string.Empty;
+            Const.currentNetState = Const.NET_WORK_STATE_WIFI;
             WithBootData(Server.BootData());
         }
 

@@ -55,7 +55,7 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(1, Owned("t1").num);
 
             // The temper tab lists the sword (level 5): the Iron plate, now in the bag, goes on it.
-            Click(workshop, "cuihuoTab");
+            Click(workshop, "basePanel/CuiHuoBtn");
             Z_CuiHuo_Manager temper = workshop.m_cuohuomanager;
             Click(temper.left_info, "dazao_go");
             ISFSObject p = Sent("duanzao", "MoTie").Params;
@@ -180,6 +180,17 @@ namespace BrisaLio.Tests.Items
             Assert.True(hecheng.m_tranStar.Find("Star1/Sprite_Star").gameObject.activeSelf);
             Assert.Equal("[ff0000]1/2[-]", hecheng.m_objCaiLiao1.transform.Find("Btn_Item/Label_Count").GetComponent<UILabel>().text);
             Assert.False(hecheng.m_objHeChengButton.activeSelf);
+
+            // While the star plays the workshop stays open; at its end the Blade's tip opens, and once that is closed so is
+            // the workshop.
+            Click(gongfang, "closeBtn");
+            Assert.NotEqual(100000f, gongfang.transform.localPosition.x);
+            Assert.True(RunUntil(() => Object.FindObjectOfType<Z_Tip_PopEquipMainManager>() != null && !Z_Tip_Manager.getInstants().IsStartTipPopEquipInfo, 300));
+            Z_Tip_PopEquipMainManager tip = Object.FindObjectOfType<Z_Tip_PopEquipMainManager>();
+            Assert.Equal("[3caefe][3caefe]Blade[-][-]", tip.this_equip_popmanager.equip_name.text);
+            Click(tip, "thisback_btn_go");
+            Click(gongfang, "closeBtn");
+            Assert.Equal(100000f, gongfang.transform.localPosition.x);
         }
 
         [Fact]

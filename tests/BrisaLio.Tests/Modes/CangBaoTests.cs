@@ -26,7 +26,7 @@ namespace BrisaLio.Tests.Modes
             Text("jiaosedengjibuzu", "Level too low");
             Text("jinrishengyutiaozhancishu", "Runs left today: ");
 
-            Click(Hall, "CangBaoBtn");
+            Click(UpButton("02_MeiRi"));
             Z_CangBao_UIManager hub = Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>();
             Assert.True(hub.digong_game.isOpen);
             Assert.True(hub.kuangdong_game.isOpen);
@@ -41,7 +41,7 @@ namespace BrisaLio.Tests.Modes
             Click(tip, "BackButton");
 
             // The mine's tip: one run left (the free one used), priced 10.
-            Click(Hall, "CangBaoBtn");
+            Click(UpButton("02_MeiRi"));
             Click(hub.kuangdong_game, "TurnGo");
             Assert.Equal("Runs left today: [ffffff]1[-]/2", tip.last_time_label.text);
             Assert.Equal("10", tip.xiaohao.text);

@@ -28,7 +28,7 @@ namespace BrisaLio.Tests.Modes
             Text("notenoughgold", "Not enough gold");
             Text("choujiangcishubuzu", "No draws left today");
             Equips(110038);
-            Click(Hall, "ChouJiangBtn");
+            Click(UpButton("07_ChouJiang"));
             Assert.NotNull(Sent("tianjiReward", "getTimeLeft"));
             Reply("tianjiReward", Obj("method", "getTimeLeft", "timeLeft", 3600L));
             return Hall.ComMainBg_tran.Find("ChouJiangPanel").GetComponent<C_ChouJiangManager>();

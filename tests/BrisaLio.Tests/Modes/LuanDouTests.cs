@@ -29,7 +29,7 @@ namespace BrisaLio.Tests.Modes
             Text("zanwuduishoutorefresh", "No opponent: refresh");
             Text("luandoufuchoudesinfo", " took XX badges");
 
-            Click(Hall, "CangBaoBtn");
+            Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_luandou);
             Z_LuanDouUIManager ui = Hall.ComMainBg_tran.Find("LuanDou").GetComponent<Z_LuanDouUIManager>();
             Assert.Equal("4/5", ui.zhenwu_l.tiaozhan_num_label.text);

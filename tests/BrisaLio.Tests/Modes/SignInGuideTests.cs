@@ -31,7 +31,7 @@ namespace BrisaLio.Tests.Modes
             // A finished hang-up on a stage pays 120 exp: level 2.
             Reply("HangUp", Obj("method", "endHangUp", "result", 1, "gold", 0, "exp", 120, "needStart", false, "levelID", 2000101, "difficulty", 1));
             Assert.Equal(2, Player.getActorlv());
-            Transform gift = Hall.transform.parent.Find("HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/03_LiBao");
+            Transform gift = UpButton("03_LiBao");
             Assert.True(RunUntil(() => gift.Find("guideframe") != null && gift.Find("guideframe").gameObject.activeSelf, 100));
             Assert.Equal("Your gifts", gift.Find("guideframe").GetComponent<C_GuideFrameMono>().m_showlabel.text);
 

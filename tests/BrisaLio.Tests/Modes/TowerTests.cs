@@ -62,7 +62,7 @@ namespace BrisaLio.Tests.Modes
             Text("diyusaodangnotipstr02", "Sweep to XX");
             Text("diyusaodangnotipstr04", "Climb higher");
 
-            Click(Hall, "CangBaoBtn");
+            Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_fututa);
             Assert.NotNull(Sent("playerFututa", "getFututaInfo"));
             RunUntil(() => false, 5);
@@ -106,7 +106,7 @@ namespace BrisaLio.Tests.Modes
             Text("diyusaodangtipstr02", "Missing XX");
             Text("diyusaodangtipstr03", "Diamonds XX");
 
-            Click(Hall, "CangBaoBtn");
+            Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_fututa);
             RunUntil(() => false, 5);
             Z_DiYu_NewUIManager ui = Z_DiYu_NewUIManager.getInstance();

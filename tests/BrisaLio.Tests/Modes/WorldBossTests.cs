@@ -63,7 +63,7 @@ namespace BrisaLio.Tests.Modes
 
             // The list: both rooms, a page of two.
             Z_Hall_MonoManager hall = Z_Hall_MonoManager.Instance;
-            Click(hall.transform.Find("CangBaoBtn"));
+            Click(hall.transform.parent.Find("HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/02_MeiRi"));
             Click(hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_worldboss.transform);
             var list = UI_Lobby_DayActive_WordBoss_BriefInfoList.Instance;
             Transform grid = list.transform.Find("grid");

@@ -31,7 +31,7 @@ namespace BrisaLio.Tests.Modes
             Text("zhenghunfubentiaozhancishubuzu", "No attempt left");
             Text("shigouhuafeixuanshigoumaitiaozhancishu", "Buy one for XXX diamonds?");
 
-            Click(Hall, "CangBaoBtn");
+            Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_zhenhun);
             G_ZhenHunManager ui = G_ZhenHunManager.getInstance();
             Assert.Equal("Left: [ff0000]0/2", ui.labelChallengeInfo.text);

@@ -29,7 +29,6 @@ namespace BrisaLio.Tests.Net
             // The scene's asset manager checks for downloads (its isNeedDownLoad), the platform reports a phone network
             // (2), the hero is level 25 (which asks for the download) and the city is the download's city (ClientConst).
             G_AssetManager.getInstance().isNeedDownLoad = true;
-            G_GameDataCentre.isCheckLocalDataFinish = false; // a program's start: no check done yet (an earlier test's run did one)
             GameObject.Find("Platform").SendMessage("refreshNetState", "2");
             d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("BasicData", With(d.Reply("PlayerInfo", "Key=getData.ALL").GetSFSArray("BasicData"), 5, 25));
             d.Reply("loadDevID").PutSFSArray("clientConst", With(d.Reply("loadDevID").GetSFSArray("clientConst"), 90, 1000001, 91, 1));
@@ -138,7 +137,6 @@ namespace BrisaLio.Tests.Net
             finally
             {
                 http.Stop();
-                Const.currentNetState = Const.NET_WORK_STATE_WIFI;
             }
         }
 
