@@ -26,7 +26,11 @@ FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, paoku_ui_go=@PaoKu_DataPanle
   self_state: Z_FightUI_State UITable
   monster_state: Z_FightUI_State UITable
   zhenhun_up: Z_FightUI_ZhenHunUp
-  arena_manager: Z_FightUI_ArenaManager
+  arena_manager: Z_FightUI_ArenaManager   // a duel's two sides: their states and their win/loss marks
+    left_state: Z_FightUI_State UITable
+    right_state: Z_FightUI_State UITable
+    left_result: Z_FightUI_AreanResult
+    right_result: Z_FightUI_AreanResult
   team_hp: Z_FightUI_Team(persons=*4)   // the bars of the team or the hired helpers (a hired helper: its name, level, hp)
   jindutiao: GL_FightUI_JinDuTiao(own=*2)   // an escort's road progress (GL_HuSong_Manger)
   !PaoKu_DataPanle: GL_FightUI_PaoKuData   // a runner stage's gold and stones picked up, shown in that stage (UpdatePaoKu)
