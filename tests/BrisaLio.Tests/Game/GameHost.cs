@@ -33,8 +33,8 @@ namespace BrisaLio.Tests.Game
         {
             // A program starts without the static state an earlier test's run left: no request queued, no asset check
             // done, no level load asked for or level stood in, no network state reported, no tables' versions or data
-            // folder of that run, no open functions, city quests, open talk, workshop synthesis or pending helper popup
-            // of its player.
+            // folder of that run, no open functions, city quests, open talk, tournament return, workshop synthesis or
+            // pending helper popup of its player.
             ServerSendList.getInstants().clearMessage();
             G_GameDataCentre.currentLevelID = 0;
             G_GameDataCentre.currentLevelType = 0;
@@ -50,6 +50,7 @@ namespace BrisaLio.Tests.Game
             Z_Hall_MonoManager.isCloseFuncBtns = false;
             Z_Hall_MonoManager.isShowGameHelper = false;
             Z_TalkManager.g_talkshow = false;
+            C_FengShengPanelManager.g_isfengsheng = false;
             SL_StateDiagram_GongFangHeChengManager.s_bHeChengResultFlag = false;
             SL_StateDiagram_GongFangHeChengManager.s_bPlayHechengProcess = false;
             SL_StateDiagram_GongFangHeChengManager.s_nHeChengStarLv = 0;

@@ -9,9 +9,10 @@ namespace BrisaLio.Tests.Modes
     /// RequestType 65538 -> ChatManager.handleNewPlayerArenaSystem -> C_FengShengPanelManager) and its sign-up
     /// (C_FSBaoMingPanelManager.baoming -> RequestType 65552); signed up, its points stage (the rank, points and chests, the
     /// rank list (65553), the opponent search (65539 -> 65541/65542)) and its knockout (fengshengSystem 0x40001 ->
-    /// GL_HolyBattleHandler -> the bracket of C_FSJinJiePanelManage; ready 0x40009).</summary>
+    /// GL_HolyBattleHandler -> the bracket of C_FSJinJiePanelManage; ready 0x40009), its match (0x40004 -> the battle zone's PK
+    /// room, sub type 18, as the arena's duel) won, its result (0x40005 -> C_FengShengJieSuan) and OK back to the city.</summary>
     [Collection("UnityEngine")]
-    public class FengShengTests : ModesHost
+    public class FengShengTests : ArenaHost
     {
         static C_Player_JiangeInfo Info { get { return Z_Player_Manager.getInstants().getPlayer_JiangeInfo(); } }
 
@@ -68,15 +69,16 @@ namespace BrisaLio.Tests.Modes
         }
 
         [Fact]
-        public void ThePointsStageShowsTheRanksAndSearchesAnOpponentAndTheKnockoutItsBracketAndTheReadyButton()
+        public void ThePointsStageShowsTheRanksAndSearchesAnOpponentAndTheKnockoutItsBracketReadiesAndFightsToItsResult()
         {
             BootWith = d =>
             {
+                ArenaData(d);   // the duel's ground and what its fight takes
                 d.AddRow("fengsheng", 1, 2, "", "3;1", "3;3", "20:00;21:00", "250001");
                 // The points chests at 100 to 500 points.
                 for (int i = 1; i <= 5; i++) d.AddRow("fengsheng", 1 + i, 1, (i * 100) + ";250001;1", "", "", "", "");
                 d.AddRow("fengsheng", 7, 2, "", "", "6;7", "19:00;20:00", "250002");
-                Items(d, 250001, 250002);
+                Items(d, 250002);
             };
             ConnectMainZone();
             ConnectChatZone();
@@ -139,6 +141,33 @@ namespace BrisaLio.Tests.Modes
             Reply("fengshengSystem", Obj("RequestType", 0x40009, "result", 1), "Chat");
             Assert.Equal("wz_btn_yizhunbei", knockout.m_zhunbei_label.spriteName);
             Assert.False(knockout.m_zhunbeicolider.enabled);
+
+            // Bo ready too, the match starts (0x40004): the battle zone's PK room (mode 3, the knockout's sub type 18).
+            Server.SetExtensionHandler("userLeaveRoom", q => q.Session.SendExtensionResponse(q.Command, Obj("sendMessageID", q.Params.GetInt("sendMessageID"))));
+            PkRoom();
+            Reply("fengshengSystem", Obj("RequestType", 0x40004, "enemyUid", "u2", "enemyName", "Bo", "enemyJob", 1, "enemyLevel", 40, "enemyTitle", 0,
+                "enemyTotal_score", 0, "roomId", "fs1", "lvelID", 2000301, "districtID", 200031, "team_id", 0), "Chat");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && BattleZoneManager.getInstants().state == BattleZoneManager.BATTLE_ZONE_START_CRATEBTSCENEOVER, 2000));
+            Assert.Equal(new[] { 3, 18 }, new[] { BattleZoneManager.getInstants().isServerMode, BattleZoneManager.getInstants().subState });
+            // The duellists placed (as in the arena), the fight started.
+            Duel(Uid, "u2", "Bo");
+
+            // Won 2 to 1: no duel result (sub type 18), the tournament's own (0x40005): the round of 128, both sides, the score.
+            Reply("playerPkMode", Obj("method", "Win", "win_uid", Uid, "opponentID", "u2", "subState", 18, "winType", 0), "BattleZone");
+            Assert.Null(G_PanelRoot.instance.promptRoot.Find("jiesuan"));
+            Reply("fengshengSystem", Obj("RequestType", 0x40005, "stage", 1, "winUid", Uid, "winName", "Lio", "winJob", 1, "winScore", 2, "winPlayerActorlv", 10,
+                "failUid", "u2", "failName", "Bo", "failJob", 1, "failScore", 1, "failPlayerActorlv", 40), "Chat");
+            C_FengShengJieSuan result = G_PanelRoot.instance.promptRoot.Find("FengShengJieSuan").GetComponent<C_FengShengJieSuan>();
+            Assert.Equal(new[] { "128th", "Lio", "Bo", "40", "2", "1" }, new[] { result.m_title.text, result.m_winname.text, result.m_losename.text,
+                result.m_loselevel.text, result.m_win_score.spriteName, result.m_lose_score.spriteName });
+            Assert.True(result.m_jinjieobj.activeSelf);
+            Assert.False(result.m_jifenobj.activeSelf);
+
+            // OK: out of the fight, back in the city, the tournament asked for again.
+            int asked = TypesAsked().Length;
+            Click(result, "okBtn");
+            Assert.True(RunUntil(() => Application.loadedLevelName == "Level" && TypesAsked().Length > asked, 2000));
+            Assert.Equal(65538, TypesAsked().Last());
         }
 
         [Fact]
