@@ -8,7 +8,7 @@ namespace BrisaLio.Host
         /// skill slots, quick items, function buttons), the camera, the battle system's frame driver and the scene's
         /// manager.</summary>
         static readonly string Fight = @"
-FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, paoku_ui_go=@PaoKu_DataPanle, skill_buttons=[" + SkillSlots("@Skill_Buttons_go/skill") + @"])
+FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, paoku_ui_go=@PaoKu_DataPanle, gua_btn_sp=@Anchor_TL/Self_Hp/Guaji/gua_btn, skill_buttons=[" + SkillSlots("@Skill_Buttons_go/skill") + @"])
   Skill_Buttons_go" + SkillButtons("    ") + @"
   joystick                                  // joy_go's parent, hidden with the skill buttons
     joy_go
@@ -51,6 +51,15 @@ FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, paoku_ui_go=@PaoKu_DataPanle
   time_number: Z_TimeNumber
   time_over: Z_FightUI_TimeOver
   Exit_go: UIButtonMessage(target=@, functionName=FuncButton03)
+  // the auto-battle button by the paths that the guides find (C_MiddleGuide: GuaJiGuide, GuankaGuide 144)
+  Anchor_TL
+    moveobj
+      Btns
+        Guaji
+          guaji: UIButtonMessage(target=@, functionName=GuaBtn)
+    Self_Hp
+      Guaji
+        gua_btn: UISprite UIButtonMessage(target=@, functionName=GuaBtn)
   item_manager: Z_FightUI_ItemManager(fightUI_manager=@)   // the drops of the fight (UI/Fight/Item)
 Main Camera#MainCamera: Camera G_CameraController
 RENLETEC: RENLETEC_Main
@@ -102,13 +111,16 @@ sceneManager: G_FightManager(item_manager=@/FightUI/item_manager) Transform(loca
         /// search), the Sword Pavilion's opening and its screen (C_JianGeMonomanager: ranks, opponent search, revive), the
         /// search's found-opponent prompt (C_PiPeiManager).</summary>
         const string ArenaPanels = @"
-ArenaUI: C_ArenaMonoManager
-  m_zhenwuinfo: C_ZhenwuInfo
-    m_paiming: G_Number(numIcons=*4)
-    !m_xunzhaoing
-    m_strengthing: C_Strengthing(m_dians=*3)
-    xunzhaoBtn: UIButtonMessage(target=@m_zhenwuinfo, functionName=xunzhaobtn)
-    rcjiangliBtn: UIButtonMessage(target=@m_zhenwuinfo, functionName=rcjiangli)
+ArenaUI: C_ArenaMonoManager(m_zhenwuinfo=@anchor_right/baseinfo/zhenwu)
+  // the ZhenWu info, named as its guide finds the search button (C_MiddleGuide step 84: anchor_right/baseinfo/zhenwu/xunzhaobtn)
+  anchor_right
+    baseinfo
+      zhenwu: C_ZhenwuInfo
+        m_paiming: G_Number(numIcons=*4)
+        !m_xunzhaoing
+        m_strengthing: C_Strengthing(m_dians=*3)
+        xunzhaobtn: UIButtonMessage(target=@anchor_right/baseinfo/zhenwu, functionName=xunzhaobtn)
+        rcjiangliBtn: UIButtonMessage(target=@anchor_right/baseinfo/zhenwu, functionName=rcjiangli)
   m_jiangeinfo: C_JiangeInfo(m_kaiqishijian=*6, m_daojishijian=*6, m_jiangemanager=@m_jiangemanager)
     jiangeBtn: UIButtonMessage(target=@m_jiangeinfo, functionName=jiangebtn)
   !m_jiangemanager: C_JianGeMonomanager

@@ -54,9 +54,9 @@ namespace BrisaLio.Tests.Items
 
             // Ice Wall: learned (1 point), then raised to level 2 (2 points); it takes the first free slot.
             Click(list, "003otherpack");
-            Click(skills.m_skillmiaoshu, "m_addbtncolider");
+            Click(skills.m_skillmiaoshu, "addobj/AddBtn");
             Assert.True(RunUntil(() => !C_SkilMonolManager.g_isup, 200));
-            Click(skills.m_skillmiaoshu, "m_addbtncolider");
+            Click(skills.m_skillmiaoshu, "addobj/AddBtn");
             Assert.True(RunUntil(() => !C_SkilMonolManager.g_isup, 200));
             Assert.Equal("2", skills.m_shengdian.text);
             Assert.Equal(2, C_SkilMonolManager.g_selectdata.GetCurrentLV());

@@ -64,7 +64,7 @@ namespace BrisaLio.Tests.Items
 
             // Inlaying: the open socket's button lists the soul stones in the bag; the picked one goes in.
             Click(sockets, "kong1/m_xiangqianbtn");
-            Click(sockets.m_xianghunmanager, "okBtn");
+            Click(sockets.m_xianghunmanager, "xiangqianbtn");
             ISFSObject fed = Sent("SwallSoulEaterinfo", "SwallSoulEaterinfo").Params;
             Assert.Equal("e1", fed.GetUtfString("u_mainid"));
             Assert.Equal("s1", fed.GetSFSArray("soul_list").GetUtfString(1));

@@ -59,11 +59,11 @@ namespace BrisaLio.Tests.Items
             Transform bag = eater.m_packmanager.m_leftpaks.transform;
 
             Click(Pack(bag, 1, 1));
-            Click(eater, "m_fangrubtn");
+            Click(eater, "Left/taiziquan/fangru");
             Assert.Equal("s1", C_SoulEaterManager.g_maindata.m_PID);
             Click(Pack(bag, 2, 1));
-            Click(eater, "m_fangrubtn");
-            Click(eater, "swallowBtn");
+            Click(eater, "Left/taiziquan/fangru");
+            Click(eater, "Left/taiziquan/SwallowButton");
             ISFSObject fed = Sent("SwallSoulEaterinfo", "SwallSoulEaterinfo").Params;
             Assert.Equal("s1", fed.GetUtfString("u_mainid"));
             Assert.Equal("s2", fed.GetSFSArray("soul_list").GetUtfString(1));
@@ -78,8 +78,8 @@ namespace BrisaLio.Tests.Items
             // A level-2 soul costs 200 gold to feed; 150 are left: refused before anything is sent.
             Const.ui_chars["notenoughgold"] = "Not enough gold";
             Click(Pack(bag, 2, 2));
-            Click(eater, "m_fangrubtn");
-            Click(eater, "swallowBtn");
+            Click(eater, "Left/taiziquan/fangru");
+            Click(eater, "Left/taiziquan/SwallowButton");
             Assert.Equal("Not enough gold", Z_Tip_Manager.getInstants().ShowTipLabelText);
             RunUntil(() => false, 10);
             Assert.Single(Server.Requests.FindAll(r => r.Command == "SwallSoulEaterinfo"));

@@ -51,7 +51,7 @@ namespace BrisaLio.Tests.Modes
             });
             // The stage's panel from the chapter map; a runner stage offers no helpers: Enter goes in.
             OpenStagePanel();
-            UICamera.Click(G_GameDataCentre.levelInfoPanel.transform.Find("enterBtn").gameObject);
+            UICamera.Click(G_GameDataCentre.levelInfoPanel.transform.Find("uiPanel/levelPanel/btnPanelDown/enterBtn").gameObject);
             GL_FightUI_PaoKuButton begin = null;
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && (begin = Object.FindObjectOfType<GL_FightUI_PaoKuButton>()) != null, 2000));
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();

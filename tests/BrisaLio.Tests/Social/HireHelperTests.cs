@@ -39,7 +39,7 @@ namespace BrisaLio.Tests.Social
 
             OpenStagePanel();
             Transform panel = G_GameDataCentre.levelInfoPanel.transform;
-            UICamera.Click(panel.Find("enterBtn").gameObject);
+            UICamera.Click(panel.Find("uiPanel/levelPanel/btnPanelDown/enterBtn").gameObject);
             Assert.NotNull(Sent("PlayerHireApcHandler", "getEmployPlayerList"));
             RunUntil(() => false, 3);
             G_EmployFriendManager hire = panel.GetComponentInChildren<G_EmployFriendManager>();
@@ -53,7 +53,7 @@ namespace BrisaLio.Tests.Social
             Assert.Equal("1/1", hire.m_employnum.text);
             Assert.Equal("icon_01", hire.playerIcon.spriteName);
 
-            UICamera.Click(panel.Find("employFriendManager/enterBtn").gameObject);
+            UICamera.Click(panel.Find("uiPanel/employPanel/tongguan").gameObject);
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && G_GameDataCentre.isCompleteEnterScene
                 && Z_Player_Manager.getInstants().actor_control != null, 2000));
             ISFSArray apcs = Server.Requests.Last(r => r.Command == "OnUserJoinRoom").Params.GetSFSArray("apcs");
