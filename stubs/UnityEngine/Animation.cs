@@ -237,17 +237,7 @@ namespace UnityEngine
                     float from = s.m_EventsDone, now = a.StillPlaying(s) ? s.time : s.length;
                     s.m_EventsDone = now;
                     s.m_RanOut = false;
-                    foreach (string e in a.events)
-                    {
-                        int at = e.IndexOf('@'), colon = e.IndexOf(':');
-                        float time = float.Parse(e.Substring(at + 1, colon - at - 1), System.Globalization.CultureInfo.InvariantCulture);
-                        int open = e.IndexOf('(', colon);
-                        if (e.Substring(0, at) == s.name && time > from && time <= now && s.m_EventsDone == now && !a.m_Destroyed)
-                        {
-                            if (open < 0) a.gameObject.SendMessage(e.Substring(colon + 1));
-                            else a.gameObject.SendMessage(e.Substring(colon + 1, open - colon - 1), e.Substring(open + 1, e.LastIndexOf(')') - open - 1));
-                        }
-                    }
+                    Animator.SendClipEvents(a, a.events, clip => clip == s.name, from, now, () => s.m_EventsDone == now);
                 }
             }
         }

@@ -197,17 +197,23 @@ namespace UnityEngine
                 float from = a.m_EventsDone, now = a.CurrentNormalizedTime();
                 int state = a.m_StateHash;
                 a.m_EventsDone = now;
-                foreach (string e in a.events)
-                {
-                    int at = e.IndexOf('@'), colon = e.IndexOf(':');
-                    float time = float.Parse(e.Substring(at + 1, colon - at - 1), System.Globalization.CultureInfo.InvariantCulture);
-                    int open = e.IndexOf('(', colon);
-                    if (StringToHash(e.Substring(0, at)) == state && time > from && time <= now && a.m_StateHash == state && !a.m_Destroyed)
-                    {
-                        if (open < 0) a.gameObject.SendMessage(e.Substring(colon + 1));
-                        else a.gameObject.SendMessage(e.Substring(colon + 1, open - colon - 1), e.Substring(open + 1, e.LastIndexOf(')') - open - 1));
-                    }
-                }
+                SendClipEvents(a, a.events, clip => StringToHash(clip) == state, from, now, () => a.m_StateHash == state);
+            }
+        }
+
+        /// <summary>Sends to the owner's object the listed events ("clip@time:function" or "clip@time:function(text)") of
+        /// the clip that isClip takes whose time is in (from, now], while unchanged holds (an event may play another
+        /// clip) and the owner stands.</summary>
+        internal static void SendClipEvents(Behaviour owner, string[] events, Func<string, bool> isClip, float from, float now, Func<bool> unchanged)
+        {
+            foreach (string e in events)
+            {
+                int at = e.IndexOf('@'), colon = e.IndexOf(':');
+                float time = float.Parse(e.Substring(at + 1, colon - at - 1), System.Globalization.CultureInfo.InvariantCulture);
+                if (!isClip(e.Substring(0, at)) || time <= from || time > now || !unchanged() || owner.m_Destroyed) continue;
+                int open = e.IndexOf('(', colon);
+                if (open < 0) owner.gameObject.SendMessage(e.Substring(colon + 1));
+                else owner.gameObject.SendMessage(e.Substring(colon + 1, open - colon - 1), e.Substring(open + 1, e.LastIndexOf(')') - open - 1));
             }
         }
     }

@@ -101,29 +101,34 @@ namespace UnityEngine
                 }
             }
             foreach (KeyValuePair<Component, string> s in settings)
-            {
-                foreach (string assignment in Split(s.Value, ','))
-                {
-                    int eq = assignment.IndexOf('=');
-                    string fieldName = assignment.Substring(0, eq).Trim();
-                    FieldInfo f = s.Key.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                    PropertyInfo p = f == null && s.Key is Transform ? typeof(Transform).GetProperty(fieldName) : null;
-                    if (p != null)
-                    {
-                        // The object's own Transform: its local position, scale, angles as the inspector sets them.
-                        p.SetValue(s.Key, Value(p.PropertyType, fieldName, assignment.Substring(eq + 1).Trim(), s.Key.gameObject, s.Key.transform.root.gameObject, roots));
-                        continue;
-                    }
-                    if (f == null) throw new FormatException("View sets an unknown field " + s.Key.GetType().Name + "." + fieldName);
-                    f.SetValue(s.Key, Value(f.FieldType, fieldName, assignment.Substring(eq + 1).Trim(), s.Key.gameObject, s.Key.transform.root.gameObject, roots));
-                    s_Set.Add(new KeyValuePair<Component, FieldInfo>(s.Key, f));
-                }
-            }
+                SetFields(s.Key, s.Value, s.Key.gameObject, s.Key.transform.root.gameObject, roots);
             foreach (GameObject root in roots)
                 foreach (Component c in root.GetComponentsInChildren<Component>(true))
                     if (!(c is Transform)) Wire(c, c.gameObject, 4);
             if (--s_Parsing == 0) s_Set.Clear();
             return roots;
+        }
+
+        /// <summary>Sets "field=value, ..." on a component or an inline object; on a Transform, its own properties too.
+        /// A component's fields set so are kept as set by the wiring.</summary>
+        private static void SetFields(object target, string assignments, GameObject holder, GameObject root, List<GameObject> roots)
+        {
+            foreach (string assignment in Split(assignments, ','))
+            {
+                int eq = assignment.IndexOf('=');
+                string fieldName = assignment.Substring(0, eq).Trim(), text = assignment.Substring(eq + 1).Trim();
+                FieldInfo f = target.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                PropertyInfo p = f == null && target is Transform ? typeof(Transform).GetProperty(fieldName) : null;
+                if (p != null)
+                {
+                    // The object's own Transform: its local position, scale, angles as the inspector sets them.
+                    p.SetValue(target, Value(p.PropertyType, fieldName, text, holder, root, roots));
+                    continue;
+                }
+                if (f == null) throw new FormatException("View sets an unknown field " + target.GetType().Name + "." + fieldName);
+                f.SetValue(target, Value(f.FieldType, fieldName, text, holder, root, roots));
+                if (target is Component) s_Set.Add(new KeyValuePair<Component, FieldInfo>((Component)target, f));
+            }
         }
 
         private static object Value(Type type, string field, string text, GameObject holder, GameObject root, List<GameObject> roots)
@@ -174,13 +179,7 @@ namespace UnityEngine
             {
                 // A plain serializable class's object, its fields set as a component's are.
                 object o = Activator.CreateInstance(type, true);
-                foreach (string assignment in Split(text.Substring(1, text.Length - 2), ','))
-                {
-                    int eq = assignment.IndexOf('=');
-                    FieldInfo f = type.GetField(assignment.Substring(0, eq).Trim(), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                    if (f == null) throw new FormatException("View sets an unknown field " + type.Name + "." + assignment.Substring(0, eq).Trim());
-                    f.SetValue(o, Value(f.FieldType, f.Name, assignment.Substring(eq + 1).Trim(), holder, root, roots));
-                }
+                SetFields(o, text.Substring(1, text.Length - 2), holder, root, roots);
                 return o;
             }
             if (text.StartsWith("$")) return Reference(type, (GameObject)Resources.Load(text.Substring(1), typeof(GameObject)));
