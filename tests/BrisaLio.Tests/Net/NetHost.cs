@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using BrisaLio.Tests.Game;
 using Sfs2X.Entities.Data;
@@ -20,7 +19,6 @@ namespace BrisaLio.Tests.Net
 
         protected void BootWithTables(string scene = "MainMenu")
         {
-            PlayerDevID.Instants = null;
             Boot(scene);
             ServerSendList.getInstants().clearMessage();
         }
@@ -109,16 +107,12 @@ namespace BrisaLio.Tests.Net
 
         public new void Dispose()
         {
-            // The device's account and channel, and the debug login's id, are static: a later test starts without them.
-            PlayerDevID.Instants = null;
+            // The debug login's id and the account are static: a later test starts without them (GameHost.Boot resets
+            // the rest).
             GSLogin2.Playeraccountid = null;
             AlsaVel.loginInfo = null;
             // So is the login notice, which a later boot would show and wait on.
             SL_GongGaoManager.GetInstance().SetGongGaoInfoByType("logingonggao", string.Empty);
-            // And the open functions, the table versions and the data folder of this boot.
-            Z_Player_Function.destoryInstants();
-            typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             base.Dispose();
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using BrisaLio.Tests.Game;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
