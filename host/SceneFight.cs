@@ -5,13 +5,23 @@ namespace BrisaLio.Host
     public static partial class HostStart
     {
         /// <summary>A stage's fight: the fight HUD (self and target bars, skill buttons skill00-skill11 of the player's
-        /// skill slots, quick items, function buttons), the camera, the battle system's frame driver and the scene's
-        /// manager.</summary>
+        /// skill slots, move stick and attack pad, quick items, function buttons), the camera, the battle system's frame
+        /// driver and the scene's manager.</summary>
         static readonly string Fight = @"
 FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, paoku_ui_go=@PaoKu_DataPanle, gua_btn_sp=@Anchor_TL/Self_Hp/Guaji/gua_btn, skill_buttons=[" + SkillSlots("@Skill_Buttons_go/skill") + @"])
   Skill_Buttons_go" + SkillButtons("    ") + @"
   joystick                                  // joy_go's parent, hidden with the skill buttons
     joy_go
+  // the move stick and the attack pad (Const.InputBtns' MoveJoystick and AttackTouchPad, each shown by its flag): the
+  // stick walks the hero (Const.JoyStick_x, y); a press on the pad attacks, a swipe up or down plays a skill (its
+  // arrows shown while one can)
+  move_joystick: NGUIJoystick(tr_center=@move_joystick/center, tr_touchPoint=@move_joystick/center/touchPoint, tr_bg=@move_joystick/center/bg) UI_Control_CharacterMove(joystick=@move_joystick, isLevel=false) UI_ControlTool(type=MoveJoystick) BoxCollider
+    center
+      bg
+      touchPoint
+  attack_pad: NGUITouchPad UI_ControlTool(type=TouchPad) BoxCollider
+    upArrow
+    downArrow
   self_hp_tran
     icon_go
       icon: UISprite

@@ -59,13 +59,17 @@ namespace BrisaLio.Host
     autoFindPath: C_AutoFindPath
       m_bowen: C_Bowen(m_bowendian=*6)
     zhandouli: Z_MyRole_ZhanDouli(num_sps=*7)
-    up_info_label: Z_Hall_UpInfoLabel
+    // the better-equipment notice under the paths the equipment guides find it by (C_MiddleGuide: OtherInfo/ZhuangBei/BackBtn, FuncBtn)
+    up_info_label: Z_Hall_UpInfoLabel(OtherInfo_go=@Hall/up_info_label/OtherInfo, sb_zhuangbei=@Hall/up_info_label/OtherInfo/ZhuangBei)
       wild_equip: Z_Wild_Equip
       tip_skill: Z_Hall_NewTipSkill
       duihuan: Z_Hall_Duihuan
-      sb_zhuangbei: Z_Hall_SBZhuangbei
-        wild_equip: Z_Wild_Equip
-          item_rank_eff:
+      OtherInfo
+        ZhuangBei: Z_Hall_SBZhuangbei(back_collider=@Hall/up_info_label/OtherInfo/ZhuangBei/BackBtn, func_btn_go=@Hall/up_info_label/OtherInfo/ZhuangBei/FuncBtn)
+          wild_equip: Z_Wild_Equip
+            item_rank_eff:
+          BackBtn: BoxCollider UIButtonMessage(target=@Hall/up_info_label/OtherInfo/ZhuangBei, functionName=MoveBtn)
+          FuncBtn: UIButtonMessage(target=@Hall/up_info_label/OtherInfo/ZhuangBei, functionName=FuncBtnClick)
       sb_skill: Z_Hall_SBSkill
       sb_other: Z_Hall_SBOther
         func_btn_go: UIButtonMessage(target=@Hall/up_info_label/sb_other, functionName=FuncBtnClick)

@@ -135,6 +135,6 @@ public class G_BuyChallengeNumManager : MonoBehaviour
 
     public void executeBuy()
     {
-        C_WaiteControl.ShowDialog();
+        NetworkManager.getInstants().refreshFututa();
     }
 }

@@ -8,7 +8,8 @@
 // of the field's type), "*n" (an array or list of n elements; object elements are children named field0..field{n-1} of
 // the holder, elements of a plain [Serializable] class are made with its parameterless constructor, as Unity makes
 // them inline), "[v, v]" (the listed values), "{a=v, b=v}" (such a class's object with those fields set, e.g. in a
-// list: [{a=1}, {a=2}]), "$path" (the prefab at that Resources path), "null" (left empty, as the code fills it itself)
+// list: [{a=1}, {a=2}]; a struct's value so, its properties too, e.g. a Bounds "{center=[x, y, z], extents=[x, y, z]}"),
+// "$path" (the prefab at that Resources path), "null" (left empty, as the code fills it itself)
 // or a literal (number, bool, enum name, text; "..." keeps commas). The pseudo-component "Transform(localScale=[x, y, z],
 // localPosition=[x, y, z])" sets the object's own Transform (a Vector3 is "[x, y, z]"). A listed renderer carries a
 // blank material (its art is not shipped).
@@ -109,8 +110,8 @@ namespace UnityEngine
             return roots;
         }
 
-        /// <summary>Sets "field=value, ..." on a component or an inline object; on a Transform, its own properties too.
-        /// A component's fields set so are kept as set by the wiring.</summary>
+        /// <summary>Sets "field=value, ..." on a component or an inline object; on a Transform or a struct, its own
+        /// properties too. A component's fields set so are kept as set by the wiring.</summary>
         private static void SetFields(object target, string assignments, GameObject holder, GameObject root, List<GameObject> roots)
         {
             foreach (string assignment in Split(assignments, ','))
@@ -118,10 +119,11 @@ namespace UnityEngine
                 int eq = assignment.IndexOf('=');
                 string fieldName = assignment.Substring(0, eq).Trim(), text = assignment.Substring(eq + 1).Trim();
                 FieldInfo f = target.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                PropertyInfo p = f == null && target is Transform ? typeof(Transform).GetProperty(fieldName) : null;
+                PropertyInfo p = f == null && (target is Transform || target is ValueType) ? target.GetType().GetProperty(fieldName) : null;
                 if (p != null)
                 {
-                    // The object's own Transform: its local position, scale, angles as the inspector sets them.
+                    // The object's own Transform: its local position, scale, angles as the inspector sets them (a struct's
+                    // as its inspector shows them, e.g. a Bounds' center and extents).
                     p.SetValue(target, Value(p.PropertyType, fieldName, text, holder, root, roots));
                     continue;
                 }
@@ -175,9 +177,9 @@ namespace UnityEngine
                 List<string> xyz = Split(text.Substring(1, text.Length - 2), ',');
                 return new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
             }
-            if (text.StartsWith("{") && IsInline(type))
+            if (text.StartsWith("{") && (IsInline(type) || type.IsValueType))
             {
-                // A plain serializable class's object, its fields set as a component's are.
+                // A plain serializable class's object (or a struct's value), its fields set as a component's are.
                 object o = Activator.CreateInstance(type, true);
                 SetFields(o, text.Substring(1, text.Length - 2), holder, root, roots);
                 return o;

@@ -8,9 +8,11 @@ namespace BrisaLio.Tests.Battle
     /// <summary>71 GUIDE: the teaching level. A new device (loadDevID's fristStage) goes from the table load straight to the
     /// teaching level (GameLoginManager teachlevel -> G_BaseDataLoading: ClientConst's teach level and district, a hero of
     /// a random profession 1, 2 or 4) without the main menu's login; the fight makes the tutorial's lessons (Newbie.
-    /// NewBieManager "NewBie_TrailerLevel"), whose attack lesson begins on the stage's incident 930003 and shows only the
-    /// joystick and the attack (UIFSM_TrailerLevel.AttackTeach). The stage's victory leaves the level: the first stage is
-    /// reported done (uploadfristStage finishFristStage) and the program goes back to its main menu.</summary>
+    /// NewBieManager "NewBie_TrailerLevel"): the move lesson, begun with the hero in its area, shows only the move stick
+    /// (UIFSM_TrailerLevel.MoveTeach); the hero walked on with it to the stage's incident 930003 ends it and begins the
+    /// attack lesson, which shows the stick and the attack pad (AttackTeach) and is done 1.3 s after the pad's first
+    /// attack. The stage's victory leaves the level: the first stage is reported done (uploadfristStage finishFristStage)
+    /// and the program goes back to its main menu.</summary>
     [Collection("UnityEngine")]
     public class TutorialTests : BattleHost
     {
@@ -31,18 +33,17 @@ namespace BrisaLio.Tests.Battle
         }
 
         [Fact]
-        public void ANewDevicePlaysTheTeachingLevelsAttackLessonAndItsVictoryEndsTheFirstStage()
+        public void ANewDevicePlaysTheTeachingLevelsMoveAndAttackLessonsAndItsVictoryEndsTheFirstStage()
         {
-            // 700 starts the stage's timer 1; 930003, once it has run 1 s, the attack lesson and timer 2; 701 opens the victory
-            // 2 s after timer 2 has run 3 s.
-            DistrictEvents = "700";
+            // 930003 begins once the hero has walked to x 300 (1041: any player in the strip from x 300, 1000 wide) and starts
+            // the stage's timer 2; 701 opens the victory 2 s after timer 2 has run 3 s.
+            DistrictEvents = "930003";
             Boot();
             Assert.True(LoadTable("Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf"))), ("monsterInfo_data_Last", Rows())));
             Assert.True(LoadTable("Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, WolfID, 1, 1, 7, 1f, 8, 1f, 9, 1f, 16, 100f, 18, 10f))), ("monsterAttribute_data_Last", Rows())));
             Assert.True(LoadTable("enemyAi", ("enemyAiFirst", Rows(new[] { "zhanshi_guaji", "fashi_guaji", "cike_guaji" }.Select(ai => Ai(ai, Action("idle", Line("stand1", "Wait", "")))).ToArray())),
                 ("enemyAiSecond", Rows(Ai("wolf", Action("idle", Line("stand1", "Wait", ""))))), ("enemyAiThree", Rows())));
-            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(700, 10, "1000", "0", "1040", "1;1;0;0", "930003", 1),
-                IncidentTests.Incident(930003, 10, "1010", "1;1", "1040", "2;3;0;0", "701", 1))),
+            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(930003, 10, "1041", "1;300;0;1000;0", "1040", "2;3;0;0", "701", 1))),
                 ("levelincident_data_last", Rows(IncidentTests.Incident(701, 10, "1010", "2;3", "1030", "0;2")))));
 
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && RENLETEC_WorldManager.getInstance().ActorList.Count == 3
@@ -50,11 +51,31 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(GameLoginManager.enum_statename.teachlevel, GameLoginManager.getInstane().CurrentStateName);
             Assert.True(G_GameDataCentre.IsTeachLevel());
             Assert.Equal(StageID, G_GameDataCentre.currentLevelID);
+            // The move lesson begins with the hero in its area (the stage's start) and shows only the move stick.
             Newbie.NewBieManager lessons = G_GameDataCentre.Trailer_Data.Newbie_GO.GetComponent<Newbie.NewBieManager>();
-            Assert.True(RunUntil(() => lessons.CurrentNewbie != null && Const.InputBtns.IsShowAttackTouchPad, 300));
+            GameObject stick = Z_FightUI_Manager.instance.transform.Find("move_joystick").gameObject;
+            GameObject pad = Z_FightUI_Manager.instance.transform.Find("attack_pad").gameObject;
+            Assert.True(RunUntil(() => lessons.CurrentNewbie != null && Const.GameActorControl && stick.activeSelf && !pad.activeSelf, 300));
+            Assert.Equal("move", lessons.CurrentNewbie.name);
+
+            // The player walks the hero right with the stick to x 300: 930003 ends the move lesson and begins the attack
+            // lesson, which shows the stick and the attack pad but not the skill buttons.
+            UICamera.Press(stick);
+            UICamera.Drag(new Vector2(60f, 0f));
+            Assert.True(RunUntil(() => lessons.CurrentNewbie != lessons.newBieList[0], 300));
+            UICamera.Release();
+            Assert.True(G_GameDataCentre.mainPlayer.transform.localPosition.x >= 300f);
+            Assert.True(lessons.newBieList[0].isFinish);
             Assert.Equal("attack", lessons.CurrentNewbie.name);
-            Assert.True(Const.InputBtns.IsShowMoveJoystick);
+            Assert.True(RunUntil(() => pad.activeSelf, 10));
+            Assert.True(stick.activeSelf);
             Assert.True(Z_FightUI_Manager.ishideAllDownBtns);
+
+            // The attack pad held: 1.3 s after its first attack the lesson is done.
+            UICamera.Press(pad);
+            Assert.True(RunUntil(() => lessons.CurrentNewbie == null, 100));
+            UICamera.Release();
+            Assert.True(lessons.newBieList[1].isFinish);
 
             Assert.True(RunUntil(() => GameLoginManager.getInstane().CurrentStateName != GameLoginManager.enum_statename.teachlevel, 3000));
             Assert.Equal("finishFristStage", Sent("uploadfristStage").Params.GetUtfString("method"));

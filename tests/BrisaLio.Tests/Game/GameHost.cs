@@ -47,6 +47,7 @@ namespace BrisaLio.Tests.Game
             Z_Scene_AtHome_Manager.Instants = null;
             Z_Player_Function.destoryInstants();
             FuncControl.instance = null;
+            VipControl.instance = null;
             Z_Hall_MonoManager.isCloseFuncBtns = false;
             Z_Hall_MonoManager.isShowGameHelper = false;
             Z_TalkManager.g_talkshow = false;

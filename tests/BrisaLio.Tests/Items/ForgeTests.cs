@@ -37,13 +37,13 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(3, forge.table.transform.childCount);
 
             // The Star plate, shown first, needs 5 stones: three are not enough.
-            Click(forge, "dazao_bg_sp");
+            Click(forge, "MinddleInfo/DownInfo/FuncBtn");
             Assert.Equal("[3caefe]Stone[-] is short", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Null(Sent("duanzao", "duanzao", 10));
 
             Click(forge.table.transform, "MoTieItem00");
             Assert.Equal("[ffffff]100[-]", forge.cost_label.text);
-            Click(forge, "dazao_bg_sp");
+            Click(forge, "MinddleInfo/DownInfo/FuncBtn");
             Assert.Equal(Plate1, Sent("duanzao", "duanzao").Params.GetInt("job_pro_id"));
             SFSObject r = Obj("duanzao");
             r.PutInt("result", 1); r.PutInt("have_gold", 400);
@@ -57,7 +57,7 @@ namespace BrisaLio.Tests.Items
             // The temper tab lists the sword (level 5): the Iron plate, now in the bag, goes on it.
             Click(workshop, "basePanel/CuiHuoBtn");
             Z_CuiHuo_Manager temper = workshop.m_cuohuomanager;
-            Click(temper.left_info, "dazao_go");
+            Click(temper.left_info, "DownInfo/DaZao");
             ISFSObject p = Sent("duanzao", "MoTie").Params;
             Assert.Equal("e1", p.GetUtfString("equip_pid"));
             Assert.Equal(Plate1, p.GetInt("motie_item_id"));

@@ -1,0 +1,61 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace BrisaLio.Tests.Battle
+{
+    /// <summary>Job 43 VIP: the VIP promotion (Z_VIPTuiGuangUI_Manager) a player who has paid is offered back in the city
+    /// after a lost fight (the hero's death sets Z_Hall_MonoManager.isShowGameHelper; the hall's helper popup then opens
+    /// ShowVipTuiGuang): VIP 2's perks, what is still to pay, the model's preview, and the free tier-2 trial's request
+    /// (ext tempVip AddTempVip, from item 230001's effect).</summary>
+    [Collection("UnityEngine")]
+    public class VipOfferTests : BattleHost
+    {
+        // A VIP row (Vip.getData): level, money to reach it, bonus, 19 perks, buff ("kind;perk;value..."), title, packs.
+        static object[] VipRow(int level, int money, string buff) =>
+            new object[] { level, money, 0 }.Concat(Enumerable.Repeat((object)0, 19)).Concat(new object[] { buff, "1;0", "0;0", "0;0", "0;0" }).ToArray();
+
+        [Fact]
+        public void ALostStageOffersAPayingPlayerTheVipTwoTrialBackInTheCity()
+        {
+            DistrictEvents = "702";
+            BootWithStage(boot =>
+            {
+                boot.AddRow("VIP", VipRow(1, 10, "0"));
+                boot.AddRow("VIP", VipRow(2, 50, "4;1;100;2;50"));   // attack +100, defence +50
+                // The trial card: effect 20 (tier 2 for 3600 s).
+                boot.AddRow("item", Fields("1i3s8i1s3i1s1i1s1i2s", 0, 230001, 1, "VIP Card", 12, "20;2;3600"));
+                // BasicData: 10 paid in all (77), one payment (90); VIP 1, the tier-2 trial never used.
+                Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 77, 10);
+                Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 90, 1);
+            });
+            // As in FightHudTests: the stage's time ends after 3 s and the hero dies.
+            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(702, 10, "1000", "0", "1040", "1;3;0;0", "703", 1))),
+                ("levelincident_data_last", Rows(IncidentTests.Incident(703, 10, "1010", "1;3", "1301", "0")))));
+            EnterStage();
+            int mark = Log.Count;
+
+            // No revive: the lost banner, whose click leaves for the city.
+            Assert.True(RunUntil(() => G_PanelRoot.instance.promptRoot.Find("Reborn") != null, 300));
+            UICamera.Click(G_PanelRoot.instance.promptRoot.Find("Reborn/cancelBtn").gameObject);
+            Assert.True(RunUntil(() => G_PanelRoot.instance.uiRoot.GetComponentInChildren<Z_FightUI_Result>() != null, 100));
+            Z_FightUI_Result lost = G_PanelRoot.instance.uiRoot.GetComponentInChildren<Z_FightUI_Result>();
+            Assert.True(RunUntil(() => lost.GetComponent<BoxCollider>().enabled, 300));
+            UICamera.Click(lost.gameObject);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "Level" && Z_Hall_MonoManager.Instance != null
+                && Z_Hall_MonoManager.Instance.ComMainBg_tran.Find("VIPTuiGuangPanel") != null, 1500));
+
+            Z_VIPTuiGuangUI_Manager offer = Z_Hall_MonoManager.Instance.ComMainBg_tran.Find("VIPTuiGuangPanel").GetComponent<Z_VIPTuiGuangUI_Manager>();
+            Assert.Equal("vip_2", offer.other_wz_02_sp.spriteName);
+            Assert.Equal(new[] { "Attack+100", "Defense+50" }, offer.info_table_tran.GetComponentsInChildren<Z_VipTuiGuangUI_InfoLabel>().Select(l => l.text_label.text).ToArray());
+            Assert.Equal(new[] { "zhandouli_4", "zhandouli_0" }, offer.need_rmb.num_sps.Where(n => n.enabled).Select(n => n.spriteName).ToArray());   // 50 - 10
+            Assert.True(offer.mianfei_tran.gameObject.activeSelf);
+            Assert.NotNull(offer.player_go.transform.Find("MyRoleModel"));
+
+            UICamera.Click(offer.transform.Find("button").gameObject);
+            Assert.Equal(2, Sent("tempVip", "AddTempVip").Params.GetInt("temp_vip_num"));
+            Assert.Equal(3600, Sent("tempVip", "AddTempVip").Params.GetInt("vip_last_time"));
+            Assert.Equal("", ExceptionsSince(mark));
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using Sfs2X.Entities.Data;
+using UnityEngine;
+using Xunit;
+using static BrisaLio.Tests.Items.ItemKit;
+
+namespace BrisaLio.Tests.Items
+{
+    /// <summary>Job 71 GUIDE: the forge guides (C_MiddleGuide.CuiHuoGuide, series 16) frame the workshop's buttons by the paths
+    /// they find: the forge tab's button (guide 49, "10;candazao" once the shown plate can be forged), on reopening the
+    /// temper tab (50, "7;49") and there the temper button (51, "10;cancuihuo" for a level 30 piece that can take a plate);
+    /// each frame's click does what its button does.</summary>
+    [Collection("UnityEngine")]
+    public class ForgeGuideTests : ItemsHost
+    {
+        const int Stone = 610001, Plate1 = 920005, Plate2 = 920006, Plate3 = 920007, Sword = 110101;
+
+        [Fact]
+        public void TheForgeGuidesFrameTheForgeTheTemperTabAndTheTemperButtonAndTheirClicksDoTheSteps()
+        {
+            BootWith = boot =>
+            {
+                Basic(boot, 1, 500, 64, Opened(4));
+                // Guide.getData: id, text, next, series, type, shown text, appear, disappear 1 and 2.
+                boot.AddRow("guide", 49, "", 50, 16, 0, "Forge a plate", "10;candazao", "8;49", "0;0");
+                boot.AddRow("guide", 50, "", 51, 16, 0, "Now temper", "7;49", "12;cuihuoshow", "0;0");
+                boot.AddRow("guide", 51, "", 0, 16, 0, "Put it on", "10;cancuihuo", "8;51", "0;0");
+            };
+            City();
+            Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
+            Table("Job_production", Rows(Recipe(1, Plate1, 2), Recipe(2, Plate2, 2), Recipe(3, Plate3, 5)));
+            Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0, level: 30)));
+            Package(6, 0, Prop(Stone, "m1", 5), Equip(Sword, "e1"));
+
+            // The forge tab opens on the Star plate, whose five stones are in the bag; the plate is forged, then put on the
+            // level 30 sword.
+            HallButton(4);
+            C_LianQiMonoManager workshop = Object.FindObjectOfType<C_LianQiMonoManager>();
+            Click(Frame(workshop.duanzao_manager.motie_aoyi.transform, "MinddleInfo/DownInfo/FuncBtn", "Forge a plate"), "guideclick");
+            Assert.Equal(Plate3, Sent("duanzao", "duanzao").Params.GetInt("job_pro_id"));
+            SFSObject r = Obj("duanzao");
+            r.PutInt("result", 1); r.PutInt("have_gold", 400);
+            r.PutSFSArray("usedCailiao", List(Prop(Stone, "m1", 0)));
+            r.PutSFSArray("itemlist", List(Prop(Plate3, "t1", 1)));
+            Reply("duanzao", r);
+
+            Click(workshop, "basePanel/ForgeHide");
+            HallButton(4);
+            Click(Frame(workshop.transform, "basePanel/CuiHuoBtn", "Now temper"), "guideclick");
+            Assert.True(workshop.m_cuohuomanager.gameObject.activeSelf);
+
+            Click(Frame(workshop.m_cuohuomanager.left_info.transform, "DownInfo/DaZao", "Put it on"), "guideclick");
+            Assert.Equal(Plate3, Sent("duanzao", "MoTie").Params.GetInt("motie_item_id"));
+            Assert.True(Z_Player_Manager.getInstants().getPlayer_GuideInfo().GetGuideIsFinis(51));
+        }
+
+        /// <summary>The guide frame that comes on the button at that path, showing that text.</summary>
+        C_GuideFrameMono Frame(Transform root, string path, string text)
+        {
+            Transform button = root.Find(path);
+            Assert.True(RunUntil(() => button.Find("guideframe") != null && button.Find("guideframe").gameObject.activeSelf, 100), "no guide on " + path);
+            C_GuideFrameMono frame = button.Find("guideframe").GetComponent<C_GuideFrameMono>();
+            Assert.Equal(text, frame.m_showlabel.text);
+            return frame;
+        }
+
+        static object[] Recipe(int id, int product, int stones)
+        {
+            return new object[] { id, product, Stone + ";" + stones, "", 100, "0", "", 0, "" };
+        }
+    }
+}
