@@ -7,7 +7,8 @@ public class C_GuideEventManager
     public enum SHOW_STEPTYPE
     {
         HALL_JINGJIE = 14,
-        HALL_MYROLE = 19,
+        // the step that marks the hall's role button and turns control off (C_MiddleGuide.StrengthGuide 24)
+        HALL_MYROLE = 24,
         MYROLE = 21,
         HALL_SKILL = 22,
         HALL_TASK = 23,

@@ -126,8 +126,8 @@ public class C_Player_GuideInfo
 
     /// <summary>
     /// Feeds a hide event to the pending guides and returns the first guide whose hide condition
-    /// matched (null when none did). The drawn hints are hidden and the current guide picked
-    /// again.
+    /// matched (null when none did); one that has met all its conditions is finished at once, so
+    /// its next guide shows. The drawn hints are hidden and the current guide picked again.
     /// </summary>
     public C_Guide UpdateGuideHideEvent(string type, string changevalue)
     {
@@ -143,9 +143,9 @@ public class C_Player_GuideInfo
         }
         if (changed != null)
         {
-            if (m_show_guide == changed && changed.GetIsFinsh())
+            if (changed.GetIsFinsh())
             {
-                m_show_guide = null;
+                GuideFinish(changed);
             }
             C_NewbieGuideManager.g_updatehide = true;
             C_NewbieGuideManager.g_updateshow = true;
