@@ -91,5 +91,28 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(150, Info.getActorgold());
             Assert.Equal(new[] { 1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 }, Z_Player_Manager.getInstants().getJingjieManager().kengArr);
         }
+
+        /// <summary>Job 71 GUIDE: the realm guide (C_MiddleGuide.JingJieGuide step 39) marks the realm button and turns
+        /// control off; the marker's click still opens the realm (the button lets its step, SHOW_STEPTYPE.HALL_JINGJIE, through).</summary>
+        [Fact]
+        public void TheRealmGuideMarksTheRealmButtonWhoseMarkerOpensTheRealmWhileControlIsOff()
+        {
+            BootWith = b =>
+            {
+                Realm(b, 150);
+                b.AddRow("actorlv", 1, 100, "", "", 0, "", "1:2:3");
+                b.AddRow("actorlv", 2, 200, "", "", 0, "", "1:2:3");
+                b.AddRow("guide", 39, "", 0, 7, 0, "Your realm", "9;2", "8;39", "0;0");
+            };
+            City();
+            // A finished hang-up pays 120 exp: level 2 raises guide 39.
+            Reply("HangUp", Obj("method", "endHangUp", "result", 1, "gold", 0, "exp", 120, "needStart", false, "levelID", 1000001, "difficulty", 1));
+            Transform button = Hall.BaseTableGo.transform.Find("Hall_Func_Btn00");
+            Assert.True(RunUntil(() => button.Find("showfunction") != null, 100), "no marker on the realm button");
+            Assert.False(Const.GameActorControl);
+
+            Click(button, "showfunction/m_clickbtn");
+            Assert.Equal("150", Hall.ComMainBg_tran.Find("JingjiePanel").GetComponent<Z_Jingjie_MonoManager>().m_gold.text);
+        }
     }
 }
