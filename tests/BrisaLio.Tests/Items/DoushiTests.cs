@@ -42,7 +42,7 @@ namespace BrisaLio.Tests.Items
             // The server sends the character's five ranks, none active.
             Reply("playerDoushi", Obj("method", "getDoushiInfo", "result", 1, "doushi", Arr(5, 1, 0, 0, 0, 6, 0, 0, 1, 11, 0, 0, 2, 16, 0, 0, 3, 21, 0, 0, 4)));
             Click(Hall, "BaseTableGo/Hall_Func_Btn07");
-            Transform page = Hall.transform.parent.Find("MyRole/RightPanel");
+            Transform page = Hall.transform.parent.Find("MyRole/UI/RightPanel");
             Click(page, "pkLvBtn");
             Transform rank = page.Find("chenghao_go/role_doushi");
             Click(rank, "doushiBtn");

@@ -7,16 +7,16 @@ using static BrisaLio.Tests.Items.ItemKit;
 namespace BrisaLio.Tests.Items
 {
     /// <summary>Job 26 ROLE: the character panel (Hall_Func_Btn07/08, UI/MyRole): its empty weapon slot (SL_Wuqi.OnClick)
-    /// opens the bag's equipment page, which puts on a weapon double-clicked in it (SL_BaoguoGoodsItem.WareEquip ->
-    /// SL_RightPanelManager.PutDragGoodsItem -> setPlayerPackage equipItem -> PlayerEquip): the slot shows it and the
-    /// attributes count its strength.</summary>
+    /// opens the bag's equipment page, which refuses a double-clicked weapon above the hero's level (SL_BaoguoGoodsItem.WareEquip)
+    /// and puts on one from its tip (Z_Tip_PopEquipMonoManager.OnClickEquip -> SL_RightPanelManager.PutDragGoodsItem ->
+    /// setPlayerPackage equipItem -> PlayerEquip): the slot shows it and the attributes count its strength.</summary>
     [Collection("UnityEngine")]
     public class RoleTests : ItemsHost
     {
         const int Sword = 110101, Greatsword = 110103;
 
         [Fact]
-        public void AWeaponDoubleClickedInTheBagIsWornAndCountsInTheAttributes()
+        public void AWeaponEquippedFromItsTipIsWornAndCountsInTheAttributes()
         {
             BootWith = boot => Basic(boot, 64, Opened(7));
             City();
@@ -24,25 +24,31 @@ namespace BrisaLio.Tests.Items
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0, level: 1), EquipRow(Greatsword, "Greatsword", part: 0, level: 10)));
             Package(6, 0, Equip(Greatsword, "e3", e => e.str = 10), Equip(Sword, "e1", e => e.str = 10));
             Text("equiplevelnotmatched", "Level too low");
+            Text(":", ":");
 
             HallButton(7);
             SL_MyRoleManager role = Object.FindObjectOfType<SL_MyRoleManager>();
             UILabel strength = role.m_objAttributePanel.GetComponent<SL_AttributeInfoManager>().m_labelLiDao1;
             string before = strength.text;
 
-            // From the attribute page, the empty weapon slot opens the bag at its equipment page, whose pieces a double
-            // click puts on.
+            // From the attribute page, the empty weapon slot opens the bag at its equipment page; a double click there
+            // would put the Greatsword on, but the hero's level is too low.
             Transform slot = role.m_objBaseEquip.transform.Find("wuqi");
             Click(role.funcBtns_manager, "shuxing");
             Assert.True(role.m_objAttributePanel.activeSelf);
             Click(slot);
             Assert.True(role.packageManager.gameObject.activeSelf);
             Assert.False(role.m_objAttributePanel.activeSelf);
-            DoubleClick(role, "e3");
+            UICamera.Click(Cell(role, "e3").gameObject);
+            Click(Cell(role, "e3"));
             Assert.Equal("Level too low", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Null(Sent("setPlayerPackage", "equipItem", 10));
 
-            DoubleClick(role, "e1");
+            // A single click opens the Sword's tip (once the double-click wait is over), whose Equip button puts it on.
+            Click(Cell(role, "e1"), null, 15);
+            Z_Tip_PopEquipMonoManager tip = Object.FindObjectOfType<Z_Tip_PopEquipMainManager>().this_equip_popmanager;
+            Assert.Contains("Sword", tip.equip_name.text);
+            Click(tip, "buttons_tran/m_equipbtn");
             Assert.Equal("e1", Sent("setPlayerPackage", "equipItem").Params.GetUtfString("pid"));
             SFSObject r = Obj("equipItem");
             r.PutBool("m_result", true); r.PutInt("m_index", 0); r.PutSFSArray("data", Wrap(Equip(Sword, "e1", e => e.str = 10)));
@@ -54,11 +60,9 @@ namespace BrisaLio.Tests.Items
             Assert.DoesNotContain(role.packageManager.m_baoguoGoodsItemList, c => c.getPackMessage() != null && c.getPackMessage().m_PID == "e1");
         }
 
-        void DoubleClick(SL_MyRoleManager role, string pid)
+        static SL_BaoguoGoodsItem Cell(SL_MyRoleManager role, string pid)
         {
-            SL_BaoguoGoodsItem cell = role.packageManager.m_baoguoGoodsItemList.First(c => c.getPackMessage() != null && c.getPackMessage().m_PID == pid);
-            UICamera.Click(cell.gameObject);
-            Click(cell);
+            return role.packageManager.m_baoguoGoodsItemList.First(c => c.getPackMessage() != null && c.getPackMessage().m_PID == pid);
         }
     }
 }
