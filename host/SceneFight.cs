@@ -8,72 +8,74 @@ namespace BrisaLio.Host
         /// skill slots, move stick and attack pad, quick items, function buttons), the camera, the battle system's frame
         /// driver and the scene's manager.</summary>
         static readonly string Fight = @"
-FightUI: Z_FightUI_Manager(joy_go=@joystick/joy_go, paoku_ui_go=@PaoKu_DataPanle, gua_btn_sp=@Anchor_TL/Self_Hp/Guaji/gua_btn, skill_buttons=[" + SkillSlots("@Skill_Buttons_go/skill") + @"])
-  Skill_Buttons_go" + SkillButtons("    ") + @"
-  joystick                                  // joy_go's parent, hidden with the skill buttons
-    joy_go
-  // the move stick and the attack pad (Const.InputBtns' MoveJoystick and AttackTouchPad, each shown by its flag): the
-  // stick walks the hero (Const.JoyStick_x, y); a press on the pad attacks, a swipe up or down plays a skill (its
-  // arrows shown while one can)
-  move_joystick: NGUIJoystick(tr_center=@move_joystick/center, tr_touchPoint=@move_joystick/center/touchPoint, tr_bg=@move_joystick/center/bg) UI_Control_CharacterMove(joystick=@move_joystick, isLevel=false) UI_ControlTool(type=MoveJoystick) BoxCollider
-    center
-      bg
-      touchPoint
-  attack_pad: NGUITouchPad UI_ControlTool(type=TouchPad) BoxCollider
-    upArrow
-    downArrow
-  self_hp_tran
-    icon_go
-      icon: UISprite
-    self_hp_01: UISprite
-    self_jy_01: UISprite
-    xing
-    self_mp_01: UISprite
-    lv_Label: UILabel
-    hp_Label: UILabel
-    sp_Label: UILabel
-  fightui_combo: Z_FightUI_Combo(combo_num_sps=*4, combo_wz_sizes=*7)
-  self_state: Z_FightUI_State UITable
-  monster_state: Z_FightUI_State UITable
-  zhenhun_up: Z_FightUI_ZhenHunUp
-  arena_manager: Z_FightUI_ArenaManager   // a duel's two sides: their states and their win/loss marks
-    left_state: Z_FightUI_State UITable
-    right_state: Z_FightUI_State UITable
-    left_result: Z_FightUI_AreanResult
-    right_result: Z_FightUI_AreanResult
-  team_hp: Z_FightUI_Team(persons=*4)   // the bars of the team or the hired helpers (a hired helper: its name, level, hp)
-  jindutiao: GL_FightUI_JinDuTiao(own=*2)   // an escort's road progress (GL_HuSong_Manger)
-  !PaoKu_DataPanle: GL_FightUI_PaoKuData   // a runner stage's gold and stones picked up, shown in that stage (UpdatePaoKu)
-  FuncButtons_tran: Animation
-  equip_item_manager: Z_FightUI_EquipItem
-    button_item_01: Z_FightUI_EquipItemButton" + ItemSlot("      ") + @"
-    button_item_02: Z_FightUI_EquipItemButton" + ItemSlot("      ") + @"
-    button_item_03: Z_FightUI_EquipItemButton" + ItemSlot("      ") + @"
-  bowen: C_Bowen(m_bowendian=*6)
-  little_game_info: Z_FightUI_LittleGameInfo
-  xiaotou: Z_FightUI_XiaoTou
-  kuangdong: Z_FightUI_KuangDongS
-  hp_add_label: Z_FightUI_HPSPAddLabel
-  sp_add_label: Z_FightUI_HPSPAddLabel
-  !back_city_number: G_TimeNumber(numIcons=*9)   // the return to the city's countdown, shown once the stage is over
-  !Exit_eff_go                      // the leave button's glow and panel, shown with that countdown
-  !m_exitpanel
-  time_number: Z_TimeNumber
-  time_over: Z_FightUI_TimeOver
-  Exit_go: UIButtonMessage(target=@, functionName=FuncButton03)
-  // the auto-battle button by the paths that the guides find (C_MiddleGuide: GuaJiGuide, GuankaGuide 144)
-  Anchor_TL
-    moveobj
-      Btns
-        Guaji
-          guaji: UIButtonMessage(target=@, functionName=GuaBtn)
-    Self_Hp
-      Guaji
-        gua_btn: UISprite UIButtonMessage(target=@, functionName=GuaBtn)
-  item_manager: Z_FightUI_ItemManager(fightUI_manager=@)   // the drops of the fight (UI/Fight/Item)
+  Camera
+    Anchor
+      FightUI: Z_FightUI_Manager(joy_go=@Camera/Anchor/FightUI/joystick/joy_go, paoku_ui_go=@Camera/Anchor/FightUI/PaoKu_DataPanle, gua_btn_sp=@Camera/Anchor/FightUI/Anchor_TL/Self_Hp/Guaji/gua_btn, skill_buttons=[" + SkillSlots("@Camera/Anchor/FightUI/Skill_Buttons_go/skill") + @"])
+        Skill_Buttons_go" + SkillButtons("          ") + @"
+        joystick                                  // joy_go's parent, hidden with the skill buttons
+          joy_go
+        // the move stick and the attack pad (Const.InputBtns' MoveJoystick and AttackTouchPad, each shown by its flag): the
+        // stick walks the hero (Const.JoyStick_x, y); a press on the pad attacks, a swipe up or down plays a skill (its
+        // arrows shown while one can)
+        move_joystick: NGUIJoystick(tr_center=@Camera/Anchor/FightUI/move_joystick/center, tr_touchPoint=@Camera/Anchor/FightUI/move_joystick/center/touchPoint, tr_bg=@Camera/Anchor/FightUI/move_joystick/center/bg) UI_Control_CharacterMove(joystick=@Camera/Anchor/FightUI/move_joystick, isLevel=false) UI_ControlTool(type=MoveJoystick) BoxCollider
+          center
+            bg
+            touchPoint
+        attack_pad: NGUITouchPad UI_ControlTool(type=TouchPad) BoxCollider
+          upArrow
+          downArrow
+        self_hp_tran
+          icon_go
+            icon: UISprite
+          self_hp_01: UISprite
+          self_jy_01: UISprite
+          xing
+          self_mp_01: UISprite
+          lv_Label: UILabel
+          hp_Label: UILabel
+          sp_Label: UILabel
+        fightui_combo: Z_FightUI_Combo(combo_num_sps=*4, combo_wz_sizes=*7)
+        self_state: Z_FightUI_State UITable
+        monster_state: Z_FightUI_State UITable
+        zhenhun_up: Z_FightUI_ZhenHunUp
+        arena_manager: Z_FightUI_ArenaManager   // a duel's two sides: their states and their win/loss marks
+          left_state: Z_FightUI_State UITable
+          right_state: Z_FightUI_State UITable
+          left_result: Z_FightUI_AreanResult
+          right_result: Z_FightUI_AreanResult
+        team_hp: Z_FightUI_Team(persons=*4)   // the bars of the team or the hired helpers (a hired helper: its name, level, hp)
+        jindutiao: GL_FightUI_JinDuTiao(own=*2)   // an escort's road progress (GL_HuSong_Manger)
+        !PaoKu_DataPanle: GL_FightUI_PaoKuData   // a runner stage's gold and stones picked up, shown in that stage (UpdatePaoKu)
+        FuncButtons_tran: Animation
+        equip_item_manager: Z_FightUI_EquipItem
+          button_item_01: Z_FightUI_EquipItemButton" + ItemSlot("            ") + @"
+          button_item_02: Z_FightUI_EquipItemButton" + ItemSlot("            ") + @"
+          button_item_03: Z_FightUI_EquipItemButton" + ItemSlot("            ") + @"
+        bowen: C_Bowen(m_bowendian=*6)
+        little_game_info: Z_FightUI_LittleGameInfo
+        xiaotou: Z_FightUI_XiaoTou
+        kuangdong: Z_FightUI_KuangDongS
+        hp_add_label: Z_FightUI_HPSPAddLabel
+        sp_add_label: Z_FightUI_HPSPAddLabel
+        !back_city_number: G_TimeNumber(numIcons=*9)   // the return to the city's countdown, shown once the stage is over
+        !Exit_eff_go                      // the leave button's glow and panel, shown with that countdown
+        !m_exitpanel
+        time_number: Z_TimeNumber
+        time_over: Z_FightUI_TimeOver
+        Exit_go: UIButtonMessage(target=@Camera/Anchor/FightUI, functionName=FuncButton03)
+        // the auto-battle button by the paths that the guides find (C_MiddleGuide: GuaJiGuide, GuankaGuide 144)
+        Anchor_TL
+          moveobj
+            Btns
+              Guaji
+                guaji: UIButtonMessage(target=@Camera/Anchor/FightUI, functionName=GuaBtn)
+          Self_Hp
+            Guaji
+              gua_btn: UISprite UIButtonMessage(target=@Camera/Anchor/FightUI, functionName=GuaBtn)
+        item_manager: Z_FightUI_ItemManager(fightUI_manager=@Camera/Anchor/FightUI)   // the drops of the fight (UI/Fight/Item)
 Main Camera#MainCamera: Camera G_CameraController
 RENLETEC: RENLETEC_Main
-sceneManager: G_FightManager(item_manager=@/FightUI/item_manager) Transform(localScale=[0.01, 0.01, 0.01])   // its actors move in hundredths of the world's units (a runner's portal, GL_PaoKu_Manager)
+sceneManager: G_FightManager(item_manager=@/MainUI/Camera/Anchor/FightUI/item_manager) Transform(localScale=[0.01, 0.01, 0.01])   // its actors move in hundredths of the world's units (a runner's portal, GL_PaoKu_Manager)
   !statisticsNumber: G_StatisticsNumber(numIcons=*4)   // the level's kill count, shown by its incidents
   !trailerAnimSprite: UISprite   // a trailer's black mask (G_LevelManager.startTrailer, its skip)";
 
@@ -115,7 +117,7 @@ sceneManager: G_FightManager(item_manager=@/FightUI/item_manager) Transform(loca
         }
 
         /// <summary>The arena: the fight HUD, the camera, the scene's manager and the arena's panels.</summary>
-        static readonly string Arena = Fight.Replace("sceneManager: G_FightManager(item_manager=@/FightUI/item_manager)", "sceneManager: G_ArenaManager") + ArenaPanels;
+        static readonly string Arena = Fight.Replace("sceneManager: G_FightManager(item_manager=@/MainUI/Camera/Anchor/FightUI/item_manager)", "sceneManager: G_ArenaManager") + ArenaPanels;
 
         /// <summary>The arena's panels (C_ArenaMonoManager): the ZhenWu duel's info (points, rank, wins, daily task, the
         /// search), the Sword Pavilion's opening and its screen (C_JianGeMonomanager: ranks, opponent search, revive), the

@@ -7,9 +7,10 @@ namespace BrisaLio.Host
         /// <summary>What each scene holds (in the form of a prefab's view, see PrefabView): the UI root of every
         /// scene (G_PanelRoot with its camera and roots, and the waiting spinner), to which a scene adds its UI.</summary>
         const string Ui = @"
-MainUI: G_PanelRoot(uiCamera=@Camera)
+MainUI: UIRoot(automatic=true) G_PanelRoot(uiCamera=@Camera, uiRoot=@Camera/Anchor/PanelRoot)   // one unit a pixel, as NGUI's UIRoot
   Camera: Camera(orthographic=true, orthographicSize=1, nearClipPlane=-10, farClipPlane=10) UICamera
     Anchor                                  // the world boss fight's buff panel (UI_Fight_WorldBuff.CreateUI)
+      PanelRoot                             // the scene's UI (G_PanelRoot.uiRoot: the city's hall; the fight's FightUI is on Anchor)
   WaitePanel: C_WaiteControl
     m_icoroate: C_icoRoate
   Tips: Z_Tip_MonoManager

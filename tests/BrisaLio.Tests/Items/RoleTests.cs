@@ -9,7 +9,8 @@ namespace BrisaLio.Tests.Items
     /// <summary>Job 26 ROLE: the character panel (Hall_Func_Btn07/08, UI/MyRole): its empty weapon slot (SL_Wuqi.OnClick)
     /// opens the bag's equipment page, which refuses a double-clicked weapon above the hero's level (SL_BaoguoGoodsItem.WareEquip)
     /// and puts on one from its tip (Z_Tip_PopEquipMonoManager.OnClickEquip -> SL_RightPanelManager.PutDragGoodsItem ->
-    /// setPlayerPackage equipItem -> PlayerEquip): the slot shows it and the attributes count its strength.</summary>
+    /// setPlayerPackage equipItem -> PlayerEquip): the slot shows it and the attributes count its strength; dragged from
+    /// its slot onto the bag, it comes off (setPlayerPackage Unequip) and back into the bag.</summary>
     [Collection("UnityEngine")]
     public class RoleTests : ItemsHost
     {
@@ -58,6 +59,23 @@ namespace BrisaLio.Tests.Items
             Assert.Equal("icon_" + Sword, slot.Find("Pos/Sprite").GetComponent<UISprite>().spriteName);
             Assert.Equal(int.Parse(before) + 10, int.Parse(strength.text));
             Assert.DoesNotContain(role.packageManager.m_baoguoGoodsItemList, c => c.getPackMessage() != null && c.getPackMessage().m_PID == "e1");
+
+            // Held for a few frames, the worn Sword's icon follows the pointer; dropped over the bag (right of the
+            // panel), it comes off (SL_Wuqi.OnPress -> handleBaoguoItems -> setPlayerPackage Unequip).
+            UICamera.Press(slot.gameObject);
+            RunUntil(() => false, 8);
+            Input.mousePosition = new Vector3(900, 320, 0);
+            RunUntil(() => false, 3);
+            UICamera.Release(role.packageManager.gameObject);
+            Assert.Equal("e1", Sent("setPlayerPackage", "Unequip").Params.GetUtfString("TopackPID"));
+            SFSObject off = Obj("Unequip");
+            off.PutBool("m_result", true);
+            Reply("PlayerEquip", off, "setPlayerPackage");
+
+            Assert.Equal("", Info.getEquip()[0]);
+            Assert.Null(slot.Find("Pos/Sprite").GetComponent<UISprite>().spriteName);
+            Assert.Contains(role.packageManager.m_baoguoGoodsItemList, c => c.getPackMessage() != null && c.getPackMessage().m_PID == "e1");
+            Assert.Equal(before, strength.text);
         }
 
         static SL_BaoguoGoodsItem Cell(SL_MyRoleManager role, string pid)
