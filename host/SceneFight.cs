@@ -17,7 +17,7 @@ namespace BrisaLio.Host
         // the move stick and the attack pad (Const.InputBtns' MoveJoystick and AttackTouchPad, each shown by its flag): the
         // stick walks the hero (Const.JoyStick_x, y); a press on the pad attacks, a swipe up or down plays a skill (its
         // arrows shown while one can)
-        move_joystick: NGUIJoystick(tr_center=@Camera/Anchor/FightUI/move_joystick/center, tr_touchPoint=@Camera/Anchor/FightUI/move_joystick/center/touchPoint, tr_bg=@Camera/Anchor/FightUI/move_joystick/center/bg) UI_Control_CharacterMove(joystick=@Camera/Anchor/FightUI/move_joystick, isLevel=false) UI_ControlTool(type=MoveJoystick) BoxCollider
+        move_joystick: NGUIJoystick(tr_center=@./center, tr_touchPoint=@./center/touchPoint, tr_bg=@./center/bg) UI_Control_CharacterMove(joystick=@Camera/Anchor/FightUI/move_joystick, isLevel=false) UI_ControlTool(type=MoveJoystick) BoxCollider
           center
             bg
             touchPoint

@@ -38,7 +38,7 @@ namespace BrisaLio.Host
           GongGaoBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall, functionName=ShowGongGao)
           PaiHangBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall, functionName=PaiHangBang)
           bianqiangBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall, functionName=bianqiang)
-          joystick: NGUIJoystick(tr_center=@Camera/Anchor/PanelRoot/Hall/joystick/center, tr_touchPoint=@Camera/Anchor/PanelRoot/Hall/joystick/center/touchPoint, tr_bg=@Camera/Anchor/PanelRoot/Hall/joystick/center/bg) UI_Control_CharacterMove(joystick=@Camera/Anchor/PanelRoot/Hall/joystick) UI_ControlTool(type=MoveJoystick) BoxCollider
+          joystick: NGUIJoystick(tr_center=@./center, tr_touchPoint=@./center/touchPoint, tr_bg=@./center/bg) UI_Control_CharacterMove(joystick=@Camera/Anchor/PanelRoot/Hall/joystick) UI_ControlTool(type=MoveJoystick) BoxCollider
             center
               bg
               touchPoint

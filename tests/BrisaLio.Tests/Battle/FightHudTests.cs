@@ -65,10 +65,7 @@ namespace BrisaLio.Tests.Battle
                 Replace(boot.Reply("loadDevID"), "clientConst", 29, 1);   // one free revive a day
                 boot.AddRow("actorStateInfo", State(8, "Common", "reborn", 0));
             });
-            // 702 starts the stage's timer 1 (1040: id, seconds, shown, counting down) and then 703, which ends the
-            // stage's time once it has run 3 s (1010, 1301): the hero dies a second later.
-            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(702, 10, "1000", "0", "1040", "1;3;0;0", "703", 1))),
-                ("levelincident_data_last", Rows(IncidentTests.Incident(703, 10, "1010", "1;3", "1301", "0")))));
+            StageTimeRunsOut();
             Const.ui_chars["mianfeifuhuo"] = "Free revive";
             Server.SetExtensionHandler("StageInfoHandler", q =>
             {

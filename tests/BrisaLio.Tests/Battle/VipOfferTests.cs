@@ -11,27 +11,21 @@ namespace BrisaLio.Tests.Battle
     [Collection("UnityEngine")]
     public class VipOfferTests : BattleHost
     {
-        // A VIP row (Vip.getData): level, money to reach it, bonus, 19 perks, buff ("kind;perk;value..."), title, packs.
-        static object[] VipRow(int level, int money, string buff) =>
-            new object[] { level, money, 0 }.Concat(Enumerable.Repeat((object)0, 19)).Concat(new object[] { buff, "1;0", "0;0", "0;0", "0;0" }).ToArray();
-
         [Fact]
         public void ALostStageOffersAPayingPlayerTheVipTwoTrialBackInTheCity()
         {
             DistrictEvents = "702";
             BootWithStage(boot =>
             {
-                boot.AddRow("VIP", VipRow(1, 10, "0"));
-                boot.AddRow("VIP", VipRow(2, 50, "4;1;100;2;50"));   // attack +100, defence +50
+                boot.AddRow("VIP", Social.VipTests.VipRow(1, 10, "0;0", "0;0", "0;0"));
+                boot.AddRow("VIP", Social.VipTests.VipRow(2, 50, "0;0", "0;0", "0;0", "4;1;100;2;50"));   // attack +100, defence +50
                 // The trial card: effect 20 (tier 2 for 3600 s).
                 boot.AddRow("item", Fields("1i3s8i1s3i1s1i1s1i2s", 0, 230001, 1, "VIP Card", 12, "20;2;3600"));
                 // BasicData: 10 paid in all (77), one payment (90); VIP 1, the tier-2 trial never used.
                 Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 77, 10);
                 Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 90, 1);
             });
-            // As in FightHudTests: the stage's time ends after 3 s and the hero dies.
-            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(702, 10, "1000", "0", "1040", "1;3;0;0", "703", 1))),
-                ("levelincident_data_last", Rows(IncidentTests.Incident(703, 10, "1010", "1;3", "1301", "0")))));
+            StageTimeRunsOut();
             EnterStage();
             int mark = Log.Count;
 

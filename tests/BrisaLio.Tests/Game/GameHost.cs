@@ -87,6 +87,15 @@ namespace BrisaLio.Tests.Game
                 && G_GameDataCentre.mainPlayer.GetComponent<Z_Player_Model_TouchController>() != null, 3000);
         }
 
+        /// <summary>The guide frame (C_GuideFrameMono) that comes on the button, showing that text.</summary>
+        protected C_GuideFrameMono GuideFrame(Transform button, string text)
+        {
+            Xunit.Assert.True(RunUntil(() => button.Find("guideframe") != null && button.Find("guideframe").gameObject.activeSelf, 100), "no guide on " + button.name);
+            C_GuideFrameMono frame = button.Find("guideframe").GetComponent<C_GuideFrameMono>();
+            Xunit.Assert.Equal(text, frame.m_showlabel.text);
+            return frame;
+        }
+
         /// <summary>Runs frames until the condition holds; false after the given number of frames.</summary>
         protected bool RunUntil(Func<bool> condition, int frames = 500)
         {

@@ -37,7 +37,7 @@ namespace BrisaLio.Tests.Items
             // level 30 sword.
             HallButton(4);
             C_LianQiMonoManager workshop = Object.FindObjectOfType<C_LianQiMonoManager>();
-            Click(Frame(workshop.duanzao_manager.motie_aoyi.transform, "MinddleInfo/DownInfo/FuncBtn", "Forge a plate"), "guideclick");
+            Click(GuideFrame(workshop.duanzao_manager.motie_aoyi.transform.Find("MinddleInfo/DownInfo/FuncBtn"), "Forge a plate"), "guideclick");
             Assert.Equal(Plate3, Sent("duanzao", "duanzao").Params.GetInt("job_pro_id"));
             SFSObject r = Obj("duanzao");
             r.PutInt("result", 1); r.PutInt("have_gold", 400);
@@ -47,10 +47,10 @@ namespace BrisaLio.Tests.Items
 
             Click(workshop, "basePanel/ForgeHide");
             HallButton(4);
-            Click(Frame(workshop.transform, "basePanel/CuiHuoBtn", "Now temper"), "guideclick");
+            Click(GuideFrame(workshop.transform.Find("basePanel/CuiHuoBtn"), "Now temper"), "guideclick");
             Assert.True(workshop.m_cuohuomanager.gameObject.activeSelf);
 
-            Click(Frame(workshop.m_cuohuomanager.left_info.transform, "DownInfo/DaZao", "Put it on"), "guideclick");
+            Click(GuideFrame(workshop.m_cuohuomanager.left_info.transform.Find("DownInfo/DaZao"), "Put it on"), "guideclick");
             Assert.Equal(Plate3, Sent("duanzao", "MoTie").Params.GetInt("motie_item_id"));
             Assert.True(Z_Player_Manager.getInstants().getPlayer_GuideInfo().GetGuideIsFinis(51));
         }
@@ -81,7 +81,7 @@ namespace BrisaLio.Tests.Items
 
             // The panel's opening raises guide 25 on the bag's row of item 111009.
             SL_MyRoleManager panel = Object.FindObjectOfType<SL_MyRoleManager>();
-            Click(Frame(panel.packageManager.transform, "UI/DragPanel/000wuqi", "Your weapon"), "guideclick", 20);
+            Click(GuideFrame(panel.packageManager.transform.Find("UI/DragPanel/000wuqi"), "Your weapon"), "guideclick", 20);
             Assert.True(RunUntil(() => Object.FindObjectOfType<Z_Tip_PopEquipMainManager>() != null && !Z_Tip_Manager.getInstants().IsStartTipPopEquipInfo, 100));
             Assert.Equal("[3caefe][3caefe]Blade[-][-]", Object.FindObjectOfType<Z_Tip_PopEquipMainManager>().this_equip_popmanager.equip_name.text);
             // The click ends 25 ("8;25"), the tip of a piece the hero can wear ends 24 ("14;equiptip").
@@ -89,15 +89,6 @@ namespace BrisaLio.Tests.Items
             Assert.True(guides.GetGuideIsFinis(25) && guides.GetGuideIsFinis(24));
         }
 
-        /// <summary>The guide frame that comes on the button at that path, showing that text.</summary>
-        C_GuideFrameMono Frame(Transform root, string path, string text)
-        {
-            Transform button = root.Find(path);
-            Assert.True(RunUntil(() => button.Find("guideframe") != null && button.Find("guideframe").gameObject.activeSelf, 100), "no guide on " + path);
-            C_GuideFrameMono frame = button.Find("guideframe").GetComponent<C_GuideFrameMono>();
-            Assert.Equal(text, frame.m_showlabel.text);
-            return frame;
-        }
 
         static object[] Recipe(int id, int product, int stones)
         {

@@ -32,20 +32,14 @@ namespace BrisaLio.Tests.Modes
             Reply("HangUp", Obj("method", "endHangUp", "result", 1, "gold", 0, "exp", 120, "needStart", false, "levelID", 2000101, "difficulty", 1));
             Assert.Equal(2, Player.getActorlv());
             Transform gift = UpButton("03_LiBao");
-            Assert.True(RunUntil(() => gift.Find("guideframe") != null && gift.Find("guideframe").gameObject.activeSelf, 100));
-            Assert.Equal("Your gifts", gift.Find("guideframe").GetComponent<C_GuideFrameMono>().m_showlabel.text);
-
-            Click(gift.Find("guideframe").GetComponent<C_GuideFrameMono>(), "guideclick");
+            Click(GuideFrame(gift, "Your gifts"), "guideclick");
             Assert.True(Z_Player_Manager.getInstants().getPlayer_GuideInfo().GetGuideIsFinis(37));
             Assert.NotNull(Sent("playerQiandao", "getQiandaoInfo"));
             Reply("playerQiandao", Obj("method", "getQiandaoInfo", "result", 1, "qiandao", Arr(Enumerable.Range(0, 31).Select(i => (object)(i == 0 ? 1 : 0)).ToArray()),
                 "qdReward", Arr(0, 0), "qiandaoTIme", Today, "serverTime", Today));
             C_JiangsManager hub = Hall.ComMainBg_tran.GetComponentInChildren<C_JiangsManager>();
             Assert.True(hub.m_qiandaomanager.gameObject.activeInHierarchy);
-            Transform button = hub.m_qiandaomanager.transform.Find("qiandao");
-            Assert.True(RunUntil(() => button.Find("guideframe") != null && button.Find("guideframe").gameObject.activeSelf, 100));
-            C_GuideFrameMono frame = button.Find("guideframe").GetComponent<C_GuideFrameMono>();
-            Assert.Equal("Sign in here", frame.m_showlabel.text);
+            C_GuideFrameMono frame = GuideFrame(hub.m_qiandaomanager.transform.Find("qiandao"), "Sign in here");
             Assert.Null(Server.Requests.LastOrDefault(r => r.Command == "playerQiandao" && r.Params.GetUtfString("method") == "saveQiandao"));
 
             Click(frame, "guideclick");

@@ -49,7 +49,7 @@ namespace BrisaLio.Tests.Social
         /// these tests leave goes after them.</summary>
         static void FreshStatics()
         {
-            // A program holds no earlier test's mute list, VIP table, VIP page, mall tab, chat channel, arena queue, team
+            // A program holds no earlier test's mute list, VIP page, mall tab, chat channel, arena queue, team
             // ready-check or PK prompt.
             GmManager.Instants = null;
             C_Player_ArenaInfo.SetXuning(false);
@@ -58,7 +58,6 @@ namespace BrisaLio.Tests.Social
             C_PVPQueRen.isShowPVP01 = false;
             Z_StoreNew_Manager.store_type = Z_StoreNew_Manager.STORE_TYPE.STORE;
             Z_StoreNew_Manager.store_page_state = Z_StoreNew_Manager.STORE_PAGE_STATE.STORE_PAGE_STATE_NONE;
-            VipControl.instance = null;
             Z_StoreNew_VipManager.isNeedUpdateCurVip = false;
             C_ChatManager.g_selectqieye = 1;
             C_SendMessageManager.g_autouserid = string.Empty;
