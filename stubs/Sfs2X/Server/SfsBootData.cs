@@ -21,6 +21,7 @@ namespace Sfs2X.StandIn
 		public const string TableStamp = "1";
 
 		private readonly Dictionary<string, SFSArray> tables = new Dictionary<string, SFSArray>();
+		private readonly Dictionary<string, SFSObject> parts = new Dictionary<string, SFSObject>();
 		private readonly List<string> tableNames = new List<string>();
 		private readonly List<HeldReply> replies = new List<HeldReply>();
 		private SfsStandInServer server;
@@ -46,7 +47,13 @@ namespace Sfs2X.StandIn
 			{
 				string kind = tokens[i++];
 				string name = tokens[i++];
-				if (kind == "table")
+				if (kind == "table" && tokens[i] == "{")
+				{
+					i++;
+					SFSObject held = ReadObject(tokens, ref i);
+					foreach (string part in held.GetKeys()) data.SetPart(name, part, (SFSArray)held.GetSFSArray(part));
+				}
+				else if (kind == "table")
 				{
 					Expect(tokens, i++, "[");
 					data.SetTable(name, ReadArray(tokens, ref i));
@@ -76,8 +83,21 @@ namespace Sfs2X.StandIn
 		/// <summary>Holds the table (replacing one of that name): loadDevID lists it and getDBInfo sends it.</summary>
 		public void SetTable(string name, SFSArray content)
 		{
-			if (!tables.ContainsKey(name)) tableNames.Add(name);
+			if (!tables.ContainsKey(name) && !parts.ContainsKey(name)) tableNames.Add(name);
+			parts.Remove(name);
 			tables[name] = content;
+		}
+
+		/// <summary>
+		/// Holds one part of a table its reader reads in parts, under the key the reader reads it by (replacing a part of
+		/// that key, keeping the others): loadDevID lists the table once and getDBInfo sends each part under its key.
+		/// </summary>
+		public void SetPart(string table, string part, SFSArray content)
+		{
+			if (!tables.ContainsKey(table) && !parts.ContainsKey(table)) tableNames.Add(table);
+			tables.Remove(table);
+			if (!parts.ContainsKey(table)) parts[table] = new SFSObject();
+			parts[table].PutSFSArray(part, content);
 		}
 
 		/// <summary>
@@ -177,7 +197,10 @@ namespace Sfs2X.StandIn
 			}
 		}
 
-		/// <summary>getDBInfo: each table named in "needChange", as its bytes under its name; unanswered if one is not held.</summary>
+		/// <summary>
+		/// getDBInfo: each table named in "needChange", as its bytes under its name, or one held in parts as each part's
+		/// bytes under the part's key; unanswered if one is not held.
+		/// </summary>
 		private void AnswerTables(ReceivedRequest req)
 		{
 			ISFSArray names = req.Params.GetSFSArray("needChange");
@@ -187,6 +210,12 @@ namespace Sfs2X.StandIn
 			reply.PutSFSArray("needChange", names);
 			for (int i = 0; i < names.Size(); i++)
 			{
+				SFSObject held;
+				if (parts.TryGetValue(names.GetUtfString(i), out held))
+				{
+					foreach (string part in held.GetKeys()) reply.PutByteArray(part, ((SFSArray)held.GetSFSArray(part)).ToBinary());
+					continue;
+				}
 				SFSArray t = Table(names.GetUtfString(i));
 				if (t == null) return;
 				reply.PutByteArray(names.GetUtfString(i), t.ToBinary());
