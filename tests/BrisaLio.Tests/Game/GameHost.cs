@@ -17,6 +17,7 @@ namespace BrisaLio.Tests.Game
     public abstract class GameHost : IDisposable
     {
         protected readonly List<string> Log = new List<string>();
+        private string dataFolder;
         protected SfsStandInServer Server { get { return HostStart.Server; } }
 
         protected GameHost()
@@ -26,10 +27,26 @@ namespace BrisaLio.Tests.Game
 
         private void OnLog(string condition, string stackTrace, LogType type)
         {
+            // A reply whose handling threw is logged by the game as an error ("Exception handling response ..."): the log
+            // holds it as an exception, so a test's check for logged exceptions fails on it too.
+            if (type == LogType.Error && condition.StartsWith("Exception handling response")) type = LogType.Exception;
             Log.Add(type + ": " + condition + (type == LogType.Exception ? "\n" + stackTrace : ""));
         }
 
         protected void Boot(string scene = "MainMenu")
+        {
+            Start(scene, Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N")));
+        }
+
+        /// <summary>The program stopped and started again on the data folder of its last start (as the host's fixed folder
+        /// is), the stand-in server started anew with its boot data and the test's rows.</summary>
+        protected void Restart()
+        {
+            Stop();
+            Start("MainMenu", dataFolder);
+        }
+
+        private void Start(string scene, string data)
         {
             // A program starts without the static state an earlier test's run left: no request queued, no asset check
             // done, no level load asked for or level stood in, no network state reported, no tables' versions or data
@@ -58,7 +75,7 @@ namespace BrisaLio.Tests.Game
             SL_StateDiagram_GongFangHeChengManager.s_bHasShowItemTips = true;
             PlayerDevID.Instants = null;
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
+            dataFolder = data;
             HostStart.Boot(scene, data);
             // After the game's folder is set: Const reads its tables from it.
             Const.LoadName = string.Empty;
@@ -172,6 +189,11 @@ namespace BrisaLio.Tests.Game
         public void Dispose()
         {
             Application.logMessageReceived -= OnLog;
+            Stop();
+        }
+
+        private void Stop()
+        {
             // The main zone's client and state are static: a later test starts without them.
             SConnectionGUI.smartFox = null;
             SConnectionGUI.connectState = 0;
