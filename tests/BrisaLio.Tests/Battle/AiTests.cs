@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using RENLETEC;
+using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
@@ -20,11 +21,17 @@ namespace BrisaLio.Tests.Battle
             return r.ToArray();
         }
 
-        static RENLETEC_AIModel Load(string condition)
+        /// <summary>The program started with the AI table in the boot data: in its first part a model of each condition
+        /// (wolf, wolf1, wolf2, ...), in its second boar.</summary>
+        void Load(params string[] conditions)
         {
-            Assert.True(LoadTable("enemyAi", ("enemyAiFirst", Rows(Model("wolf", condition))),
-                ("enemyAiSecond", Rows(Model("boar", "Time}1"))), ("enemyAiThree", Rows())));
-            return RENLETEC_AIManager.getInstants().getAiModel("wolf");
+            SFSArray first = Rows(conditions.Select((c, i) => Model(i == 0 ? "wolf" : "wolf" + i, c)).ToArray());
+            Assert.True(BootToCity(boot => Parts(boot, "enemyAi", ("enemyAiFirst", first), ("enemyAiSecond", Rows(Model("boar", "Time}1"))))));
+        }
+
+        static RENLETEC_AIModel Wolf(int i = 0)
+        {
+            return RENLETEC_AIManager.getInstants().getAiModel(i == 0 ? "wolf" : "wolf" + i);
         }
 
         static bool Check(RENLETEC_AIModel model, float runningTime)
@@ -38,7 +45,8 @@ namespace BrisaLio.Tests.Battle
         [Fact]
         public void EveryPartOfTheTableIsLoadedAndEachActorGetsItsOwnCopy()
         {
-            RENLETEC_AIModel wolf = Load("Time}3");
+            Load("Time}3");
+            RENLETEC_AIModel wolf = Wolf();
             Assert.NotNull(RENLETEC_AIManager.getInstants().getAiModel("boar"));
             Assert.Equal(2, RENLETEC_AIManager.getInstants().AimodelList.Count);
             Assert.Equal("attack", ((RENLETEC_AIAction)wolf.ActionList[0]).name);
@@ -51,10 +59,11 @@ namespace BrisaLio.Tests.Battle
         public void AndNeedsEveryPartOrNeedsOne()
         {
             // running 5 s: more than 3 and less than the variable limit (10)
-            Assert.True(Check(Load("Time}3@Time{$limit"), 5f));
-            Assert.False(Check(Load("Time}3@Time{4"), 5f));
-            Assert.True(Check(Load("Time}9|Time{10"), 5f));
-            Assert.False(Check(Load("Time}9|Time{4"), 5f));
+            Load("Time}3@Time{$limit", "Time}3@Time{4", "Time}9|Time{10", "Time}9|Time{4");
+            Assert.True(Check(Wolf(0), 5f));
+            Assert.False(Check(Wolf(1), 5f));
+            Assert.True(Check(Wolf(2), 5f));
+            Assert.False(Check(Wolf(3), 5f));
         }
 
         [Fact]

@@ -34,8 +34,7 @@ namespace BrisaLio.Tests.Battle
         public void ATeamsStageJoinsTheBattleRoomTheChatServerNamesAndItsIncidentsFollowTheBattleServer()
         {
             DistrictEvents = "502;503";
-            BootWithStage();
-            IncidentTests.LoadIncidents();
+            BootWithStage(IncidentTests.Incidents);
             string me = Z_Player_Manager.getInstants().getU_id();
             var chat = Server.Sessions.Last(s => s.Zone != G_GameDataCentre.getMainName() && s.Zone != "LoginZone");
             // The player is in Mia's team (the team list, then the join: the team, its members).

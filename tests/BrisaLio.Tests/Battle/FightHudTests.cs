@@ -64,8 +64,8 @@ namespace BrisaLio.Tests.Battle
             {
                 Replace(boot.Reply("loadDevID"), "clientConst", 29, 1);   // one free revive a day
                 boot.AddRow("actorStateInfo", State(8, "Common", "reborn", 0));
+                StageTimeRunsOut(boot);
             });
-            StageTimeRunsOut();
             Const.ui_chars["mianfeifuhuo"] = "Free revive";
             Server.SetExtensionHandler("StageInfoHandler", q =>
             {

@@ -1,4 +1,5 @@
 using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
 using Xunit;
 
 namespace BrisaLio.Tests.Battle
@@ -15,22 +16,20 @@ namespace BrisaLio.Tests.Battle
             return new object[] { id, scale, conditions, parameters, functions, functionParameters, cycle, completeTrigger, "1" };
         }
 
-        internal static void LoadIncidents()
+        internal static void Incidents(SfsBootData boot)
         {
-            Assert.True(LoadTable("level_incident",
+            Parts(boot, "level_incident",
                 ("levelincident_data_first", Rows(Incident(501, 10, "9999@1000", "0@0"))),
-                ("levelincident_data_last", Rows(Incident(502, 20, "9999", "0"), Incident(503, 20, "1000|9999", "0|0")))));
-            T_IncidentManager.getInstance().clearAll();
+                ("levelincident_data_last", Rows(Incident(502, 20, "9999", "0"), Incident(503, 20, "1000|9999", "0|0"))));
         }
 
         [Fact]
         public void TheDistrictsIncidentsStartFromTheTableAndSpawnTheirWave()
         {
             DistrictEvents = "601";
-            BootWithStage();
             // 601 (always met, once) spawns a wave of one wolf (1090: waves, then monster, count, x, z, width, depth)
             // and then starts 602; 602 waits for the server's word (9999), which a single-player stage never gives.
-            Assert.True(LoadTable("level_incident",
+            BootWithStage(boot => Parts(boot, "level_incident",
                 ("levelincident_data_first", Rows(Incident(601, 10, "1000", "0", "1090", "1;" + WolfID + ";1;100;0;30;30", "602", 1))),
                 ("levelincident_data_last", Rows(Incident(602, 10, "9999", "0")))));
             int mark = Log.Count;
@@ -46,8 +45,7 @@ namespace BrisaLio.Tests.Battle
         [Fact]
         public void ADistrictChangeInTheSameLevelDropsOnlyTheDistrictScopedIncidents()
         {
-            BootPlayer();
-            LoadIncidents();
+            Assert.True(BootToCity(Incidents));
             G_GameDataCentre.currentLevelID = 7;
             G_GameDataCentre.currentDistrictID = 1;
             T_IncidentManager.getInstance().changeDistrict();

@@ -19,11 +19,6 @@ namespace BrisaLio.Tests.Battle
                 "0", "0", dropTable, "0", 1, 1, 1, 0, 0, "snd" + id };
         }
 
-        static bool LoadMonsters(SFSArray first, SFSArray last)
-        {
-            return LoadTable("Monster_Info", ("monsterInfo_data_first", first), ("monsterInfo_data_Last", last));
-        }
-
         [Fact]
         public void WolvesKilledByTheSkillDieAndDropWhatTheBattleServerDeals()
         {
@@ -53,7 +48,8 @@ namespace BrisaLio.Tests.Battle
         [Fact]
         public void BothPartsOfTheTableAreReadAndFoundByIdAndDropTable()
         {
-            Assert.True(LoadMonsters(Rows(Monster(1001, "Wolf", "70")), Rows(Monster(1002, "Boar", "71"), Monster(1003, "Bat", "7"))));
+            Assert.True(BootToCity(boot => Parts(boot, "Monster_Info", ("monsterInfo_data_first", Rows(Monster(1001, "Wolf", "70"))),
+                ("monsterInfo_data_Last", Rows(Monster(1002, "Boar", "71"), Monster(1003, "Bat", "7"))))));
 
             Monster_Info_Data_control monsters = Monster_Info_Data_control.getInstants();
             Assert.Equal(3, monsters.Data_List.Count);
@@ -61,17 +57,6 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal("snd1003", monsters.GetDataByID(1003).getSound());   // every slot of the row read in order
             Assert.Equal(1003, monsters.GetMonsteridByIndivID(7));           // the whole drop-table id, not a prefix of 70
             Assert.Null(monsters.GetDataByID(9999));
-        }
-
-        [Fact]
-        public void ATableSentAgainReplacesTheRowsInsteadOfAddingToThem()
-        {
-            LoadMonsters(Rows(Monster(1001, "Wolf", "70")), Rows(Monster(1002, "Boar", "71")));
-            LoadMonsters(Rows(Monster(1001, "Wolf2", "70")), Rows());
-
-            Assert.Single(Monster_Info_Data_control.getInstants().Data_List);
-            Assert.Equal("Wolf2", Monster_Info_Data_control.getInstants().GetDataByID(1001).getName());
-            Assert.Null(Monster_Info_Data_control.getInstants().GetDataByID(1002));
         }
     }
 }

@@ -23,10 +23,9 @@ namespace BrisaLio.Tests.Battle
                 Replace(boot.Reply("loadDevID"), "clientConst", 109, 5000);
                 // The levels' exp (Z_Actorlv_data: level, exp to the next, goals, SP, ...).
                 boot.SetTable("actorlv", Rows(new object[] { 1, 1000, "", "", 0, "", "" }, new object[] { 2, 2000, "", "", 0, "", "" }));
+                // 701: once two monsters are killed (1100), the victory (UI 0) opens 2 s later.
+                Parts(boot, "level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(701, 10, "1100", "0;2", "1030", "0;2"))));
             });
-            // 701: once two monsters are killed (1100), the victory (UI 0) opens 2 s later.
-            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(701, 10, "1100", "0;2", "1030", "0;2"))),
-                ("levelincident_data_last", Rows())));
             Server.SetExtensionHandler("enemyDropItemHandler", q =>
             {
                 if (q.Params.GetUtfString("method") == "killmonster")

@@ -30,21 +30,21 @@ namespace BrisaLio.Tests.Battle
             // The new hero's twelve skills of each profession (Z_Tools.GetNewPlayerManager: profession * 100000 + 101 + slot * 100).
             data.SetTable("skillmain", Rows(new[] { 1, 2, 4 }.SelectMany(job => Enumerable.Range(0, 10).Concat(new[] { 98, 97 })
                 .Select(n => Skill(job * 100000 + 101 + n * 100, job, 0))).ToArray()));
+            Parts(data, "Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf"))));
+            Parts(data, "Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, WolfID, 1, 1, 7, 1f, 8, 1f, 9, 1f, 16, 100f, 18, 10f))));
+            Parts(data, "enemyAi", ("enemyAiFirst", Rows(new[] { "zhanshi_guaji", "fashi_guaji", "cike_guaji" }.Select(ai => Ai(ai, Action("idle", Line("stand1", "Wait", "")))).ToArray())),
+                ("enemyAiSecond", Rows(Ai("wolf", Action("idle", Line("stand1", "Wait", ""))))));
+            // 930003 begins once the hero has walked to x 300 (1041: any player in the strip from x 300, 1000 wide) and starts
+            // the stage's timer 2; 701 opens the victory 2 s after timer 2 has run 3 s.
+            Parts(data, "level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(930003, 10, "1041", "1;300;0;1000;0", "1040", "2;3;0;0", "701", 1))),
+                ("levelincident_data_last", Rows(IncidentTests.Incident(701, 10, "1010", "2;3", "1030", "0;2"))));
         }
 
         [Fact]
         public void ANewDevicePlaysTheTeachingLevelsMoveAndAttackLessonsAndItsVictoryEndsTheFirstStage()
         {
-            // 930003 begins once the hero has walked to x 300 (1041: any player in the strip from x 300, 1000 wide) and starts
-            // the stage's timer 2; 701 opens the victory 2 s after timer 2 has run 3 s.
             DistrictEvents = "930003";
             Boot();
-            Assert.True(LoadTable("Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf"))), ("monsterInfo_data_Last", Rows())));
-            Assert.True(LoadTable("Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, WolfID, 1, 1, 7, 1f, 8, 1f, 9, 1f, 16, 100f, 18, 10f))), ("monsterAttribute_data_Last", Rows())));
-            Assert.True(LoadTable("enemyAi", ("enemyAiFirst", Rows(new[] { "zhanshi_guaji", "fashi_guaji", "cike_guaji" }.Select(ai => Ai(ai, Action("idle", Line("stand1", "Wait", "")))).ToArray())),
-                ("enemyAiSecond", Rows(Ai("wolf", Action("idle", Line("stand1", "Wait", ""))))), ("enemyAiThree", Rows())));
-            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(930003, 10, "1041", "1;300;0;1000;0", "1040", "2;3;0;0", "701", 1))),
-                ("levelincident_data_last", Rows(IncidentTests.Incident(701, 10, "1010", "2;3", "1030", "0;2")))));
 
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && RENLETEC_WorldManager.getInstance().ActorList.Count == 3
                 && G_GameDataCentre.Trailer_Data.Newbie_GO != null, 2000));

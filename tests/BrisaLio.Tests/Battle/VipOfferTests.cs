@@ -24,8 +24,8 @@ namespace BrisaLio.Tests.Battle
                 // BasicData: 10 paid in all (77), one payment (90); VIP 1, the tier-2 trial never used.
                 Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 77, 10);
                 Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 90, 1);
+                StageTimeRunsOut(boot);
             });
-            StageTimeRunsOut();
             EnterStage();
             int mark = Log.Count;
 

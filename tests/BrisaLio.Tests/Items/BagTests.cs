@@ -19,11 +19,11 @@ namespace BrisaLio.Tests.Items
         public void TheBagUsesSortsSellsAndOpensLockedBoxesFromItsCells()
         {
             BootWith = boot => Basic(boot, 3, 30, 64, Opened(7));
-            City();
             // The potion gives stamina (effect 18), the exp stone experience (effect 1).
             Table("item", Rows(ItemRow(Stone, "Stone", 10), UseRow(Potion, "Potion", "18;5"), UseRow(ExpStone, "Exp stone", "1;30")));
             Table("actorlv", Rows(new object[] { 1, 100, "", "", 0, "", "" }));
             Table("equipment", Rows(ItemKit.Row(EquipLayout, 0, Sword, 1, "Sword", 2, "Atlas_items_1;icon_" + Sword, 4, 1, 6, 1, 10, "0", 11, 50, 37, "0;3")));
+            City();
             Package(4, 2, Equip(Sword, "e1"), Prop(Potion, "p1", 1), Prop(Stone, "m1", 1), Prop(ExpStone, "x1", 2));
             Text("xingdongliyiman", "Stamina is full");
 
@@ -92,8 +92,8 @@ namespace BrisaLio.Tests.Items
         public void TheServersRefusalsUseAndOpenNothing()
         {
             BootWith = boot => Basic(boot, 3, 30);
-            City();
             Table("item", Rows(UseRow(ExpStone, "Exp stone", "1;30")));
+            City();
             Package(2, 2, Prop(ExpStone, "x1", 1));
             SFSObject used = new SFSObject();
             used.PutBool("result", false); used.PutUtfString("propID", "x1"); used.PutInt("effect", 1); used.PutInt("reward", 30);

@@ -18,13 +18,13 @@ namespace BrisaLio.Tests.Items
         public void ClickedEquipmentIsBrokenDownIntoShards()
         {
             BootWith = boot => Basic(boot, 64, Opened(4));
-            City();
             // The workshop opens on its forge tab, which lists the tempering plates.
             Table("item", Rows(ItemRow(Shard, "Shard"), PlateRow(920005, "Iron plate", 10), PlateRow(920006, "Steel plate", 20), PlateRow(920007, "Star plate", 30)));
             Table("Job_production", Rows(new object[] { 1, 920005, Shard + ";1", "", 100, "", "", 0, "" }, new object[] { 2, 920006, Shard + ";1", "", 100, "", "", 0, "" },
                 new object[] { 3, 920007, Shard + ";1", "", 100, "", "", 0, "" }));
             // Both break into 3 shards (suipiannub).
             Table("equipment", Rows(Breakable(Sword, "Sword"), Breakable(Blade, "Blade")));
+            City();
             Package(6, 0, Equip(Sword, "e1"), Equip(Blade, "e2"), Prop(Shard, "s1", 1));
             Text("packageisfull", "The bag is full");
 

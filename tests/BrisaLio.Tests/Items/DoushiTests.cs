@@ -34,10 +34,13 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void ARankIsActivatedWithThePickedBonusAfterARefusalWithoutOneAndThenUpgraded()
         {
-            BootWith = Ranks;
+            BootWith = b =>
+            {
+                Ranks(b);
+                b.SetTable(G_BaseTabelHandler.item_table, ItemKit.Rows(ItemKit.ItemRow(Stone, "Rank stone"), ItemKit.ItemRow(Jade, "Rank jade")));
+            };
             City();
             Const.ui_chars["qingxuanzejihuoshuxing"] = "Pick a bonus first";
-            LoadTable(G_BaseTabelHandler.item_table, ItemKit.Rows(ItemKit.ItemRow(Stone, "Rank stone"), ItemKit.ItemRow(Jade, "Rank jade")));
             Package(6, ItemKit.Prop(Stone, "s1", 5), ItemKit.Prop(Jade, "j1", 1));
             // The server sends the character's five ranks, none active.
             Reply("playerDoushi", Obj("method", "getDoushiInfo", "result", 1, "doushi", Arr(5, 1, 0, 0, 0, 6, 0, 0, 1, 11, 0, 0, 2, 16, 0, 0, 3, 21, 0, 0, 4)));

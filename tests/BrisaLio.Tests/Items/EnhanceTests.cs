@@ -19,10 +19,10 @@ namespace BrisaLio.Tests.Items
         {
             // Gold 500; the forge (4), enhance (other 3) functions open.
             BootWith = boot => Basic(boot, 1, 500, 64, Opened(4, 18 + 3));
-            City();
             Table("item", Rows(ItemRow(Stone, "Stone")));
             Table("equipment", Rows(EquipRow(Sword, "Sword", step: Stone, qianghua: 100), EquipRow(Blade, "Blade", step: Stone, qianghua: 100)));
             Table("strengthen", Strengthen(4));
+            City();
             Package(6, 0, Equip(Sword, "e1"), Equip(Blade, "e2", 3), Prop(Stone, "m1", 3));
             Text("cailiaobuzuqinghuodezugouwupinzhihouzaijinxingqianghua", "Not enough stones");
             Text("gongxinidexxxchenggongqianghuadaojiaxxx", "[XXX] is now +[XX]");

@@ -22,12 +22,12 @@ namespace BrisaLio.Tests.Items
         {
             // Gold 500; the workshop (4) open.
             BootWith = boot => Basic(boot, 1, 500, 64, Opened(4));
-            City();
             // Three tempering plates (stuff type 20) for equipment up to level 10, 20, 30; each recipe asks for stones and
             // 100 gold, the third for 5 stones.
             Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
             Table("Job_production", Rows(Recipe(1, Plate1, 2), Recipe(2, Plate2, 2), Recipe(3, Plate3, 5)));
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0)));
+            City();
             Package(6, 0, Prop(Stone, "m1", 3), Equip(Sword, "e1"));
             Text("cailiaobuzu", " is short");
 
@@ -77,7 +77,6 @@ namespace BrisaLio.Tests.Items
         {
             const int OldHelm = 130101, Helm = 130201, OldSword = 110201, Legend = 110301;
             BootWith = boot => Basic(boot, 1, 500, 64, Opened(4));
-            City();
             // The tempering plates' recipes and one legendary set (71, level 10, rank 3) of two pieces, each forged from its
             // old piece (its enhancement carried over) and two stones for 100 gold; the old helm is worn.
             Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
@@ -86,6 +85,7 @@ namespace BrisaLio.Tests.Items
             string set = "71;Star set;10;3;0;icon_set71";
             Table("Job_production", Rows(new object[] { 1, Helm, OldHelm + ";1;" + Stone + ";2", "", 100, set, "", 0, "" },
                 new object[] { 2, Legend, OldSword + ";1;" + Stone + ";2", "", 100, set, "", 0, "" }, Recipe(3, Plate1, 2), Recipe(4, Plate2, 2), Recipe(5, Plate3, 5)));
+            City();
             Package(6, 0, Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Equip(OldSword, "e2", 2), Prop(Stone, "m1", 3));
             Text("duanzaoshenqinoequiptip", "Take it off first");
             Text("duanzaochenggong", "Forged");
@@ -138,13 +138,13 @@ namespace BrisaLio.Tests.Items
                 boot.AddRow("Questlist", Player.QuestTests.Quest(100010, "q1", "q1_o", 10, "7", "1", 9, 101, "0", "1;30"));
                 Player.QuestTests.Character(boot, new object[] { 1, 500, 5, 10 }, new[] { Player.QuestTests.Mine(100010, 1, 0) }, new SFSArray[0]);
             };
-            City();
-            // The first data (map levels: no star odds added), then three weapon recipes (level 1, 5, 20; the player is 10)
-            // and a helm's; the Blade takes 2 stones, the Spear 5.
-            G_BaseTabelHandler.getInstance().getAllData(Obj("map_level_list", Rows(ItemKit.Row("iifsififf", 0, 1, 3, "0;0;0;0;0"))));
+            // The map levels (no star odds added), then three weapon recipes (level 1, 5, 20; the player is 10) and a helm's;
+            // the Blade takes 2 stones, the Spear 5.
+            Table("Map_level", Rows(ItemKit.Row("iifsififf", 0, 1, 3, "0;0;0;0;0")));
             Table("item", Rows(ItemRow(Stone, "Stone")));
             Table("equipment", Rows(EquipRow(Blade, "Blade", part: 0), EquipRow(Spear, "Spear", part: 0), EquipRow(Axe, "Axe", part: 0), EquipRow(130101, "Helm", part: 1)));
             Table("Job_production", Rows(Synthesis(1, Axe, 2, 20), Synthesis(2, Spear, 5, 5), Synthesis(3, Blade, 2, 1), Synthesis(4, 130101, 2, 1)));
+            City();
             Package(6, 0, Prop(Stone, "m1", 3));
             Text("dangqianzhuangbeicailiaobuzu", "Too few materials");
 
@@ -197,8 +197,8 @@ namespace BrisaLio.Tests.Items
         public void AFullBagRefusesTheForging()
         {
             BootWith = boot => Basic(boot, 1, 500);
-            City();
             Table("item", Rows(ItemRow(Stone, "Stone")));
+            City();
             Package(6, 0, Prop(Stone, "m1", 3));
             Text("baoguokongjianbuzu", "The bag is full");
             SFSObject r = Obj("duanzao");

@@ -69,19 +69,6 @@ namespace BrisaLio.Tests.Items
             return Arr(all.ToArray());
         }
 
-        /// <summary>A table as the game loads it (G_BaseTabelHandler.getDBForName); the equipment table comes in its two parts.</summary>
-        protected static void LoadTable(string name, ISFSArray rows)
-        {
-            SFSObject dt = new SFSObject();
-            if (name == G_BaseTabelHandler.equipment_table)
-            {
-                dt.PutByteArray("Equip_List_Data_First", rows.ToBinary());
-                dt.PutByteArray("Equip_List_Data_Last", Arr(0).ToBinary());
-            }
-            else dt.PutByteArray(name, rows.ToBinary());
-            Assert.True(G_BaseTabelHandler.getInstance().getDBForName(false, name, dt));
-        }
-
         /// <summary>The player's whole package as the server sends it (updataPlayerInfo OrderplayerPackage).</summary>
         protected void Package(int open, params SFSArray[] items)
         {

@@ -18,13 +18,13 @@ namespace BrisaLio.Tests.Items
         {
             // 100 diamonds; the bag (7), enhance (other 3) functions open.
             BootWith = boot => Basic(boot, 3, 100, 64, Opened(7, 18 + 3));
-            City();
             Table("equipment", Rows(EquipRow(Sword, "Sword"), EquipRow(Blade, "Blade")));
             Table("strengthen", Strengthen(8));
             // Rank 1 to rank 1, up to 5 levels apart: a +8 source gives +4 (zhuan_7..15 = 3..11); +4 on a level-5
             // rank-1 target costs 10 diamonds.
             Table("chuancheng", Rows(new object[] { "1;1", 5, 3, 4, 5, 6, 7, 8, 9, 10, 11, 0, 0 }));
             Table("chuancheng_xiaohao", Rows(ItemKit.Row("18i", 0, 5, 1, 1, 5, 10, 6, 10)));
+            City();
             Package(6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2"));
             Text("beibaomeiyouyueguangbaohe", "No moonlight box in the bag");
 
@@ -70,9 +70,9 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void ARefusedInheritanceKeepsBothLevels()
         {
-            City();
             Table("equipment", Rows(EquipRow(Sword, "Sword"), EquipRow(Blade, "Blade")));
             Table("strengthen", Strengthen(8));
+            City();
             Package(6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2"));
             Text("chuanchengtiaojianbumanzu", "Cannot inherit");
             SFSObject r = Obj("chuancheng");

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using BrisaLio.Host;
 using BrisaLio.Tests.Game;
@@ -21,6 +22,7 @@ namespace BrisaLio.Tests.Items
 
         /// <summary>Changes to the stand-in's boot data (tables, held replies), made before the program's first request.</summary>
         protected Action<SfsBootData> BootWith;
+        readonly List<(string name, ISFSArray rows)> tables = new List<(string name, ISFSArray rows)>();
 
         protected override void WithBootData(SfsBootData data)
         {
@@ -31,6 +33,11 @@ namespace BrisaLio.Tests.Items
             // The character panel asks for the level's average attributes (LevelAverageAttribute.getData: 22 ints).
             Hold(data, "getLevelAttribute", null, Obj("result", 1, "data", Arr(ItemKit.Row("22i", 0, 1))));
             if (BootWith != null) BootWith(data);
+            foreach (var t in tables)
+            {
+                if (t.name == G_BaseTabelHandler.equipment_table) data.SetPart(t.name, "Equip_List_Data_First", (SFSArray)t.rows);
+                else data.SetTable(t.name, (SFSArray)t.rows);
+            }
         }
 
         static void Hold(SfsBootData data, string cmd, string when, SFSObject reply)
@@ -97,19 +104,11 @@ namespace BrisaLio.Tests.Items
             throw new Xunit.Sdk.XunitException("no row of " + basicId);
         }
 
-        /// <summary>A table as the game loads it (G_BaseTabelHandler.getDBForName); the equipment table comes in its two parts.</summary>
-        protected static void Table(string name, ISFSArray rows)
+        /// <summary>A table the stand-in sends at the boot (held in its boot data, before City asks for the boot); the
+        /// equipment table as the first of the two parts the game reads it in.</summary>
+        protected void Table(string name, ISFSArray rows)
         {
-            SFSObject dt = new SFSObject();
-            if (name == G_BaseTabelHandler.equipment_table)
-            {
-                SFSArray none = new SFSArray();
-                none.AddInt(0);
-                dt.PutByteArray("Equip_List_Data_First", rows.ToBinary());
-                dt.PutByteArray("Equip_List_Data_Last", none.ToBinary());
-            }
-            else dt.PutByteArray(name, rows.ToBinary());
-            Assert.True(G_BaseTabelHandler.getInstance().getDBForName(false, name, dt));
+            tables.Add((name, rows));
         }
 
         /// <summary>The last request with this command (and method), after running frames until it came; null if none.</summary>

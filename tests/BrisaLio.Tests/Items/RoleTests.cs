@@ -20,9 +20,9 @@ namespace BrisaLio.Tests.Items
         public void AWeaponEquippedFromItsTipIsWornAndCountsInTheAttributes()
         {
             BootWith = boot => Basic(boot, 64, Opened(7));
-            City();
             // Two weapons (part 0), the Greatsword for level 10; each piece adds 10 strength.
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0, level: 1), EquipRow(Greatsword, "Greatsword", part: 0, level: 10)));
+            City();
             Package(6, 0, Equip(Greatsword, "e3", e => e.str = 10), Equip(Sword, "e1", e => e.str = 10));
             Text("equiplevelnotmatched", "Level too low");
             Text(":", ":");

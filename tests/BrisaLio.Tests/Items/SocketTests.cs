@@ -20,13 +20,13 @@ namespace BrisaLio.Tests.Items
         {
             // Gold 500, 20 diamonds; the soul panel (3) open.
             BootWith = boot => Basic(boot, 1, 500, 3, 20, 64, Opened(3));
-            City();
             Table("item", Rows(ItemRow(Stone, "Stone")));
             Table("hunshuxing", Rows(SoulRow(Wolf, "Wolf")));
             // Up to five sockets; the sword has one, the blade two.
             Table("equipment", Rows(Socketed(Sword, "Sword"), Socketed(Blade, "Blade")));
             // The second socket costs 100 gold, a stone and 10 diamonds, the third 3 stones.
             Table("dakong", Rows(new object[] { 2, 1f, 1, "1;100", Stone + ";1", "2;10", "", "" }, new object[] { 3, 1f, 1, "1;100", Stone + ";3", "2;10", "", "" }));
+            City();
             Package(6, 0, Equip(Sword, "e1", e => e.Groove_num = 1), Equip(Blade, "e2", e => e.Groove_num = 2), Prop(Stone, "m1", 2), Soul(Wolf, "s1"));
             Text("dakongcailiaobuzu", "Not enough materials");
 
@@ -79,8 +79,8 @@ namespace BrisaLio.Tests.Items
 [Fact]
         public void AFailedDrillLeavesTheSockets()
         {
-            City();
             Table("equipment", Rows(Socketed(Sword, "Sword")));
+            City();
             Package(6, 0, Equip(Sword, "e1", e => e.Groove_num = 1));
             Text("dakongshibai", "The drill failed");
             SFSObject r = Obj("addEquipGrooveNum");

@@ -22,10 +22,10 @@ namespace BrisaLio.Tests.Items
                     new object[] { 2, 1, 0, 200, 1, "0;20;30", "5;10", "900;8", "1;800" }));
                 Basic(b, 1, 600);
                 Opened(b, 7);
+                b.SetPart(G_BaseTabelHandler.equipment_table, "Equip_List_Data_First", ItemKit.Rows(ItemKit.EquipRow(Sword, "Sword"), ItemKit.EquipRow(Blade, "Blade")));
             };
             City();
             Const.ui_chars["tilianselectlessone"] = "Pick at least one piece";
-            LoadTable(G_BaseTabelHandler.equipment_table, ItemKit.Rows(ItemKit.EquipRow(Sword, "Sword"), ItemKit.EquipRow(Blade, "Blade")));
             Package(6, ItemKit.Equip(Sword, "e1"), ItemKit.Equip(Blade, "e2"));
             Click(Hall, "BaseTableGo/Hall_Func_Btn07");
             Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/ZhuanZhi_btn");

@@ -20,10 +20,10 @@ namespace BrisaLio.Tests.Modes
                 SFSObject levels = Obj("t", boot.Table("level_status"));
                 Replace(levels, "t", levels.GetSFSArray("t").Size() - 6, Const.LEVEL_STATUS_TYPE_PUTONG);
                 boot.SetTable("level_status", (SFSArray)levels.GetSFSArray("t"));
+                // 701 (always met, once) opens UI 0 (1030).
+                Parts(boot, "level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(701, 10, "1000", "0", "1030", "0"))),
+                    ("levelincident_data_last", Rows()));
             });
-            // 701 (always met, once) opens UI 0 (1030).
-            Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(701, 10, "1000", "0", "1030", "0"))),
-                ("levelincident_data_last", Rows())));
             EnterStage();
 
             // UI 0 (the stage's end) opened instead: the finish goes to the server, no encounter's opponent is asked for.

@@ -23,11 +23,11 @@ namespace BrisaLio.Tests.Modes
                     Setting.TianjiRewardLimitNum, 5);
                 Items(d, Shown);
                 EmptyBag(d, 5);
+                Equips(d, 110038);
             };
             ConnectMainZone();
             Text("notenoughgold", "Not enough gold");
             Text("choujiangcishubuzu", "No draws left today");
-            Equips(110038);
             Click(UpButton("07_ChouJiang"));
             Assert.NotNull(Sent("tianjiReward", "getTimeLeft"));
             Reply("tianjiReward", Obj("method", "getTimeLeft", "timeLeft", 3600L));

@@ -40,10 +40,10 @@ namespace BrisaLio.Tests.Modes
                 boot.SetTable("paoku_new", Rows(new object[] { StageID, 1, 2f, 1f, "3;1;1", 10, 20, "1" },
                     new object[] { StageID, 0, 10f, 0f, "3;1;1", 0, 0, "0" }));
                 boot.SetTable("paoku_model", Rows(new object[] { 1, "0,1,0|0,2,0|1,3,0" }));
+                Parts(boot, "Monster_Info", ("monsterInfo_data_first", Rows(Elf(Gold, "Gold"), Elf(Stone, "Stone"))), ("monsterInfo_data_Last", Rows()));
+                Parts(boot, "Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, Gold, 1, 1, 16, 1f),
+                    Fields("4i9f1i7f8i", 0, Stone, 1, 1, 16, 1f))), ("monsterAttribute_data_Last", Rows()));
             });
-            Assert.True(LoadTable("Monster_Info", ("monsterInfo_data_first", Rows(Elf(Gold, "Gold"), Elf(Stone, "Stone"))), ("monsterInfo_data_Last", Rows())));
-            Assert.True(LoadTable("Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, Gold, 1, 1, 16, 1f),
-                Fields("4i9f1i7f8i", 0, Stone, 1, 1, 16, 1f))), ("monsterAttribute_data_Last", Rows())));
             Server.SetExtensionHandler("StageInfoHandler", q =>
             {
                 if (q.Params.GetUtfString("method") == "FinishStage")

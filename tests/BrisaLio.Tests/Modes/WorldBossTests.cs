@@ -55,9 +55,9 @@ namespace BrisaLio.Tests.Modes
                 boot.SetTable("item", Rows(Fields("1i3s8i1s3i1s1i1s1i2s", 0, Horn, 1, "Horn", 3, "Atlas_items_1;horn", 13, 99),
                     Fields("1i3s8i1s3i1s1i1s1i2s", 0, Scale, 1, "Scale", 3, "Atlas_items_1;scale", 13, 99)));
                 boot.SetReply("worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Rooms(1)));
+                Parts(boot, "Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf"), Monster(OxKing, "Ox King", "wolf"), Monster(Dragon, "Dragon", "wolf"))), ("monsterInfo_data_Last", Rows()));
+                Parts(boot, "Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, WolfID, 1, 1, 7, 1f, 8, 1f, 9, 1f, 16, 100f, 18, 10f), Fields("4i9f1i7f8i", 0, OxKing, 1, 30, 7, 1f, 8, 1f, 9, 1f, 16, 10000f))), ("monsterAttribute_data_Last", Rows()));
             });
-            Assert.True(LoadTable("Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf"), Monster(OxKing, "Ox King", "wolf"), Monster(Dragon, "Dragon", "wolf"))), ("monsterInfo_data_Last", Rows())));
-            Assert.True(LoadTable("Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, WolfID, 1, 1, 7, 1f, 8, 1f, 9, 1f, 16, 100f, 18, 10f), Fields("4i9f1i7f8i", 0, OxKing, 1, 30, 7, 1f, 8, 1f, 9, 1f, 16, 10000f))), ("monsterAttribute_data_Last", Rows())));
             string me = Z_Player_Manager.getInstants().getU_id();
             Assert.True(RunUntil(() => ServerSendList.getInstants().currentMessageInfo() == "" && Const.GameActorControl, 1000));
 

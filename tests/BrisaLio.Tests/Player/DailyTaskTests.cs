@@ -91,8 +91,8 @@ namespace BrisaLio.Tests.Player
         [Fact]
         public void AtTheTopStarOrWithoutDiamondsTheServerSpendsNothing()
         {
+            BootData = d => PlayerTests.Profession(d, 2);
             BootMainZone();
-            PlayerTests.LoadProfession(2);
             Reply("PlayerInfo", Obj("u_id", Me, "BasicData", PlayerTests.Basic(3, 600, 37, 2)));
             Reply("everyDayTask", Obj("method", "refreshHuan", "result", 3, "ActorDiamond", 0));
             Assert.Equal(600, Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond());

@@ -13,11 +13,13 @@ namespace BrisaLio.Tests.Player
 
         void Login(int level)
         {
+            BootData = d =>
+            {
+                PlayerTests.Profession(d, 2);
+                // func table (Func.getData): id, appear rule "type;value" (1 = player level), function, texts, kind, reward.
+                d.AddRow("func", 901, "1;10", Jiaojie, "", "", 0, "");
+            };
             BootMainZone();
-            PlayerTests.LoadProfession(2);
-            // func table (Func.getData): id, appear rule "type;value" (1 = player level), function, texts, kind, reward.
-            SFSArray func = Arr(1, 901, "1;10", Jiaojie, "", "", 0, "");
-            FuncControl.getInstance().getData(func, 0);
             Z_Player_Function.destoryInstants();
             string closed = string.Join(",", Enumerable.Repeat("0", 58));
             Reply("PlayerInfo", Obj("u_id", Me, "BasicData", PlayerTests.Basic(5, level, 37, 2, 64, closed)));

@@ -20,13 +20,15 @@ namespace BrisaLio.Tests.Social
         public void AHelperHiredOnTheStagePanelFightsBesideTheHeroWhileOneDearerThanTheGoldIsNot()
         {
             ISFSObject hero = null;
-            BootWithStage(boot => { hero = boot.Reply("PlayerInfo", "Key=getData.ALL"); Replace(hero, "BasicData", 1, 300); });
+            BootWithStage(boot =>
+            {
+                hero = boot.Reply("PlayerInfo", "Key=getData.ALL");
+                Replace(hero, "BasicData", 1, 300);
+                // Beside the AI models BootWithStage holds, the one a hired warrior fights with (RENLETEC_AIControl:
+                // zhanshi_guyong): it goes for its target.
+                Parts(boot, "enemyAi", ("enemyAiThree", Rows(Ai("zhanshi_guyong", Action("chase", Line("walk", "MoveToTarget:0.5,-30,30,-10,10", ""))))));
+            });
             Const.ui_chars["jinbibuzubunengguyong"] = "Not enough gold to hire";
-            // The AI models as BootWithStage loads them, and the one a hired warrior fights with (RENLETEC_AIControl:
-            // zhanshi_guyong): it goes for its target.
-            Assert.True(LoadTable("enemyAi", ("enemyAiFirst", Rows(Ai("zhanshi_guaji", Action("idle", Line("stand1", "Wait", ""))))),
-                ("enemyAiSecond", Rows(Ai("wolf", Action("idle", Line("stand1", "Wait", ""))))),
-                ("enemyAiThree", Rows(Ai("zhanshi_guyong", Action("chase", Line("walk", "MoveToTarget:0.5,-30,30,-10,10", "")))))));
             Server.SetExtensionHandler("PlayerHireApcHandler", q => Reply(q, Obj("method", q.Params.GetUtfString("method"), "result", 1,
                 "data", Arr(2, Helper(500L, "20001", "Ava", 1), Helper(200L, "20002", "Bo", 1)), "data2", Arr(0))));
             // The battle room's join answered with the hired helper's data (as PlayerInfo holds a player's).
