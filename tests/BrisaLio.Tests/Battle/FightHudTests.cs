@@ -8,7 +8,8 @@ namespace BrisaLio.Tests.Battle
     /// <summary>FIGHTHUD: the fight HUD's quick-item slot (Z_FightUI_EquipItemButton) holding the hero's inner-force
     /// potions: refused while the force is full, used once the skill has spent some (ext playerUseItem to the battle
     /// server in a fight), whose answer (playerUseBattleItem) gives the force back; the slot counts down its stock.
-    /// And the revive prompt (C_RebornQueRen) of a hero who died, whose revive the battle server grants.</summary>
+    /// And the revive prompt (C_RebornQueRen) of a hero who died, whose revive the battle server grants; the auto-battle
+    /// button (GuaBtn), whose cost prompt's OK hands the hero to the AI and tells the battle server (ext AiSwitch).</summary>
     [Collection("UnityEngine")]
     public class FightHudTests : BattleHost
     {
@@ -90,6 +91,28 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(hero.getMaxHp(), hero.getMyHp());
             Assert.Equal(0, player.getRealReliveCoin(Z_Player_Manager.getInstants()));
             Assert.Null(G_PanelRoot.instance.promptRoot.Find("Reborn"));
+            Assert.Equal("", ExceptionsSince(mark));
+        }
+
+        [Fact]
+        public void TheAutoBattleButtonAsksItsCostAndItsOkHandsTheHeroToTheAi()
+        {
+            BootWithStage();
+            EnterStage();
+            Const.ui_chars["guajimianfei02"] = "Auto-battle for XX gold?";
+            int mark = Log.Count;
+
+            UICamera.Click(Z_FightUI_Manager.instance.gua_btn_sp.gameObject);
+            RunUntil(() => false, 3);
+            Z_BaseTip01 tip = G_PanelRoot.instance.promptRoot.Find("BaseTip01").GetComponent<Z_BaseTip01>();
+            Assert.Equal("Auto-battle for 0 gold?", tip.des_label.text);
+            Assert.False(Const.isAiControl);
+
+            UICamera.Click(tip.ok_btn_go);
+            Assert.True(Sent("StageInfoHandler", "AiSwitch").Params.GetBool("AiOn"));
+            Assert.True(Const.isAiControl);
+            Assert.Equal("ai_gua01", Z_FightUI_Manager.instance.gua_btn_sp.spriteName);
+            Assert.False(tip.gameObject.activeSelf);
             Assert.Equal("", ExceptionsSince(mark));
         }
     }

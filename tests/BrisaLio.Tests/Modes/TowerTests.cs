@@ -9,7 +9,7 @@ namespace BrisaLio.Tests.Modes
     /// <summary>54 TOWER and 55 DIYU: the DiYu floors from the treasure hub (Z_CangBao_UIManager.GoInFuTuTa ->
     /// Z_Hall_MonoManager.ShowDiYu -> ext playerFututa getFututaInfo -> handlePlayerFututa, G_FuTuTaBaseData ->
     /// Z_DiYu_NewUIManager): floors, their best players, the sweep's refusal and a floor's challenge; the climbed floors'
-    /// hang-up (fututaHangUp). The city's tower entry opens these floors: nothing opens G_FuTuTaPanelManager.</summary>
+    /// hang-up (fututaHangUp); the reset offered by the floors' reset button (Z_DiYuChongZhiTip, refreshFututa). The city's tower entry opens these floors: nothing opens G_FuTuTaPanelManager.</summary>
     [Collection("UnityEngine")]
     public class TowerTests : ModesHost
     {
@@ -132,8 +132,30 @@ namespace BrisaLio.Tests.Modes
         [Fact]
         public void AResetTakesTheServersCountsAndFloorsAndAFailedResetKeepsThem()
         {
-            BootWith = d => ThreeFloors(d, 0);
+            BootWith = d =>
+            {
+                // Three resets a day; a reset item 950007 in the bag (its stack, then its bag box).
+                ThreeFloors(d, 0);
+                Settings(d, 15, 3);
+                Items(d, 950007);
+                d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("itemData", Arr(1, Arr(2, 950007, 1, 99, "r1", 1, 0, 0, 0f, Arr(0))));
+                d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("PackageData", Arr(1, 1, "r1", 0, 0f, 0, 0));
+                d.SetReply("playerFututa", "method=getFututaInfo", Obj("method", "getFututaInfo", "result", 1,
+                    "data", Data(3, 3, 0, Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 1, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 2, 1), Floor(G_FuTuTaBaseData.BOUNS_LOCKED, 3, 0)),
+                    "passInfo", Obj("count", 3, "0", Arr(), "1", Arr(), "2", Arr())));
+            };
             ConnectMainZone();
+            Click(UpButton("02_MeiRi"));
+            Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_fututa);
+            RunUntil(() => false, 5);
+
+            // The reset's offer, from the floors' reset button: OK spends the reset item.
+            Click(Z_DiYu_NewUIManager.getInstance(), "ResetBtn");
+            Z_DiYuChongZhiTip tip = G_PanelRoot.instance.promptRoot.Find("DiYuChongZHiTip").GetComponent<Z_DiYuChongZhiTip>();
+            Assert.Equal("wz_queding", tip.ok_wz_sp.spriteName);
+            Click(tip, "ok_btn_go");
+            Assert.NotNull(Sent("playerFututa", "refreshFututa"));
+            Assert.False(tip.gameObject.activeSelf);
             Reply("playerFututa", Obj("method", "refreshFututa", "result", 1, "data", Data(1, 1, 1, Floor(0, 1, 0)), "itemData", Arr(0)));
             Assert.Equal(1, Tower.getBuyChallengeNumForDay());
             Assert.Equal(1, Tower.getChallengeNumForDay());
