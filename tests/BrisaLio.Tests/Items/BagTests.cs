@@ -8,8 +8,8 @@ namespace BrisaLio.Tests.Items
 {
     /// <summary>Job 25 BAG: the character panel's bag (SL_PackageManager.ShowWindow) uses an item from its tip
     /// (playerUseItem), sorts (updataPlayerInfo
-    /// OrderplayerPackage), sells picked cells (ShopEvent sellGoods) and opens locked boxes for diamonds
-    /// (updataPlayerInfo unlockPacageWithDiamond) from its item cells.</summary>
+    /// OrderplayerPackage), sells picked cells, part of a stack through its number picker (Z_PackSelectNumber; ShopEvent
+    /// sellGoods) and opens locked boxes for diamonds (updataPlayerInfo unlockPacageWithDiamond) from its item cells.</summary>
     [Collection("UnityEngine")]
     public class BagTests : ItemsHost
     {
@@ -24,7 +24,7 @@ namespace BrisaLio.Tests.Items
             Table("item", Rows(ItemRow(Stone, "Stone", 10), UseRow(Potion, "Potion", "18;5"), UseRow(ExpStone, "Exp stone", "1;30")));
             Table("actorlv", Rows(new object[] { 1, 100, "", "", 0, "", "" }));
             Table("equipment", Rows(ItemKit.Row(EquipLayout, 0, Sword, 1, "Sword", 2, "Atlas_items_1;icon_" + Sword, 4, 1, 6, 1, 10, "0", 11, 50, 37, "0;3")));
-            Package(4, 2, Equip(Sword, "e1"), Prop(Potion, "p1", 1), Prop(Stone, "m1", 1), Prop(ExpStone, "x1", 2));
+            Package(4, 2, Equip(Sword, "e1"), Prop(Potion, "p1", 1), Prop(Stone, "m1", 3), Prop(ExpStone, "x1", 2));
             Text("xingdongliyiman", "Stamina is full");
 
             HallButton(7);
@@ -52,27 +52,33 @@ namespace BrisaLio.Tests.Items
             Click(bag, "sortBtn");
             Assert.Equal("quanbu", Sent("updataPlayerInfo", "OrderplayerPackage").Params.GetUtfString("selectName"));
             SFSObject sorted = Obj("OrderplayerPackage");
-            sorted.PutSFSArray("data", ItemKit.Package(4, 2, Prop(Stone, "m1", 1), Prop(ExpStone, "x1", 1), Equip(Sword, "e1"), Prop(Potion, "p1", 1)));
+            sorted.PutSFSArray("data", ItemKit.Package(4, 2, Prop(Stone, "m1", 3), Prop(ExpStone, "x1", 1), Equip(Sword, "e1"), Prop(Potion, "p1", 1)));
             Reply("updataPlayerInfo", sorted);
             Assert.Equal(new[] { "m1", "x1", "e1", "p1" }, bag.m_baoguoGoodsItemList.Take(4).Select(c => c.getPackMessage().m_PID).ToArray());
 
-            // Quick sell: the stone and the sword picked are sold for their prices.
+            // Quick sell: two of the three stones (picked in the stack's number picker) and the sword are sold for their
+            // prices.
             Click(bag, "fastSellBtn");
             Click(Cell(bag, "m1"));
+            Z_PackSelectNumber picker = Object.FindObjectOfType<Z_PackSelectNumber>();
+            Assert.Equal("3", picker.number_input.text);
+            Click(picker, "subBtn");
+            Click(picker, "okBtn");
+            Assert.Equal("[ff0000]1[-]", Cell(bag, "m1").num_label.text);
             Click(Cell(bag, "e1"));
             Click(bag, "fastSellBtn");
             Z_Tip_SellSecond confirm = Object.FindObjectOfType<Z_Tip_SellSecond>();
-            Assert.Equal("60", confirm.price_label.text);
+            Assert.Equal("70", confirm.price_label.text);
             Click(confirm, "okBtn");
             ISFSArray sold = Sent("ShopEvent", "sellGoods").Params.GetSFSArray("itemArray");
-            Assert.Equal(new[] { "m1;1;10", "e1;1;50" }, new[] { sold.GetUtfString(0), sold.GetUtfString(1) });
+            Assert.Equal(new[] { "m1;2;20", "e1;1;50" }, new[] { sold.GetUtfString(0), sold.GetUtfString(1) });
             SFSObject r = Obj("sellGoods");
             r.PutInt("result", 1); r.PutSFSArray("itemArray", sold); r.PutSFSArray("soulIdArray", new SFSArray());
             Reply("ShopEvent", r);
-            Assert.Equal(60, Info.getActorgold());
+            Assert.Equal(70, Info.getActorgold());
             Assert.Null(Owned("e1"));
-            Assert.Null(Owned("m1"));
-            Assert.Equal(new[] { "x1", "p1", "-1" }, bag.m_baoguoGoodsItemList.Take(3).Select(c => c.getPackMessage().m_PID).ToArray());
+            Assert.Equal(1, Owned("m1").num);
+            Assert.Equal(new[] { "m1", "x1", "p1", "-1" }, bag.m_baoguoGoodsItemList.Take(4).Select(c => c.getPackMessage().m_PID).ToArray());
 
             // The second locked box opens the boxes up to it for diamonds, once confirmed.
             SL_BaoguoGoodsItem[] locked = bag.m_baoguoGoodsItemList.Where(c => c.getPackMessage().m_packbox.boxState == -1).ToArray();
