@@ -8,8 +8,8 @@ namespace BrisaLio.Tests.Items
 {
     /// <summary>Job 28 SOCKET: the socket tab of the soul panel (Hall_Func_Btn03, C_XiangQianManager) drills a picked piece's
     /// next socket from its drill button (GL_UISoulEaterDakongPanel.DaKong -> setPlayerPackage addEquipGrooveNum ->
-    /// PlayerEquip) for the materials its dakong row asks, and inlays a soul stone in it (C_XiangHunManager.xiangqianbtn ->
-    /// SwallSoulEaterinfo -> Playersoul).</summary>
+    /// PlayerEquip) for the materials its dakong row asks, inlays a soul stone in it (C_XiangHunManager.xiangqianbtn ->
+    /// SwallSoulEaterinfo -> Playersoul) and takes it out for gold once confirmed (C_SouZhaiQueRen -> SoulRemove).</summary>
     [Collection("UnityEngine")]
     public class SocketTests : ItemsHost
     {
@@ -23,12 +23,16 @@ namespace BrisaLio.Tests.Items
             City();
             Table("item", Rows(ItemRow(Stone, "Stone")));
             Table("hunshuxing", Rows(SoulRow(Wolf, "Wolf")));
+            // Taking a level 1 soul stone out costs 30 gold.
+            Table("hunchengzhang", Rows(new object[] { 1, 1, 10, 20, 0, 100, 30 }));
             // Up to five sockets; the sword has one, the blade two.
             Table("equipment", Rows(Socketed(Sword, "Sword"), Socketed(Blade, "Blade")));
             // The second socket costs 100 gold, a stone and 10 diamonds, the third 3 stones.
             Table("dakong", Rows(new object[] { 2, 1f, 1, "1;100", Stone + ";1", "2;10", "", "" }, new object[] { 3, 1f, 1, "1;100", Stone + ";3", "2;10", "", "" }));
             Package(6, 0, Equip(Sword, "e1", e => e.Groove_num = 1), Equip(Blade, "e2", e => e.Groove_num = 2), Prop(Stone, "m1", 2), Soul(Wolf, "s1"));
             Text("dakongcailiaobuzu", "Not enough materials");
+            Text("jikejie", "L: open");
+            Text("niquedingyaozhaichuhunxxx", "Take out [XXX]?");
 
             HallButton(3);
             C_XiangQianManager sockets = C_ShiHunPanelManager.getInstance().m_xiangqianmanager;
@@ -74,6 +78,19 @@ namespace BrisaLio.Tests.Items
             Reply("Playersoul", done, "SwallSoulEaterinfo");
             Assert.Equal(new[] { "s1" }, EquipOf("e1").GetGroove_Soul_List().ToArray());
             Assert.True(sockets.m_kongs[0].m_chaichubtn.activeSelf);
+
+            // Taking it out, once confirmed (C_SouZhaiQueRen), for its gold: it is back in the bag.
+            Click(sockets, "kong0/m_chaichubtn");
+            C_SouZhaiQueRen takeOut = Object.FindObjectOfType<C_SouZhaiQueRen>();
+            Assert.Equal("30", takeOut.m_price.text);
+            Click(takeOut, "okBtn");
+            Assert.Equal(0, Sent("SwallSoulEaterinfo", "SoulRemove").Params.GetInt("index"));
+            SFSObject removed = Obj("SoulRemove");
+            removed.PutBool("m_result", true);
+            Reply("Playersoul", removed, "SwallSoulEaterinfo");
+            Assert.Empty(EquipOf("e1").GetGroove_Soul_List());
+            Assert.NotNull(Owned("s1"));
+            Assert.Equal(370, Info.getActorgold());
         }
 
 [Fact]
