@@ -25,7 +25,6 @@ namespace BrisaLio.Tests.Battle
                 boot.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("PackageData", Arr(1, 1, "p1", 0, 0f, 0, 0));
                 Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 63, "[" + PotionID + ";p1,,]");
             });
-            Const.ui_chars["qiliangyiman"] = "Inner force is full";
             // The battle server's answer to the use: the potion spent (usedCailiao: count, then itemObject stacks).
             Server.SetExtensionHandler("playerUseItem", q => q.Session.SendExtensionResponse("playerUseBattleItem",
                 Obj("result", true, "basicID", q.Params.GetInt("basicID"), "uid", q.Params.GetUtfString("u_id"),
@@ -66,7 +65,6 @@ namespace BrisaLio.Tests.Battle
                 boot.AddRow("actorStateInfo", State(8, "Common", "reborn", 0));
             });
             StageTimeRunsOut();
-            Const.ui_chars["mianfeifuhuo"] = "Free revive";
             Server.SetExtensionHandler("StageInfoHandler", q =>
             {
                 if (q.Params.GetUtfString("method") == "Reborn")   // reborn_type 0: a free revive spent

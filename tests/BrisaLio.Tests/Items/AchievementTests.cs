@@ -27,7 +27,6 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = Achievements;
             City();
-            Const.ui_chars["chengjiudianshubuzu"] = "Not enough achievement points";
             Click(Hall, "BaseTableGo/Hall_Func_Btn07");
             Click(Hall.transform.parent.Find("MyRole"), "chengjiu_btn");
             Z_ChengJiu_UIManager screen = Hall.ComMainBg_tran.Find("Chengjiu").GetComponent<Z_ChengJiu_UIManager>();

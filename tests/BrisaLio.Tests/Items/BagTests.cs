@@ -25,7 +25,6 @@ namespace BrisaLio.Tests.Items
             Table("actorlv", Rows(new object[] { 1, 100, "", "", 0, "", "" }));
             Table("equipment", Rows(ItemKit.Row(EquipLayout, 0, Sword, 1, "Sword", 2, "Atlas_items_1;icon_" + Sword, 4, 1, 6, 1, 10, "0", 11, 50, 37, "0;3")));
             Package(4, 2, Equip(Sword, "e1"), Prop(Potion, "p1", 1), Prop(Stone, "m1", 1), Prop(ExpStone, "x1", 2));
-            Text("xingdongliyiman", "Stamina is full");
 
             HallButton(7);
             SL_PackageManager bag = Object.FindObjectOfType<SL_MyRoleManager>().packageManager;

@@ -26,7 +26,6 @@ namespace BrisaLio.Tests.Items
             // Both break into 3 shards (suipiannub).
             Table("equipment", Rows(Breakable(Sword, "Sword"), Breakable(Blade, "Blade")));
             Package(6, 0, Equip(Sword, "e1"), Equip(Blade, "e2"), Prop(Shard, "s1", 1));
-            Text("packageisfull", "The bag is full");
 
             HallButton(4);
             C_LianQiMonoManager workshop = Object.FindObjectOfType<C_LianQiMonoManager>();

@@ -36,7 +36,6 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = Ranks;
             City();
-            Const.ui_chars["qingxuanzejihuoshuxing"] = "Pick a bonus first";
             LoadTable(G_BaseTabelHandler.item_table, ItemKit.Rows(ItemKit.ItemRow(Stone, "Rank stone"), ItemKit.ItemRow(Jade, "Rank jade")));
             Package(6, ItemKit.Prop(Stone, "s1", 5), ItemKit.Prop(Jade, "j1", 1));
             // The server sends the character's five ranks, none active.

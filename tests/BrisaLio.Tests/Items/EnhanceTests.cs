@@ -24,9 +24,6 @@ namespace BrisaLio.Tests.Items
             Table("equipment", Rows(EquipRow(Sword, "Sword", step: Stone, qianghua: 100), EquipRow(Blade, "Blade", step: Stone, qianghua: 100)));
             Table("strengthen", Strengthen(4));
             Package(6, 0, Equip(Sword, "e1"), Equip(Blade, "e2", 3), Prop(Stone, "m1", 3));
-            Text("cailiaobuzuqinghuodezugouwupinzhihouzaijinxingqianghua", "Not enough stones");
-            Text("gongxinidexxxchenggongqianghuadaojiaxxx", "[XXX] is now +[XX]");
-            Text(":", ":");
 
             // The forge panel's strengthen tab lists both weapons; the Blade's tip sends it to the workshop.
             HallButton(4);
@@ -46,7 +43,7 @@ namespace BrisaLio.Tests.Items
             // The Blade at +3 needs ceil(1.6 * (1 + 0.5 * 3)) = 4 stones: three are refused.
             Assert.Equal("[ff0000]X4", workshop.m_qianghuashi_num.text);
             Click(C_StrengthenPanlManager.getInstance(), "qianghua");
-            Assert.Equal("Not enough stones", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Equal("Not enough materials to enhance", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Null(Sent("setPlayerPackage", "RequestEnhanceEquip", 10));
 
             // The Sword at +0 needs 2 stones and 100 gold (qianghua 100 x the level-1 factor 1).
@@ -72,6 +69,7 @@ namespace BrisaLio.Tests.Items
             RunUntil(() => workshop.m_result.gameObject.activeSelf, 300);
             Click(workshop.m_result, "closeBtn");
             Assert.Equal("[ffffff]-200[-]", workshop.m_strengthinfo.m_costlabel.text);
+            Assert.DoesNotContain(Log, l => l.Contains("ui_chars didn't have") || l.StartsWith("Exception") && l.Contains("Z_Tip_PopEquip"));
         }
     }
 }

@@ -29,7 +29,6 @@ namespace BrisaLio.Tests.Items
             Table("Job_production", Rows(Recipe(1, Plate1, 2), Recipe(2, Plate2, 2), Recipe(3, Plate3, 5)));
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0)));
             Package(6, 0, Prop(Stone, "m1", 3), Equip(Sword, "e1"));
-            Text("cailiaobuzu", " is short");
 
             HallButton(4);
             C_LianQiMonoManager workshop = Object.FindObjectOfType<C_LianQiMonoManager>();
@@ -87,8 +86,6 @@ namespace BrisaLio.Tests.Items
             Table("Job_production", Rows(new object[] { 1, Helm, OldHelm + ";1;" + Stone + ";2", "", 100, set, "", 0, "" },
                 new object[] { 2, Legend, OldSword + ";1;" + Stone + ";2", "", 100, set, "", 0, "" }, Recipe(3, Plate1, 2), Recipe(4, Plate2, 2), Recipe(5, Plate3, 5)));
             Package(6, 0, Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Equip(OldSword, "e2", 2), Prop(Stone, "m1", 3));
-            Text("duanzaoshenqinoequiptip", "Take it off first");
-            Text("duanzaochenggong", "Forged");
 
             HallButton(4);
             Z_DuanZaoNew_Manager forge = Object.FindObjectOfType<C_LianQiMonoManager>().duanzao_manager;
@@ -146,7 +143,6 @@ namespace BrisaLio.Tests.Items
             Table("equipment", Rows(EquipRow(Blade, "Blade", part: 0), EquipRow(Spear, "Spear", part: 0), EquipRow(Axe, "Axe", part: 0), EquipRow(130101, "Helm", part: 1)));
             Table("Job_production", Rows(Synthesis(1, Axe, 2, 20), Synthesis(2, Spear, 5, 5), Synthesis(3, Blade, 2, 1), Synthesis(4, 130101, 2, 1)));
             Package(6, 0, Prop(Stone, "m1", 3));
-            Text("dangqianzhuangbeicailiaobuzu", "Too few materials");
 
             // The hall's workshop button stays closed (Z_Player_Function): the quest tracker walks the player to it.
             Click(Hall.m_zhutask, "xunluBtn");
@@ -200,7 +196,6 @@ namespace BrisaLio.Tests.Items
             City();
             Table("item", Rows(ItemRow(Stone, "Stone")));
             Package(6, 0, Prop(Stone, "m1", 3));
-            Text("baoguokongjianbuzu", "The bag is full");
             SFSObject r = Obj("duanzao");
             r.PutInt("result", 3);
             Reply("duanzao", r);

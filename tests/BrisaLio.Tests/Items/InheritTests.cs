@@ -26,7 +26,6 @@ namespace BrisaLio.Tests.Items
             Table("chuancheng", Rows(new object[] { "1;1", 5, 3, 4, 5, 6, 7, 8, 9, 10, 11, 0, 0 }));
             Table("chuancheng_xiaohao", Rows(ItemKit.Row("18i", 0, 5, 1, 1, 5, 10, 6, 10)));
             Package(6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2"));
-            Text("beibaomeiyouyueguangbaohe", "No moonlight box in the bag");
 
             HallButton(7);
             Click(Object.FindObjectOfType<SL_MyRoleManager>(), "qianghua_btn");
@@ -74,7 +73,6 @@ namespace BrisaLio.Tests.Items
             Table("equipment", Rows(EquipRow(Sword, "Sword"), EquipRow(Blade, "Blade")));
             Table("strengthen", Strengthen(8));
             Package(6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2"));
-            Text("chuanchengtiaojianbumanzu", "Cannot inherit");
             SFSObject r = Obj("chuancheng");
             r.PutInt("result", 3);
             Reply("PlayerEquip", r);

@@ -146,12 +146,6 @@ namespace BrisaLio.Tests.Items
             RunUntil(() => false, frames);
         }
 
-        /// <summary>A row of the game's text table (csv/ui-chars), as if loaded with it.</summary>
-        protected static void Text(string key, string text)
-        {
-            Const.ui_chars[key] = text;
-        }
-
         protected static SFSObject Obj(string method)
         {
             SFSObject o = new SFSObject();

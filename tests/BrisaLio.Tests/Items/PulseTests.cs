@@ -62,7 +62,6 @@ namespace BrisaLio.Tests.Items
             // The opened acupoint costs 100 gold; 50 are left: refused before anything is sent.
             Click(pulse, "xue/body/points/xiu1");
             Assert.Equal("Taixi", pulse.name_label.text);
-            Const.ui_chars["jinbibuzubunengjinxingchongxue"] = "Not enough gold";
             Click(pulse, "jingmai/JingMaiInfo/ChongXueButton");
             Assert.Equal("Not enough gold", Z_Tip_Manager.getInstants().ShowTipLabelText);
             RunUntil(() => false, 10);

@@ -62,10 +62,8 @@ namespace BrisaLio.Tests.Items
             Assert.Equal("5/5", realm.m_converobj.m_jingyuans[0].m_precentlabel.text);
 
             // Pool 1 is full but holds nothing beyond it: nothing to convert.
-            Const.ui_chars["xxxqixiweidashangxian"] = "[XXX] has nothing beyond its pool";
-            Const.ui_chars["qixi_1"] = "White";
             Click(realm, "m_converobj/zhuanhuan1");
-            Assert.Equal("[ffffff]White[-] has nothing beyond its pool", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Equal("[ffffff]White stone[-] has nothing beyond its pool", Z_Tip_Manager.getInstants().ShowTipLabelText);
 
             // Pool 2 holds 4 beyond its 5: two kind-3 essences at most; the picker offers them.
             Click(realm, "m_converobj/zhuanhuan2");

@@ -24,8 +24,6 @@ namespace BrisaLio.Tests.Items
             // Two weapons (part 0), the Greatsword for level 10; each piece adds 10 strength.
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0, level: 1), EquipRow(Greatsword, "Greatsword", part: 0, level: 10)));
             Package(6, 0, Equip(Greatsword, "e3", e => e.str = 10), Equip(Sword, "e1", e => e.str = 10));
-            Text("equiplevelnotmatched", "Level too low");
-            Text(":", ":");
 
             HallButton(7);
             SL_MyRoleManager role = Object.FindObjectOfType<SL_MyRoleManager>();
@@ -76,6 +74,7 @@ namespace BrisaLio.Tests.Items
             Assert.Null(slot.Find("Pos/Sprite").GetComponent<UISprite>().spriteName);
             Assert.Contains(role.packageManager.m_baoguoGoodsItemList, c => c.getPackMessage() != null && c.getPackMessage().m_PID == "e1");
             Assert.Equal(before, strength.text);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception") || l.Contains("ui_chars didn't have"));
         }
 
         static SL_BaoguoGoodsItem Cell(SL_MyRoleManager role, string pid)

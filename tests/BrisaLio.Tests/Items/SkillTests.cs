@@ -45,7 +45,6 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = Skills;
             City();
-            Const.ui_chars["jikejie"] = "L";
             Click(Hall, "BaseTableGo/Hall_Func_Btn05");
             C_SkilMonolManager skills = Hall.ComMainBg_tran.Find("SkillPanel").GetComponent<C_SkilMonolManager>();
             Transform list = skills.m_showpacks.transform;
@@ -80,6 +79,7 @@ namespace BrisaLio.Tests.Items
             Assert.False(skills.gameObject.activeSelf);
             Assert.Equal(2, Z_Player_Manager.getInstants().getSkillManager().m_currentpoint);
             Assert.Equal(100402, Z_Player_Manager.getInstants().getUseSkill().current_use_skill_ids[3]);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception") || l.Contains("ui_chars didn't have"));
         }
 
         [Fact]
@@ -87,8 +87,6 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = Skills;
             City();
-            Const.ui_chars["jikejie"] = "L";
-            Const.ui_chars["packageisfull"] = "The bag is full";
             Click(Hall, "BaseTableGo/Hall_Func_Btn05");
             C_SkilMonolManager skills = Hall.ComMainBg_tran.Find("SkillPanel").GetComponent<C_SkilMonolManager>();
             Click(skills, "resetBtn");

@@ -28,7 +28,6 @@ namespace BrisaLio.Tests.Items
             // The second socket costs 100 gold, a stone and 10 diamonds, the third 3 stones.
             Table("dakong", Rows(new object[] { 2, 1f, 1, "1;100", Stone + ";1", "2;10", "", "" }, new object[] { 3, 1f, 1, "1;100", Stone + ";3", "2;10", "", "" }));
             Package(6, 0, Equip(Sword, "e1", e => e.Groove_num = 1), Equip(Blade, "e2", e => e.Groove_num = 2), Prop(Stone, "m1", 2), Soul(Wolf, "s1"));
-            Text("dakongcailiaobuzu", "Not enough materials");
 
             HallButton(3);
             C_XiangQianManager sockets = C_ShiHunPanelManager.getInstance().m_xiangqianmanager;
@@ -82,7 +81,6 @@ namespace BrisaLio.Tests.Items
             City();
             Table("equipment", Rows(Socketed(Sword, "Sword")));
             Package(6, 0, Equip(Sword, "e1", e => e.Groove_num = 1));
-            Text("dakongshibai", "The drill failed");
             SFSObject r = Obj("addEquipGrooveNum");
             r.PutInt("result", 2);
             Reply("PlayerEquip", r);

@@ -76,7 +76,6 @@ namespace BrisaLio.Tests.Items
             Assert.StartsWith("2", eater.m_showcaos[0].m_soul_showlv.text);   // the main soul, now level 2
 
             // A level-2 soul costs 200 gold to feed; 150 are left: refused before anything is sent.
-            Const.ui_chars["notenoughgold"] = "Not enough gold";
             Click(Pack(bag, 2, 2));
             Click(eater, "Left/taiziquan/fangru");
             Click(eater, "Left/taiziquan/SwallowButton");

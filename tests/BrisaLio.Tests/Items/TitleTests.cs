@@ -22,8 +22,6 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = b => Titles(b, 1);
             City();
-            Const.ui_chars["chenghaohuodexxge"] = "XX held";
-            Const.ui_chars["chenghaoyiman"] = "All title slots are taken";
             Click(Hall, "BaseTableGo/Hall_Func_Btn07");
             Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/Chenghao_btn");
             Z_ChengHao_UIManager titles = Hall.ComMainBg_tran.Find("ChengHao").GetComponent<Z_ChengHao_UIManager>();

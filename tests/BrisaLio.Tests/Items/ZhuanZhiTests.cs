@@ -24,7 +24,6 @@ namespace BrisaLio.Tests.Items
                 Opened(b, 7);
             };
             City();
-            Const.ui_chars["tilianselectlessone"] = "Pick at least one piece";
             LoadTable(G_BaseTabelHandler.equipment_table, ItemKit.Rows(ItemKit.EquipRow(Sword, "Sword"), ItemKit.EquipRow(Blade, "Blade")));
             Package(6, ItemKit.Equip(Sword, "e1"), ItemKit.Equip(Blade, "e2"));
             Click(Hall, "BaseTableGo/Hall_Func_Btn07");
@@ -62,7 +61,6 @@ namespace BrisaLio.Tests.Items
         public void ABreakthroughTheServerRefusesKeepsTheTier()
         {
             City();
-            Const.ui_chars["tilianjingyanbuzu"] = "Not enough progress";
             Reply("tupo", Obj("method", "Tupo", "result", 2));
             Assert.Equal(0, Info.getZhuanzhi_num());
             Assert.Equal("Not enough progress", Z_Tip_Manager.getInstants().ShowTipLabelText);

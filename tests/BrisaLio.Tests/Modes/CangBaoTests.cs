@@ -23,8 +23,6 @@ namespace BrisaLio.Tests.Modes
                 Items(d, 250001, 250002);
             };
             ConnectMainZone();
-            Text("jiaosedengjibuzu", "Level too low");
-            Text("jinrishengyutiaozhancishu", "Runs left today: ");
 
             Click(UpButton("02_MeiRi"));
             Z_CangBao_UIManager hub = Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>();
@@ -43,7 +41,7 @@ namespace BrisaLio.Tests.Modes
             // The mine's tip: one run left (the free one used), priced 10.
             Click(UpButton("02_MeiRi"));
             Click(hub.kuangdong_game, "TurnGo");
-            Assert.Equal("Runs left today: [ffffff]1[-]/2", tip.last_time_label.text);
+            Assert.Equal("Attempts left today: [ffffff]1[-]/2", tip.last_time_label.text);
             Assert.Equal("10", tip.xiaohao.text);
             Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(tip.items, i => i.gameObject.activeSelf));
             Click(tip, "Des/GoInBtn");

@@ -45,11 +45,6 @@ namespace BrisaLio.Tests.Modes
                 d.AddRow("activity_condition", 21, 2, "", "250002;3", "Level 30");
             };
             ConnectMainZone();
-            Text("huodongguize", "Rules: ");
-            Text("huodongshijian", "Period: ");
-            Text("huodongsbshijian", "XX days");
-            Text("huodongdaojishi", "Ends in ");
-            Text("tian", "d");
             Click(Hall, "huoDongButton");
             Z_NewActivityManager ui = Hall.ComMainBg_tran.Find("NewwonderfulActivityPanel").GetComponent<Z_NewActivityManager>();
             Assert.Equal(1003, Sent("ActivityMessageHandler").Params.GetInt("method"));

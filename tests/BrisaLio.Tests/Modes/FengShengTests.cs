@@ -33,8 +33,6 @@ namespace BrisaLio.Tests.Modes
             };
             ConnectMainZone();
             ConnectChatZone();
-            Text("baomingshibai", "Sign-up failed");
-            Text("nijianghuodechushijifen", "You start with [XXX] points");
 
             int before = TypesAsked().Length;
             Click(Hall, "FengShengBtn");
@@ -82,10 +80,6 @@ namespace BrisaLio.Tests.Modes
             };
             ConnectMainZone();
             ConnectChatZone();
-            Text("meiyousouxundaoduishou", "No opponent");
-            Text("fen", "pts");
-            Text("qiang", "th");
-            Text("jikejie", "L+");
 
             // Signed up, the points stage on: fifth with 150 points, two of the day's three matches played, chest 1 taken,
             // chest 2 to take.
@@ -96,7 +90,7 @@ namespace BrisaLio.Tests.Modes
             Assert.True(points.gameObject.activeSelf);
             Assert.Equal(new[] { "5", "150" }, new[] { points.m_paiming.text, points.m_jifen.text });
             Assert.Equal(new[] { true, true, false }, points.m_xings.Select(x => x.activeSelf));
-            Assert.Equal(new[] { "100pts", "500pts" }, new[] { points.m_baoxiangs[0].m_fen_label.text, points.m_baoxiangs[4].m_fen_label.text });
+            Assert.Equal(new[] { "100 min", "500 min" }, new[] { points.m_baoxiangs[0].m_fen_label.text, points.m_baoxiangs[4].m_fen_label.text });
             Assert.Equal("chengjiu_baoxiang01_02", points.m_baoxiangs[0].m_ico.spriteName);
             Assert.True(points.m_baoxiangs[1].m_baoxiangtexiao.activeSelf);
 

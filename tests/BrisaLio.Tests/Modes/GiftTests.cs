@@ -31,10 +31,6 @@ namespace BrisaLio.Tests.Modes
                 d.AddRow("func", 1, "1;10", (int)EM_Function.EM_Jingji, "", "", 0, "");
             };
             ConnectMainZone();
-            Text("jijiesuo", " to unlock");
-            Text("nihuodelewupin", "You got ");
-            Text("tongqian", "Gold ");
-            Text("dunhao", ", ");
             Click(Hall, "HuoYueLingJiangBtn");
             Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "playerGetAward") == 2));
             ReplyTo("playerGetAward", "playerGetAward", Packs(true));
@@ -56,7 +52,7 @@ namespace BrisaLio.Tests.Modes
                 "addActorDiamond", 0, "sfarry", Arr(1, Prop(250001, "g1", 2)), "ionum", Arr(1, 250001, 2)));
             Assert.Equal(100, Player.getActorgold());
             Assert.True(Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasItem(250001, 2, Z_Player_Manager.getInstants()));
-            Assert.Equal("You got Gold x100, [3caefe]Item 250001[-]x2", Tip());
+            Assert.Equal("You got Gold x100/[3caefe]Item 250001[-]x2", Tip());
             Z_BaoHeTip shown = G_PanelRoot.instance.promptRoot.Find("BaoHeTip").GetComponent<Z_BaoHeTip>();
             Assert.Equal(new[] { "2", "100" }, shown.item_table.GetComponentsInChildren<Z_BaoHeTip_Item>().Select(i => i.item_num_label.text));
 

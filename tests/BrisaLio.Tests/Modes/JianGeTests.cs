@@ -17,8 +17,6 @@ namespace BrisaLio.Tests.Modes
             BootWith = ArenaData;
             ConnectMainZone();
             ConnectChatZone();
-            Text("fuhuocishuyiyongwan", "No revives left");
-            Text("jikejie", "L+");
 
             C_ArenaMonoManager arena = IntoArena();
             Click(arena.m_jiangeinfo, "jiangeBtn");
@@ -45,6 +43,7 @@ namespace BrisaLio.Tests.Modes
             Click(jiange, "fuhuoBtn");
             Assert.Equal("No revives left", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.False(Received("updataPlayerInfo"));
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception") || l.Contains("ui_chars didn't have"));
         }
     }
 }

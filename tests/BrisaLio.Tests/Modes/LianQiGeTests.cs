@@ -35,12 +35,6 @@ namespace BrisaLio.Tests.Modes
             // The player's room is kept for the program's run (Lianqige.instance): a test starts without the last one's.
             Lianqige.instance = null;
             ConnectMainZone();
-            Text("zhong", "Middle");
-            Text("zhenqimeixiaoshi", " pulse/h");
-            Text("xiaoshi", " h");
-            Text("zhengzaixiulian", "Refining in progress");
-            Text("jinbibuzubunengguyong", "Not enough gold to hire");
-            Text("fangjianyibeilueduo", "Room already raided");
             Click(Hall, "BaseTableGo/Hall_Func_Btn01");
             C_JingMaiManager meridians = Hall.ComMainBg_tran.Find("JingMaiPanel").GetComponent<C_JingMaiManager>();
             Click(meridians, "BasePanel/lianqige");

@@ -25,8 +25,6 @@ namespace BrisaLio.Tests.Modes
                 EmptyBag(d, 5);
             };
             ConnectMainZone();
-            Text("notenoughgold", "Not enough gold");
-            Text("choujiangcishubuzu", "No draws left today");
             Equips(110038);
             Click(UpButton("07_ChouJiang"));
             Assert.NotNull(Sent("tianjiReward", "getTimeLeft"));

@@ -26,8 +26,6 @@ namespace BrisaLio.Tests.Modes
                 d.SetReply("luandou", "method=getLuandou", Obj("method", "getLuandou", "result", 1, "data", Arr(Uid, 1, 0, "", revenge, 1, 30)));
             };
             ConnectMainZone();
-            Text("zanwuduishoutorefresh", "No opponent: refresh");
-            Text("luandoufuchoudesinfo", " took XX badges");
 
             Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_luandou);

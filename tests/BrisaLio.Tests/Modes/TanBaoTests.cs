@@ -35,7 +35,6 @@ namespace BrisaLio.Tests.Modes
                 EmptyBag(d, 3);
             };
             ConnectMainZone();
-            Text("suoxuxuanshibuzushifougoumai", "Too few diamonds: buy some?");
             // The server's board of the day, pushed with the login: rewards 3 diamonds and one item 250001.
             Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(0, 0, "1;3;250001;1")));
 
@@ -47,7 +46,7 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(new[] { "X3", "X1" }, ui.jiangli_table.GetComponentsInChildren<Z_TanBao_Jiangli>().Select(j => j.numbaer_label.text));
 
             Click(ui, "RefreshButton");
-            Assert.Equal("Too few diamonds: buy some?", G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
+            Assert.Equal("Not enough diamonds. Recharge?", G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
             Assert.False(Received("playerTanBao"));
 
             Player.setActordiamond(30);

@@ -57,10 +57,6 @@ namespace BrisaLio.Tests.Modes
                     "passInfo", Obj("count", 3, "0", Arr(), "1", Arr(2800000, 1, 28002, "u5", "Ace", 1, 900, 42, 0, 0), "2", Arr())));
             };
             ConnectMainZone();
-            Text("diyuwodezuigaoceng", "Best floor:");
-            Text("diyusaodangnotipstr01", "Best XX");
-            Text("diyusaodangnotipstr02", "Sweep to XX");
-            Text("diyusaodangnotipstr04", "Climb higher");
 
             Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_fututa);
@@ -103,8 +99,6 @@ namespace BrisaLio.Tests.Modes
                     "passInfo", Obj("count", 3, "0", Arr(), "1", Arr(), "2", Arr())));
             };
             ConnectMainZone();
-            Text("diyusaodangtipstr02", "Missing XX");
-            Text("diyusaodangtipstr03", "Diamonds XX");
 
             Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_fututa);

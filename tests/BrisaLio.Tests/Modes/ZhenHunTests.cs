@@ -27,9 +27,6 @@ namespace BrisaLio.Tests.Modes
         {
             BootWith = AllAttemptsUsed;
             ConnectMainZone();
-            Text("jinrishengyuzhenhuntiaozhancishu", "Left: ");
-            Text("zhenghunfubentiaozhancishubuzu", "No attempt left");
-            Text("shigouhuafeixuanshigoumaitiaozhancishu", "Buy one for XXX diamonds?");
 
             Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_zhenhun);

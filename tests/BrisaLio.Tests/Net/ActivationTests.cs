@@ -21,7 +21,7 @@ namespace BrisaLio.Tests.Net
             UICamera.Click(menu.transform.Find("serverBtn").gameObject);
             UICamera.Click(menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
             UICamera.Click(menu.m_servermanager.transform.Find("confirmBtn").gameObject);
-            UICamera.Notify(menu.selectPlayerPanel.input.gameObject, "OnInput", "Hero");
+            UICamera.Notify(menu.selectPlayerPanel.input.gameObject, "OnInput", new string('\b', menu.selectPlayerPanel.input.text.Length) + "Hero");
 
             // The login zone answers the activation check: not activated.
             Server.Requests.First(r => r.Command == "loadDevID").Session.SendExtensionResponse("checkActivation", Obj("result", false));
@@ -29,13 +29,14 @@ namespace BrisaLio.Tests.Net
             G_ActivationCodeManager panel = G_ActivationCodeManager.getInstance();
             Assert.Same(G_PanelRoot.instance.promptRoot, panel.transform.parent);
 
-            UICamera.Notify(panel.input.gameObject, "OnInput", "abcd1234efg");
+            // The field shows its prompt text: the player deletes it, then types the code.
+            UICamera.Notify(panel.input.gameObject, "OnInput", new string('\b', panel.input.text.Length) + "abcd1234efg");
             UICamera.Click(panel.transform.Find("buyBtn").gameObject);
             Assert.Equal(Z_Tools.ui_chars_get("jihuomageshibudui"), G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
             RunUntil(() => false, 5);
             Assert.Null(Last("ExchangeSystem"));
 
-            UICamera.Notify(panel.input.gameObject, "OnInput", "abcd1234efgh");
+            UICamera.Notify(panel.input.gameObject, "OnInput", new string('\b', panel.input.text.Length) + "abcd1234efgh");
             UICamera.Click(panel.transform.Find("buyBtn").gameObject);
             ReceivedRequest sent = Sent("ExchangeSystem");
             Assert.Equal("exchangegoods", sent.Params.GetUtfString("Method"));

@@ -104,7 +104,6 @@ namespace BrisaLio.Tests.Net
             {
                 checkAssets = true;
                 Assert.True(BootToCity());
-                Const.ui_chars["renwuweiwanchengbunenglingqu"] = "Not finished yet";
                 Assert.True(RunUntil(() => G_AssetLoadPanelManager.isExist(), 300));
                 G_AssetLoadPanelManager panel = G_AssetLoadPanelManager.getInstance();
                 // On the phone network the packs wait for the panel's start button: 7 packs listed, 2 steps each, the 4

@@ -33,8 +33,6 @@ namespace BrisaLio.Tests.Player
                 Character(d, new object[] { 1, 100, 3, 30, 64, open }, new SFSArray[0], new SFSArray[0], Mine(500001, 1, 4));
             };
             BootMainZone();
-            foreach (string[] row in new[] { new[] { "huanjinduxxx", "Ring [XXX]" }, new[] { "shifouxiaohaotongbishuaxinxingji", "Spend [XXX] of [XX]?" } })
-                Const.ui_chars[row[0]] = row[1];
             Assert.True(RunUntil(() => Const.GameActorControl, 300));
             Z_Hall_MonoManager hall = Z_Hall_MonoManager.Instance;
 
@@ -54,7 +52,7 @@ namespace BrisaLio.Tests.Player
             // A second star for 20 of the 30 diamonds: the server's total and the 2-star reward (200 + 30%).
             UICamera.Click(ring.transform.Find("tishengBtn").gameObject);
             Transform affirm = G_PanelRoot.instance.promptRoot.Find("AffirmPanel");
-            Assert.Equal("Spend 20 of 30?", affirm.GetComponent<C_AffirmManager>().m_showlabel.text);
+            Assert.Equal("Spend 20 diamonds to raise the star? (you have 30)", affirm.GetComponent<C_AffirmManager>().m_showlabel.text);
             UICamera.Click(affirm.Find("okBtn").gameObject);
             var raise = Sent("everyDayTask", "refreshHuan");
             Reply("everyDayTask", Obj("method", "refreshHuan", "result", 2, "ActorDiamond", 10, "sendMessageID", raise.Params.GetInt("sendMessageID")));

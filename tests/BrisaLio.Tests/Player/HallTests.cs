@@ -43,9 +43,8 @@ namespace BrisaLio.Tests.Player
             C_HelpPack[] packs = helper.m_table.GetComponentsInChildren<C_HelpPack>();
             Assert.Equal(2, packs.Length);
             // The skills are not open yet: their pack refuses with the game's tip and the helper stays.
-            Const.ui_chars["cigongnengzanweikaitong"] = "Not open yet";
             UICamera.Click(packs.Single(p => p.name_label.text == "Skills").jinru_btn_go);
-            Assert.Equal("Not open yet", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Equal("This function is not open yet", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.True(helper.gameObject.activeSelf);
             // The realm is: its pack closes the helper and opens the realm panel as the hall's button does.
             UICamera.Click(packs.Single(p => p.name_label.text == "Realm").jinru_btn_go);

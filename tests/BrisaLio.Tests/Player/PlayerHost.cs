@@ -22,11 +22,6 @@ namespace BrisaLio.Tests.Player
         protected void BootMainZone()
         {
             Xunit.Assert.True(BootToCity());
-            // A few rows of the ui-chars table (Const reads it once per process) that the tests read back.
-            foreach (string[] row in new[] { new[] { "huode", "got " }, new[] { "jinbi", " gold" }, new[] { "xuanshi", " diamonds" }, new[] { "jingyan", " exp" },
-                new[] { "notenoughxuanshi", "not enough diamonds" }, new[] { "dangqianyidaozuigaoxingji", "top star already" },
-                new[] { "qingshuruxiangxidewentimiaoshu", "Describe the problem" }, new[] { "qingshuruyouxiaodexinxineirong", "Please enter a message" } })
-                Const.ui_chars[row[0]] = row[1];
             Main = Server.Requests.Last(r => r.Request is LoginRequest && ((LoginRequest)r.Request).ZoneName == "MainZone").Session;
         }
 

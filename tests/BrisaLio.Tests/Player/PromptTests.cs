@@ -17,9 +17,6 @@ namespace BrisaLio.Tests.Player
         {
             BootWith = d => PlayerData(d, At.OpenIcon, HallOpened(14));
             ConnectMainZone();
-            Text("shifoubaocun", "Save the changes?");
-            Text("shi", "Yes");
-            Text("fou", "No");
             HallButton(14);
             G_SettingManager ui = G_SettingManager.getInstance();
             Click(ui, "mainPanel/audioBtn");
@@ -48,9 +45,6 @@ namespace BrisaLio.Tests.Player
         public void ARewardWithoutItemsIsOneTipLineOfGoldDiamondsAndExpOnly()
         {
             ConnectMainZone();
-            Text("huode", "got ");
-            Text("jinbi", " gold");
-            Text("jingyan", " exp");
             Z_BaoHeTip.ShowBaoHeTip("chest", new ArrayList(), new SFSObject(), 100, 7, 0, 20, 3, 1);
             RunUntil(() => false, 2);
             Assert.Equal("got 100 gold,got 20 exp", Tip());

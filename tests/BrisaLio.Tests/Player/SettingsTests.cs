@@ -17,9 +17,6 @@ namespace BrisaLio.Tests.Player
         {
             BootWith = d => PlayerData(d, At.OpenIcon, HallOpened(14));
             ConnectMainZone();
-            Text("qingshuruxiangxidewentimiaoshu", "Describe the problem");
-            Text("qingshuruyouxiaodexinxineirong", "Please enter a message");
-            Text("xinxiyifasongchenggongwomenjiangyizuikuaisufuyuyijiejueqingnaixindengdai", "Sent");
             HallButton(14);
             return G_SettingManager.getInstance();
         }

@@ -31,7 +31,6 @@ namespace BrisaLio.Tests.Social
                 // The black market is the first hall function.
                 PlayerData(d, Diamonds, 30, Gold, 400, OpenIcon, "1" + string.Concat(Enumerable.Repeat(",0", 57)));
             });
-            Const.ui_chars["notenoughgold"] = "Not enough gold";
             Transform button = Hall.sb_btns.sb_btns[1];
             Assert.True(RunUntil(() => button.gameObject.activeSelf, 100));
             Click(button, "");

@@ -42,7 +42,6 @@ namespace BrisaLio.Tests.Social
         public void AWorldLineGoesOutFilteredAndComesBackAsAChatLine()
         {
             OpenChat(5);
-            Const.ui_chars["shouchongjihuoliaotian"] = "Recharge to chat";
             // World chat needs 6 in total charge.
             Say("hi");
             Assert.Equal("Recharge to chat", Z_Tip_Manager.getInstants().ShowTipLabelText);

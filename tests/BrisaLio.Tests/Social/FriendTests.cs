@@ -22,7 +22,6 @@ namespace BrisaLio.Tests.Social
         public void TheFriendTabListsFriendsAddsOneByNameAndOpensAPrivateLine()
         {
             City();
-            Const.ui_chars["qingshuruyaotiaojiadehaoyoumingcheng"] = "Enter a name";
             Click(Hall.UpTableGo.transform, "Hall_Func_Btn17");
             Transform friends = Hall.ComMainBg_tran.Find("SocialPanel/m_friendmanager");
             Assert.Same(Chat, Sent("playerFriendInfo").Session);

@@ -52,7 +52,6 @@ namespace BrisaLio.Tests.Social
                 // Founding a guild needs 6 in total charge.
                 PlayerData(d, TotalChargeRMB, 6);
             });
-            Const.ui_chars["gonghuimingweikong"] = "Name your guild";
             // The founding token (210034) in the bag.
             Bag(10, 210034, 1);
             Click(Hall.transform, "XueMengBtn");

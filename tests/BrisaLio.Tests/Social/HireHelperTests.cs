@@ -21,7 +21,6 @@ namespace BrisaLio.Tests.Social
         {
             ISFSObject hero = null;
             BootWithStage(boot => { hero = boot.Reply("PlayerInfo", "Key=getData.ALL"); Replace(hero, "BasicData", 1, 300); });
-            Const.ui_chars["jinbibuzubunengguyong"] = "Not enough gold to hire";
             // The AI models as BootWithStage loads them, and the one a hired warrior fights with (RENLETEC_AIControl:
             // zhanshi_guyong): it goes for its target.
             Assert.True(LoadTable("enemyAi", ("enemyAiFirst", Rows(Ai("zhanshi_guaji", Action("idle", Line("stand1", "Wait", ""))))),

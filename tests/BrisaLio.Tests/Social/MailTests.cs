@@ -28,7 +28,6 @@ namespace BrisaLio.Tests.Social
             SFSArray box = Arr(2, Mail("m1", "Old news", 0, 1), Mail("m2", "Gift", 50, 0));
             City(d => Server.SetExtensionHandler("playermail", r => { if (r.Params.GetUtfString("method") == "getPlayerMail") r.Session.SendExtensionResponse("playerMail",
                 Obj("method", "getPlayerMail", "maxMailSize", 30, "mailData", box, "sendMessageID", r.Params.GetInt("sendMessageID"))); }));
-            Const.ui_chars["notenoughgold"] = "Not enough gold";
             Info.setActorgold(40);
 
             Click(Hall.UpTableGo.transform, "Hall_Func_Btn17");

@@ -19,7 +19,6 @@ namespace BrisaLio.Tests.Social
         public void TheLevelBoardShowsTheServersRowsAndARowShowsThatPlayer()
         {
             ConnectMainZone();
-            Text("myrolepkinfo", "won YY lost ZZ: XX");
             Click(Hall, "PaiHangBtn");
             G_RankListPanelManager ui = G_RankListPanelManager.getInstance();
             ISFSObject asked = Sent("paiHang").Params;

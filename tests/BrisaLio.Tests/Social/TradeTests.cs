@@ -66,7 +66,6 @@ namespace BrisaLio.Tests.Social
                 PlayerData(d, Gold, 1000);
                 TradingHouse(Server);
             });
-            Const.ui_chars["notenoughgold"] = "Not enough gold";
             // The guide opens the trading house among the hall's functions (C_Player_GuideFunctionInfo).
             Z_Player_Function.getInstants().OpenFunction(13);
             Hall.StartUpdateUI();
