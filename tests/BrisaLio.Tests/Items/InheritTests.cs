@@ -26,7 +26,6 @@ namespace BrisaLio.Tests.Items
             Table("chuancheng_xiaohao", Rows(ItemKit.Row("18i", 0, 5, 1, 1, 5, 10, 6, 10)));
             City();
             Package(6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2"));
-            Text("beibaomeiyouyueguangbaohe", "No moonlight box in the bag");
 
             HallButton(7);
             Click(Object.FindObjectOfType<SL_MyRoleManager>(), "qianghua_btn");
@@ -74,7 +73,6 @@ namespace BrisaLio.Tests.Items
             Table("strengthen", Strengthen(8));
             City();
             Package(6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2"));
-            Text("chuanchengtiaojianbumanzu", "Cannot inherit");
             SFSObject r = Obj("chuancheng");
             r.PutInt("result", 3);
             Reply("PlayerEquip", r);

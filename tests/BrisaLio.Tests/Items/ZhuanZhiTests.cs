@@ -25,7 +25,6 @@ namespace BrisaLio.Tests.Items
                 b.SetPart(G_BaseTabelHandler.equipment_table, "Equip_List_Data_First", ItemKit.Rows(ItemKit.EquipRow(Sword, "Sword"), ItemKit.EquipRow(Blade, "Blade")));
             };
             City();
-            Const.ui_chars["tilianselectlessone"] = "Pick at least one piece";
             Package(6, ItemKit.Equip(Sword, "e1"), ItemKit.Equip(Blade, "e2"));
             Click(Hall, "BaseTableGo/Hall_Func_Btn07");
             Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/ZhuanZhi_btn");
@@ -62,7 +61,6 @@ namespace BrisaLio.Tests.Items
         public void ABreakthroughTheServerRefusesKeepsTheTier()
         {
             City();
-            Const.ui_chars["tilianjingyanbuzu"] = "Not enough progress";
             Reply("tupo", Obj("method", "Tupo", "result", 2));
             Assert.Equal(0, Info.getZhuanzhi_num());
             Assert.Equal("Not enough progress", Z_Tip_Manager.getInstants().ShowTipLabelText);

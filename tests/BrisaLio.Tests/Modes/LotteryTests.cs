@@ -26,8 +26,6 @@ namespace BrisaLio.Tests.Modes
                 Equips(d, 110038);
             };
             ConnectMainZone();
-            Text("notenoughgold", "Not enough gold");
-            Text("choujiangcishubuzu", "No draws left today");
             Click(UpButton("07_ChouJiang"));
             Assert.NotNull(Sent("tianjiReward", "getTimeLeft"));
             Reply("tianjiReward", Obj("method", "getTimeLeft", "timeLeft", 3600L));

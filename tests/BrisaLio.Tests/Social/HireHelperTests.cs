@@ -28,7 +28,6 @@ namespace BrisaLio.Tests.Social
                 // zhanshi_guyong): it goes for its target.
                 Parts(boot, "enemyAi", ("enemyAiThree", Rows(Ai("zhanshi_guyong", Action("chase", Line("walk", "MoveToTarget:0.5,-30,30,-10,10", ""))))));
             });
-            Const.ui_chars["jinbibuzubunengguyong"] = "Not enough gold to hire";
             Server.SetExtensionHandler("PlayerHireApcHandler", q => Reply(q, Obj("method", q.Params.GetUtfString("method"), "result", 1,
                 "data", Arr(2, Helper(500L, "20001", "Ava", 1), Helper(200L, "20002", "Bo", 1)), "data2", Arr(0))));
             // The battle room's join answered with the hired helper's data (as PlayerInfo holds a player's).
