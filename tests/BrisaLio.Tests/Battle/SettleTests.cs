@@ -21,6 +21,8 @@ namespace BrisaLio.Tests.Battle
                 // ClientConst: the paid draws' diamond prices (18) and the second draw's gold (109, times level/10 + 1).
                 Replace(boot.Reply("loadDevID"), "clientConst", 18, "20;40;80;160");
                 Replace(boot.Reply("loadDevID"), "clientConst", 109, 5000);
+                // BasicData: 1000 gold (1).
+                Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 1, 1000);
                 // The levels' exp (Z_Actorlv_data: level, exp to the next, goals, SP, ...).
                 boot.SetTable("actorlv", Rows(new object[] { 1, 1000, "", "", 0, "", "" }, new object[] { 2, 2000, "", "", 0, "", "" }));
             });
@@ -48,7 +50,6 @@ namespace BrisaLio.Tests.Battle
             });
             EnterStage();
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
-            player.setActorgold(1000);
             int exp = player.getActorexp();
             int mark = Log.Count;
 

@@ -17,7 +17,6 @@ namespace BrisaLio.Tests.Battle
             BootWithStage(boot => boot.AddRow("dialog_text", "cg01_1_d1", ":Who walks into my den?"));
             Assert.True(LoadTable("level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(701, 10, "1000", "0", "2000", "cg01_1", cycle: 1))),
                 ("levelincident_data_last", Rows())));
-            GalvaTraManager.finishedTrailerName.Clear();
             int mark = Log.Count;
             EnterStage();
 

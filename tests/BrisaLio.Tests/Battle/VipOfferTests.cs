@@ -46,9 +46,19 @@ namespace BrisaLio.Tests.Battle
             Assert.True(offer.mianfei_tran.gameObject.activeSelf);
             Assert.NotNull(offer.player_go.transform.Find("MyRoleModel"));
 
+            // The trial starts only with the server's end time: a refusal leaves VIP 1, a yes makes it VIP 2.
+            Z_Player_VIPManager vip = Z_Player_Manager.getInstants().GetVIPManager();
             UICamera.Click(offer.transform.Find("button").gameObject);
-            Assert.Equal(2, Sent("tempVip", "AddTempVip").Params.GetInt("temp_vip_num"));
-            Assert.Equal(3600, Sent("tempVip", "AddTempVip").Params.GetInt("vip_last_time"));
+            Sfs2X.StandIn.ReceivedRequest asked = Sent("tempVip", "AddTempVip");
+            Assert.Equal(2, asked.Params.GetInt("temp_vip_num"));
+            Assert.Equal(3600, asked.Params.GetInt("vip_last_time"));
+            Reply(asked, Obj("method", "AddTempVip", "result", 3));
+            RunUntil(() => false, 3);
+            Assert.Equal(1, vip.GetVipNum());
+            UICamera.Click(offer.transform.Find("button").gameObject);
+            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "tempVip") == 2, 20));
+            Reply(Sent("tempVip", "AddTempVip"), Obj("method", "AddTempVip", "result", 1, "zhp_end_str", "2;2000000000;1"));
+            Assert.True(RunUntil(() => vip.GetVipNum() == 2, 5));
             Assert.Equal("", ExceptionsSince(mark));
         }
     }

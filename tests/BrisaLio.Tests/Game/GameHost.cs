@@ -34,7 +34,7 @@ namespace BrisaLio.Tests.Game
             // A program starts without the static state an earlier test's run left: no request queued, no asset check
             // done, no level load asked for or level stood in, no network state reported, no tables' versions or data
             // folder of that run, no open functions, city quests, open talk, tournament return, workshop synthesis or
-            // pending helper popup of its player.
+            // pending helper popup, refining room, trailers seen or sweep refresh of its player.
             ServerSendList.getInstants().clearMessage();
             G_GameDataCentre.currentLevelID = 0;
             G_GameDataCentre.currentLevelType = 0;
@@ -57,6 +57,9 @@ namespace BrisaLio.Tests.Game
             SL_StateDiagram_GongFangHeChengManager.s_nHeChengStarLv = 0;
             SL_StateDiagram_GongFangHeChengManager.s_bHasShowItemTips = true;
             PlayerDevID.Instants = null;
+            Lianqige.instance = null;
+            GalvaTraManager.finishedTrailerName.Clear();
+            C_SweepPanelManager.g_refresh = false;
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
             HostStart.Boot(scene, data);

@@ -13,7 +13,7 @@ using Xunit;
 namespace BrisaLio.Tests.Items
 {
     /// <summary>
-    /// For the growth jobs (issue 19): the program booted to the city as a player goes (GameHost.BootToCity), the
+    /// For the growth jobs: the program booted to the city as a player goes (GameHost.BootToCity), the
     /// stand-in answering the boot from its data set as changed first by the test's BootWith (tables, held replies);
     /// the hall (Z_Hall_MonoManager) opens the screens.
     /// </summary>
@@ -24,10 +24,6 @@ namespace BrisaLio.Tests.Items
 
         protected override void WithBootData(SfsBootData data)
         {
-            // The city's ordered requests (the queue sends the next only once one is answered) that the boot data leaves
-            // unanswered get a plain answer: the launch event closed.
-            Hold(data, "ServerOpenAwardHandler", null, Obj("method", ServerOpenAwardHandler.SERVEROPENAWARD_GETINFO,
-                "data", Arr(1, 0L, 0L, 0L, playerServerOpenAwardManager.STATE_CLOSED, 0)));
             // The character panel asks for the level's average attributes (LevelAverageAttribute.getData: 22 ints).
             Hold(data, "getLevelAttribute", null, Obj("result", 1, "data", Row("22i")));
             if (BootWith != null) BootWith(data);

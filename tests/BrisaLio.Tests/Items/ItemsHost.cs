@@ -13,7 +13,7 @@ namespace BrisaLio.Tests.Items
     /// The program booted to the city as a player goes (GameHost.BootToCity), the stand-in answering the boot from its
     /// data set, changed first by the test's BootWith; the main-zone session is the one the boot opened.
     /// </summary>
-    public abstract class ItemsHost : GameHost, IDisposable
+    public abstract class ItemsHost : GameHost
     {
         /// <summary>The boot data's character.</summary>
         protected const string Me = "10001";
@@ -24,10 +24,6 @@ namespace BrisaLio.Tests.Items
 
         protected override void WithBootData(SfsBootData data)
         {
-            // The boot's ordered requests (the queue sends the next only once one is answered) that the boot data leaves
-            // unanswered get a plain answer: the launch event closed.
-            Hold(data, "ServerOpenAwardHandler", null, Obj("method", ServerOpenAwardHandler.SERVEROPENAWARD_GETINFO,
-                "data", Arr(1, 0L, 0L, 0L, playerServerOpenAwardManager.STATE_CLOSED, 0)));
             // The character panel asks for the level's average attributes (LevelAverageAttribute.getData: 22 ints).
             Hold(data, "getLevelAttribute", null, Obj("result", 1, "data", Arr(ItemKit.Row("22i", 0, 1))));
             if (BootWith != null) BootWith(data);
@@ -157,12 +153,6 @@ namespace BrisaLio.Tests.Items
             SFSObject o = new SFSObject();
             o.PutUtfString("method", method);
             return o;
-        }
-
-        public new void Dispose()
-        {
-            ServerSendList.getInstants().clearMessage();
-            base.Dispose();
         }
     }
 }

@@ -15,25 +15,25 @@ namespace BrisaLio.Tests.Modes
     {
         // My room as Lianqige.getData reads it: uid, quality, start, end, pulse left, finished (0 none, 1 occupied),
         // refreshes, occupations, raids, raid count, raided time, guards.
-        static SFSArray Room(int quality, int finished, int raids)
+        static SFSArray Room(int quality, int finished, int raids, int refreshes = 0)
         {
             SFSArray a = Arr(Uid);
-            foreach (int v in new[] { quality, Today, Today + 3600, 50, finished, 0, finished, raids, 0, 0 }) a.AddInt(v);
+            foreach (int v in new[] { quality, Today, Today + 3600, 50, finished, refreshes, finished, raids, 0, 0 }) a.AddInt(v);
             a.AddSFSArray(new SFSArray());
             return a;
         }
 
-        C_LianQiGeManager Pavilion(int gold)
+        C_LianQiGeManager Pavilion(int gold, int diamonds = 0, int refreshes = 0)
         {
             BootWith = d =>
             {
                 // The meridians (hall function 1) and the pavilion (other function 24) open; the pavilion's settings: three
-                // uses a day, rooms of quality 1 / 2 / 3 held 8 / 4 / 2 hours for 30 / 20 / 10 pulse an hour.
-                PlayerData(d, At.OpenIcon, string.Join(",", Enumerable.Range(0, 58).Select(i => i == 1 || i == 18 + 24 ? "1" : "0")), At.Gold, gold);
-                Settings(d, 98, 3, 100, "8;4;2", 101, "30;20;10");
+                // uses a day, rooms of quality 1 / 2 / 3 held 8 / 4 / 2 hours for 30 / 20 / 10 pulse an hour; one free
+                // room refresh, then (paid refreshes) * 10 * 2 diamonds.
+                PlayerData(d, At.OpenIcon, string.Join(",", Enumerable.Range(0, 58).Select(i => i == 1 || i == 18 + 24 ? "1" : "0")), At.Gold, gold,
+                    At.Diamonds, diamonds);
+                Settings(d, 98, 3, 100, "8;4;2", 101, "30;20;10", 103, 10, 104, 1, 105, 2);
             };
-            // The player's room is kept for the program's run (Lianqige.instance): a test starts without the last one's.
-            Lianqige.instance = null;
             ConnectMainZone();
             Text("zhong", "Middle");
             Text("zhenqimeixiaoshi", " pulse/h");
@@ -45,7 +45,7 @@ namespace BrisaLio.Tests.Modes
             C_JingMaiManager meridians = Hall.ComMainBg_tran.Find("JingMaiPanel").GetComponent<C_JingMaiManager>();
             Click(meridians, "BasePanel/lianqige");
             Assert.NotNull(Sent("lianqige", "getMyRoom"));
-            Reply("lianqige", Obj("method", "getMyRoom", "result", 1, "data", Room(0, 0, 1)));
+            Reply("lianqige", Obj("method", "getMyRoom", "result", 1, "data", Room(0, 0, 1, refreshes)));
             return meridians.m_lianqigemanager;
         }
 
@@ -145,17 +145,32 @@ namespace BrisaLio.Tests.Modes
         [Fact]
         public void APaidRefreshCostsMoreEachTimeAndARefusedOneKeepsTheCountAndTheDiamonds()
         {
-            Pavilion(300);
-            // One free refresh, then (paid refreshes) * 10 * 2 diamonds.
-            ClientConst.getInstants().setChangeFreeTimes(1);
-            ClientConst.getInstants().setChangeNeedDimondBase(10);
-            ClientConst.getInstants().setDiamondCoefficient(2);
-            Lianqige.getInstance().setRefreshtimes(2);
-            Assert.Equal(40, Lianqige.getInstance().getrereshdiamond());
-            Player.setActordiamond(39);
+            // One refresh done today: the next costs 20 diamonds, of the 60 held.
+            C_LianQiGeManager ui = Pavilion(300, 60, 1);
+            Text("shifouquerenhuafeixxxuanshishuaxinfangjian", "Refresh for [XXX] diamonds?");
+            Text("notenoughxuanshi", "Not enough diamonds");
+            Click(ui, "mainpanel/shangceng/roombtn");
+            Reply("lianqige", Obj("method", "getLianqiRoomList", "result", 1, "data", Arr(3, 2, 1)));
+            Assert.Equal("-20", ui.m_roommanager.m_xuanshi.text);
+
+            Click(ui.m_roommanager, "shuaxinBtn");
+            C_AffirmManager confirm = G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>();
+            Assert.Equal("Refresh for 20 diamonds?", confirm.m_showlabel.text);
+            Click(confirm, "okBtn");
+            Assert.NotNull(Sent("lianqige", "refreshRoom"));
+            Reply("lianqige", Obj("method", "refreshRoom", "result", 1, "data", Arr(1, 3, 3), "diamond", 40, "refreshTimes", 2));
+            Assert.Equal(40, Player.getActordiamond());
+            Assert.Equal("-40", ui.m_roommanager.m_xuanshi.text);
+
+            // The server refuses the next: the count and the diamonds stay.
+            int asked = Server.Requests.Count(r => r.Command == "lianqige" && r.Params.GetUtfString("method") == "refreshRoom");
+            Click(ui.m_roommanager, "shuaxinBtn");
+            Click(G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>(), "okBtn");
+            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "lianqige" && r.Params.GetUtfString("method") == "refreshRoom") == asked + 1, 20));
             Reply("lianqige", Obj("method", "refreshRoom", "result", 2, "data", Arr(1), "diamond", 0, "refreshTimes", 3));
-            Assert.Equal(2, Lianqige.getInstance().getRefreshtimes());
-            Assert.Equal(39, Player.getActordiamond());
+            Assert.Equal("Not enough diamonds", Tip());
+            Assert.Equal("-40", ui.m_roommanager.m_xuanshi.text);
+            Assert.Equal(40, Player.getActordiamond());
         }
     }
 }

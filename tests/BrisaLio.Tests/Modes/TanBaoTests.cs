@@ -26,10 +26,10 @@ namespace BrisaLio.Tests.Modes
         public void ANewBoardIsBoughtWithDiamondsAndTheCellBesideTheStartOpensWithItsFind()
         {
             // The board is open, each search takes 2 action power (the player has 4), a new board costs 10 diamonds
-            // (the player has 5); the bag has room.
+            // (the player has 15); the bag has room.
             BootWith = d =>
             {
-                PlayerData(d, Diamonds, 5, ActionPower, 4, OpenIcon, Opened(5));
+                PlayerData(d, Diamonds, 15, ActionPower, 4, OpenIcon, Opened(5));
                 Settings(d, 32, 2, 33, 10);
                 Items(d, 250001);
                 EmptyBag(d, 3);
@@ -47,14 +47,9 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(new[] { "X3", "X1" }, ui.jiangli_table.GetComponentsInChildren<Z_TanBao_Jiangli>().Select(j => j.numbaer_label.text));
 
             Click(ui, "RefreshButton");
-            Assert.Equal("Too few diamonds: buy some?", G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
-            Assert.False(Received("playerTanBao"));
-
-            Player.setActordiamond(30);
-            Click(ui, "RefreshButton");
             Assert.NotNull(Sent("playerTanBao", "refreshTanBao"));
             Reply("playerTanBao", Obj("method", "refreshTanBao", "isSuccess", true, "tanBaoData", Board(0, 0, "1;3;250001;1")));
-            Assert.Equal(20, Player.getActordiamond());
+            Assert.Equal(5, Player.getActordiamond());
             Z_TanBao_UICube right = ui.cube_table.transform.Find("TanBaoCube_01").GetComponent<Z_TanBao_UICube>();
             Assert.Equal("tanbao_fangkai", right.state_sp.spriteName);
             Assert.Equal("tanbao_sf", ui.cube_table.transform.Find("TanBaoCube_02").GetComponent<Z_TanBao_UICube>().state_sp.spriteName);
@@ -71,6 +66,12 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal("icon_250001", right.m_ico.spriteName);
             Assert.True(Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasItem(250001, 1, Z_Player_Manager.getInstants()));
             Assert.Equal("1", ui.move_num_label.text);
+
+            // Another board costs more diamonds than are left: the player is asked to buy some, nothing is sent.
+            int asked = Server.Requests.Count(r => r.Command == "playerTanBao");
+            Click(ui, "RefreshButton");
+            Assert.Equal("Too few diamonds: buy some?", G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
+            Assert.Equal(asked, Server.Requests.Count(r => r.Command == "playerTanBao"));
         }
 
         [Fact]
@@ -93,9 +94,12 @@ namespace BrisaLio.Tests.Modes
         [Fact]
         public void AFailedRefreshKeepsTheBoardAndChargesNothing()
         {
-            BootWith = d => PlayerData(d, Diamonds, 100);
+            BootWith = d => PlayerData(d, Diamonds, 100, OpenIcon, Opened(5));
             ConnectMainZone();
             Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(3, 3, "")));
+            Click(Hall, "TanBaoBtn");
+            Click(Hall.ComMainBg_tran.Find("TanBao"), "RefreshButton");
+            Assert.NotNull(Sent("playerTanBao", "refreshTanBao"));
             Reply("playerTanBao", Obj("method", "refreshTanBao", "isSuccess", false));
             Assert.Equal(3, Z_Player_Manager.getInstants().GetTanBaoManager().stand_index);
             Assert.Equal(100, Player.getActordiamond());

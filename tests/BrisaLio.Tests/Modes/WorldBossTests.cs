@@ -29,8 +29,8 @@ namespace BrisaLio.Tests.Modes
                 "item1", Obj("rank", 2, "name", me, "dam", 2500L));
         }
 
-        [Fact]
-        public void ABossRoomIsOpenedFoughtWithABoughtBuffAndSettledByRank()
+        /// <summary>The city with today's two boss rooms, 100 diamonds, then the hub's world boss list opened from the hall.</summary>
+        void BossList()
         {
             int today = (int)DateTime.Now.DayOfWeek;
             BootWithStage(boot =>
@@ -58,13 +58,20 @@ namespace BrisaLio.Tests.Modes
             });
             Assert.True(LoadTable("Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf"), Monster(OxKing, "Ox King", "wolf"), Monster(Dragon, "Dragon", "wolf"))), ("monsterInfo_data_Last", Rows())));
             Assert.True(LoadTable("Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, WolfID, 1, 1, 7, 1f, 8, 1f, 9, 1f, 16, 100f, 18, 10f), Fields("4i9f1i7f8i", 0, OxKing, 1, 30, 7, 1f, 8, 1f, 9, 1f, 16, 10000f))), ("monsterAttribute_data_Last", Rows())));
-            string me = Z_Player_Manager.getInstants().getU_id();
             Assert.True(RunUntil(() => ServerSendList.getInstants().currentMessageInfo() == "" && Const.GameActorControl, 1000));
 
-            // The list: both rooms, a page of two.
+            // The hub's world boss list, from the hall's daily button.
             Z_Hall_MonoManager hall = Z_Hall_MonoManager.Instance;
             Click(hall.transform.parent.Find("HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/02_MeiRi"));
             Click(hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_worldboss.transform);
+        }
+
+        [Fact]
+        public void ABossRoomIsOpenedFoughtWithABoughtBuffAndSettledByRank()
+        {
+            BossList();
+            string me = Z_Player_Manager.getInstants().getU_id();
+            // The list: both rooms, a page of two.
             var list = UI_Lobby_DayActive_WordBoss_BriefInfoList.Instance;
             Transform grid = list.transform.Find("grid");
             Assert.Equal(new[] { "Ox King", "Dragon" }, Enumerable.Range(0, 2).Select(i => grid.GetChild(i).Find("name").GetComponent<UILabel>().text));
@@ -152,11 +159,15 @@ namespace BrisaLio.Tests.Modes
         [Fact]
         public void AnOpeningTheServerRefusesForWantOfDiamondsChargesNothing()
         {
-            Assert.True(BootToCity(boot => Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 3, 100)));
-            Assert.True(RunUntil(() => ServerSendList.getInstants().currentMessageInfo() == "", 500));
-            NetworkManager.getInstants().openWorldBossRoom("r1");
+            BossList();
+            Transform grid = UI_Lobby_DayActive_WordBoss_BriefInfoList.Instance.transform.Find("grid");
+            Click(grid.GetChild(0).Find("enterBtn"));
+            Transform detail = UI_Lobby_DayActive_WordBoss_DetailInfo.Instance.transform;
+            Click(detail.Find("openBtn"));
+            Click(UnityEngine.Object.FindObjectOfType<UI_General_TipPanel>().transform.Find("okBtn"));
             Answer(Sent("worldBoss", "openWorldBoss"), Obj("method", "openWorldBoss", "result", 4, "actorDiamond", 0));
             Assert.Equal(100, Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond());
+            Assert.False(detail.Find("gos_opening0").gameObject.activeSelf);
         }
 
         void Answer(Sfs2X.StandIn.ReceivedRequest q, SFSObject reply)

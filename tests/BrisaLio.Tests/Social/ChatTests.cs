@@ -32,8 +32,7 @@ namespace BrisaLio.Tests.Social
 
         void OpenChat(int chargeRmb)
         {
-            City();
-            Info.setTotalChargeRMB(chargeRmb);
+            City(d => PlayerData(d, TotalChargeRMB, chargeRmb));
             Click(Hall.transform, "ChatBtn");
             send = Hall.chat_manager.m_sendmessmanager.transform;
         }
@@ -41,14 +40,7 @@ namespace BrisaLio.Tests.Social
         [Fact]
         public void AWorldLineGoesOutFilteredAndComesBackAsAChatLine()
         {
-            OpenChat(5);
-            Const.ui_chars["shouchongjihuoliaotian"] = "Recharge to chat";
-            // World chat needs 6 in total charge.
-            Say("hi");
-            Assert.Equal("Recharge to chat", Z_Tip_Manager.getInstants().ShowTipLabelText);
-            Assert.Empty(WorldMessages());
-
-            Info.setTotalChargeRMB(6);
+            OpenChat(6);
             Say("hi " + SensitiveWord);
             ReceivedRequest sent = WorldMessages().Single();
             Assert.Same(Chat, sent.Session);
@@ -63,6 +55,16 @@ namespace BrisaLio.Tests.Social
             Push(Chat, "sendWorldMessage", Obj("u_id", "u300", "Name", "Mia", "Message", message));
             Assert.True(RunUntil(() => lines.childCount == before + 2, 500));
             Assert.Contains(lines.GetComponentsInChildren<UILabel>(true), l => l.text != null && l.text.Contains("hi "));
+        }
+
+        [Fact]
+        public void WorldChatWaitsForATotalChargeOfSix()
+        {
+            OpenChat(5);
+            Const.ui_chars["shouchongjihuoliaotian"] = "Recharge to chat";
+            Say("hi");
+            Assert.Equal("Recharge to chat", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Empty(WorldMessages());
         }
 
         [Fact]

@@ -51,10 +51,10 @@ namespace BrisaLio.Tests.Social
                 d.AddRow("item", 210034, "Token", "", "Atlas_items_1;icon_210034", 1, 0, 0, 0, 0, 0, 0, 0, "", 99, 1, 0, "", 1, "", 1, "", "");
                 // Founding a guild needs 6 in total charge.
                 PlayerData(d, TotalChargeRMB, 6);
+                // The founding token (210034) in the bag.
+                Bag(d, 10, 210034, 1);
             });
             Const.ui_chars["gonghuimingweikong"] = "Name your guild";
-            // The founding token (210034) in the bag.
-            Bag(10, 210034, 1);
             Click(Hall.transform, "XueMengBtn");
             Assert.Equal(1, Sent("guildMessageHandler").Params.GetInt("PN"));
             Answer(Obj("method", "sendGuildInfo", "isHaveGuild", false, "PN", 1));

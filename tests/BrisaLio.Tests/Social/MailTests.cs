@@ -26,10 +26,13 @@ namespace BrisaLio.Tests.Social
         {
             // The mailbox the login asks for.
             SFSArray box = Arr(2, Mail("m1", "Old news", 0, 1), Mail("m2", "Gift", 50, 0));
-            City(d => Server.SetExtensionHandler("playermail", r => { if (r.Params.GetUtfString("method") == "getPlayerMail") r.Session.SendExtensionResponse("playerMail",
-                Obj("method", "getPlayerMail", "maxMailSize", 30, "mailData", box, "sendMessageID", r.Params.GetInt("sendMessageID"))); }));
+            City(d =>
+            {
+                Server.SetExtensionHandler("playermail", r => { if (r.Params.GetUtfString("method") == "getPlayerMail") r.Session.SendExtensionResponse("playerMail",
+                    Obj("method", "getPlayerMail", "maxMailSize", 30, "mailData", box, "sendMessageID", r.Params.GetInt("sendMessageID"))); });
+                PlayerData(d, Gold, 40);
+            });
             Const.ui_chars["notenoughgold"] = "Not enough gold";
-            Info.setActorgold(40);
 
             Click(Hall.UpTableGo.transform, "Hall_Func_Btn17");
             GameObject social = Hall.ComMainBg_tran.Find("SocialPanel").gameObject;
@@ -72,16 +75,26 @@ namespace BrisaLio.Tests.Social
         }
 
         [Fact]
-        public void AFullMailboxAtTheOtherEndReleasesTheSendPanelWithAFailure()
+        public void AFullMailboxAtTheOtherEndKeepsTheMailAndItsGold()
         {
-            City();
-            C_SendMailManager.g_recivesend = false;
-            C_SendMailManager.g_result = true;
-            NetworkManager.getInstants().PlayerMail("SendMail", Me, "u200", "", new SFSArray());
+            City(d => PlayerData(d, Gold, 40));
+            Const.ui_chars["duifangyoujianyidashangxian"] = "Their mailbox is full";
+            Click(Hall.UpTableGo.transform, "Hall_Func_Btn17");
+            Transform social = Hall.ComMainBg_tran.Find("SocialPanel");
+            Click(social, "mailTab");
+            Click(social, "MailPanel/sendTab");
+            Transform send = social.Find("MailPanel/m_sendmailmanager");
+            send.Find("m_reciveinput").GetComponent<UIInput>().text = "Brisa";
+            send.Find("m_titleinput").GetComponent<UIInput>().text = "Hi";
+            send.Find("m_goldinput").GetComponent<UIInput>().text = "20";
+            Click(send, "sendBtn");
+            Reply("playerFriendInfo", "playerFriendInfo", Obj("method", "verifyIfExist", "verifyResult", true, "f_id", "u200"));
             Assert.Equal("u200", Sent("playermail", "SendMail").Params.GetUtfString("toUID"));
+
             Reply("playermail", "playerMail", Obj("method", "SendMail", "m_result", 3), "SendMail");
-            Assert.True(C_SendMailManager.g_recivesend);
-            Assert.False(C_SendMailManager.g_result);
+            Assert.Equal("Their mailbox is full", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Equal(40, Info.getActorgold());
+            Assert.Equal("20", send.Find("m_goldinput").GetComponent<UIInput>().text);
         }
     }
 }

@@ -63,6 +63,9 @@ namespace BrisaLio.Tests.Social
         [Fact]
         public void TheGuildRankGoesToTheChatZoneWithThePlayersGuild()
         {
+            // The guild tab shows the hero's achievement points: the login's answer, none done.
+            BootWith = d => d.SetReply("playerChengjiu", "method=getChengjiuInfo", Obj("method", "getChengjiuInfo", "result", 1,
+                "chengjiu", Arr(Arr(0), Arr(0))));
             ConnectMainZone();
             ConnectChatZone();
             SfsStandInSession chat = Server.Sessions.Last(s => s.Zone == "Chat");
@@ -70,12 +73,16 @@ namespace BrisaLio.Tests.Social
                 "guildInfo", Arr(0, 0, "z1", "g7", "Brisa", 0L, "u200", "Boss", 3, "", 1, 0, 1, 30, "", 0, 0)));
             RunUntil(() => false, 3);
 
-            NetworkManager.getInstants().getPaiHangData(131073, 6, 2);
+            // The board opens on the level tab: the server's page of it (the hero alone), then the guild tab.
+            Click(Hall, "PaiHangBtn");
+            ReplyTo("paiHang", "paihang", Obj("cmd", 131073, "sumPage", 1, "ownPage", 1, "leftTime", 1830000L,
+                "ownData", Arr(Uid, 0, 0, 1, 1, "Lio", 1, "1"), "firstPageData", Arr(1, Uid, 0, 0, 1, 1, "Lio", 1, "1")));
+            Click(G_RankListPanelManager.getInstance(), "gonghuiBtn");
             Assert.True(RunUntil(() => Server.Requests.Any(r => r.Command == "ClientChatRequest" && r.Params.ContainsKey("guildId"))));
             ISFSObject sent = Server.Requests.Last(r => r.Command == "ClientChatRequest").Params;
             Assert.Equal("getGuildRanklist", sent.GetUtfString("RequestType"));
             Assert.Equal("g7", sent.GetUtfString("guildId"));
-            Assert.Equal(2, sent.GetInt("requestPage"));
+            Assert.Equal(1, sent.GetInt("requestPage"));
         }
     }
 }

@@ -79,7 +79,6 @@ namespace BrisaLio.Tests.Social
             server.SetExtensionHandler("playermail", r => { if (r.Params.GetUtfString("method") == "getPlayerMail") r.Session.SendExtensionResponse("playerMail",
                 Obj("method", "getPlayerMail", "maxMailSize", 30, "mailData", Arr(0), "sendMessageID", r.Params.GetInt("sendMessageID"))); });
             d.SetReply("playerChengjiu", "method=getChengjiuInfo", Obj("method", "getChengjiuInfo", "result", 0));
-            d.SetReply("ServerOpenAwardHandler", null, Obj("method", 1, "data", Arr(1, 0L, 0L, 0L, 0, 0)));
         }
 
         // Positions in the PlayerInfo reply's BasicData (Z_Player_basicInfo.GetData's order), in loadDevID's clientConst
@@ -102,18 +101,20 @@ namespace BrisaLio.Tests.Social
             Set(d.Reply("loadDevID").GetSFSArray("clientConst"), at);
         }
 
-        /// <summary>The player's bag as the server sends it (updataPlayerInfo OrderplayerPackage, Player_PackageInfo.GetData then
+        /// <summary>The player's bag as the login's PlayerInfo reply holds it (PackageData: Player_PackageInfo.GetData, itemData:
         /// Player_ItemInfo.GetData): that many open boxes, the first ones holding the given props (basic id, count).</summary>
-        protected void Bag(int boxes, params int[] props)
+        protected static void Bag(SfsBootData d, int boxes, params int[] props)
         {
             SFSArray bag = new SFSArray();
             bag.AddInt(boxes);
             for (int i = 0; i < boxes; i++) { bag.AddInt(i < props.Length / 2 ? 1 : 0); bag.AddUtfString(i < props.Length / 2 ? "p" + i : "-1"); }
             bag.AddInt(0); bag.AddFloat(0f); bag.AddInt(0); bag.AddInt(0);
-            bag.AddInt(props.Length / 2);
+            SFSArray items = Arr(props.Length / 2);
             for (int i = 0; i < props.Length / 2; i++)
-                bag.AddSFSArray(Arr(2, props[2 * i], props[2 * i + 1], 99, "p" + i, 1, 0, 0, 0f, Arr(0)));
-            Push(Main, "updataPlayerInfo", Obj("method", "OrderplayerPackage", "data", bag));
+                items.AddSFSArray(Arr(2, props[2 * i], props[2 * i + 1], 99, "p" + i, 1, 0, 0, 0f, Arr(0)));
+            SFSObject info = d.Reply("PlayerInfo", "Key=getData.ALL");
+            info.PutSFSArray("PackageData", bag);
+            info.PutSFSArray("itemData", items);
         }
 
         /// <summary>A held table's values: (position, value) pairs (position 0 is the row count).</summary>

@@ -22,13 +22,14 @@ namespace BrisaLio.Tests.Social
         static readonly object[][] Listings = { Listing("t1", 200001, "Herb", 1, 300, 0), Listing("t2", 200002, "Ore", 2, 0, 200),
             Listing("t3", 200001, "Herb", 1, 5000, 0) };
 
-        // The trading house as the server answers it: the listings found, no own trades, and each purchase confirmed.
-        void TradingHouse(SfsStandInServer server)
+        // The trading house as the server answers it: the listings found, no own trades, and each purchase confirmed
+        // (or, refusing, each refused).
+        void TradingHouse(SfsStandInServer server, bool refuse)
         {
             server.SetExtensionHandler("PlayerTradeLine", r =>
             {
                 string method = r.Params.GetUtfString("Method");
-                SFSObject reply = Obj("Method", method, "bSuccess", true, "sendMessageID", r.Params.GetInt("sendMessageID"));
+                SFSObject reply = Obj("Method", method, "bSuccess", !(refuse && method == "BuyItem"), "sendMessageID", r.Params.GetInt("sendMessageID"));
                 if (method == "FindTradeInfo")
                 {
                     reply.PutSFSArray("findtradeinfo", Arr(new object[] { Listings.Length }.Concat(Listings.SelectMany(l => l)).ToArray()));
@@ -56,25 +57,31 @@ namespace BrisaLio.Tests.Social
             Assert.True(RunUntil(() => goods.Find("m_tranTables/t3") != null, 50));
         }
 
-        [Fact]
-        public void TheTradingHouseListsGoodsBuysOneOutrightBidsOnAnotherAndRefusesOneTooDear()
+        /// <summary>The trading house opened from the hall (its function open, 1000 gold) and its listings shown.</summary>
+        Transform OpenTradingHouse(bool refuse = false)
         {
             City(d =>
             {
                 foreach (int id in new[] { 200001, 200002 })
                     d.AddRow("item", id, "Item " + id, "", "Atlas_items_1;icon_" + id, 1, 0, 0, 0, 0, 0, 0, 0, "", 99, 1, 0, "", 1, "", 1, "", "");
                 PlayerData(d, Gold, 1000);
-                TradingHouse(Server);
+                // The trading house (func 13) opens at level 1 (C_Player_GuideFunctionInfo: id, level;1, func, name, ...).
+                d.SetTable("func", Arr(1, 1, "1;1", 13, "Trading house", "", 1, "0"));
+                TradingHouse(Server, refuse);
             });
             Const.ui_chars["notenoughgold"] = "Not enough gold";
-            // The guide opens the trading house among the hall's functions (C_Player_GuideFunctionInfo).
-            Z_Player_Function.getInstants().OpenFunction(13);
-            Hall.StartUpdateUI();
-            Assert.True(RunUntil(() => Hall.UpTableGo.transform.Find("Hall_Func_Btn13") != null, 50));
+            Assert.True(RunUntil(() => Hall.UpTableGo.transform.Find("Hall_Func_Btn13") != null, 300));
             Click(Hall.UpTableGo.transform, "Hall_Func_Btn13");
             Transform goods = Hall.ComMainBg_tran.Find("TradeLine/m_objGoodsList/m_objTradeInfo");
             // The panel asks once as it opens and its search asks again.
             Listed(goods, 2);
+            return goods;
+        }
+
+        [Fact]
+        public void TheTradingHouseListsGoodsBuysOneOutrightBidsOnAnotherAndRefusesOneTooDear()
+        {
+            Transform goods = OpenTradingHouse();
             Assert.Equal("Mia", goods.Find("m_tranTables/t1").GetComponent<SL_UITradeLine_TradeInfoGoodsItem>().m_labelSalerName.text);
 
             // Buy-now: the trade tips ask first; the gold goes with the server's confirmation.
@@ -105,16 +112,16 @@ namespace BrisaLio.Tests.Social
         [Fact]
         public void ARefusedBidTakesNoGoldAndRecordsNoBid()
         {
-            City(d => PlayerData(d, Gold, 1000));
-            SL_Player_TradeInfoManager trade = Z_Player_Manager.getInstants().getPlayerTradeInfoManager();
-            SL_TradeInfo listing = new SL_TradeInfo();
-            listing.GetData(Arr(Listing("t9", 200001, "Herb", 2, 0, 200)), 0);
-            trade.BuyItem(listing, 2, 300);
-            ISFSObject data = Sent("PlayerTradeLine").Params.GetSFSObject("Data");
-            Reply("PlayerTradeLine", "PlayerTradeLine", Obj("Method", "BuyItem", "bSuccess", false, "buyiteminfo", data.GetSFSArray("buyiteminfo"),
-                "tradetype", 2, "auctionprice", 300));
+            Transform goods = OpenTradingHouse(refuse: true);
+            Click(goods, "m_tranTables/t2");
+            Click(goods, "auctionPriceBtn");
+            Click(goods, "m_objJingPai/auctionBtn");
+            Assert.True(RunUntil(() => Server.Requests.Any(r => r.Command == "PlayerTradeLine" && r.Params.GetUtfString("Method") == "BuyItem"), 20));
+            Assert.Equal(2, Server.Requests.Last(r => r.Command == "PlayerTradeLine" && r.Params.GetUtfString("Method") == "BuyItem")
+                .Params.GetSFSObject("Data").GetInt("tradetype"));
+            RunUntil(() => false, 10);
             Assert.Equal(1000, Info.getActorgold());
-            Assert.Null(trade.GetPlayerBuyTradeInfoByTradeID("t9"));
+            Assert.Null(Z_Player_Manager.getInstants().getPlayerTradeInfoManager().GetPlayerBuyTradeInfoByTradeID("t2"));
         }
     }
 }
