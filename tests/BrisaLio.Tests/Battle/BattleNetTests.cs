@@ -69,11 +69,11 @@ namespace BrisaLio.Tests.Battle
             Assert.False(waiting.updataActiveCond());
             Push("BattleZone", "sendIncidentChange", IncidentChange(true, 502, 9999));
             Assert.True(waiting.updataActiveCond());
-            used.setState(G_Incident.USED);
+            Push("BattleZone", "sendIncidentChange", IncidentChange(false, 503, G_Incident.USED));
             Push("BattleZone", "sendIncidentChange", IncidentChange(false, 502, G_Incident.USING));
             Push("BattleZone", "sendIncidentChange", IncidentChange(false, 503, G_Incident.USING));
             Assert.Equal(G_Incident.USING, waiting.getState());
-            Assert.Equal(G_Incident.USED, used.getState());   // a running incident is not changed by the server
+            Assert.Equal(G_Incident.USED, used.getState());   // a used incident is not changed by the server
 
             // The battle server places the room's players (name, state, control, transform: position, scale, time; team,
             // id, kind, type, direction) and, asked for them, the room's wolves (count, then id, monster, transform, target);

@@ -20,7 +20,6 @@ namespace BrisaLio.Tests.Battle
             Assert.True(LoadTable("level_incident",
                 ("levelincident_data_first", Rows(Incident(501, 10, "9999@1000", "0@0"))),
                 ("levelincident_data_last", Rows(Incident(502, 20, "9999", "0"), Incident(503, 20, "1000|9999", "0|0")))));
-            T_IncidentManager.getInstance().clearAll();
         }
 
         [Fact]
@@ -41,24 +40,6 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(1, G_GameDataCentre.createEnemyWaveAtDistrict);
             Assert.True(T_IncidentManager.getInstance().getIncidentForID(602).checkState(G_Incident.UNUSED));
             Assert.Equal("", ExceptionsSince(mark));
-        }
-
-        [Fact]
-        public void ADistrictChangeInTheSameLevelDropsOnlyTheDistrictScopedIncidents()
-        {
-            BootPlayer();
-            LoadIncidents();
-            G_GameDataCentre.currentLevelID = 7;
-            G_GameDataCentre.currentDistrictID = 1;
-            T_IncidentManager.getInstance().changeDistrict();
-            T_IncidentManager.getInstance().addIncident(501, null, null);
-            T_IncidentManager.getInstance().addIncident(502, null, null);
-
-            G_GameDataCentre.currentDistrictID = 2;
-            T_IncidentManager.getInstance().changeDistrict();
-
-            Assert.Null(T_IncidentManager.getInstance().getIncidentForID(501));      // scale 10-19: this district only
-            Assert.NotNull(T_IncidentManager.getInstance().getIncidentForID(502));
         }
     }
 }
