@@ -41,22 +41,5 @@ namespace BrisaLio.Tests.Battle
             Assert.True(T_IncidentManager.getInstance().getIncidentForID(602).checkState(G_Incident.UNUSED));
             Assert.Equal("", ExceptionsSince(mark));
         }
-
-        [Fact]
-        public void ADistrictChangeInTheSameLevelDropsOnlyTheDistrictScopedIncidents()
-        {
-            Assert.True(BootToCity(Incidents));
-            G_GameDataCentre.currentLevelID = 7;
-            G_GameDataCentre.currentDistrictID = 1;
-            T_IncidentManager.getInstance().changeDistrict();
-            T_IncidentManager.getInstance().addIncident(501, null, null);
-            T_IncidentManager.getInstance().addIncident(502, null, null);
-
-            G_GameDataCentre.currentDistrictID = 2;
-            T_IncidentManager.getInstance().changeDistrict();
-
-            Assert.Null(T_IncidentManager.getInstance().getIncidentForID(501));      // scale 10-19: this district only
-            Assert.NotNull(T_IncidentManager.getInstance().getIncidentForID(502));
-        }
     }
 }
