@@ -22,43 +22,44 @@ namespace BrisaLio.Tests.Net
         }
 
         [Fact]
-        public void ThreeClientsMakeTheirCharactersGoIntoTheCityAndWalk()
+        public void TwoClientsMakeTheirCharactersGoIntoTheCityAndWalk()
         {
-            BootWithTables("Pressure");
-            // The load-test client reads each client's city through the program's own player (Z_Player_basicInfo.setCityId),
-            // which the tool itself never makes: it runs beside a program whose player is made and whose last city
-            // position is kept (G_GameDataCentre.getPlayerPositionAtCity, where each client joins the city).
-            Z_Player_Manager.getInstants().Init();
-            G_PlayerPrefsHandler.getInstance().updatePlayerPos(new Vector3(12f, 0f, 30f));
-            G_PlayerPrefsHandler.getInstance().clearDebugPressurePlayerPid();
+            // The load-test scene runs beside the program: the program's login makes its player and loads the city's
+            // constants, which each client's data and city join read (Z_Player_basicInfo.setCityId,
+            // G_GameDataCentre.getPlayerPositionAtCity).
+            Assert.True(BootToCity());
+            Application.LoadLevel("Pressure");
+            int before = Server.Requests.Count;
             Server.SetExtensionHandler("CreateNewPlayer", r => r.Session.SendExtensionResponse("CreateNewPlayer",
                 Obj("m_Reslut", 0, "u_id", "p" + r.Params.GetUtfString("dev_id"))));
             Server.SetExtensionHandler("PlayerJoinCityInfoHandler", r => r.Session.SendExtensionResponse("PlayerJoinCityInfoHandler", Obj()));
 
-            Fields("3", "dev", "LoginZone");
+            Fields("2", "dev", "LoginZone");
             GUI.PressButton("connectCreate");
-            Assert.True(RunUntil(() => Server.Sessions.Count(s => s.User != null && s.Zone == "LoginZone") == 3, 50));
-            Assert.Equal(new[] { "dev0000", "dev0001", "dev0002" }, Server.Requests.Where(r => r.Request is LoginRequest)
+            Assert.True(RunUntil(() => Server.Sessions.Count(s => s.User != null && s.Zone == "LoginZone" && s.User.Name.StartsWith("dev")) == 2, 50));
+            Assert.Equal(new[] { "dev0000", "dev0001" }, Server.Requests.Skip(before).Where(r => r.Request is LoginRequest)
                 .Select(r => ((LoginRequest)r.Request).UserName));
 
             GUI.PressButton("Create Players");
-            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "CreateNewPlayer") == 3, 20));
+            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "CreateNewPlayer") == 2, 20));
             RunUntil(() => false, 5);
             GUI.PressButton("getPids");
             RunUntil(() => false, 2);
-            Assert.Equal(new[] { "pdev0000", "pdev0001", "pdev0002" }, Z_PressureLoginMono.pids);
+            Assert.Equal(new[] { "pdev0000", "pdev0001" }, Z_PressureLoginMono.pids);
 
-            Fields("3", "dev", "MainZone");
+            Fields("2", "dev", "MainZone");
             GUI.PressButton("connectCreate");
-            Assert.True(RunUntil(() => Server.Sessions.Count(s => s.User != null && s.Zone == "MainZone") == 3, 50));
+            Assert.True(RunUntil(() => Server.Sessions.Count(s => s.User != null && s.Zone == "MainZone" && s.User.Name.StartsWith("pdev")) == 2, 50));
             GUI.PressButton("GoInto Game");
-            Assert.True(RunUntil(() => Z_PressureNetWorkManager.GoIntoCity_num == 3, 50));
-            Assert.Equal(3, Z_PressureNetWorkManager.GoInto_num);
+            Assert.True(RunUntil(() => Z_PressureNetWorkManager.GoIntoCity_num == 2, 50));
+            Assert.Equal(2, Z_PressureNetWorkManager.GoInto_num);
 
             GUI.PressButton("sendTransform");
-            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "TransformInfo") >= 3, 200));
-            Assert.Equal(3, Server.Requests.Where(r => r.Command == "TransformInfo").Select(r => r.Params.GetUtfString("u_id")).Distinct().Count());
-            Assert.All(Server.Requests.Where(r => r.Command == "TransformInfo"), r => Assert.Equal("stick", r.Params.GetUtfString("method")));
+            Assert.True(RunUntil(() => Server.Requests.Skip(before).Count(r => r.Command == "TransformInfo") >= 2, 200));
+            Assert.Equal(new[] { "pdev0000", "pdev0001" }, Server.Requests.Skip(before).Where(r => r.Command == "TransformInfo")
+                .Select(r => r.Params.GetUtfString("u_id")).Distinct().OrderBy(u => u));
+            Assert.All(Server.Requests.Skip(before).Where(r => r.Command == "TransformInfo"), r => Assert.Equal("stick", r.Params.GetUtfString("method")));
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }
