@@ -1,9 +1,11 @@
-// The host's part of Unity: points the engine stand-in at this machine's folders, starts the stand-in server at
-// the address the game's settings name, registers what each scene holds at its root, then loads the first
-// scene. Program.cs runs it with a console; the tests run it without one.
+// The host's part of Unity: points the engine stand-in at this machine's folders, starts the stand-in server and the
+// asset server stand-in at the addresses the game's settings name, registers what each scene holds at its root, loads
+// the first scene and plays the native layer's reports at the start. Program.cs runs it with a console; the tests run
+// it without one.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using AssetServer.StandIn;
 using Sfs2X.StandIn;
 using UnityEngine;
 
@@ -12,6 +14,13 @@ namespace BrisaLio.Host
     public static partial class HostStart
     {
         public static SfsStandInServer Server { get; private set; }
+
+        /// <summary>The asset server stand-in (stubs/AssetServer), serving its pack set at the settings' assetServer.</summary>
+        public static AssetStandInServer AssetServer { get; private set; }
+
+        /// <summary>The build's channel, which the native layer reports with the device id (setDevID): "debug" (the debug
+        /// login) unless set, e.g. hr_android for the game's own accounts (Program's --channel).</summary>
+        public static string Channel { get; set; } = "debug";
 
         /// <summary>The game's folder (002_BrisaLio): BRISALIO_GAME, else found upwards from the program's folder.</summary>
         public static string GameFolder()
@@ -36,6 +45,12 @@ namespace BrisaLio.Host
             if (Server != null) Server.Stop();
             Dictionary<string, string> config = ReadSettings(Path.Combine(Application.streamingAssetsPath, "config2.txt"));
             Server = new SfsStandInServer(config["loginZone"], int.Parse(config["port"])).Start().AnswerBoot(Path.Combine(Path.GetDirectoryName(game), "stubs", "Sfs2X", "Server", "BootData.txt"));
+            // The asset server at the settings' address; when another program holds its port, at a free one that the
+            // settings' address is forwarded to.
+            if (AssetServer != null) AssetServer.Stop();
+            string assets = ReadSettings(Path.Combine(Resources.rootPath, "Config", "config.txt"))["assetServer"];
+            AssetServer = new AssetStandInServer(Path.Combine(Path.GetDirectoryName(game), "stubs", "AssetServer", "Packs")).Start(assets);
+            WWW.Forward(assets, AssetServer.Address);
 
             Application.RegisterScene("GSLogin2", delegate { PrefabView.Scene("GSLogin2: GSLogin2"); });
             Application.RegisterScene("MainMenu", delegate { PrefabView.Scene(MainMenu); });
@@ -54,6 +69,15 @@ Loading: G_BaseDataLoading
                 PrefabView.Scene("Pressure: Z_PressureMainGUI");
             });
             Application.LoadLevel(scene);
+
+            // The native layer's reports at the start, sent to the Platform object (lost when the first scene has none,
+            // as the debug login's): the device id with the build's channel, and the network (1, WiFi).
+            GameObject platform = GameObject.Find("Platform");
+            if (platform != null)
+            {
+                platform.SendMessage("setDevID", SystemInfo.deviceUniqueIdentifier + ";" + Channel);
+                platform.SendMessage("refreshNetState", "1");
+            }
         }
 
         /// <summary>key=value lines, as the game's config readers take them.</summary>

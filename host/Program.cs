@@ -1,5 +1,5 @@
 // Starts BrisaLio the way Unity would: boots the first scene and runs the frame loop, printing the game's log.
-// Usage: BrisaLio.Host [--scene MainMenu|GSLogin2|GM|Pressure] [--frames N | --seconds S]
+// Usage: BrisaLio.Host [--scene MainMenu|GSLogin2|GM|Pressure] [--frames N | --seconds S] [--channel debug|hr_android|...]
 using System;
 using System.IO;
 using UnityEngine;
@@ -17,6 +17,7 @@ namespace BrisaLio.Host
                 if (args[i] == "--scene") scene = args[i + 1];
                 else if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
                 else if (args[i] == "--seconds") frames = (int)(float.Parse(args[i + 1]) / EngineLoop.DefaultDeltaTime);
+                else if (args[i] == "--channel") HostStart.Channel = args[i + 1];
             }
             Application.logMessageReceived += (text, stack, type) => Console.WriteLine("[" + type + "] " + text + (type == LogType.Exception ? "\n" + stack : ""));
             HostStart.Boot(scene, Path.Combine(Path.GetTempPath(), "BrisaLio.Host"));
@@ -29,6 +30,7 @@ namespace BrisaLio.Host
                     Console.WriteLine("[Server] received " + HostStart.Server.Requests[seen].Request.GetType().Name + " " + HostStart.Server.Requests[seen].Command);
             }
             HostStart.Server.Stop();
+            HostStart.AssetServer.Stop();
             return 0;
         }
     }

@@ -18,7 +18,7 @@ MainUI: UIRoot(automatic=true) G_PanelRoot(uiCamera=@Camera, uiRoot=@Camera/Anch
 
         const string MainMenu = @"
 GameLoginManager: GameLoginManager
-AssetManager: G_AssetManager DontDestroy
+AssetManager: G_AssetManager(isNeedDownLoad=true) DontDestroy   // a downloading build's: checks the asset server's packs
 Login: C_Login
 Server: SConnectionGUI NetworkManager ChatManager BattleZoneManager RENLETEC_BattleNetWork TeamManager
 Platform: LocalApi LogSender EventHandle" + Ui + @"

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): WWW, WWWForm and AssetBundle. file:// URLs (and plain local paths) are
 // read from this machine's files, jar:file://...!/assets/x (an Android package's assets) from
 // Application.streamingAssetsPath/x; an http:// URL on this machine (127.0.0.1, localhost) is fetched from there (a GET, or a
-// POST of the given data); nothing else is fetched from the network: other http(s) and other URLs finish at once with an error. An asset
+// POST of the given data; an address the host forwarded, as adb reverse does for a phone, is fetched where it points); nothing else is fetched from the network: other http(s) and other URLs finish at once with an error. An asset
 // bundle file gives a bundle whose assets are blank placeholders named after their paths.
 using System;
 using System.Collections.Generic;
@@ -28,11 +28,14 @@ namespace UnityEngine
             string path = LocalPath(url);
             if (path == null && IsThisMachine(url))
             {
+                string target = url;
+                foreach (KeyValuePair<string, string> f in s_Forwards)
+                    if (url.StartsWith(f.Key, StringComparison.Ordinal)) target = f.Value + url.Substring(f.Key.Length);
                 try
                 {
                     using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) })
-                        m_Bytes = postData == null ? http.GetByteArrayAsync(url).Result
-                            : http.PostAsync(url, new System.Net.Http.ByteArrayContent(postData)).Result.Content.ReadAsByteArrayAsync().Result;
+                        m_Bytes = postData == null ? http.GetByteArrayAsync(target).Result
+                            : http.PostAsync(target, new System.Net.Http.ByteArrayContent(postData)).Result.Content.ReadAsByteArrayAsync().Result;
                 }
                 catch (Exception e)
                 {
@@ -55,6 +58,17 @@ namespace UnityEngine
                 }
             }
             m_Done = true;
+        }
+
+        private static readonly Dictionary<string, string> s_Forwards = new Dictionary<string, string>();
+
+        /// <summary>Requests to the address (http://host:port/) go to the other address of this machine, as adb reverse
+        /// forwards a phone's port; forwarding an address to itself ends it. For a host whose stand-in server could not
+        /// listen where the game's settings point.</summary>
+        public static void Forward(string address, string to)
+        {
+            if (address == to) s_Forwards.Remove(address);
+            else s_Forwards[address] = to;
         }
 
         private static bool IsThisMachine(string url)

@@ -1,4 +1,5 @@
 using System.Linq;
+using BrisaLio.Host;
 using Sfs2X.StandIn;
 using UnityEngine;
 using Xunit;
@@ -18,9 +19,9 @@ namespace BrisaLio.Tests.Net
         [Fact]
         public void RegisteringAPhoneAccountOnTheAccountScreenSignsItIn()
         {
-            Boot();
-            // The platform reports the device and its channel (an own channel: its account screens).
-            LocalApi.getInstants().setDevID("dev7;hr_android;tok;ses;1.0;sig");
+            // A build of the game's own channel: the host reports it with the device (setDevID), as the native layer does.
+            HostStart.Channel = "hr_android";
+            try { Boot(); } finally { HostStart.Channel = "debug"; }
             Server.SetExtensionHandler("alsavel", q => q.Session.SendExtensionResponse("alsavel",
                 q.Params.GetUtfString("method") == "checkhasvisitor" ? Obj("method", "hasvisitor", "has", false) : Obj("method", "registsuccess")));
             Transform denglu = null;
@@ -28,7 +29,7 @@ namespace BrisaLio.Tests.Net
             Assert.True(denglu.Find("m_denglumanager").gameObject.activeInHierarchy);
 
             UICamera.Click(denglu.Find("m_denglumanager/zhuceBtn").gameObject);
-            Assert.Equal("dev7", Sent("alsavel", "checkhasvisitor") != null ? PlayerDevID.getInstants().DevID : null);
+            Assert.NotNull(Sent("alsavel", "checkhasvisitor"));
             Transform form = denglu.Find("m_zhucemanager");
             Assert.True(RunUntil(() => form.gameObject.activeInHierarchy));
             Assert.False(denglu.Find("m_denglumanager").gameObject.activeSelf);
@@ -54,6 +55,7 @@ namespace BrisaLio.Tests.Net
             Assert.Equal("13800138000", login.Params.GetUtfString("acc"));
             Assert.Equal("ab12c3", login.Params.GetUtfString("pw"));
             Assert.Equal("hr_android", login.Params.GetUtfString("chanelID"));
+            Assert.Equal(SystemInfo.deviceUniqueIdentifier, login.Params.GetUtfString("devID"));
             Assert.False(denglu.gameObject.activeSelf);
             AlsaVel.loginInfo = null;
             AlsaVel.GetLoginInfoFromLocal();
