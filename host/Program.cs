@@ -21,13 +21,15 @@ namespace BrisaLio.Host
             }
             Application.logMessageReceived += (text, stack, type) => Console.WriteLine("[" + type + "] " + text + (type == LogType.Exception ? "\n" + stack : ""));
             HostStart.Boot(scene, Path.Combine(Path.GetTempPath(), "BrisaLio.Host"));
-            int seen = 0;
+            int seen = 0, seenAssets = 0;
             for (int f = 0; f < frames && !Application.quitRequested; f++)
             {
                 EngineLoop.Step();
-                // What reached the stand-in server this frame.
+                // What reached the stand-in server and the asset server stand-in this frame.
                 for (; seen < HostStart.Server.Requests.Count; seen++)
                     Console.WriteLine("[Server] received " + HostStart.Server.Requests[seen].Request.GetType().Name + " " + HostStart.Server.Requests[seen].Command);
+                for (; seenAssets < HostStart.AssetServer.Requests.Count; seenAssets++)
+                    Console.WriteLine("[AssetServer] asked for " + HostStart.AssetServer.Requests[seenAssets]);
             }
             HostStart.Server.Stop();
             HostStart.AssetServer.Stop();
