@@ -4,7 +4,10 @@
 // of the type asked for, or, when Load is called without a type, by the path's words ("controller" ->
 // RuntimeAnimatorController, "/animation/" -> AnimationClip, "texture"/"lightmap" -> Texture2D, other "Prefabs/..." ->
 // an empty GameObject prefab, "music"/"sound"/"audio" -> AudioClip, anything else -> an empty GameObject prefab).
-// A prefab that ships as a view (<path>.prefab, see PrefabView) is built from it. A missing text file gives null.
+// A prefab that ships as a view (<path>.prefab, see PrefabView) is built from it. A screen under Prefabs/UI is no art:
+// without its view it gives null, as Unity's Resources.Load does for a missing asset; the art kept there (the icon
+// atlases under UI/Icon, the item rank glows UI/Pack/zhuangbeitishi_0n, the enhance animation UI/Enhaned) keeps its
+// placeholder. A missing text file gives null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,6 +48,7 @@ namespace UnityEngine
         private static string s_RootPath;
         private static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
         private static readonly string[] ViewExtension = { ".prefab" };
+        private static readonly string[] UiArt = { "Prefabs/UI/Icon/", "Prefabs/UI/Pack/zhuangbeitishi_", "Prefabs/UI/Enhaned/" };
         private static readonly string[] TextExtensions = { ".txt", ".bytes", ".json", ".xml", ".csv", ".html", ".htm", ".yaml", ".fnt", ".lua" };
 
         /// <summary>The folder playing the part of Assets/Resources.</summary>
@@ -88,6 +92,8 @@ namespace UnityEngine
                 go.name = Path.GetFileNameWithoutExtension(view);
                 result = t == null || t == typeof(GameObject) ? go : (Object)go.GetComponent(t);
             }
+            else if (result == null && IsScreen(path, t))
+                result = null;   // a screen without its view: no art stands in for it
             else if (result == null && t == null && FindFile(path, TextExtensions) == null)
                 result = Placeholder(GuessType(path), path);
             else if (result == null && t != null && t != typeof(TextAsset) && t != typeof(Object))
@@ -164,6 +170,18 @@ namespace UnityEngine
             foreach (string f in Directory.GetFiles(dir, nameOnly + ".*"))
                 if (Path.GetFileNameWithoutExtension(f) == nameOnly && Array.IndexOf(extensions, Path.GetExtension(f).ToLowerInvariant()) >= 0) return f;
             return null;
+        }
+
+        /// <summary>A screen's prefab (a GameObject or its component under Prefabs/UI, not art kept there): it ships as a
+        /// view, no art stands in.</summary>
+        private static bool IsScreen(string path, Type t)
+        {
+            string p = path.Replace('\\', '/');
+            if (!p.StartsWith("Prefabs/UI/", StringComparison.OrdinalIgnoreCase)) return false;
+            foreach (string art in UiArt)
+                if (p.StartsWith(art, StringComparison.OrdinalIgnoreCase)) return false;
+            Type asked = t ?? GuessType(path);
+            return asked == typeof(GameObject) || typeof(Component).IsAssignableFrom(asked);
         }
 
         private static Type GuessType(string path)
