@@ -34,8 +34,8 @@ namespace BrisaLio.Tests.Battle
             int gold = player.getActorgold(), times = player.getEveryDayHangUpTimes();
 
             UICamera.Click(panel.Find("sweepBtn").gameObject);
-            // The panel's clip showSweepAnim ends with its event: art that the engine stand-in does not play.
-            panel.gameObject.SendMessage("showSweepPanelHandler");
+            C_SweepPanelManager sweep = panel.Find("m_sweepPanelManager").GetComponent<C_SweepPanelManager>();
+            Assert.True(RunUntil(() => sweep.m_jiangs[0].m_ico.spriteName == "icon_gold", 100));   // the sweep clip's end shows it
             UICamera.Click(panel.Find("m_sweepPanelManager/fiveSweepBtn").gameObject);
             ISFSObject sent = Sent("HangUp", "mutipleImmediatelyEnd").Params;
             Assert.Equal(5, sent.GetInt("num"));
