@@ -19,11 +19,13 @@ MainUI: UIRoot(automatic=true) G_PanelRoot(uiCamera=@Camera, uiRoot=@Camera/Anch
         const string MainMenu = @"
 GameLoginManager: GameLoginManager
 AssetManager: G_AssetManager DontDestroy
+MusicHandler: G_MusicHandler DontDestroy   // the sound settings: their defaults written on a new device (Start), muted while a microphone records
 Login: C_Login
 Server: SConnectionGUI NetworkManager ChatManager BattleZoneManager RENLETEC_BattleNetWork TeamManager
 Platform: LocalApi LogSender EventHandle" + Ui + @"
   MainMenu: MainMenuManager
     serverBtn: UIButtonMessage(target=@MainMenu, functionName=showServerPanel)
+    m_gonggaolabel: UILabel BoxCollider   // the login reply's activity notice (setgonggao sizes its collider)
     selectMenu: G_SelectMenuManager
       m_startobj: UIButtonMessage(target=@MainMenu, functionName=StartGameButton)
       m_createobj: UIButtonMessage(target=@MainMenu/selectMenu, functionName=onCreatePlayerButtonClick)
@@ -31,14 +33,20 @@ Platform: LocalApi LogSender EventHandle" + Ui + @"
       player1: G_PlayerItemManager UIButtonMessage(target=@MainMenu/selectMenu, functionName=onPlayerItem1Click)
       player2: G_PlayerItemManager UIButtonMessage(target=@MainMenu/selectMenu, functionName=onPlayerItem2Click)
       player3: G_PlayerItemManager UIButtonMessage(target=@MainMenu/selectMenu, functionName=onPlayerItem3Click)
-    m_createplayer: C_CreatePlayerManager(m_players=[@./ck, @./xss, @./wd, @./mx], menu_player_eff_gos=*4, m_player_texiaos=*4, m_bgs=*4)
+    m_createplayer: C_CreatePlayerManager(m_players=[@./ck, @./xss, @./wd, @./mx], menu_player_eff_gos=*4, m_player_texiaos=*4, m_bgs=[@./ckBtn/bg, @./xssBtn/bg, @./wdBtn/bg, @./mxBtn/bg])
       ck: Z_ChoseAnimController(player_kind=CK) Animator
       xss: Z_ChoseAnimController(player_kind=XSS) Animator
       wd: Z_ChoseAnimController(player_kind=WD) Animator
       mx: Z_ChoseAnimController(player_kind=MX) Animator
+      // the class buttons, each on its background (m_bgs: its sprite name with 1 as shown, 2 as chosen)
       ckBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=CKClick)
+        bg: UISprite(mSpriteName=juese_ck1)
       xssBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=XSSClick)
+        bg: UISprite(mSpriteName=juese_xss1)
+      wdBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=WDClick)
+        bg: UISprite(mSpriteName=juese_wd1)
       mxBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=MXClick)
+        bg: UISprite(mSpriteName=juese_mx1)
       m_inputlabel: UIInput
       createBtn: UIButtonMessage(target=@MainMenu/m_createplayer, functionName=CreateJueSe)
     effectAnim1: G_EffectAnim(prefab=$Prefabs/Effect/UI/xuanren)

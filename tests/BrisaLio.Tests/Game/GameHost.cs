@@ -77,6 +77,12 @@ namespace BrisaLio.Tests.Game
         protected bool BootToCity()
         {
             Boot();
+            return EnterCity();
+        }
+
+        /// <summary>From the booted program's main menu into the city, as BootToCity goes on after the boot.</summary>
+        protected bool EnterCity()
+        {
             if (!RunUntil(() => GameLoginManager.getInstane().CurrentStateName == GameLoginManager.enum_statename.game, 1000)) return false;
             MainMenuManager menu = MainMenuManager.getInstance();
             UICamera.Click(menu.transform.Find("serverBtn").gameObject);

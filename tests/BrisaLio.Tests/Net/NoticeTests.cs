@@ -6,37 +6,36 @@ using Xunit;
 
 namespace BrisaLio.Tests.Net
 {
-    /// <summary>Job 78 NOTICE at the login: the login reply's notices reach the notice store and the main menu.</summary>
+    /// <summary>Job 78 NOTICE at the login: the login reply's notices reach the notice store and the main menu; the login
+    /// notice board waits for its close button before the login goes on.</summary>
     [Collection("UnityEngine")]
     public class NoticeTests : NetHost
     {
-        [Fact]
-        public void TheLoginReplysNoticesReachTheNoticeStoreAndTheMainMenuBanner()
+        protected override void WithBootData(SfsBootData boot)
         {
-            BootToLoginZone();
-            UILabel banner = MainMenuManager.getInstance().m_gonggaolabel;
-            if (banner.GetComponent<BoxCollider>() == null) banner.gameObject.AddComponent<BoxCollider>(); // as the scene holds it
-
-            SFSObject reply = new SFSObject();
+            SFSObject reply = boot.Reply("loadLoginInfo");
             reply.PutUtfString("logingonggao", "Welcome");
             reply.PutUtfString("noticeContent", "Down at five");
-            SFSObject activity = new SFSObject();
-            activity.PutUtfString("title", "Event");
-            activity.PutUtfString("content", "Double drops");
-            reply.PutSFSObject("activityContent", activity);
-            reply.PutSFSArray("Data", new SFSArray());
-            SFSArray zones = new SFSArray();
-            zones.AddInt(0);
-            zones.AddUtfString("");
-            reply.PutSFSArray("Zone", zones);
-            reply.PutInt("serverStatus", 0);
-            reply.PutBool("whiteListStatus", true);
-            Server.Sessions[0].SendExtensionResponse("loadLoginInfo", reply);
+            reply.PutSFSObject("activityContent", Obj("title", "Event", "content", "Double drops"));
+        }
 
-            Assert.True(RunUntil(() => SL_GongGaoManager.GetInstance().GetGongGaoInfoByType("logingonggao") == "Welcome", 20));
+        [Fact]
+        public void TheLoginReplysNoticesReachTheNoticeStoreAndTheMainMenuBannerAndTheClosedBoardLetsTheLoginOn()
+        {
+            Boot();
+            Assert.True(RunUntil(() => G_PanelRoot.instance != null && G_PanelRoot.instance.promptRoot.Find("MenuGongGao") != null, 1000));
+            C_MenuGongGaoManager board = G_PanelRoot.instance.promptRoot.Find("MenuGongGao").GetComponent<C_MenuGongGaoManager>();
+            Assert.Equal("Welcome", board.m_detail.text);
+            Assert.Equal("Welcome", SL_GongGaoManager.GetInstance().GetGongGaoInfoByType("logingonggao"));
             Assert.Equal("Down at five", G_GameDataCentre.gongGaoLoginMSG);
             Assert.Equal("Event", G_GameDataCentre.gongGaoActiveTitleMSG);
-            Assert.Equal("Double drops", banner.text);
+            Assert.Equal("Double drops", MainMenuManager.getInstance().m_gonggaolabel.text);
+            RunUntil(() => false, 20);
+            Assert.NotEqual(GameLoginManager.enum_statename.game, GameLoginManager.getInstane().CurrentStateName);
+
+            UICamera.Click(board.transform.Find("closeBtn").gameObject);
+            Assert.True(EnterCity());
+            Assert.DoesNotContain(Log, l => l.Contains("Exception handling response"));
         }
     }
 
