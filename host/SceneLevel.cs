@@ -156,20 +156,25 @@ namespace BrisaLio.Host
               teamBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_sendmessmanager, functionName=teamSelectBtn)
               privateBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_sendmessmanager, functionName=PrivateSelectBtn)
               guildBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_sendmessmanager, functionName=GongHuiSelectBtn)
-            m_messagelistmanager: C_MessagelistManager(m_menuebgs=[@./tab0/bg, @./tab1/bg, @./tab2/bg, @./tab3/bg], m_menuetitles=*4, m_titlesize=*4, m_sendmanager=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_sendmessmanager)
+            m_messagelistmanager: C_MessagelistManager(m_menuebgs=[@./tab0/bg, @./tab1/bg, @./tab2/bg, @./tab3/bg, @./tab4/bg, @./tab5/bg], m_menuetitles=*6, m_titlesize=*6, m_sendmanager=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_sendmessmanager)
               m_selectchatusermanager: C_SelectChatUserManager
               m_hidechat: C_HideChat UIAnchor
                 m_allshowone: C_OneChatshow
                 m_allshowtwo: C_OneChatshow
               m_voicemanager: C_VoiceManager
               m_jubaomanager: C_JuBaoManager
-              tab0
+              // the channel tabs (setbg: the chosen one's sprite with 1, the others' with 2): all, team, private, arena, guild, system
+              tab0: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_messagelistmanager, functionName=CommButton)
                 bg: UISprite(mSpriteName=tab_2)
-              tab1
+              tab1: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_messagelistmanager, functionName=teamButton)
                 bg: UISprite(mSpriteName=tab_2)
-              tab2
+              tab2: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_messagelistmanager, functionName=PrivateButton)
                 bg: UISprite(mSpriteName=tab_2)
-              tab3
+              tab3: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_messagelistmanager, functionName=ArenaButton)
+                bg: UISprite(mSpriteName=tab_2)
+              tab4: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_messagelistmanager, functionName=GongHuiButton)
+                bg: UISprite(mSpriteName=tab_2)
+              tab5: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/chat_manager/m_messagelistmanager, functionName=XiTongButton)
                 bg: UISprite(mSpriteName=tab_2)
               m_parent: UIPanel
         // the hall's top-right buttons under the path the guides find them by (C_MiddleGuide: arena, treasure, gift, lottery)

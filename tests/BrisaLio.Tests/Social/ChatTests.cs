@@ -63,6 +63,11 @@ namespace BrisaLio.Tests.Social
             Push(Chat, "sendWorldMessage", Obj("u_id", "u300", "Name", "Mia", "Message", message));
             Assert.True(RunUntil(() => lines.childCount == before + 2, 500));
             Assert.Contains(lines.GetComponentsInChildren<UILabel>(true), l => l.text != null && l.text.Contains("hi "));
+
+            // The guild channel chosen by its tab.
+            Transform list = Hall.chat_manager.m_messagelistmanager.transform;
+            Click(list, "tab4");
+            Assert.Equal(new[] { "tab_2", "tab_2", "tab_2", "tab_2", "tab_1", "tab_2" }, Hall.chat_manager.m_messagelistmanager.m_menuebgs.Select(b => b.spriteName));
         }
 
         [Fact]
