@@ -60,7 +60,7 @@ namespace BrisaLio.Host
         !back_city_number: G_TimeNumber(numIcons=*9)   // the return to the city's countdown, shown once the stage is over
         !Exit_eff_go                      // the leave button's glow and panel, shown with that countdown
         !m_exitpanel
-        time_number: Z_TimeNumber
+        time_number: Z_TimeNumber(numIcons=*9)   // a timed stage's clock: minutes, seconds, hundredths, two digits each (0-1, 3-4, 6-7), a third minutes' digit (8)
         time_over: Z_FightUI_TimeOver
         Exit_go: UIButtonMessage(target=@Camera/Anchor/FightUI, functionName=FuncButton03)
         // the auto-battle button by the paths that the guides find (C_MiddleGuide: GuaJiGuide, GuankaGuide 144)
@@ -77,6 +77,7 @@ Main Camera#MainCamera: Camera G_CameraController
 RENLETEC: RENLETEC_Main
 sceneManager: G_FightManager(item_manager=@/MainUI/Camera/Anchor/FightUI/item_manager) Transform(localScale=[0.01, 0.01, 0.01])   // its actors move in hundredths of the world's units (a runner's portal, GL_PaoKu_Manager)
   !statisticsNumber: G_StatisticsNumber(numIcons=*4)   // the level's kill count, shown by its incidents
+  !timeNumber: G_TimeNumber(numIcons=*9)   // the level's timer, shown by its incidents (showTimer, setTimerShowZero)
   !trailerAnimSprite: UISprite   // a trailer's black mask (G_LevelManager.startTrailer, its skip)";
 
         /// <summary>The fight HUD's skill slots as references: prefix00, .., prefix11.</summary>

@@ -81,6 +81,7 @@ namespace BrisaLio.Tests.Battle
             Assert.True(RunUntil(() => G_PanelRoot.instance.promptRoot.Find("Reborn") != null, 300));
             C_RebornQueRen reborn = G_PanelRoot.instance.promptRoot.Find("Reborn").GetComponent<C_RebornQueRen>();
             Assert.True(hero.isDead());
+            Assert.Equal("03", Z_FightUI_Manager.instance.time_number.numIcons[3].spriteName);   // the stage's clock at its 3 s
             Assert.Equal("Free revive", reborn.btn_label.text);
             Assert.Equal(1, player.getRealReliveCoin(Z_Player_Manager.getInstants()));
 
