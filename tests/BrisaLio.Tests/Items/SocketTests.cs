@@ -74,6 +74,7 @@ namespace BrisaLio.Tests.Items
             Reply("Playersoul", done, "SwallSoulEaterinfo");
             Assert.Equal(new[] { "s1" }, EquipOf("e1").GetGroove_Soul_List().ToArray());
             Assert.True(sockets.m_kongs[0].m_chaichubtn.activeSelf);
+            Assert.Equal("soul_kind_01_000", sockets.m_kongs[0].m_ico_soul.spriteName);   // the inlaid stone's kind shown
         }
 
 [Fact]
