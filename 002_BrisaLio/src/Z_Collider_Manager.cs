@@ -86,11 +86,15 @@ public class Z_Collider_Manager : MonoBehaviour
     private List<Z_Collider_Manager> hit_list = new List<Z_Collider_Manager>();  //本次攻击已经打中的
 
     //---------------- 统计 ----------------
-    public int count_attack_num;                        //攻击次数（子弹发射）
-    public int count_hit_num;                           //打中次数
-    public int count_my_hitted_num;                     //被打中次数
-    public int count_my_max_combo;                      //最大连击
-    public int count_my_combo_rate;                     //连击中的攻击次数
+    // A RENLETEC actor's fight counts these in its own collider info (RENLETEC_ColliderInfo_manager: its hits, combos
+    // and the hits it took), so they are read and counted there; the other fighters keep them here.
+    private RENLETEC_ColliderInfo_manager own_counts = new RENLETEC_ColliderInfo_manager();
+    RENLETEC_ColliderInfo_manager Counts { get { return renletec_actor != null ? renletec_actor.colliderBox : own_counts; } }
+    public int count_attack_num { get { return Counts.count_attack_num; } set { Counts.count_attack_num = value; } }          //攻击次数（子弹发射）
+    public int count_hit_num { get { return Counts.count_hit_num; } set { Counts.count_hit_num = value; } }                   //打中次数
+    public int count_my_hitted_num { get { return Counts.count_my_hitted_num; } set { Counts.count_my_hitted_num = value; } } //被打中次数
+    public int count_my_max_combo { get { return Counts.count_my_max_combo; } set { Counts.count_my_max_combo = value; } }    //最大连击
+    public int count_my_combo_rate { get { return Counts.count_my_combo_rate; } set { Counts.count_my_combo_rate = value; } } //连击中的攻击次数
     private int current_combo;
     private float combo_time;
     public const float COMBO_KEEP_TIME = 2f;

@@ -50,9 +50,14 @@ namespace BrisaLio.Tests.Battle
             player.setActorgold(1000);
             int exp = player.getActorexp();
             int mark = Log.Count;
+            RunUntil(() => false, 150);   // 3 s in the stage before the hero strikes
 
             UICamera.Click(Z_FightUI_Manager.instance.skill_buttons[2].gameObject);
             Assert.True(RunUntil(() => Sent("StageInfoHandler", "FinishStage", 1) != null, 400));
+            // What the fight counted: four hits in one combo (two on each wolf), 3 s from the stage's start.
+            Sfs2X.Entities.Data.ISFSObject finish = Sent("StageInfoHandler", "FinishStage").Params;
+            Assert.Equal(4, finish.GetInt("max_combo"));
+            Assert.Equal(3, finish.GetInt("finishTime"));
             G_SettleAccountsManager settle = G_SettleAccountsManager.instance;   // made with the fight, shown at its end
             Assert.True(RunUntil(() => settle.gameObject.activeSelf, 100));
             Assert.Equal("00 : 42" + Z_Tools.ui_chars_get("xinjilu"), settle.infoHandler.label_finishTime.text);
