@@ -2186,7 +2186,7 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
                 }
                 else
                 {
-                    continue;
+                    break;
                 }
             }
         }

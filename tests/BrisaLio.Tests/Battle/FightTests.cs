@@ -6,12 +6,12 @@ namespace BrisaLio.Tests.Battle
 {
     /// <summary>BATTLE: the hero's skill cast from the fight HUD as the skill, act, state and monster tables give it:
     /// the skill's state plays its acts: its cost and cooldown, then an attack box that hits each wolf in reach (50 a
-    /// hit, three hits 100 ms apart); a press during the cooldown casts nothing.</summary>
+    /// hit, three hits 100 ms apart); a press during the cooldown casts nothing, the first press once it has run out casts.</summary>
     [Collection("UnityEngine")]
     public class FightTests : BattleHost
     {
         [Fact]
-        public void TheSkillButtonsCastHitsTheWolvesInReachAndItsCooldownHoldsTheNextPress()
+        public void TheSkillButtonsCastHitsTheWolvesInReachAndItsCooldownHoldsThePressesUntilItEnds()
         {
             BootWithStage(wolfHp: 400f);
             EnterStage();
@@ -32,6 +32,13 @@ namespace BrisaLio.Tests.Battle
             RunUntil(() => false, 60);
             Assert.Equal("stand1", hero.currentStateName);
             Assert.All(wolves, w => Assert.Equal(250f, w.getMyHp()));
+
+            // The first press once the cooldown has run out casts again.
+            Assert.True(RunUntil(() => Z_Player_Manager.getInstants().getUseSkill().use_skill_list[2].current_cd <= 0, 300));
+            UICamera.Click(button.gameObject);
+            Assert.True(RunUntil(() => hero.currentStateName == "skill03", 5));
+            Assert.True(RunUntil(() => hero.currentStateName == "stand1", 120));
+            Assert.All(wolves, w => Assert.Equal(100f, w.getMyHp()));
             Assert.Equal("", ExceptionsSince(mark));
         }
     }
