@@ -58,6 +58,14 @@ namespace BrisaLio.Tests.Game
             SL_StateDiagram_GongFangHeChengManager.s_bHasShowItemTips = true;
             PlayerDevID.Instants = null;
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // Nor the store rows or mute list of that run's tables and chat server, its signed-in account, debug login id
+            // or login notice, its hero's camera target.
+            G_GameDataCentre.cameraPlayer = null;
+            DemonStore_Data_Control.instance = null;
+            GmManager.Instants = null;
+            GSLogin2.Playeraccountid = null;
+            AlsaVel.loginInfo = null;
+            SL_GongGaoManager.GetInstance().SetGongGaoInfoByType("logingonggao", string.Empty);
             string data = Path.Combine(Path.GetTempPath(), "BrisaLio.Tests", Guid.NewGuid().ToString("N"));
             HostStart.Boot(scene, data);
             // After the game's folder is set: Const reads its tables from it.

@@ -99,20 +99,16 @@ namespace BrisaLio.Tests.Net
             Boot();
             // The login zone's user limits: the character 10001 is blocked.
             Server.BootData().Reply("loadLoginInfo").PutSFSArray("userLimit", Arr(1, "10001", 1, 0));
-            try
-            {
-                Assert.True(AtMainMenu());
-                UICamera.Click(Menu.transform.Find("serverBtn").gameObject);
-                UICamera.Click(Menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
-                UICamera.Click(Menu.m_servermanager.transform.Find("confirmBtn").gameObject);
-                Assert.True(RunUntil(() => Menu.selectMenu.currentPlayer != null));
-                UICamera.Click(Menu.selectMenu.m_startobj);
+            Assert.True(AtMainMenu());
+            UICamera.Click(Menu.transform.Find("serverBtn").gameObject);
+            UICamera.Click(Menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
+            UICamera.Click(Menu.m_servermanager.transform.Find("confirmBtn").gameObject);
+            Assert.True(RunUntil(() => Menu.selectMenu.currentPlayer != null));
+            UICamera.Click(Menu.selectMenu.m_startobj);
 
-                RunUntil(() => false, 20);
-                Assert.False(LoggedIn("10001"));
-                Assert.Equal(Z_Tools.ui_chars_get("useridoutlogin"), G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
-            }
-            finally { GmManager.getInstance().userLimitList.Clear(); }
+            RunUntil(() => false, 20);
+            Assert.False(LoggedIn("10001"));
+            Assert.Equal(Z_Tools.ui_chars_get("useridoutlogin"), G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
         }
     }
 }

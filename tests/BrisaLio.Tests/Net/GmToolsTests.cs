@@ -1,26 +1,32 @@
 using System.Linq;
 using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
+using Sfs2X.StandIn;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Net
 {
-    /// <summary>Job 79 GMTOOLS: GM commands go out on one-shot connections to the named zone's server; the user-limit
-    /// lists decide mutes.</summary>
+    /// <summary>Job 79 GMTOOLS: GM commands go out on one-shot connections to the named zone's server. (The user-limit
+    /// list's mute: ChatTests.)</summary>
     [Collection("UnityEngine")]
     public class GmToolsTests : NetHost
     {
+        protected override void WithBootData(SfsBootData data)
+        {
+            // The login zone answers the device (GMToolsServer takes its zone list from there; GM_ToolsManager its reset
+            // device ids, then the zone list from loadLoginInfo): two zones, every server at the stand-in.
+            string at = Server.Host + ":" + Server.Port;
+            SFSArray zones = Arr(2, "1", "S1", 0, 0, at, "LoginZone", at, "MainZoneGM", at, "BattleZone", at, "ChatZone1",
+                "2", "S2", 0, 0, at, "LoginZone2", at, "MainZone2", at, "BattleZone", at, "ChatZone2", "1");
+            data.Reply("loadDevID").PutSFSArray("Zone", zones);
+            data.Reply("loadDevID").PutSFSArray("data", Arr("GM", "GM"));
+            data.Reply("loadLoginInfo").PutSFSArray("Zone", zones);
+        }
+
         [Fact]
         public void TheGmScreenListsTheServersAndSendsACommandPerUidAndANoticeThroughItsButtons()
         {
-            BootWithTables("GM");
-            SFSArray zones = Arr(2, "1", "S1", 0, 0, Address, "LoginZone", Address, "MainZoneGM", Address, "BattleZone", Address, "ChatZone1",
-                "2", "S2", 0, 0, Address, "LoginZone2", Address, "MainZone2", Address, "BattleZone", Address, "ChatZone2", "1");
-            // The login zone answers the device (GMToolsServer takes its zone list from there; GM_ToolsManager its reset
-            // device ids, then the zone list from loadLoginInfo).
-            Server.SetExtensionHandler("loadDevID", r => r.Session.SendExtensionResponse("loadDevID", Obj("Zone", zones, "data", Arr("GM", "GM"))));
-            Server.SetExtensionHandler("loadLoginInfo", r => r.Session.SendExtensionResponse("loadLoginInfo", Obj("Zone", zones)));
+            Boot("GM");
 
             // Both panels of the scene have the button (GM_ToolsManager's takes the first press); GMToolsServer's ip field
             // is left as it starts: the settings' login zone, where the stand-in listens.
@@ -56,36 +62,6 @@ namespace BrisaLio.Tests.Net
             Assert.Equal("GongGao", notice.Params.GetUtfString("method"));
             Assert.Equal("Maintenance at noon", notice.Params.GetUtfString("gonggaocontent"));
             Assert.Equal("LoginZone", notice.Session.Zone);
-        }
-
-        [Fact]
-        public void AChatServerUserLimitMutesOnlyWithTypeTwoAndStatusZero()
-        {
-            BootToLoginZone();
-            Player("u7901", 0);
-            ChatManager.m_strServerIP = Server.Host;
-            ChatManager.m_nPort = Server.Port;
-            ChatManager.getInstance().start();
-            Assert.True(RunUntil(() => ChatManager.getInstance().state == 1));
-            var chat = Server.Sessions.Last();
-
-            chat.SendExtensionResponse("updateUserLimit", Limits("u7901", 2, 1));
-            RunUntil(() => false, 3);
-            Assert.False(GmManager.getInstance().CheckJinYan());
-
-            chat.SendExtensionResponse("updateUserLimit", Limits("u7901", 2, 0));
-            Assert.True(RunUntil(() => GmManager.getInstance().CheckJinYan(), 10));
-            GmManager.getInstance().userLimitList.Clear();
-        }
-
-        static SFSObject Limits(string uid, int type, int status)
-        {
-            SFSArray list = new SFSArray();
-            list.AddInt(1);
-            list.AddUtfString(uid); list.AddInt(type); list.AddInt(status);
-            SFSObject o = new SFSObject();
-            o.PutSFSArray("userLimit", list);
-            return o;
         }
     }
 }

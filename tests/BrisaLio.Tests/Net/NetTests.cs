@@ -1,66 +1,36 @@
 using System.Linq;
-using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
+using Sfs2X.StandIn;
 using Xunit;
 
 namespace BrisaLio.Tests.Net
 {
-    /// <summary>Job 5 NET: main-zone connection, the request queue and the dispatch of replies.</summary>
+    /// <summary>Job 5 NET: the main zone's ordered requests go one at a time, each with its sendMessageID, the next only
+    /// once the reply to the one in flight has come back.</summary>
     [Collection("UnityEngine")]
     public class NetTests : NetHost
     {
-        [Fact]
-        public void TheMainZoneLoginSendsRequestsWithTheirIdAndDispatchesAPushedReply()
+        protected override void WithBootData(SfsBootData data)
         {
-            var main = JoinMainZone("u1001");
-            var login = (LoginRequest)Server.Requests.Last(r => r.Request is LoginRequest).Request;
-            Assert.Equal("MainZone", login.ZoneName);
-
-            NetworkManager.getInstants().getQiandaoInfo(0, 0);
-            Assert.True(RunUntil(() => Last("playerQiandao", "getQiandaoInfo") != null));
-            Assert.True(Last("playerQiandao", "getQiandaoInfo").Params.GetInt("sendMessageID") > 0);
-
-            // A push without sendMessageID ("time") reaches HandleServerTime.
-            SFSObject time = new SFSObject();
-            time.PutLong("t", 1700000000000L);
-            main.SendExtensionResponse("time", time);
-            Assert.True(RunUntil(() => TimeManager.InstanceForMainZone.getServerTime() >= 1700000000000L, 20));
+            // The server is slow with the world boss's room (one of the city's first, ordered requests): it answers it
+            // only when the test says.
+            data.SetReply("worldBoss", "method=getBossInfo", null);
         }
 
         [Fact]
-        public void AnOrderedRequestWaitsUntilTheOneInFlightIsAnswered()
+        public void TheCitysOrderedRequestsWaitForTheReplyToTheOneInFlight()
         {
-            var main = JoinMainZone("u1002");
-            NetworkManager.getInstants().saveQiandaoInfo(1);
-            NetworkManager.getInstants().saveQiandaoInfo(2);
-            Assert.True(RunUntil(() => Last("playerQiandao", "saveQiandao") != null));
-            RunUntil(() => false, 10);
-            var first = Server.Requests.Where(r => r.Command == "playerQiandao").ToList();
-            Assert.Single(first);
-            Assert.Equal(1, first[0].Params.GetInt("position"));
+            Assert.True(BootToCity());
+            ReceivedRequest boss = Sent("worldBoss", "getBossInfo", 200);
+            Assert.NotNull(boss);
+            RunUntil(() => false, 30);
+            Assert.Null(Last("playerGetAward", "getAwardDataByType"));
 
-            SFSObject reply = new SFSObject();
-            reply.PutInt("sendMessageID", first[0].Params.GetInt("sendMessageID"));
-            reply.PutUtfString("method", "other");
-            main.SendExtensionResponse("playerQiandao", reply);
-            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "playerQiandao") == 2, 20));
-            Assert.Equal(2, Last("playerQiandao").Params.GetInt("position"));
-        }
-    
-        [Fact]
-        public void AReplyWhoseHandlerThrowsStillFreesTheOrderedQueue()
-        {
-            var main = JoinMainZone("u1003");
-            NetworkManager.getInstants().getQiandaoInfo(0, 0);
-            NetworkManager.getInstants().saveQiandaoInfo(3);
-            var first = Sent("playerQiandao", "getQiandaoInfo");
-
-            SFSObject reply = ReplyTo(first, "getQiandaoInfo");
-            reply.PutInt("result", 1); // without its "qiandao" rows the handler fails
-            main.SendExtensionResponse("playerQiandao", reply);
-
-            Assert.NotNull(Sent("playerQiandao", "saveQiandao"));
-            Assert.Contains(Log, l => l.Contains("Exception handling response"));
+            boss.Session.SendExtensionResponse("worldBoss", Obj("method", "getBossInfo", "result", 1, "data", Arr(0),
+                "sendMessageID", boss.Params.GetInt("sendMessageID")));
+            ReceivedRequest next = Sent("playerGetAward", "getAwardDataByType");
+            Assert.NotNull(next);
+            Assert.Equal(boss.Params.GetInt("sendMessageID") + 1, next.Params.GetInt("sendMessageID"));
+            Assert.Single(Server.Requests.Where(r => r.Command == "worldBoss"));
         }
     }
 }

@@ -32,7 +32,6 @@ namespace BrisaLio.Tests.Net
         public void AReplyForAnotherTableIsNotTakenAsTheOneAsked()
         {
             Boot();
-            DemonStore_Data_Control.getInstance().DemonStore_Data_List.Clear();
             SFSArray other = new SFSArray();
             other.AddUtfString("bag");
             SFSObject reply = new SFSObject();

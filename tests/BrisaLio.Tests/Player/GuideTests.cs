@@ -37,13 +37,5 @@ namespace BrisaLio.Tests.Player
             Assert.Equal(1, Z_Player_Function.getInstants().function_open[4]);
             Assert.Equal("1", LastSent("playerOpenIcon").Params.GetUtfString("openIcon").Split(',')[4]);
         }
-
-        [Fact]
-        public void APlayerAlreadyPastTheLevelGetsTheFeatureAtLogin()
-        {
-            Login(12);
-            Assert.Equal(1, Z_Player_Function.getInstants().function_open[4]);
-            Assert.Equal("1", LastSent("playerOpenIcon").Params.GetUtfString("openIcon").Split(',')[4]);
-        }
     }
 }

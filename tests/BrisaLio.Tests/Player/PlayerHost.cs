@@ -11,7 +11,7 @@ namespace BrisaLio.Tests.Player
     /// The program booted to the city as a player goes (GameHost.BootToCity): the stand-in's character 10001 stands
     /// in the city, its main-zone session is Main.
     /// </summary>
-    public abstract class PlayerHost : GameHost, IDisposable
+    public abstract class PlayerHost : GameHost
     {
         protected const string Me = "10001";
         protected SfsStandInSession Main;
@@ -79,15 +79,6 @@ namespace BrisaLio.Tests.Player
                 n = 0;
             }
             return a;
-        }
-
-        public new void Dispose()
-        {
-            SConnectionGUI.connectState = 0;
-            SConnectionGUI.smartFox = null;
-            FuncControl.getInstance().getFuncList().Clear();
-            G_GameDataCentre.cameraPlayer = null;
-            base.Dispose();
         }
     }
 }
