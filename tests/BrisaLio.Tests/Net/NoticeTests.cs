@@ -10,33 +10,23 @@ namespace BrisaLio.Tests.Net
     [Collection("UnityEngine")]
     public class NoticeTests : NetHost
     {
+        protected override void WithBootData(SfsBootData data)
+        {
+            // The login zone's reply holds the login notice, the maintenance notice and the event notice.
+            SFSObject login = data.Reply("loadLoginInfo");
+            login.PutUtfString("logingonggao", "Welcome");
+            login.PutUtfString("noticeContent", "Down at five");
+            login.PutSFSObject("activityContent", Obj("title", "Event", "content", "Double drops"));
+        }
+
         [Fact]
         public void TheLoginReplysNoticesReachTheNoticeStoreAndTheMainMenuBanner()
         {
-            BootToLoginZone();
-            UILabel banner = MainMenuManager.getInstance().m_gonggaolabel;
-            if (banner.GetComponent<BoxCollider>() == null) banner.gameObject.AddComponent<BoxCollider>(); // as the scene holds it
-
-            SFSObject reply = new SFSObject();
-            reply.PutUtfString("logingonggao", "Welcome");
-            reply.PutUtfString("noticeContent", "Down at five");
-            SFSObject activity = new SFSObject();
-            activity.PutUtfString("title", "Event");
-            activity.PutUtfString("content", "Double drops");
-            reply.PutSFSObject("activityContent", activity);
-            reply.PutSFSArray("Data", new SFSArray());
-            SFSArray zones = new SFSArray();
-            zones.AddInt(0);
-            zones.AddUtfString("");
-            reply.PutSFSArray("Zone", zones);
-            reply.PutInt("serverStatus", 0);
-            reply.PutBool("whiteListStatus", true);
-            Server.Sessions[0].SendExtensionResponse("loadLoginInfo", reply);
-
-            Assert.True(RunUntil(() => SL_GongGaoManager.GetInstance().GetGongGaoInfoByType("logingonggao") == "Welcome", 20));
+            Boot();
+            Assert.True(RunUntil(() => SL_GongGaoManager.GetInstance().GetGongGaoInfoByType("logingonggao") == "Welcome", 300));
             Assert.Equal("Down at five", G_GameDataCentre.gongGaoLoginMSG);
             Assert.Equal("Event", G_GameDataCentre.gongGaoActiveTitleMSG);
-            Assert.Equal("Double drops", banner.text);
+            Assert.Equal("Double drops", MainMenuManager.getInstance().m_gonggaolabel.text);
         }
     }
 

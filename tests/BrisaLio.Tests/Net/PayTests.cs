@@ -69,7 +69,8 @@ namespace BrisaLio.Tests.Net
         public void AStoreReceiptWaitsForTheServerAndAnUnverifiedOneCreditsNothing()
         {
             City(d => d.AddRow("demonstore", 1, 60, "60 diamonds", "small", 6f, "", "debug", "p60", "diamond"));
-            LocalApi.getInstants().callBackFromAppStore("didCompleteTransaction;p60;receipt1");
+            // The store's native layer reports a finished purchase to the Platform object.
+            LocalApi.getInstants().gameObject.SendMessage("callBackFromAppStore", "didCompleteTransaction;p60;receipt1");
             ReceivedRequest verify = Order("VerifyIAP");
             Assert.Equal("receipt1", verify.Params.GetUtfString("recipt"));
             Assert.True(EventHandle.instance.oAODic.ContainsKey("receipt1"));
