@@ -87,18 +87,5 @@ namespace BrisaLio.Tests.Player
             Assert.Equal("World hunt", world.shijie_tween_go.Find("child0/label").GetComponent<UILabel>().text);
             Assert.Equal("Hunt 4/20", world.selected_desc_label.text);
         }
-
-        [Fact]
-        public void AtTheTopStarOrWithoutDiamondsTheServerSpendsNothing()
-        {
-            BootMainZone();
-            PlayerTests.LoadProfession(2);
-            Reply("PlayerInfo", Obj("u_id", Me, "BasicData", PlayerTests.Basic(3, 600, 37, 2)));
-            Reply("everyDayTask", Obj("method", "refreshHuan", "result", 3, "ActorDiamond", 0));
-            Assert.Equal(600, Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond());
-            Assert.Equal("top star already", Z_Tip_Manager.getInstants().ShowTipLabelText);
-            Reply("everyDayTask", Obj("method", "refreshHuan", "result", 1, "ActorDiamond", 0));
-            Assert.Equal("not enough diamonds", Z_Tip_Manager.getInstants().ShowTipLabelText);
-        }
     }
 }

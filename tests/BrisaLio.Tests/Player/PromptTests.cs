@@ -1,14 +1,12 @@
-using System.Collections;
 using BrisaLio.Tests.Modes;
-using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
 namespace BrisaLio.Tests.Player
 {
     /// <summary>Job 81 PROMPT: the confirm dialog (C_AffirmManager, its shipped AffirmPanel) as the settings ask it when left
-    /// with a change, answered through its buttons, and the reward pop-up's one-line form (Z_BaoHeTip) on the floating
-    /// notice (Z_Tip_Manager.StartTipLabel -> Z_Tip_MonoManager's TipLabel). The pop-up with items: GiftTests.</summary>
+    /// with a change, answered through its buttons. The reward pop-up's one-line form (Z_BaoHeTip) on the floating notice:
+    /// QuestTests (a quest's gold and diamonds); the pop-up with items: GiftTests.</summary>
     [Collection("UnityEngine")]
     public class PromptTests : EventsHost
     {
@@ -42,19 +40,6 @@ namespace BrisaLio.Tests.Player
             Click(affirm, "m_cacelbtn");
             Assert.False(ui.gameObject.activeSelf);
             Assert.Equal(0, G_PlayerPrefsHandler.getInstance().getIntValue(G_PlayerPrefsHandler.key_music));
-        }
-
-        [Fact]
-        public void ARewardWithoutItemsIsOneTipLineOfGoldDiamondsAndExpOnly()
-        {
-            ConnectMainZone();
-            Text("huode", "got ");
-            Text("jinbi", " gold");
-            Text("jingyan", " exp");
-            Z_BaoHeTip.ShowBaoHeTip("chest", new ArrayList(), new SFSObject(), 100, 7, 0, 20, 3, 1);
-            RunUntil(() => false, 2);
-            Assert.Equal("got 100 gold,got 20 exp", Tip());
-            Assert.Null(G_PanelRoot.instance.promptRoot.Find("BaoHeTip"));
         }
     }
 }
