@@ -78,6 +78,14 @@ namespace BrisaLio.Tests.Game
             GalvaTraManager.finishedTrailerName.Clear();
             C_SweepPanelManager.g_refresh = false;
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // Nor the store rows or mute list of that run's tables and chat server, its signed-in account, debug login id
+            // or login notice, its hero's camera target.
+            G_GameDataCentre.cameraPlayer = null;
+            DemonStore_Data_Control.instance = null;
+            GmManager.Instants = null;
+            GSLogin2.Playeraccountid = null;
+            AlsaVel.loginInfo = null;
+            SL_GongGaoManager.GetInstance().SetGongGaoInfoByType("logingonggao", string.Empty);
             dataFolder = data;
             HostStart.Boot(scene, data);
             // After the game's folder is set: Const reads its tables from it.
