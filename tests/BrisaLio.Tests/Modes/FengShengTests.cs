@@ -58,10 +58,10 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(new[] { 65538, 65552, 65552 }, TypesAsked().Skip(before));
         }
 
-        // A tournament member (GL_HolyBattleMember.GetData): uid, name, group, match, place, result, ready, fighting.
-        static SFSArray Member(string uid, string name, int ready)
+        // A tournament member (GL_HolyBattleMember.GetData): uid, name, group, match, place, result (1 won), ready, fighting.
+        static SFSArray Member(string uid, string name, int ready, int result = 0)
         {
-            SFSArray m = Arr(uid, name, 1, (int)GL_HolyBattleMatch.HolyBattleMatchPosition.TOP_A, 0, 0);
+            SFSArray m = Arr(uid, name, 1, (int)GL_HolyBattleMatch.HolyBattleMatchPosition.TOP_A, 0, result);
             m.AddShort((short)ready); m.AddShort(0);
             return m;
         }
@@ -165,13 +165,27 @@ namespace BrisaLio.Tests.Modes
         }
 
         [Fact]
-        public void ATotalTimeOfMinusOneIsKeptAsNoTime()
+        public void AKnockoutWithATotalTimeOfMinusOneIsOverForTheDay()
         {
             ConnectMainZone();
             ConnectChatZone();
-            Reply("fengshengSystem", Obj("RequestType", 0x40008, "result", 4, "isJoin", 0, "stage", 0,
-                "shengyuTime", 0L, "zongTime", -1L, "changci", 0), "Chat");
-            Assert.Equal(-1L, Info.m_zongtime);
+            Click(Hall, "FengShengBtn");
+            Assert.Equal(65538, TypesAsked().Last());
+            Reply("arenaSystem", Obj("RequestType", 65538, "result", 0, "arenaType", 0, "jianGeEndTime", 7200000L, "LeftTime", 0L, "periodIndex", 2), "Chat");
+            // The knockout of 128: the hero has won the first round; the day's matches are over (a total time of -1).
+            SFSArray group = Arr(1, 2, 1);
+            group.AddSFSArray(Arr((int)GL_HolyBattleMatch.HolyBattleMatchPosition.TOP_A, (int)GL_HolyBattleMatch.HolyBattleMatchStutes.MATCHED, 0, 0, Uid, "u2"));
+            SFSArray battle = Arr(1, 1);
+            battle.AddSFSArray(group);
+            Reply("fengshengSystem", Obj("RequestType", 0x40001, "result", 1, "holyBattlePlayer", Arr(2, Member(Uid, "Lio", 1, 1), Member("u2", "Bo", 1)),
+                "HolyBattle", battle, "groupID", 1, "periodIndex", 2), "Chat");
+            Reply("fengshengSystem", Obj("RequestType", 0x40008, "result", 1, "isJoin", 1, "stage", 1,
+                "shengyuTime", 0L, "zongTime", -1L, "changci", 1), "Chat");
+            RunUntil(() => false, 5);
+            C_FSJinJiePanelManage knockout = C_FengShengPanelManager.getInstance().m_fsjinjiemanager;
+            Assert.True(knockout.gameObject.activeSelf);
+            Assert.Equal("Top 64 is over for today: come back tomorrow", knockout.m_bisaitishi.text);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }

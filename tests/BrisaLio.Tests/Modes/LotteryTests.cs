@@ -79,10 +79,14 @@ namespace BrisaLio.Tests.Modes
         [Fact]
         public void AFailedDrawChangesNoBalance()
         {
-            BootWith = d => PlayerData(d, At.Diamonds, 10);
-            ConnectMainZone();
+            C_ChouJiangManager ui = Open(0, 10, 0);
+            Click(ui, "main/pangu/pangubtn");
+            Click(ui.m_queren, "btns/onebtn");
+            Assert.Equal(2, Sent("tianjiReward", "choujiang").Params.GetInt("payType"));
             Reply("tianjiReward", Obj("method", "choujiang", "result", 0, "numType", 1));
-            Assert.Equal(10, Player.getActordiamond());
+            Assert.False(ui.m_result.gameObject.activeSelf);
+            Assert.Equal("10", ui.m_xuanshi.text);
+            Assert.Equal("5/5", ui.m_queren.m_cishu.text);
         }
     }
 }

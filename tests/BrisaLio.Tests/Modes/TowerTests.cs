@@ -124,7 +124,7 @@ namespace BrisaLio.Tests.Modes
         }
 
         [Fact]
-        public void AResetTakesTheServersCountsAndFloorsAndAFailedResetKeepsThem()
+        public void AResetTakesTheServersCountsAndFloorsAndAFailedOneKeepsThem()
         {
             BootWith = d =>
             {
@@ -144,20 +144,32 @@ namespace BrisaLio.Tests.Modes
             RunUntil(() => false, 5);
 
             // The reset's offer, from the floors' reset button: OK spends the reset item.
-            Click(Z_DiYu_NewUIManager.getInstance(), "ResetBtn");
-            Z_DiYuChongZhiTip tip = G_PanelRoot.instance.promptRoot.Find("DiYuChongZHiTip").GetComponent<Z_DiYuChongZhiTip>();
+            Z_DiYu_NewUIManager ui = Z_DiYu_NewUIManager.getInstance();
+            Z_DiYuChongZhiTip tip = Reset(ui);
             Assert.Equal("wz_queding", tip.ok_wz_sp.spriteName);
-            Click(tip, "ok_btn_go");
-            Assert.NotNull(Sent("playerFututa", "refreshFututa"));
-            Assert.False(tip.gameObject.activeSelf);
             Reply("playerFututa", Obj("method", "refreshFututa", "result", 1, "data", Data(1, 1, 1, Floor(0, 1, 0)), "itemData", Arr(0)));
             Assert.Equal(1, Tower.getBuyChallengeNumForDay());
             Assert.Equal(1, Tower.getChallengeNumForDay());
             Assert.Single(Tower.levelStatuslist);
 
+            // The server fails the next one: the floors stay as they were, and the session ends.
+            Reset(ui);
             Reply("playerFututa", Obj("method", "refreshFututa", "result", 0, "data", Data(5, 5, 5)));
             Assert.Equal(1, Tower.getTierNum());
             Assert.Equal(1, Tower.getBuyChallengeNumForDay());
+            Assert.Equal("Account data error: log in again", G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
+        }
+
+        // The floors' reset button, then OK on its offer: the reset is asked for.
+        Z_DiYuChongZhiTip Reset(Z_DiYu_NewUIManager ui)
+        {
+            int asked = Server.Requests.Count(r => r.Command == "playerFututa" && r.Params.GetUtfString("method") == "refreshFututa");
+            Click(ui, "ResetBtn");
+            Z_DiYuChongZhiTip tip = G_PanelRoot.instance.promptRoot.Find("DiYuChongZHiTip").GetComponent<Z_DiYuChongZhiTip>();
+            Click(tip, "ok_btn_go");
+            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "playerFututa" && r.Params.GetUtfString("method") == "refreshFututa") == asked + 1, 100));
+            Assert.False(tip.gameObject.activeSelf);
+            return tip;
         }
     }
 }

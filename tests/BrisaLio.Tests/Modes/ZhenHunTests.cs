@@ -22,36 +22,38 @@ namespace BrisaLio.Tests.Modes
             Items(d, 250001, 250002);
         }
 
-        [Fact]
-        public void AChallengeWithNoAttemptLeftOffersOneAndTheBoughtAttemptEntersTheStage()
+        // From the hall to the ZhenHun dungeons, their challenge with no attempt left, its offer and the buy panel's Buy, confirmed.
+        (G_ZhenHunManager, G_BuyZHChallengeManager) BuyAnAttempt()
         {
             BootWith = AllAttemptsUsed;
             ConnectMainZone();
-
             Click(UpButton("02_MeiRi"));
             Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_zhenhun);
             G_ZhenHunManager ui = G_ZhenHunManager.getInstance();
-            Assert.Equal("Left: [ff0000]0/2", ui.labelChallengeInfo.text);
-            Assert.Equal(new[] { "Stage 2100001", "Stage 2100002" }, ui.levelListPanel.GetComponentsInChildren<G_ZhenHunItemManager>().Select(i => i.labelLevelName.text));
-            Assert.Equal("Stage 2100001", ui.labelSelectLevelName.text);
-            Assert.Equal(3, ui.levelAwardPanel.GetComponentsInChildren<G_ItemAwardManager>().Length);
-
             Click(ui, "body/rightPanel/challengeBtn");
             C_AffirmManager affirm = G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>();
             Assert.Equal("No attempt left", affirm.m_showlabel.text);
             Assert.False(Received("PlayerSceneInfo"));
             Click(affirm, "okBtn");
-
             G_BuyZHChallengeManager buy = G_BuyZHChallengeManager.getInstance();
-            Assert.Equal("[ff0000]0[-]/2", buy.currentActivityValue.text);
-            Assert.Equal("3/3", buy.currentBuyCountValue.text);
             Click(buy, "buyBtn");
             Assert.Equal("Buy one for 10 diamonds?", affirm.m_showlabel.text);
             Click(affirm, "okBtn");
             Assert.Equal(Uid, Sent("ShopEvent", "buyZhenhunTimes").Params.GetUtfString("u_id"));
+            return (ui, buy);
+        }
+
+        [Fact]
+        public void AChallengeWithNoAttemptLeftOffersOneAndTheBoughtAttemptEntersTheStage()
+        {
+            (G_ZhenHunManager ui, G_BuyZHChallengeManager buy) = BuyAnAttempt();
+            Assert.Equal(new[] { "Stage 2100001", "Stage 2100002" }, ui.levelListPanel.GetComponentsInChildren<G_ZhenHunItemManager>().Select(i => i.labelLevelName.text));
+            Assert.Equal("Stage 2100001", ui.labelSelectLevelName.text);
+            Assert.Equal(3, ui.levelAwardPanel.GetComponentsInChildren<G_ItemAwardManager>().Length);
             Reply("ShopEvent", Obj("method", "buyZhenhunTimes", "result", 1));
-            Assert.Equal(1, Player.getEveryDayZhenHunTimes());
-            Assert.Equal(1, Player.getBuyZhenHunTimes());
+            Assert.Equal("Left: 1/2", ui.labelChallengeInfo.text);
+            Assert.Equal("1/2", buy.currentActivityValue.text);
+            Assert.Equal("2/3", buy.currentBuyCountValue.text);
             Assert.Equal(40, Player.getActordiamond());
 
             Click(ui, "body/rightPanel/challengeBtn");
@@ -61,10 +63,11 @@ namespace BrisaLio.Tests.Modes
         [Fact]
         public void ARefusedPurchaseChangesNothing()
         {
-            BootWith = AllAttemptsUsed;
-            ConnectMainZone();
+            (G_ZhenHunManager ui, G_BuyZHChallengeManager buy) = BuyAnAttempt();
             Reply("ShopEvent", Obj("method", "buyZhenhunTimes", "result", 0));
-            Assert.Equal(2, Player.getEveryDayZhenHunTimes());
+            Assert.Equal("Left: [ff0000]0/2", ui.labelChallengeInfo.text);
+            Assert.Equal("[ff0000]0[-]/2", buy.currentActivityValue.text);
+            Assert.Equal("3/3", buy.currentBuyCountValue.text);
             Assert.Equal(50, Player.getActordiamond());
         }
     }

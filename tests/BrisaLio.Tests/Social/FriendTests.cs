@@ -6,8 +6,8 @@ using Xunit;
 namespace BrisaLio.Tests.Social
 {
     /// <summary>Job 46 FRIEND: the hall's social button, the friend tab (C_FriendMonoManager) listing, the add dialog
-    /// (C_AddFriendMonoManager), a friend's private line and message, the hall's friend-request notice and its accept;
-    /// chat-zone ext playerFriendInfo, ClientChatRequest SendPrivateMsg.</summary>
+    /// (C_AddFriendMonoManager), a friend's private line and message, the hall's friend-request notice and its accept
+    /// (refused while the list is full); chat-zone ext playerFriendInfo, ClientChatRequest SendPrivateMsg.</summary>
     [Collection("UnityEngine")]
     public class FriendTests : SocialHost
     {
@@ -63,7 +63,7 @@ namespace BrisaLio.Tests.Social
         }
 
         [Fact]
-        public void TheHallsFriendRequestNoticeListsTheRequestsAndAnAcceptedOneBecomesAFriend()
+        public void TheHallsFriendRequestNoticeListsTheRequestsAndAnAcceptedOneBecomesAFriendUnlessTheListIsFull()
         {
             City();
             // Two players ask to be the player's friends (FriendManager.getData: no friends, two unanswered requests).
@@ -75,26 +75,22 @@ namespace BrisaLio.Tests.Social
             Transform rows = Hall.m_messagelistmanager.m_showpaks.transform;
             Assert.True(RunUntil(() => rows.GetComponentsInChildren<C_MessPack>().Length == 2, 20));
             C_MessPack kai = rows.GetComponentsInChildren<C_MessPack>().Single(r => r.m_name.text == "Kai");
+            C_MessPack ana = rows.GetComponentsInChildren<C_MessPack>().Single(r => r.m_name.text == "Ana");
 
+            // Kai's accept is refused: the player's list is full.
             Click(kai, "m_agree");
             ISFSObject add = Sent("playerFriendInfo", "addFriend").Params;
             Assert.Equal("u500", add.GetUtfString("f_id"));
             Assert.True(add.GetBool("agree"));
-            Reply("playerFriendInfo", "playerFriendInfo", Obj("method", "addFriend", "f_id", "u500", "agree", true, "f_name", "Kai", "result", 0), "addFriend");
-            Assert.True(Z_Player_Manager.getInstants().getFriendManager().CheckUserId("u500"));
-        }
+            Reply("playerFriendInfo", "playerFriendInfo", Obj("method", "addFriend", "f_id", "u500", "agree", true, "f_name", "Kai", "result", 1), "addFriend");
+            Assert.Equal("Your friend list is full", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.False(Z_Player_Manager.getInstants().getFriendManager().CheckUserId("u500"));
 
-        [Fact]
-        public void OnlyAnAcceptedAddWithoutRefusalCodeRecordsTheFriend()
-        {
-            City();
-            FriendManager friends = Z_Player_Manager.getInstants().getFriendManager();
-
-            Push(Chat, "playerFriendInfo", Obj("method", "addFriend", "f_id", "u301", "agree", true, "f_name", "A", "result", 1));
-            Assert.False(friends.CheckUserId("u301"));
-
-            Push(Chat, "playerFriendInfo", Obj("method", "addFriend", "f_id", "u302", "agree", true, "f_name", "B", "result", 0));
-            Assert.True(friends.CheckUserId("u302"));
+            Click(ana, "m_agree");
+            Assert.Equal("u600", Sent("playerFriendInfo", "addFriend").Params.GetUtfString("f_id"));
+            Reply("playerFriendInfo", "playerFriendInfo", Obj("method", "addFriend", "f_id", "u600", "agree", true, "f_name", "Ana", "result", 0), "addFriend");
+            Assert.Equal("You and Ana are now friends", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.True(Z_Player_Manager.getInstants().getFriendManager().CheckUserId("u600"));
         }
     }
 }
