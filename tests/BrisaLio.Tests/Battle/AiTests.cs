@@ -7,63 +7,49 @@ using Xunit;
 
 namespace BrisaLio.Tests.Battle
 {
-    /// <summary>AI: the enemyAi table (three parts) read into RENLETEC_AIManager, and its condition strings
-    /// ('a@b' = AND, 'a|b' = OR, '{' less than, '}' greater than, '$name' a model variable) as the AI checks them.</summary>
+    /// <summary>AI: the monsters' AI models, held in the enemyAi table's parts (the hero's in the first, the wolf's in the
+    /// second), each monster running its own copy; an action's change conditions ('a@b' = AND, 'a|b' = OR, '{' less
+    /// than, '}' greater than, '$name' a model variable) as the monster's actions change in the fight.</summary>
     [Collection("UnityEngine")]
     public class AiTests : BattleHost
     {
-        // RENLETEC_AIModel.loadData: name, version, Start, variables (name, Value, realValue), speeds, then actions
-        // (name, Start, NeedCondtion, isBatiState, timelines of 6 strings, change conditions of 3 strings).
-        static object[] Model(string name, string condition)
+        static RENLETEC_ActorControl[] Wolves()
         {
-            List<object> r = new List<object> { name, "1", "idle", 1, "limit", "10", "10", 0, 1 };
-            r.AddRange(new object[] { "attack", "0", condition, "0", 1, "attack01", "0", "TLineOver", "0", "1", "0", 0 });
-            return r.ToArray();
-        }
-
-        /// <summary>The program started with the AI table in the boot data: in its first part a model of each condition
-        /// (wolf, wolf1, wolf2, ...), in its second boar.</summary>
-        void Load(params string[] conditions)
-        {
-            SFSArray first = Rows(conditions.Select((c, i) => Model(i == 0 ? "wolf" : "wolf" + i, c)).ToArray());
-            Assert.True(BootToCity(boot => Parts(boot, "enemyAi", ("enemyAiFirst", first), ("enemyAiSecond", Rows(Model("boar", "Time}1"))))));
-        }
-
-        static RENLETEC_AIModel Wolf(int i = 0)
-        {
-            return RENLETEC_AIManager.getInstants().getAiModel(i == 0 ? "wolf" : "wolf" + i);
-        }
-
-        static bool Check(RENLETEC_AIModel model, float runningTime)
-        {
-            RENLETEC_AIAction action = (RENLETEC_AIAction)model.ActionList[0];
-            model.currentAction = action;
-            action.cotinueTime = runningTime;
-            return RENLETEC_AIManager.getInstants().updataConds(model, 0, action.funcInfo, action.name);
+            return RENLETEC_WorldManager.getInstance().GetEnemyList().Cast<RENLETEC_ActorControl>().ToArray();
         }
 
         [Fact]
-        public void EveryPartOfTheTableIsLoadedAndEachActorGetsItsOwnCopy()
+        public void EachWolfTakesTheActionWhoseConditionsHold()
         {
-            Load("Time}3");
-            RENLETEC_AIModel wolf = Wolf();
-            Assert.NotNull(RENLETEC_AIManager.getInstants().getAiModel("boar"));
-            Assert.Equal(2, RENLETEC_AIManager.getInstants().AimodelList.Count);
-            Assert.Equal("attack", ((RENLETEC_AIAction)wolf.ActionList[0]).name);
+            // Waiting, a wolf may rest if more than 0.5 s and less than 0.2 s have passed (never), or more than 9 s or
+            // less than none (never), and chases once more than 9 s or more than 0.5 s have; chasing, it rests once more
+            // than 0.5 s and less than its variable limit (10 s) have passed.
+            object[] ai = Ai("wolf",
+                Action("idle", Line("stand1", "Wait", ""), "", "Time}0.5@Time{0.2", "rest", "action", "Time}9|Time{0", "rest", "action",
+                    "Time}9|Time}0.5", "chase", "action"),
+                Action("chase", Line("walk", "MoveToTarget:0.5,-30,30,-10,10", ""), "", "Time}0.5@Time{$limit", "rest", "action"),
+                Action("rest", Line("stand1", "Wait", "")));
+            List<object> model = ai.ToList();
+            model[3] = 2;
+            model.InsertRange(7, new object[] { "limit", "10", "10" });
+            BootWithStage(wolfAi: model.ToArray());
+            EnterStage();
 
-            wolf.VariableList.Clear();
-            Assert.Equal("10", RENLETEC_AIManager.getInstants().getAiModel("wolf").getVariable("limit"));
-        }
-
-        [Fact]
-        public void AndNeedsEveryPartOrNeedsOne()
-        {
-            // running 5 s: more than 3 and less than the variable limit (10)
-            Load("Time}3@Time{$limit", "Time}3@Time{4", "Time}9|Time{10", "Time}9|Time{4");
-            Assert.True(Check(Wolf(0), 5f));
-            Assert.False(Check(Wolf(1), 5f));
-            Assert.True(Check(Wolf(2), 5f));
-            Assert.False(Check(Wolf(3), 5f));
+            // Each wolf's actions, as they change over 3 s.
+            List<string>[] seen = Wolves().Select(w => new List<string>()).ToArray();
+            RunUntil(() =>
+            {
+                RENLETEC_ActorControl[] wolves = Wolves();
+                for (int i = 0; i < wolves.Length; i++)
+                {
+                    string now = wolves[i].Aicontrol.AImodel.currentAction.name;
+                    if (seen[i].LastOrDefault() != now) seen[i].Add(now);
+                }
+                return false;
+            }, 150);
+            Assert.Equal(2, seen.Length);
+            Assert.All(seen, s => Assert.Equal(new[] { "idle", "chase", "rest" }, s));
+            Assert.Equal("", ExceptionsSince(0));
         }
 
         [Fact]
