@@ -116,12 +116,17 @@ public class Player_ItemInfo
     }
 
     /// <summary>
-    /// The item kind of a basic id, by the same rule as Z_Tools.checkTypeById: ids starting with 1
-    /// are equipment (1), with 3 souls (3), the others props (2); the single-digit currency ids
-    /// 0, 1 and 2 give 8, 10 and 7.
+    /// The item kind of a basic id by its range, as the callers' own checks read it (basic_id /
+    /// 100000): 1xxxxx is equipment (1), 3xxxxx a soul (3), the other item ids props (2); the
+    /// currency ids below 100000 (gold 1, bound gold 2, exp 3) are none of these (0).
     /// </summary>
     public static int getItemType(int basic_id)
     {
-        return Z_Tools.checkTypeById(basic_id.ToString());
+        int range = basic_id / Z_Constant.BASE_TYPE_EQUIP;
+        if (range == 0 || range == Z_Constant.ITEM_GOODS_EQUIP || range == Z_Constant.ITEM_GOODS_SOUR)
+        {
+            return range;
+        }
+        return 2;
     }
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// Reward and item constants: currency ids 1 gold, 2 bound gold, 3 exp (the types C_GoldAndExpManager shows); the two xingxia ids follow; item types 1 equipment and 3 soul (Z_Tools.checkTypeById); soul kind 3 animates at 20 fps elsewhere; equipment basic ids are 1xxxxx.
+/// Reward and item constants: currency ids 1 gold, 2 bound gold, 3 exp (the types C_GoldAndExpManager shows); the two xingxia ids follow; item types 1 equipment and 3 soul (Player_ItemInfo.getItemType); soul kind 3 animates at 20 fps elsewhere; equipment basic ids are 1xxxxx.
 /// </summary>
 public class Z_Constant
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Item types as Player_ItemInfo.getItemType returns them (Z_Tools.checkTypeById): souls are 3.
+/// Item types as Player_ItemInfo.getItemType returns them: souls are 3.
 /// </summary>
 public enum itemfuntype
 {
