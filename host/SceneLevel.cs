@@ -47,12 +47,16 @@ namespace BrisaLio.Host
           // the quest trackers (main, side): a click walks to the quest's place (xunlu); the side one switches quests
           m_zhutask: C_HallTask(m_iszhu=true)
             myjiangli: C_Task_Jiangli(m_texiao=@./fx/m_texiao)
+              m_ico_soul: UISprite UISpriteAnimation
+              m_soul_lv: UISprite UISpriteAnimation
               m_rankeff: Z_ItemRankEff
               fx
                 m_texiao: UISpriteAnimation
             xunluBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall/m_zhutask, functionName=xunlu)
           m_zhitask: C_HallTask
             myjiangli: C_Task_Jiangli(m_texiao=@./fx/m_texiao)
+              m_ico_soul: UISprite UISpriteAnimation
+              m_soul_lv: UISprite UISpriteAnimation
               m_rankeff: Z_ItemRankEff
               fx
                 m_texiao: UISpriteAnimation
