@@ -33,9 +33,13 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal("stand1", hero.currentStateName);
             Assert.All(wolves, w => Assert.Equal(250f, w.getMyHp()));
 
-            // The first press once the cooldown has run out casts again.
+            // The first press once the cooldown has run out casts again, tapped as a phone's touch is: down, held a few
+            // frames, up (OnPress(true), then OnPress(false) and OnClick).
             Assert.True(RunUntil(() => Z_Player_Manager.getInstants().getUseSkill().use_skill_list[2].current_cd <= 0, 300));
-            UICamera.Click(button.gameObject);
+            UICamera.Press(button.gameObject);
+            RunUntil(() => false, 5);
+            Assert.Equal("stand1", hero.currentStateName);
+            UICamera.Release();
             Assert.True(RunUntil(() => hero.currentStateName == "skill03", 5));
             Assert.True(RunUntil(() => hero.currentStateName == "stand1", 120));
             Assert.All(wolves, w => Assert.Equal(100f, w.getMyHp()));
