@@ -77,6 +77,7 @@ namespace BrisaLio.Tests.Game
             Lianqige.instance = null;
             GalvaTraManager.finishedTrailerName.Clear();
             C_SweepPanelManager.g_refresh = false;
+            C_SoulEaterManager.g_allenable = true;   // no soul eater waiting for an answer
             typeof(G_PlayerPrefsHandler).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             dataFolder = data;
             HostStart.Boot(scene, data);

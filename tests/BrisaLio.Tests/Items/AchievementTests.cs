@@ -22,14 +22,20 @@ namespace BrisaLio.Tests.Items
             Opened(b, 7);
         }
 
+        /// <summary>The achievement screen, opened from the character panel.</summary>
+        Z_ChengJiu_UIManager Screen()
+        {
+            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            Click(Hall.transform.parent.Find("MyRole"), "chengjiu_btn");
+            return Hall.ComMainBg_tran.Find("Chengjiu").GetComponent<Z_ChengJiu_UIManager>();
+        }
+
         [Fact]
         public void ADoneAchievementPaysAndItsPointsOpenTheFirstChestButNotTheSecond()
         {
             BootWith = Achievements;
             City();
-            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
-            Click(Hall.transform.parent.Find("MyRole"), "chengjiu_btn");
-            Z_ChengJiu_UIManager screen = Hall.ComMainBg_tran.Find("Chengjiu").GetComponent<Z_ChengJiu_UIManager>();
+            Z_ChengJiu_UIManager screen = Screen();
             Assert.Equal(Z_ChengJiu_UIManager.PAGE_INDEX.ZHANDOU, screen.page_index);   // the category with a claim waiting
             Assert.Equal("0/30", screen.submain_page.total_point_label.text);
 
@@ -68,10 +74,17 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = Achievements;
             City();
-            int diamonds = Info.getActordiamond();
-            foreach (int refused in new[] { 2, 3, 4 }) Reply("playerChengjiu", Obj("method", "GetChengjiuGoods", "result", refused, "chengjiu_id", 101));
-            Assert.Equal(1, Z_Player_Manager.getInstants().getPlayerChengJiuManager().GetChengjiuByChengjiuID(101).getState());
-            Assert.Equal(diamonds, Info.getActordiamond());
+            Z_ChengJiu_UIManager screen = Screen();
+            Click(screen.submain_page.info_table, "00wancheng0");
+            Transform row = screen.submain_page.tipPage_manager.info_table.transform.Find("chengjiu_info0");
+            int gold = Info.getActorgold();
+            Click(row, "lingjiangBtn");
+            Assert.Equal(101, Sent("playerChengjiu", "GetChengjiuGoods").Params.GetInt("chengjiu_id"));
+            Reply("playerChengjiu", Obj("method", "GetChengjiuGoods", "result", 4, "chengjiu_id", 101));
+            Assert.Equal("The bag is full", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Equal(gold, Info.getActorgold());
+            Assert.False(row.GetComponent<Z_ChengJiu_BigInfo>().lingjiang_state_03.enabled);   // not claimed
+            Assert.Equal("0/30", screen.submain_page.total_point_label.text);
         }
     }
 }

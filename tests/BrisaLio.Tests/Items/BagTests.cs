@@ -18,13 +18,16 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void TheBagUsesSortsSellsAndOpensLockedBoxesFromItsCells()
         {
-            BootWith = boot => Basic(boot, 3, 30, 64, Opened(7));
+            BootWith = boot =>
+            {
+                Basic(boot, 3, 30, 64, Opened(7));
+                Bag(boot, 4, 2, Equip(Sword, "e1"), Prop(Potion, "p1", 1), Prop(Stone, "m1", 3), Prop(ExpStone, "x1", 2));
+            };
             // The potion gives stamina (effect 18), the exp stone experience (effect 1).
             Table("item", Rows(ItemRow(Stone, "Stone", 10), UseRow(Potion, "Potion", "18;5"), UseRow(ExpStone, "Exp stone", "1;30")));
             Table("actorlv", Rows(new object[] { 1, 100, "", "", 0, "", "" }));
             Table("equipment", Rows(ItemKit.Row(EquipLayout, 0, Sword, 1, "Sword", 2, "Atlas_items_1;icon_" + Sword, 4, 1, 6, 1, 10, "0", 11, 50, 37, "0;3")));
             City();
-            Package(4, 2, Equip(Sword, "e1"), Prop(Potion, "p1", 1), Prop(Stone, "m1", 3), Prop(ExpStone, "x1", 2));
 
             HallButton(7);
             SL_PackageManager bag = Object.FindObjectOfType<SL_MyRoleManager>().packageManager;
@@ -93,25 +96,36 @@ namespace BrisaLio.Tests.Items
             Assert.Single(bag.m_baoguoGoodsItemList.Where(c => c.gameObject.activeSelf && c.getPackMessage().m_packbox.boxState == -1));
         }
 
-[Fact]
+        [Fact]
         public void TheServersRefusalsUseAndOpenNothing()
         {
-            BootWith = boot => Basic(boot, 3, 30);
+            BootWith = boot => { Basic(boot, 3, 30, 64, Opened(7)); Bag(boot, 2, 2, Prop(ExpStone, "x1", 1)); };
             Table("item", Rows(UseRow(ExpStone, "Exp stone", "1;30")));
             City();
-            Package(2, 2, Prop(ExpStone, "x1", 1));
+            HallButton(7);
+            SL_PackageManager bag = Object.FindObjectOfType<SL_MyRoleManager>().packageManager;
+
+            Click(Cell(bag, "x1"), null, 20);
+            Click(Object.FindObjectOfType<Z_Tip_PopMonoManager>(), "m_usebtn");
+            Assert.Equal("x1", Sent("playerUseItem").Params.GetUtfString("propID"));
             SFSObject used = new SFSObject();
             used.PutBool("result", false); used.PutUtfString("propID", "x1"); used.PutInt("effect", 1); used.PutInt("reward", 30);
             Reply("playerUseItem", used);
             Assert.Equal(1, Owned("x1").num);
+            Assert.Equal("1", Cell(bag, "x1").num_label.text);
+
+            // The second locked box (the first opens on its timer).
+            Click(bag.m_baoguoGoodsItemList.Last(c => c.gameObject.activeSelf && c.getPackMessage().m_packbox.boxState == -1));
+            Click(Object.FindObjectOfType<Z_Tip_SellSecond>(), "okBtn");
+            Assert.NotNull(Sent("updataPlayerInfo", "unlockPacageWithDiamond"));
             SFSObject opened = Obj("unlockPacageWithDiamond");
             opened.PutInt("reslut", 0); opened.PutInt("num", 1); opened.PutInt("diamond", 0);
             Reply("updataPlayerInfo", opened);
             Assert.Equal(30, Info.getActordiamond());
-            Assert.Equal(2, Z_Player_Manager.getInstants().getPlayer_PackageInfo().getlockedPackageCount());
+            Assert.Equal(2, bag.m_baoguoGoodsItemList.Count(c => c.gameObject.activeSelf && c.getPackMessage().m_packbox.boxState == -1));
         }
 
-                static object[] UseRow(int id, string name, string effect)
+        static object[] UseRow(int id, string name, string effect)
         {
             return ItemKit.Row(ItemLayout, 0, id, 1, name, 3, "Atlas_items_1;icon_" + id, 12, effect, 13, 99);
         }

@@ -17,7 +17,7 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void ClickedEquipmentIsBrokenDownIntoShards()
         {
-            BootWith = boot => Basic(boot, 64, Opened(4));
+            BootWith = boot => { Basic(boot, 64, Opened(4)); Bag(boot, 6, 0, Equip(Sword, "e1"), Equip(Blade, "e2"), Prop(Shard, "s1", 1)); };
             // The workshop opens on its forge tab, which lists the tempering plates.
             Table("item", Rows(ItemRow(Shard, "Shard"), PlateRow(920005, "Iron plate", 10), PlateRow(920006, "Steel plate", 20), PlateRow(920007, "Star plate", 30)));
             Table("Job_production", Rows(new object[] { 1, 920005, Shard + ";1", "", 100, "", "", 0, "" }, new object[] { 2, 920006, Shard + ";1", "", 100, "", "", 0, "" },
@@ -25,7 +25,6 @@ namespace BrisaLio.Tests.Items
             // Both break into 3 shards (suipiannub).
             Table("equipment", Rows(Breakable(Sword, "Sword"), Breakable(Blade, "Blade")));
             City();
-            Package(6, 0, Equip(Sword, "e1"), Equip(Blade, "e2"), Prop(Shard, "s1", 1));
 
             HallButton(4);
             C_LianQiMonoManager workshop = Object.FindObjectOfType<C_LianQiMonoManager>();

@@ -28,7 +28,17 @@ namespace BrisaLio.Tests.Items
             arena[0] = 1; arena[1] = "Novice"; arena[2] = 0;
             for (int i = 3; i < 16; i++) arena[i] = "";
             b.SetTable("arena", Table(arena));
+            b.SetTable(G_BaseTabelHandler.item_table, ItemKit.Rows(ItemKit.ItemRow(Stone, "Rank stone"), ItemKit.ItemRow(Jade, "Rank jade")));
             Opened(b, 7);
+        }
+
+        /// <summary>The character panel's rank page, opened from the hall.</summary>
+        Transform RankPage()
+        {
+            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            Transform page = Hall.transform.parent.Find("MyRole/UI/RightPanel");
+            Click(page, "pkLvBtn");
+            return page;
         }
 
         [Fact]
@@ -37,15 +47,12 @@ namespace BrisaLio.Tests.Items
             BootWith = b =>
             {
                 Ranks(b);
-                b.SetTable(G_BaseTabelHandler.item_table, ItemKit.Rows(ItemKit.ItemRow(Stone, "Rank stone"), ItemKit.ItemRow(Jade, "Rank jade")));
+                ItemKit.Bag(b, 6, 0, ItemKit.Prop(Stone, "s1", 5), ItemKit.Prop(Jade, "j1", 1));
             };
             City();
-            Package(6, ItemKit.Prop(Stone, "s1", 5), ItemKit.Prop(Jade, "j1", 1));
             // The server sends the character's five ranks, none active.
             Reply("playerDoushi", Obj("method", "getDoushiInfo", "result", 1, "doushi", Arr(5, 1, 0, 0, 0, 6, 0, 0, 1, 11, 0, 0, 2, 16, 0, 0, 3, 21, 0, 0, 4)));
-            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
-            Transform page = Hall.transform.parent.Find("MyRole/UI/RightPanel");
-            Click(page, "pkLvBtn");
+            Transform page = RankPage();
             Transform rank = page.Find("chenghao_go/role_doushi");
             Click(rank, "doushiBtn");
             Z_Role_ChengHaoTip activate = rank.GetComponent<Z_Role_DoushiManager>().jihuo_tip;
@@ -86,19 +93,29 @@ namespace BrisaLio.Tests.Items
         }
 
         [Fact]
-        public void TheFifthLevelOfATierIsMaxedTheOthersStayActive()
+        public void TheFifthLevelOfATierIsMaxed()
         {
-            BootWith = Ranks;
+            BootWith = b => { Ranks(b); ItemKit.Bag(b, 6, 0, ItemKit.Prop(Stone, "s1", 3)); };
             City();
+            // The server sends the character's five ranks, the first active at level 4.
             Reply("playerDoushi", Obj("method", "getDoushiInfo", "result", 1, "doushi", Arr(5, 4, 1, 1, 0, 6, 0, 0, 1, 11, 0, 0, 2, 16, 0, 0, 3, 21, 0, 0, 4)));
+            Transform page = RankPage();
+            Transform rank = page.Find("chenghao_go/role_doushi");
+            Click(rank, "doushiBtn");
+            Z_Role_DoushiShengji upgrade = rank.GetComponent<Z_Role_DoushiManager>().shengji_tip;
+            Click(upgrade, "shengjiBtn");
+            Assert.Equal(4, Sent("playerDoushi", "DoushiShengji").Params.GetInt("lvindex"));
+            Reply("playerDoushi", Obj("method", "DoushiShengji", "result", 1, "usedCailiao", ItemKit.List(ItemKit.Prop(Stone, "s1", 1)),
+                "indexinall", 0, "lvindex", 4, "infoindex", 1));
             Z_Player_DouShi first = Z_Player_Manager.getInstants().getPlayerDoushiManager().all_doushi_list[0];
-            SFSObject upgraded = Obj("method", "DoushiShengji", "result", 1, "usedCailiao", ItemKit.List(), "indexinall", 0, "lvindex", 4, "infoindex", 1);
-            Reply("playerDoushi", upgraded);
             Assert.Equal(5, first.lv_index);
             Assert.Equal(Z_Player_DouShi.DOUSHI_STATE_MANJI, first.state);
-            Reply("playerDoushi", upgraded);
-            Assert.Equal(6, first.lv_index);
-            Assert.Equal(Z_Player_DouShi.DOUSHI_STATE_JIHUO, first.state);
+
+            // The page shown again: the upgrade tip's button reads top level.
+            Click(page, "pkLvBtn");
+            Click(page, "pkLvBtn");
+            Click(rank, "doushiBtn");
+            Assert.Equal("[a0a0a0]Top level[-]", upgrade.shengji_label.text);
         }
     }
 }

@@ -18,12 +18,15 @@ namespace BrisaLio.Tests.Items
         public void AWeaponPickedInTheWorkshopIsEnhancedWithItsStonesAndGold()
         {
             // Gold 500; the forge (4), enhance (other 3) functions open.
-            BootWith = boot => Basic(boot, 1, 500, 64, Opened(4, 18 + 3));
+            BootWith = boot =>
+            {
+                Basic(boot, 1, 500, 64, Opened(4, 18 + 3));
+                Bag(boot, 6, 0, Equip(Sword, "e1"), Equip(Blade, "e2", 3), Prop(Stone, "m1", 3));
+            };
             Table("item", Rows(ItemRow(Stone, "Stone")));
             Table("equipment", Rows(EquipRow(Sword, "Sword", step: Stone, qianghua: 100), EquipRow(Blade, "Blade", step: Stone, qianghua: 100)));
             Table("strengthen", Strengthen(4));
             City();
-            Package(6, 0, Equip(Sword, "e1"), Equip(Blade, "e2", 3), Prop(Stone, "m1", 3));
 
             // The forge panel's strengthen tab lists both weapons; the Blade's tip sends it to the workshop.
             HallButton(4);

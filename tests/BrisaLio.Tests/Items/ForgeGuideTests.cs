@@ -26,12 +26,12 @@ namespace BrisaLio.Tests.Items
                 boot.AddRow("guide", 49, "", 50, 16, 0, "Forge a plate", "10;candazao", "8;49", "0;0");
                 boot.AddRow("guide", 50, "", 51, 16, 0, "Now temper", "7;49", "12;cuihuoshow", "0;0");
                 boot.AddRow("guide", 51, "", 0, 16, 0, "Put it on", "10;cancuihuo", "8;51", "0;0");
+                Bag(boot, 6, 0, Prop(Stone, "m1", 5), Equip(Sword, "e1"));
             };
             Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
             Table("Job_production", Rows(Recipe(1, Plate1, 2), Recipe(2, Plate2, 2), Recipe(3, Plate3, 5)));
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0, level: 30)));
             City();
-            Package(6, 0, Prop(Stone, "m1", 5), Equip(Sword, "e1"));
 
             // The forge tab opens on the Star plate, whose five stones are in the bag; the plate is forged, then put on the
             // level 30 sword.
@@ -65,10 +65,10 @@ namespace BrisaLio.Tests.Items
                 boot.AddRow("actorlv", 2, 200, "", "", 0, "", "1:2:3");
                 boot.AddRow("guide", 24, "", 25, 4, 0, "Gear up", "9;2", "14;equiptip", "0;0");
                 boot.AddRow("guide", 25, "", 0, 4, 0, "Your weapon", "14;showqianghua", "8;25", "0;0");
+                Bag(boot, 6, 0, Equip(Weapon, "e1"));
             };
             Table("equipment", Rows(EquipRow(Weapon, "Blade", part: 0, level: 1)));
             City();
-            Package(6, 0, Equip(Weapon, "e1"));
 
             // A finished hang-up pays 120 exp: level 2 raises guide 24, which marks the role button (C_MiddleGuide step 24).
             SFSObject r = Obj("endHangUp");

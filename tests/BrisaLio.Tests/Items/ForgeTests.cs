@@ -21,14 +21,10 @@ namespace BrisaLio.Tests.Items
         public void APlateForgedFromItsRecipeTempersASword()
         {
             // Gold 500; the workshop (4) open.
-            BootWith = boot => Basic(boot, 1, 500, 64, Opened(4));
-            // Three tempering plates (stuff type 20) for equipment up to level 10, 20, 30; each recipe asks for stones and
-            // 100 gold, the third for 5 stones.
-            Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
-            Table("Job_production", Rows(Recipe(1, Plate1, 2), Recipe(2, Plate2, 2), Recipe(3, Plate3, 5)));
+            BootWith = boot => { Basic(boot, 1, 500, 64, Opened(4)); Bag(boot, 6, 0, Prop(Stone, "m1", 3), Equip(Sword, "e1")); };
+            Plates();
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0)));
             City();
-            Package(6, 0, Prop(Stone, "m1", 3), Equip(Sword, "e1"));
 
             HallButton(4);
             C_LianQiMonoManager workshop = Object.FindObjectOfType<C_LianQiMonoManager>();
@@ -75,9 +71,14 @@ namespace BrisaLio.Tests.Items
         public void ALegendaryPieceIsForgedFromTheOldOneInTheBag()
         {
             const int OldHelm = 130101, Helm = 130201, OldSword = 110201, Legend = 110301;
-            BootWith = boot => Basic(boot, 1, 500, 64, Opened(4));
+            BootWith = boot =>
+            {
+                Basic(boot, 1, 500, 64, Opened(4));
+                Bag(boot, 6, 0, Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Equip(OldSword, "e2", 2), Prop(Stone, "m1", 3));
+            };
             // The tempering plates' recipes and one legendary set (71, level 10, rank 3) of two pieces, each forged from its
-            // old piece (its enhancement carried over) and two stones for 100 gold; the old helm is worn.
+            // old piece (its enhancement carried over) and two stones for 100 gold; the old helm is worn, the old sword +2.
+            Table("strengthen", Strengthen(2));
             Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
             Table("equipment", Rows(EquipRow(OldHelm, "Old helm", part: 0), EquipRow(Helm, "Star helm", part: 0, rank: 3, level: 10),
                 EquipRow(OldSword, "Old sword"), EquipRow(Legend, "Star sword", rank: 3, level: 10)));
@@ -85,7 +86,6 @@ namespace BrisaLio.Tests.Items
             Table("Job_production", Rows(new object[] { 1, Helm, OldHelm + ";1;" + Stone + ";2", "", 100, set, "", 0, "" },
                 new object[] { 2, Legend, OldSword + ";1;" + Stone + ";2", "", 100, set, "", 0, "" }, Recipe(3, Plate1, 2), Recipe(4, Plate2, 2), Recipe(5, Plate3, 5)));
             City();
-            Package(6, 0, Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Equip(OldSword, "e2", 2), Prop(Stone, "m1", 3));
 
             HallButton(4);
             Z_DuanZaoNew_Manager forge = Object.FindObjectOfType<C_LianQiMonoManager>().duanzao_manager;
@@ -134,6 +134,7 @@ namespace BrisaLio.Tests.Items
             {
                 boot.AddRow("Questlist", Player.QuestTests.Quest(100010, "q1", "q1_o", 10, "7", "1", 9, 101, "0", "1;30"));
                 Player.QuestTests.Character(boot, new object[] { 1, 500, 5, 10 }, new[] { Player.QuestTests.Mine(100010, 1, 0) }, new SFSArray[0]);
+                Bag(boot, 6, 0, Prop(Stone, "m1", 3));
             };
             // The map levels (no star odds added), then three weapon recipes (level 1, 5, 20; the player is 10) and a helm's;
             // the Blade takes 2 stones, the Spear 5.
@@ -142,7 +143,6 @@ namespace BrisaLio.Tests.Items
             Table("equipment", Rows(EquipRow(Blade, "Blade", part: 0), EquipRow(Spear, "Spear", part: 0), EquipRow(Axe, "Axe", part: 0), EquipRow(130101, "Helm", part: 1)));
             Table("Job_production", Rows(Synthesis(1, Axe, 2, 20), Synthesis(2, Spear, 5, 5), Synthesis(3, Blade, 2, 1), Synthesis(4, 130101, 2, 1)));
             City();
-            Package(6, 0, Prop(Stone, "m1", 3));
 
             // The hall's workshop button stays closed (Z_Player_Function): the quest tracker walks the player to it.
             Click(Hall.m_zhutask, "xunluBtn");
@@ -192,10 +192,14 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void AFullBagRefusesTheForging()
         {
-            BootWith = boot => Basic(boot, 1, 500);
-            Table("item", Rows(ItemRow(Stone, "Stone")));
+            BootWith = boot => { Basic(boot, 1, 500, 64, Opened(4)); Bag(boot, 6, 0, Prop(Stone, "m1", 3)); };
+            Plates();
             City();
-            Package(6, 0, Prop(Stone, "m1", 3));
+            HallButton(4);
+            Z_DuanZao_MT_AY forge = Object.FindObjectOfType<C_LianQiMonoManager>().duanzao_manager.motie_aoyi;
+            Click(forge.table.transform, "MoTieItem00");
+            Click(forge, "MinddleInfo/DownInfo/FuncBtn");
+            Assert.Equal(Plate1, Sent("duanzao", "duanzao").Params.GetInt("job_pro_id"));
             SFSObject r = Obj("duanzao");
             r.PutInt("result", 3);
             Reply("duanzao", r);
@@ -204,7 +208,15 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(500, Info.getActorgold());
         }
 
-                static object[] Recipe(int id, int product, int stones)
+        /// <summary>Three tempering plates (stuff type 20) for equipment up to level 10, 20, 30; each recipe asks for stones and
+        /// 100 gold, the third for 5 stones.</summary>
+        void Plates()
+        {
+            Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
+            Table("Job_production", Rows(Recipe(1, Plate1, 2), Recipe(2, Plate2, 2), Recipe(3, Plate3, 5)));
+        }
+
+        static object[] Recipe(int id, int product, int stones)
         {
             return new object[] { id, product, Stone + ";" + stones, "", 100, "0", "", 0, "" };
         }

@@ -65,12 +65,6 @@ namespace BrisaLio.Tests.Items
             return Arr(all.ToArray());
         }
 
-        /// <summary>The player's whole package as the server sends it (updataPlayerInfo OrderplayerPackage).</summary>
-        protected void Package(int open, params SFSArray[] items)
-        {
-            Reply("updataPlayerInfo", Obj("method", "OrderplayerPackage", "data", ItemKit.Package(open, 0, items)));
-        }
-
         protected static Z_Player_basicInfo Info { get { return Z_Player_Manager.getInstants().getPlayeInfo(); } }
         protected static Z_Hall_MonoManager Hall { get { return Z_Hall_MonoManager.Instance; } }
 

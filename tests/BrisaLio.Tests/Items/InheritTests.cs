@@ -16,22 +16,9 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void TheWorkshopMovesAWeaponsEnhancementToAnotherForDiamonds()
         {
-            // 100 diamonds; the bag (7), enhance (other 3) functions open.
-            BootWith = boot => Basic(boot, 3, 100, 64, Opened(7, 18 + 3));
-            Table("equipment", Rows(EquipRow(Sword, "Sword"), EquipRow(Blade, "Blade")));
-            Table("strengthen", Strengthen(8));
-            // Rank 1 to rank 1, up to 5 levels apart: a +8 source gives +4 (zhuan_7..15 = 3..11); +4 on a level-5
-            // rank-1 target costs 10 diamonds.
-            Table("chuancheng", Rows(new object[] { "1;1", 5, 3, 4, 5, 6, 7, 8, 9, 10, 11, 0, 0 }));
-            Table("chuancheng_xiaohao", Rows(ItemKit.Row("18i", 0, 5, 1, 1, 5, 10, 6, 10)));
+            Inheritance();
             City();
-            Package(6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2"));
-
-            HallButton(7);
-            Click(Object.FindObjectOfType<SL_MyRoleManager>(), "qianghua_btn");
-            C_StrengthenPanlManager panel = C_StrengthenPanlManager.getInstance();
-            Click(panel, "jichengBtn");
-            C_QiangHuaJiChengManager inherit = panel.m_jichengmanager;
+            C_QiangHuaJiChengManager inherit = Tab();
             Transform list = inherit.m_jichengequips.m_table.transform;
 
             // Only the +8 Sword can pass its enhancement on; the Blade is its one target.
@@ -69,16 +56,45 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void ARefusedInheritanceKeepsBothLevels()
         {
-            Table("equipment", Rows(EquipRow(Sword, "Sword"), EquipRow(Blade, "Blade")));
-            Table("strengthen", Strengthen(8));
+            Inheritance();
             City();
-            Package(6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2"));
+            C_QiangHuaJiChengManager inherit = Tab();
+            Transform list = inherit.m_jichengequips.m_table.transform;
+            Click(inherit, "m_fatherbtn");
+            Click(RowOf(list, Sword));
+            Click(inherit, "m_sonbtn");
+            Click(RowOf(list, Blade));
+            Click(inherit, "m_zhuanyi_bg");
+            Click(Object.FindObjectOfType<C_AffirmManager>(), "okBtn");
+            Assert.NotNull(Sent("setPlayerPackage", "chuancheng"));
             SFSObject r = Obj("chuancheng");
             r.PutInt("result", 3);
-            Reply("PlayerEquip", r);
+            Reply("PlayerEquip", r, "setPlayerPackage");
             Assert.Equal("Cannot inherit", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Equal(8, EquipOf("e1").EnhancedLevel);
             Assert.Equal(0, EquipOf("e2").EnhancedLevel);
+            Assert.Equal(100, Info.getActordiamond());
+        }
+
+        /// <summary>100 diamonds, the bag (7) and enhance (other 3) functions open, a +8 Sword and a Blade in the bag. Rank 1 to
+        /// rank 1, up to 5 levels apart: a +8 source gives +4 (zhuan_7..15 = 3..11); +4 on a level-5 rank-1 target costs 10
+        /// diamonds.</summary>
+        void Inheritance()
+        {
+            BootWith = boot => { Basic(boot, 3, 100, 64, Opened(7, 18 + 3)); Bag(boot, 6, 0, Equip(Sword, "e1", 8), Equip(Blade, "e2")); };
+            Table("equipment", Rows(EquipRow(Sword, "Sword"), EquipRow(Blade, "Blade")));
+            Table("strengthen", Strengthen(8));
+            Table("chuancheng", Rows(new object[] { "1;1", 5, 3, 4, 5, 6, 7, 8, 9, 10, 11, 0, 0 }));
+            Table("chuancheng_xiaohao", Rows(ItemKit.Row("18i", 0, 5, 1, 1, 5, 10, 6, 10)));
+        }
+
+        /// <summary>The enhance workshop's inheritance tab, opened from the character panel.</summary>
+        C_QiangHuaJiChengManager Tab()
+        {
+            HallButton(7);
+            Click(Object.FindObjectOfType<SL_MyRoleManager>(), "qianghua_btn");
+            Click(C_StrengthenPanlManager.getInstance(), "jichengBtn");
+            return C_StrengthenPanlManager.getInstance().m_jichengmanager;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Sfs2X.Entities.Data;
+using Sfs2X.StandIn;
 
 namespace BrisaLio.Tests.Items
 {
@@ -142,6 +143,23 @@ namespace BrisaLio.Tests.Items
         /// boxes holding the items in order, then locked ones.</summary>
         public static SFSArray Package(int open, int locked, params SFSArray[] items)
         {
+            SFSArray a = Boxes(open, locked, items);
+            a.AddInt(items.Length);
+            foreach (SFSArray r in items) a.AddSFSArray(r);
+            return a;
+        }
+
+        /// <summary>The player's bag as the login's PlayerInfo reply holds it (PackageData: Player_PackageInfo.GetData,
+        /// itemData: Player_ItemInfo.GetData): open boxes holding the items in order, then locked ones.</summary>
+        public static void Bag(SfsBootData boot, int open, int locked, params SFSArray[] items)
+        {
+            SFSObject info = boot.Reply("PlayerInfo", "Key=getData.ALL");
+            info.PutSFSArray("PackageData", Boxes(open, locked, items));
+            info.PutSFSArray("itemData", List(items));
+        }
+
+        static SFSArray Boxes(int open, int locked, SFSArray[] items)
+        {
             SFSArray a = new SFSArray();
             a.AddInt(open + locked);
             for (int i = 0; i < open + locked; i++)
@@ -150,8 +168,6 @@ namespace BrisaLio.Tests.Items
                 a.AddUtfString(i < items.Length ? items[i].GetUtfString(4) : "-1");
             }
             a.AddInt(0); a.AddFloat(0f); a.AddInt(0); a.AddInt(0);
-            a.AddInt(items.Length);
-            foreach (SFSArray r in items) a.AddSFSArray(r);
             return a;
         }
 

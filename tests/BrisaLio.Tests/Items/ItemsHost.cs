@@ -77,15 +77,6 @@ namespace BrisaLio.Tests.Items
             return string.Join(",", flags);
         }
 
-        /// <summary>The player's whole package as the server sends it (updataPlayerInfo OrderplayerPackage, read by
-        /// handleupdataPlayerInfo), then a few frames.</summary>
-        protected void Package(int open, int locked, params SFSArray[] items)
-        {
-            SFSObject r = Obj("OrderplayerPackage");
-            r.PutSFSArray("data", ItemKit.Package(open, locked, items));
-            Reply("updataPlayerInfo", r);
-        }
-
         /// <summary>The hall's function button of that index (Z_Hall_MonoManager.UpdateFunctionButtons), clicked.</summary>
         protected void HallButton(int index)
         {

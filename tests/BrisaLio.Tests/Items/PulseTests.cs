@@ -76,6 +76,7 @@ namespace BrisaLio.Tests.Items
             Click(Hall, "BaseTableGo/Hall_Func_Btn01");
             G_PulsePanelManager pulse = C_JingMaiManager.getInstance().m_pulsemanager;
             Click(pulse, "jingmai/JingMaiInfo/ChongXueButton");
+            Assert.NotNull(Sent("playerPulseInfo", "chongXue"));
             Reply("playerPulseInfo", Obj("method", "chongXue", "result", 6, "playerActorgold", 90, "playerEnergy", 70));
             Assert.Equal(90, Info.getActorgold());
             Assert.Equal("70/100", pulse.energy_label.text);

@@ -85,6 +85,7 @@ namespace BrisaLio.Tests.Items
             City();
             Z_Jingjie_MonoManager realm = Open();
             Click(realm, "right/InButtons/HunButton1");
+            Assert.NotNull(Sent("playerJingJieInfo", "innerButtonClick"));
             Reply("playerJingJieInfo", Obj("method", "innerButtonClick", "result", 0));
             Assert.Equal(150, Info.getActorgold());
             Assert.Equal(new[] { 1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 }, Z_Player_Manager.getInstants().getJingjieManager().kengArr);

@@ -19,11 +19,14 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void AWeaponEquippedFromItsTipIsWornAndCountsInTheAttributes()
         {
-            BootWith = boot => Basic(boot, 64, Opened(7));
+            BootWith = boot =>
+            {
+                Basic(boot, 64, Opened(7));
+                Bag(boot, 6, 0, Equip(Greatsword, "e3", e => e.str = 10), Equip(Sword, "e1", e => e.str = 10));
+            };
             // Two weapons (part 0), the Greatsword for level 10; each piece adds 10 strength.
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0, level: 1), EquipRow(Greatsword, "Greatsword", part: 0, level: 10)));
             City();
-            Package(6, 0, Equip(Greatsword, "e3", e => e.str = 10), Equip(Sword, "e1", e => e.str = 10));
 
             HallButton(7);
             SL_MyRoleManager role = Object.FindObjectOfType<SL_MyRoleManager>();

@@ -18,18 +18,11 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void ThePickedPiecesNextSocketIsDrilledForItsMaterials()
         {
-            // Gold 500, 20 diamonds; the soul panel (3) open.
-            BootWith = boot => Basic(boot, 1, 500, 3, 20, 64, Opened(3));
-            Table("item", Rows(ItemRow(Stone, "Stone")));
+            Sockets(Equip(Sword, "e1", e => e.Groove_num = 1), Equip(Blade, "e2", e => e.Groove_num = 2), Prop(Stone, "m1", 2), Soul(Wolf, "s1"));
             Table("hunshuxing", Rows(SoulRow(Wolf, "Wolf")));
             // Taking a level 1 soul stone out costs 30 gold.
             Table("hunchengzhang", Rows(new object[] { 1, 1, 10, 20, 0, 100, 30 }));
-            // Up to five sockets; the sword has one, the blade two.
-            Table("equipment", Rows(Socketed(Sword, "Sword"), Socketed(Blade, "Blade")));
-            // The second socket costs 100 gold, a stone and 10 diamonds, the third 3 stones.
-            Table("dakong", Rows(new object[] { 2, 1f, 1, "1;100", Stone + ";1", "2;10", "", "" }, new object[] { 3, 1f, 1, "1;100", Stone + ";3", "2;10", "", "" }));
             City();
-            Package(6, 0, Equip(Sword, "e1", e => e.Groove_num = 1), Equip(Blade, "e2", e => e.Groove_num = 2), Prop(Stone, "m1", 2), Soul(Wolf, "s1"));
 
             HallButton(3);
             C_XiangQianManager sockets = C_ShiHunPanelManager.getInstance().m_xiangqianmanager;
@@ -90,20 +83,35 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(370, Info.getActorgold());
         }
 
-[Fact]
+        [Fact]
         public void AFailedDrillLeavesTheSockets()
         {
-            Table("equipment", Rows(Socketed(Sword, "Sword")));
+            Sockets(Equip(Sword, "e1", e => e.Groove_num = 1), Prop(Stone, "m1", 1));
             City();
-            Package(6, 0, Equip(Sword, "e1", e => e.Groove_num = 1));
+            HallButton(3);
+            C_XiangQianManager sockets = C_ShiHunPanelManager.getInstance().m_xiangqianmanager;
+            Click(Piece(sockets, Sword));
+            Click(sockets, "kong1/m_dakongbtn");
+            Click(Object.FindObjectOfType<GL_UISoulEaterDakongPanel>(), "dakongButton");
+            Assert.Equal("e1", Sent("setPlayerPackage", "addEquipGrooveNum").Params.GetUtfString("pid"));
             SFSObject r = Obj("addEquipGrooveNum");
             r.PutInt("result", 2);
-            Reply("PlayerEquip", r);
+            Reply("PlayerEquip", r, "setPlayerPackage");
             Assert.Equal("The drill failed", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Equal(1, EquipOf("e1").Groove_num);
         }
 
-                /// <summary>A soul stone row (hunshuxing_Data.init): rank 1, kind 1, strength +2.</summary>
+        /// <summary>Gold 500, 20 diamonds, the soul panel (3) open and the bag holding these; up to five sockets, the sword
+        /// has one, the blade two; the second socket costs 100 gold, a stone and 10 diamonds, the third 3 stones.</summary>
+        void Sockets(params SFSArray[] bag)
+        {
+            BootWith = boot => { Basic(boot, 1, 500, 3, 20, 64, Opened(3)); Bag(boot, 6, 0, bag); };
+            Table("item", Rows(ItemRow(Stone, "Stone")));
+            Table("equipment", Rows(Socketed(Sword, "Sword"), Socketed(Blade, "Blade")));
+            Table("dakong", Rows(new object[] { 2, 1f, 1, "1;100", Stone + ";1", "2;10", "", "" }, new object[] { 3, 1f, 1, "1;100", Stone + ";3", "2;10", "", "" }));
+        }
+
+        /// <summary>A soul stone row (hunshuxing_Data.init): rank 1, kind 1, strength +2.</summary>
         static object[] SoulRow(int id, string name)
         {
             System.Collections.Generic.List<object> row = new System.Collections.Generic.List<object> { id, name, "Atlas_soul_1;soul_" + id, "", 1, 1, 0, 10, 2f };

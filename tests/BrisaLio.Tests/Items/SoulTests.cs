@@ -45,17 +45,22 @@ namespace BrisaLio.Tests.Items
             Basic(b, 1, 150);
         }
 
-        [Fact]
-        public void AFedSoulLevelsTheMainOneAndTooLittleGoldRefusesTheNext()
+        /// <summary>The soul panel's soul-eater tab, opened from the hall.</summary>
+        C_SoulEaterManager Eater()
         {
-            BootWith = Souls;
-            City();
-            Package(6, Soul(Wolf, "s1", 1), Soul(Bear, "s2", 1), Soul(Bear, "s3", 2));
             Click(Hall, "BaseTableGo/Hall_Func_Btn03");
             C_ShiHunPanelManager panel = C_ShiHunPanelManager.getInstance();
             Click(panel, "basePanel/tunshi");
             RunUntil(() => false, 30);   // the tab empties its slots 0.2 s after it first opens
-            C_SoulEaterManager eater = panel.m_souleatermanager;
+            return panel.m_souleatermanager;
+        }
+
+        [Fact]
+        public void AFedSoulLevelsTheMainOneAndTooLittleGoldRefusesTheNext()
+        {
+            BootWith = b => { Souls(b); ItemKit.Bag(b, 6, 0, Soul(Wolf, "s1", 1), Soul(Bear, "s2", 1), Soul(Bear, "s3", 2)); };
+            City();
+            C_SoulEaterManager eater = Eater();
             Transform bag = eater.m_packmanager.m_leftpaks.transform;
 
             Click(Pack(bag, 1, 1));
@@ -87,11 +92,20 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void AFailedFeedKeepsTheFedSoul()
         {
-            BootWith = Souls;
+            BootWith = b => { Souls(b); ItemKit.Bag(b, 6, 0, Soul(Wolf, "s1", 1), Soul(Bear, "s2", 1)); };
             City();
-            Package(6, Soul(Wolf, "s1", 1), Soul(Bear, "s2", 1));
-            Reply("Playersoul", Obj("method", "SwallSoulEater", "m_result", false, "usedCailiao", ItemKit.List(Soul(Bear, "s2", 0))));
+            C_SoulEaterManager eater = Eater();
+            Transform bag = eater.m_packmanager.m_leftpaks.transform;
+            Click(Pack(bag, 1, 1));
+            Click(eater, "Left/taiziquan/fangru");
+            Click(Pack(bag, 2, 1));
+            Click(eater, "Left/taiziquan/fangru");
+            Click(eater, "Left/taiziquan/SwallowButton");
+            Assert.Equal("s2", Sent("SwallSoulEaterinfo", "SwallSoulEaterinfo").Params.GetSFSArray("soul_list").GetUtfString(1));
+            Reply("Playersoul", Obj("method", "SwallSoulEater", "m_result", false, "usedCailiao", ItemKit.List(Soul(Bear, "s2", 0))), "SwallSoulEaterinfo");
+            RunUntil(() => false, 60);
             Assert.NotNull(ItemKit.Owned("s2"));
+            Assert.StartsWith("1", eater.m_showcaos[0].m_soul_showlv.text);   // the main soul, still level 1
         }
     }
 }

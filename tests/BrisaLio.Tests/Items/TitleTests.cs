@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,14 +18,20 @@ namespace BrisaLio.Tests.Items
             Opened(b, 7);
         }
 
+        /// <summary>The title screen, opened from the character panel.</summary>
+        Z_ChengHao_UIManager Screen()
+        {
+            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/Chenghao_btn");
+            return Hall.ComMainBg_tran.Find("ChengHao").GetComponent<Z_ChengHao_UIManager>();
+        }
+
         [Fact]
         public void ATitleIsWornAnotherClaimedAndDroppedAndNoSecondOneFitsTheSingleSlot()
         {
             BootWith = b => Titles(b, 1);
             City();
-            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
-            Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/Chenghao_btn");
-            Z_ChengHao_UIManager titles = Hall.ComMainBg_tran.Find("ChengHao").GetComponent<Z_ChengHao_UIManager>();
+            Z_ChengHao_UIManager titles = Screen();
             Z_ChengHaoManager held = Z_Player_Manager.getInstants().GetChengHaoManager();
             Assert.Equal("1/2 held", titles.chenghao_get_num_label.text);
             Transform hero = titles.mingcheng_table.transform.Find("00_mingcheng01"), sage = titles.mingcheng_table.transform.Find("mingcheng02");
@@ -63,10 +70,20 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = b => Titles(b, 2);
             City();
+            Z_ChengHao_UIManager titles = Screen();
             Z_ChengHaoManager held = Z_Player_Manager.getInstants().GetChengHaoManager();
+            Click(titles, "Main/Des/Btn");
+            Assert.Equal(1, Sent("chenghao", "equipChengHao").Params.GetInt("changhao_id"));
             Reply("chenghao", Obj("method", "equipChengHao", "result", 0, "changhao_id", 1));
             Assert.False(held.IsChengHaoEquip(1));
+            Assert.False(titles.mingcheng_table.transform.Find("00_mingcheng01").GetComponent<Z_ChengHao_MingChengBtn>().state_sp.enabled);
+
+            // Both worn before the first answer: the second answer finds the one slot taken.
+            Click(titles, "Main/Des/Btn");
+            Click(titles.mingcheng_table.GetComponentsInChildren<Z_ChengHao_MingChengBtn>().First(n => n.mingcheng_name_label.text == "Sage"));
+            Click(titles, "Main/Des/Btn");
             Reply("chenghao", Obj("method", "equipChengHao", "result", 1, "changhao_id", 1));
+            Assert.True(RunUntil(() => Sent("chenghao", "equipChengHao").Params.GetInt("changhao_id") == 2, 50));
             Reply("chenghao", Obj("method", "equipChengHao", "result", 1, "changhao_id", 2));
             Assert.True(held.IsChengHaoEquip(1));
             Assert.False(held.IsChengHaoEquip(2));

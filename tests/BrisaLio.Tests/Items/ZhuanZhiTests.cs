@@ -12,23 +12,34 @@ namespace BrisaLio.Tests.Items
     {
         const int Sword = 110101, Blade = 110102;
 
+        /// <summary>Tier 1: 100 progress, equipment of level 1 up, each rank-1 piece gives 20; 500 gold. 600 gold held.</summary>
+        static void Tiers(Sfs2X.StandIn.SfsBootData b)
+        {
+            b.SetTable("tupo", Table(new object[] { 1, 1, 0, 100, 1, "0;20;30", "5;10", "900;5", "1;500" },
+                new object[] { 2, 1, 0, 200, 1, "0;20;30", "5;10", "900;8", "1;800" }));
+            Basic(b, 1, 600);
+            Opened(b, 7);
+        }
+
+        /// <summary>The breakthrough screen, opened from the character panel.</summary>
+        Z_ZhuanZhiUI_Manager Furnace()
+        {
+            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/ZhuanZhi_btn");
+            return Hall.ComMainBg_tran.Find("ZhuanZhiPanel").GetComponent<Z_ZhuanZhiUI_Manager>();
+        }
+
         [Fact]
         public void PickedEquipmentIsRefinedIntoProgressAndAFullBarBreaksThroughToTheNextTier()
         {
             BootWith = b =>
             {
-                // Tier 1: 100 progress, equipment of level 1 up, each rank-1 piece gives 20; 500 gold.
-                b.SetTable("tupo", Table(new object[] { 1, 1, 0, 100, 1, "0;20;30", "5;10", "900;5", "1;500" },
-                    new object[] { 2, 1, 0, 200, 1, "0;20;30", "5;10", "900;8", "1;800" }));
-                Basic(b, 1, 600);
-                Opened(b, 7);
+                Tiers(b);
                 b.SetPart(G_BaseTabelHandler.equipment_table, "Equip_List_Data_First", ItemKit.Rows(ItemKit.EquipRow(Sword, "Sword"), ItemKit.EquipRow(Blade, "Blade")));
+                ItemKit.Bag(b, 6, 0, ItemKit.Equip(Sword, "e1"), ItemKit.Equip(Blade, "e2"));
             };
             City();
-            Package(6, ItemKit.Equip(Sword, "e1"), ItemKit.Equip(Blade, "e2"));
-            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
-            Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/ZhuanZhi_btn");
-            Z_ZhuanZhiUI_Manager furnace = Hall.ComMainBg_tran.Find("ZhuanZhiPanel").GetComponent<Z_ZhuanZhiUI_Manager>();
+            Z_ZhuanZhiUI_Manager furnace = Furnace();
             Click(furnace, "toJinduBtn");
             Assert.Equal("0/100", furnace.jindu_label.text);
             Z_ZhuanZhiUI_Item[] items = furnace.item_table_tran.GetComponentsInChildren<Z_ZhuanZhiUI_Item>();
@@ -60,10 +71,18 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void ABreakthroughTheServerRefusesKeepsTheTier()
         {
+            // The bar is full (zhuanzhi_con_index, BasicData 107).
+            BootWith = b => { Tiers(b); Basic(b, 107, 100); };
             City();
+            Z_ZhuanZhiUI_Manager furnace = Furnace();
+            Click(furnace, "toJinduBtn");
+            Click(furnace, "func_btn_go");
+            Assert.NotNull(Sent("tupo", "Tupo"));
             Reply("tupo", Obj("method", "Tupo", "result", 2));
             Assert.Equal(0, Info.getZhuanzhi_num());
             Assert.Equal("Not enough progress", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Equal("100/100", furnace.jindu_label.text);
+            Assert.Equal(600, Info.getActorgold());
         }
     }
 }
