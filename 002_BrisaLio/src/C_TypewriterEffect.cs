@@ -3,8 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Types the dialog text out on the talk label, charsPerSecond characters a second. The text to
 /// type is the hidden label's (Z_TalkManager puts each page there and empties the talk label); a
-/// new text restarts the typing. FinishType shows the whole text at once, and a text written into
-/// the talk label by someone else also ends the typing.
+/// new text, or the same text again on an emptied talk label, restarts the typing. FinishType
+/// shows the whole text at once, and a text written into the talk label by someone else also ends
+/// the typing.
 /// </summary>
 public class C_TypewriterEffect : MonoBehaviour
 {
@@ -33,7 +34,7 @@ public class C_TypewriterEffect : MonoBehaviour
             return;
         }
         string source = m_sourcelabel.text;
-        if (source != full_text)
+        if (source != full_text || (m_label.text.Length == 0 && written_text.Length > 0))
         {
             full_text = source;
             offset = 0;

@@ -4,6 +4,7 @@ using BrisaLio.Tests.Game;
 using Sfs2X.Entities.Data;
 using Sfs2X.Requests;
 using Sfs2X.StandIn;
+using UnityEngine;
 
 namespace BrisaLio.Tests.Player
 {
@@ -51,6 +52,52 @@ namespace BrisaLio.Tests.Player
         {
             Main.SendExtensionResponse(cmd, reply);
             RunUntil(() => false, frames);
+        }
+
+        /// <summary>The player walks the hero with the keys towards the target until it is there (by default: within the
+        /// margin both ways); a key is held while the target is farther than the margin that way. The city's tap walk moves
+        /// the hero only in level 1000201 (Z_Player_Model_TouchController.Touch_moveTOPostion).</summary>
+        protected void WalkTo(Transform target, float margin, Func<bool> there = null)
+        {
+            Transform hero = G_GameDataCentre.mainPlayer.transform;
+            Xunit.Assert.True(RunUntil(() =>
+            {
+                Vector3 to = target.localPosition - hero.localPosition;
+                Input.SetKey(KeyCode.D, to.x > margin);
+                Input.SetKey(KeyCode.A, to.x < -margin);
+                Input.SetKey(KeyCode.W, to.z > margin);
+                Input.SetKey(KeyCode.S, to.z < -margin);
+                return there != null ? there() : Mathf.Abs(to.x) <= margin && Mathf.Abs(to.z) <= margin;
+            }, 300));
+            foreach (KeyCode k in new[] { KeyCode.D, KeyCode.A, KeyCode.W, KeyCode.S }) Input.SetKey(k, false);
+        }
+
+        /// <summary>The hero walked up to the city's NPC of that id, near enough to talk.</summary>
+        protected Z_Npc_Manager WalkToNpc(int id)
+        {
+            Z_Npc_Manager npc = G_GameDataCentre.npcList.Single(n => n.npc.npc_data.NpcID == id);
+            WalkTo(npc.transform, 50f, () => npc.CheckInMyArea(G_GameDataCentre.mainPlayer.transform));
+            return npc;
+        }
+
+        /// <summary>The main quest's tracker clicked beside its NPC: the NPC's talk (saying that first, when given) is
+        /// tapped through to its end and the turn-in pop-up, returned once it has slid in. A quest's talk hides its continue button
+        /// (Z_TalkManager.initTaskDialogs), so the player taps the box's base image.</summary>
+        protected Z_TaskCompleteMonoManager TalkFromTheTracker(string says = null)
+        {
+            UICamera.Click(Z_Hall_MonoManager.Instance.m_zhutask.transform.Find("xunluBtn").gameObject);
+            Transform talk = null;
+            Xunit.Assert.True(RunUntil(() => (talk = G_CityManager.getInstance().TalkManager.transform.Find("Talk")) != null && talk.gameObject.activeSelf, 20));
+            Z_TalkManager box = talk.GetComponent<Z_TalkManager>();
+            if (says != null) Xunit.Assert.True(RunUntil(() => box.talkLabel.text == says, 100));
+            Z_TaskCompleteMonoManager pop = null;
+            Xunit.Assert.True(RunUntil(() =>
+            {
+                if (box.gameObject.activeSelf) UICamera.Click(box.speakerName.gameObject);
+                return !box.gameObject.activeSelf && (pop = UnityEngine.Object.FindObjectOfType<Z_TaskCompleteMonoManager>()) != null
+                    && pop.transform.localPosition.x == 0f;
+            }, 300));
+            return pop;
         }
 
         /// <summary>An array laid out as a reader reads it ("3i2s1f": ints 0, strings "", floats 0), with the given
