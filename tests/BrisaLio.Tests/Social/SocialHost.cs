@@ -105,16 +105,7 @@ namespace BrisaLio.Tests.Social
         /// Player_ItemInfo.GetData): that many open boxes, the first ones holding the given props (basic id, count).</summary>
         protected static void Bag(SfsBootData d, int boxes, params int[] props)
         {
-            SFSArray bag = new SFSArray();
-            bag.AddInt(boxes);
-            for (int i = 0; i < boxes; i++) { bag.AddInt(i < props.Length / 2 ? 1 : 0); bag.AddUtfString(i < props.Length / 2 ? "p" + i : "-1"); }
-            bag.AddInt(0); bag.AddFloat(0f); bag.AddInt(0); bag.AddInt(0);
-            SFSArray items = Arr(props.Length / 2);
-            for (int i = 0; i < props.Length / 2; i++)
-                items.AddSFSArray(Arr(2, props[2 * i], props[2 * i + 1], 99, "p" + i, 1, 0, 0, 0f, Arr(0)));
-            SFSObject info = d.Reply("PlayerInfo", "Key=getData.ALL");
-            info.PutSFSArray("PackageData", bag);
-            info.PutSFSArray("itemData", items);
+            Items.ItemKit.Bag(d, boxes, 0, Enumerable.Range(0, props.Length / 2).Select(i => Items.ItemKit.Prop(props[2 * i], "p" + i, props[2 * i + 1])).ToArray());
         }
 
         /// <summary>A held table's values: (position, value) pairs (position 0 is the row count).</summary>
