@@ -71,6 +71,7 @@ namespace BrisaLio.Tests.Modes
             Click(ui, "RefreshButton");
             Assert.Equal("Not enough diamonds. Recharge?", G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
             Assert.Equal(asked, Server.Requests.Count(r => r.Command == "playerTanBao"));
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
         [Fact]
@@ -78,13 +79,13 @@ namespace BrisaLio.Tests.Modes
         {
             ConnectMainZone();
             // Standing at the end of the first row: 6 starts the next row and is no neighbour.
-            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(5, 0, "")));
+            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(5, 0, "1;3")));
             Assert.Equal(Const.Cube_State_Can_Open, Cubes[4].state);
             Assert.Equal(Const.Cube_State_Can_Open, Cubes[11].state);
             Assert.Equal(Const.Cube_State_No_Open, Cubes[6].state);
 
             // At the start of the second row: 5 ends the row above and is no neighbour.
-            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(6, 30, "")));
+            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(6, 30, "1;3")));
             Assert.Equal(Const.Cube_State_No_Open, Cubes[5].state);
             Assert.Equal(Const.Cube_State_Can_Open, Cubes[7].state);
             Assert.Equal(Const.Cube_State_Can_Open, Cubes[0].state);
@@ -95,13 +96,14 @@ namespace BrisaLio.Tests.Modes
         {
             BootWith = d => PlayerData(d, Diamonds, 100, OpenIcon, Opened(5));
             ConnectMainZone();
-            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(3, 3, "")));
+            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(3, 3, "1;3")));
             Click(Hall, "TanBaoBtn");
             Click(Hall.ComMainBg_tran.Find("TanBao"), "RefreshButton");
             Assert.NotNull(Sent("playerTanBao", "refreshTanBao"));
             Reply("playerTanBao", Obj("method", "refreshTanBao", "isSuccess", false));
             Assert.Equal(3, Z_Player_Manager.getInstants().GetTanBaoManager().stand_index);
             Assert.Equal(100, Player.getActordiamond());
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }
