@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Sfs2X.Entities.Data;
 using UnityEngine;
@@ -33,6 +34,18 @@ namespace BrisaLio.Tests.Modes
                 PlayerData(d, At.OpenIcon, string.Join(",", Enumerable.Range(0, 58).Select(i => i == 1 || i == 18 + 24 ? "1" : "0")), At.Gold, gold,
                     At.Diamonds, diamonds);
                 Settings(d, 98, 3, 100, "8;4;2", 101, "30;20;10", 103, 10, 104, 1, 105, 2);
+                // The meridians: eight channels, each with its first acupoint (the channel table's row, Channel_Data.Init:
+                // id, channel, name, rank limit 3, ...), at rank 0, the first open (pulseInfo: count, then id, rank, state and
+                // rate each, then the zhenqi, 50).
+                List<object> pulse = new List<object> { 8 };
+                for (int c = 1; c <= 8; c++)
+                {
+                    d.AddRow("channel", new object[] { c * 100000 + 1101, c, "Point" + c, 0, 3, 0, 0, 0, "", 0, 10, 100, 0, 0, 100, 100, "", 10, 5 }
+                        .Concat(Enumerable.Repeat((object)0, 25)).Concat(new object[] { "", "", "", "", "", "", 0, "", "", 0, 0, "0" }).ToArray());
+                    pulse.AddRange(new object[] { c * 100000 + 1101, 0, c == 1 ? 1 : 0, 0 });
+                }
+                pulse.AddRange(new object[] { 1, 50, 0L, 0L, 0L, 0L, 0L, false });
+                d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("pulseInfo", Arr(pulse.ToArray()));
             };
             ConnectMainZone();
             Click(Hall, "BaseTableGo/Hall_Func_Btn01");
@@ -108,6 +121,7 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal("r1", C_LianQiGeManager.getguardID());
             Assert.False(C_LianQiGeManager.getislueduo());
             Assert.NotNull(Sent("userLeaveRoom"));
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
         [Fact]
@@ -135,6 +149,7 @@ namespace BrisaLio.Tests.Modes
             // The raid's battle: the city's room is left for it.
             Assert.NotNull(Sent("userLeaveRoom"));
             Assert.Equal(new[] { "20001", "20003" }, ui.getuids());
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
         [Fact]
         public void APaidRefreshCostsMoreEachTimeAndARefusedOneKeepsTheCountAndTheDiamonds()
@@ -163,6 +178,7 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal("not enough diamonds", Tip());
             Assert.Equal("-40", ui.m_roommanager.m_xuanshi.text);
             Assert.Equal(40, Player.getActordiamond());
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }
