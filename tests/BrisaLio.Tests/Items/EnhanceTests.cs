@@ -23,7 +23,7 @@ namespace BrisaLio.Tests.Items
                 Basic(boot, 1, 500, 64, Opened(4, 18 + 3));
                 Bag(boot, 6, 0, Equip(Sword, "e1"), Equip(Blade, "e2", 3), Prop(Stone, "m1", 3));
             };
-            Table("item", Rows(ItemRow(Stone, "Stone")));
+            Plates(Stone);
             Table("equipment", Rows(EquipRow(Sword, "Sword", step: Stone, qianghua: 100), EquipRow(Blade, "Blade", step: Stone, qianghua: 100)));
             Table("strengthen", Strengthen(4));
             City();
@@ -72,7 +72,7 @@ namespace BrisaLio.Tests.Items
             RunUntil(() => workshop.m_result.gameObject.activeSelf, 300);
             Click(workshop.m_result, "closeBtn");
             Assert.Equal("[ffffff]-200[-]", workshop.m_strengthinfo.m_costlabel.text);
-            Assert.DoesNotContain(Log, l => l.Contains("ui_chars didn't have") || l.StartsWith("Exception") && l.Contains("Z_Tip_PopEquip"));
+            Assert.DoesNotContain(Log, l => l.Contains("ui_chars didn't have") || l.StartsWith("Exception"));
         }
     }
 }

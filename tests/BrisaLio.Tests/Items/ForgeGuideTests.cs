@@ -14,7 +14,7 @@ namespace BrisaLio.Tests.Items
     [Collection("UnityEngine")]
     public class ForgeGuideTests : ItemsHost
     {
-        const int Stone = 610001, Plate1 = 920005, Plate2 = 920006, Plate3 = 920007, Sword = 110101, Weapon = 111009;
+        const int Stone = 610001, Sword = 110101, Weapon = 111009;
 
         [Fact]
         public void TheForgeGuidesFrameTheForgeTheTemperTabAndTheTemperButtonAndTheirClicksDoTheSteps()
@@ -28,8 +28,7 @@ namespace BrisaLio.Tests.Items
                 boot.AddRow("guide", 51, "", 0, 16, 0, "Put it on", "10;cancuihuo", "8;51", "0;0");
                 Bag(boot, 6, 0, Prop(Stone, "m1", 5), Equip(Sword, "e1"));
             };
-            Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
-            Table("Job_production", Rows(Recipe(1, Plate1, 2), Recipe(2, Plate2, 2), Recipe(3, Plate3, 5)));
+            Plates(Stone);
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0, level: 30)));
             City();
 
@@ -87,12 +86,6 @@ namespace BrisaLio.Tests.Items
             // The click ends 25 ("8;25"), the tip of a piece the hero can wear ends 24 ("14;equiptip").
             C_Player_GuideInfo guides = Z_Player_Manager.getInstants().getPlayer_GuideInfo();
             Assert.True(guides.GetGuideIsFinis(25) && guides.GetGuideIsFinis(24));
-        }
-
-
-        static object[] Recipe(int id, int product, int stones)
-        {
-            return new object[] { id, product, Stone + ";" + stones, "", 100, "0", "", 0, "" };
         }
     }
 }

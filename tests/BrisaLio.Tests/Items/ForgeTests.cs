@@ -15,14 +15,14 @@ namespace BrisaLio.Tests.Items
     [Collection("UnityEngine")]
     public class ForgeTests : ItemsHost
     {
-        const int Stone = 610001, Plate1 = 920005, Plate2 = 920006, Plate3 = 920007, Sword = 110101;
+        const int Stone = 610001, Sword = 110101;
 
         [Fact]
         public void APlateForgedFromItsRecipeTempersASword()
         {
             // Gold 500; the workshop (4) open.
             BootWith = boot => { Basic(boot, 1, 500, 64, Opened(4)); Bag(boot, 6, 0, Prop(Stone, "m1", 3), Equip(Sword, "e1")); };
-            Plates();
+            Plates(Stone);
             Table("equipment", Rows(EquipRow(Sword, "Sword", part: 0)));
             City();
 
@@ -84,7 +84,7 @@ namespace BrisaLio.Tests.Items
                 EquipRow(OldSword, "Old sword"), EquipRow(Legend, "Star sword", rank: 3, level: 10)));
             string set = "71;Star set;10;3;0;icon_set71";
             Table("Job_production", Rows(new object[] { 1, Helm, OldHelm + ";1;" + Stone + ";2", "", 100, set, "", 0, "" },
-                new object[] { 2, Legend, OldSword + ";1;" + Stone + ";2", "", 100, set, "", 0, "" }, Recipe(3, Plate1, 2), Recipe(4, Plate2, 2), Recipe(5, Plate3, 5)));
+                new object[] { 2, Legend, OldSword + ";1;" + Stone + ";2", "", 100, set, "", 0, "" }, Recipe(3, Plate1, Stone, 2), Recipe(4, Plate2, Stone, 2), Recipe(5, Plate3, Stone, 5)));
             City();
 
             HallButton(4);
@@ -193,7 +193,7 @@ namespace BrisaLio.Tests.Items
         public void AFullBagRefusesTheForging()
         {
             BootWith = boot => { Basic(boot, 1, 500, 64, Opened(4)); Bag(boot, 6, 0, Prop(Stone, "m1", 3)); };
-            Plates();
+            Plates(Stone);
             City();
             HallButton(4);
             Z_DuanZao_MT_AY forge = Object.FindObjectOfType<C_LianQiMonoManager>().duanzao_manager.motie_aoyi;
@@ -206,19 +206,6 @@ namespace BrisaLio.Tests.Items
             Assert.Equal("The bag is full", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Equal(3, Owned("m1").num);
             Assert.Equal(500, Info.getActorgold());
-        }
-
-        /// <summary>Three tempering plates (stuff type 20) for equipment up to level 10, 20, 30; each recipe asks for stones and
-        /// 100 gold, the third for 5 stones.</summary>
-        void Plates()
-        {
-            Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
-            Table("Job_production", Rows(Recipe(1, Plate1, 2), Recipe(2, Plate2, 2), Recipe(3, Plate3, 5)));
-        }
-
-        static object[] Recipe(int id, int product, int stones)
-        {
-            return new object[] { id, product, Stone + ";" + stones, "", 100, "0", "", 0, "" };
         }
 
         /// <summary>A synthesis recipe: stones and 100 gold, star odds 50/20/10/10/10%, needing that level.</summary>

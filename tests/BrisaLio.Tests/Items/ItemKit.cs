@@ -88,6 +88,12 @@ namespace BrisaLio.Tests.Items
             return Row(ItemLayout, 0, id, 1, name, 3, "Atlas_items_1;icon_" + id, 7, 20, 12, "13;" + forLevel + ";20;15;10", 13, 99);
         }
 
+        /// <summary>A Job_production row: the product forged from that many stones for 100 gold.</summary>
+        public static object[] Recipe(int id, int product, int stone, int stones)
+        {
+            return new object[] { id, product, stone + ";" + stones, "", 100, "0", "", 0, "" };
+        }
+
         /// <summary>A prop as itemObject.GetData reads it.</summary>
         public static SFSArray Prop(int basicId, string pid, int num)
         {

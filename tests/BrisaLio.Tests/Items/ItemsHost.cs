@@ -19,6 +19,8 @@ namespace BrisaLio.Tests.Items
         /// <summary>The boot data's character.</summary>
         protected const string Me = "10001";
         protected SfsStandInSession Main;
+        /// <summary>The tempering plates Plates puts in the item table.</summary>
+        protected const int Plate1 = 920005, Plate2 = 920006, Plate3 = 920007;
 
         /// <summary>Changes to the stand-in's boot data (tables, held replies), made before the program's first request.</summary>
         protected Action<SfsBootData> BootWith;
@@ -96,6 +98,16 @@ namespace BrisaLio.Tests.Items
         protected void Table(string name, ISFSArray rows)
         {
             tables.Add((name, rows));
+        }
+
+        /// <summary>The forge panel opens on its workshop tab, which lists the tempering plates and shows the chosen one's
+        /// recipe: the item table holds the stone and three plates (stuff type 20) for equipment up to level 10, 20, 30,
+        /// Job_production their recipes (2, 2 and 5 stones and 100 gold).</summary>
+        protected void Plates(int stone)
+        {
+            Table("item", ItemKit.Rows(ItemKit.ItemRow(stone, "Stone"), ItemKit.PlateRow(Plate1, "Iron plate", 10), ItemKit.PlateRow(Plate2, "Steel plate", 20),
+                ItemKit.PlateRow(Plate3, "Star plate", 30)));
+            Table("Job_production", ItemKit.Rows(ItemKit.Recipe(1, Plate1, stone, 2), ItemKit.Recipe(2, Plate2, stone, 2), ItemKit.Recipe(3, Plate3, stone, 5)));
         }
 
         /// <summary>The last request with this command (and method), after running frames until it came; null if none.</summary>
