@@ -1,4 +1,5 @@
 using System.Linq;
+using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
 
@@ -18,8 +19,14 @@ namespace BrisaLio.Tests.Player
             open[7] = "1";
             BootData = d =>
             {
-                d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("BasicData", PlayerTests.Basic(0, "Lio", 5, 1, 37, 1, 38, 1000001, 39, 1,
+                SFSObject info = d.Reply("PlayerInfo", "Key=getData.ALL");
+                info.PutSFSArray("BasicData", PlayerTests.Basic(0, "Lio", 5, 1, 37, 1, 38, 1000001, 39, 1,
                     40, "[,,,,,,,,,,,,,,,,,,,,,]", 63, "[,,]", 64, string.Join(",", open)));
+                // The character's realm (JingjieData): six empty essence pools of kinds 1 to 6, the first altar, twelve empty
+                // slots; the kinds' rows in jingyuanexp (exp 0, 2 make one of the next, 5 fill a pool).
+                info.PutSFSArray("JingjieData", Arr(6, 1, 0, 0, 2, 0, 0, 3, 0, 0, 4, 0, 0, 5, 0, 0, 6, 0, 0, 1,
+                    -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1));
+                for (int h = 1; h <= 6; h++) d.AddRow("jingyuanexp", h, 0, 2, 5, 0, 0, 0, 0, 0, 0);
                 d.AddRow("func", 901, "1;10", (int)Enum_Guide_function.Inherit, "", "", 0, "");
                 d.AddRow("assistant", 1, "Realm", 6, "Raise your realm", 3);
                 d.AddRow("assistant", 1, "Skills", 1, "Learn a skill", 2);
@@ -51,6 +58,7 @@ namespace BrisaLio.Tests.Player
             RunUntil(() => false, 3);
             Assert.False(helper.gameObject.activeSelf);
             Assert.NotNull(hall.ComMainBg_tran.Find("JingjiePanel"));
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }
