@@ -208,6 +208,8 @@ namespace BrisaLio.Tests.Game
         {
             Application.logMessageReceived -= OnLog;
             Stop();
+            // A job's run logs no exception, nor a reply whose handling threw: a test that logged one fails here.
+            Xunit.Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
         private void Stop()
