@@ -61,6 +61,16 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(2, C_SkilMonolManager.g_selectdata.GetCurrentLV());
             Assert.Equal(100402, skills.m_drops[3].m_skilldata.GetID());
 
+            // Fireball raised to level 2 with the last 2 points; Skill 6's next level (2 points) is then refused.
+            Click(list, "002otherpack");
+            Click(skills.m_skillmiaoshu, "addobj/AddBtn");
+            Assert.True(RunUntil(() => !C_SkilMonolManager.g_isup, 200));
+            Click(list, "005otherpack");
+            Click(skills.m_skillmiaoshu, "addobj/AddBtn");
+            Assert.False(C_SkilMonolManager.g_isup);
+            Assert.Equal("0", skills.m_shengdian.text);
+            Assert.Equal(1, C_SkilMonolManager.g_selectdata.GetCurrentLV());
+
             // Thunder needs level 10: its unlock conditions (in red) show instead of the details with their learn button.
             Click(list, "004otherpack");
             Assert.True(skills.m_jiesuodetail.gameObject.activeSelf);
@@ -73,11 +83,12 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(2, saved.GetIntArray("lvs")[3]);
             Assert.Equal(100402, saved.GetIntArray("ids")[3]);
             Assert.Equal(100402, saved.GetIntArray("useids")[3]);
-            Assert.Equal(2, saved.GetInt("skillpoint"));
-            Reply("playerSkillInfo", Obj("method", "saveWuXueSkill", "result", 1, "currentPoint", 2));
+            Assert.Equal(2, saved.GetIntArray("lvs")[2]);
+            Assert.Equal(0, saved.GetInt("skillpoint"));
+            Reply("playerSkillInfo", Obj("method", "saveWuXueSkill", "result", 1, "currentPoint", 0));
             RunUntil(() => false, 10);
             Assert.False(skills.gameObject.activeSelf);
-            Assert.Equal(2, Z_Player_Manager.getInstants().getSkillManager().m_currentpoint);
+            Assert.Equal(0, Z_Player_Manager.getInstants().getSkillManager().m_currentpoint);
             Assert.Equal(100402, Z_Player_Manager.getInstants().getUseSkill().current_use_skill_ids[3]);
             Assert.DoesNotContain(Log, l => l.StartsWith("Exception") || l.Contains("ui_chars didn't have"));
         }

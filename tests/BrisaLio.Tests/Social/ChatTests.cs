@@ -66,7 +66,6 @@ namespace BrisaLio.Tests.Social
         public void WorldChatWaitsForATotalChargeOfSix()
         {
             OpenChat(5);
-            Const.ui_chars["shouchongjihuoliaotian"] = "Recharge to chat";
             Say("hi");
             Assert.Equal("Recharge to chat", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.Empty(WorldMessages());

@@ -77,7 +77,6 @@ namespace BrisaLio.Tests.Social
         public void AFullMailboxAtTheOtherEndKeepsTheMailAndItsGold()
         {
             City(d => PlayerData(d, Gold, 40));
-            Const.ui_chars["duifangyoujianyidashangxian"] = "Their mailbox is full";
             Click(Hall.UpTableGo.transform, "Hall_Func_Btn17");
             Transform social = Hall.ComMainBg_tran.Find("SocialPanel");
             Click(social, "mailTab");
