@@ -9,12 +9,6 @@ namespace BrisaLio.Tests.Net
     /// </summary>
     public abstract class NetHost : GameHost
     {
-        protected void BootWithTables(string scene = "MainMenu")
-        {
-            Boot(scene);
-            ServerSendList.getInstants().clearMessage();
-        }
-
         /// <summary>Runs frames until the login reaches the main menu (the boot's last step).</summary>
         protected bool AtMainMenu()
         {
@@ -24,7 +18,7 @@ namespace BrisaLio.Tests.Net
         /// <summary>Boots the first scene and waits for the login zone's first request.</summary>
         protected void BootToLoginZone()
         {
-            BootWithTables();
+            Boot();
             Xunit.Assert.True(RunUntil(() => Received("loadDevID")));
         }
 

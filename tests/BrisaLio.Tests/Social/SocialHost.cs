@@ -49,9 +49,8 @@ namespace BrisaLio.Tests.Social
         /// these tests leave goes after them.</summary>
         static void FreshStatics()
         {
-            // A program holds no earlier test's mute list, VIP page, mall tab, chat channel, arena queue, team
-            // ready-check or PK prompt.
-            GmManager.Instants = null;
+            // A program holds no earlier test's VIP page, mall tab, chat channel, arena queue, team ready-check or PK
+            // prompt.
             C_Player_ArenaInfo.SetXuning(false);
             C_PiPeiManager.g_quxiaoaction = null;
             C_TeamStatusData.Instants = null;
