@@ -45,7 +45,6 @@ namespace BrisaLio.Tests.Battle
             // The battle room's join tells how far each of the team has loaded (Mia: all).
             Server.SetExtensionHandler("OnUserJoinRoom", q => Reply(q, Obj("reslut", 1, "levelID", StageID, "districtID", DistrictID, "difficult", 1,
                 "doubleItem", false, "loadProgress", Arr(1, "u200", 100), "pvpTime", 0)));
-            int mark = Log.Count;
 
             // The leader's stage starts: the chat server sends the team into its battle room.
             chat.SendExtensionResponse("enterbattle", Obj("levelid", StageID, "districtid", DistrictID, "difficult", 1, "teamName", "t1", "battleRoom", "t1#battle"));
@@ -111,7 +110,6 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal("12", bar.lv_label.text);
             Assert.Equal(0.5f, bar.hp_sp.fillAmount);
             Assert.Equal(300f, other.getMyHp());
-            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

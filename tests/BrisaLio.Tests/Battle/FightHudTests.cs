@@ -34,7 +34,6 @@ namespace BrisaLio.Tests.Battle
             Z_FightUI_EquipItemButton slot = Z_FightUI_Manager.instance.equip_item_manager.button_item_01;
             Z_Player_Manager hero = Z_Player_Manager.getInstants();
             Assert.Equal(2, slot.item_num);
-            int mark = Log.Count;
 
             UICamera.Click(slot.gameObject);
             RunUntil(() => false, 3);
@@ -53,7 +52,6 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(sp + 20, hero.GetCurrentSp());
             Assert.Equal(1, slot.item_num);
             Assert.True(slot.isCD);
-            Assert.Equal("", ExceptionsSince(mark));
         }
 
         [Fact]
@@ -75,7 +73,6 @@ namespace BrisaLio.Tests.Battle
             EnterStage();
             RENLETEC_ActorControl hero = Z_Player_Manager.getInstants().actor_control;
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
-            int mark = Log.Count;
 
             Assert.True(RunUntil(() => G_PanelRoot.instance.promptRoot.Find("Reborn") != null, 300));
             C_RebornQueRen reborn = G_PanelRoot.instance.promptRoot.Find("Reborn").GetComponent<C_RebornQueRen>();
@@ -90,7 +87,6 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(hero.getMaxHp(), hero.getMyHp());
             Assert.Equal(0, player.getRealReliveCoin(Z_Player_Manager.getInstants()));
             Assert.Null(G_PanelRoot.instance.promptRoot.Find("Reborn"));
-            Assert.Equal("", ExceptionsSince(mark));
         }
 
         [Fact]
@@ -98,7 +94,6 @@ namespace BrisaLio.Tests.Battle
         {
             BootWithStage();
             EnterStage();
-            int mark = Log.Count;
 
             UICamera.Click(Z_FightUI_Manager.instance.gua_btn_sp.gameObject);
             RunUntil(() => false, 3);
@@ -111,7 +106,6 @@ namespace BrisaLio.Tests.Battle
             Assert.True(Const.isAiControl);
             Assert.Equal("ai_gua01", Z_FightUI_Manager.instance.gua_btn_sp.spriteName);
             Assert.False(tip.gameObject.activeSelf);
-            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

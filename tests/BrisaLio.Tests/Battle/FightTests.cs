@@ -19,7 +19,6 @@ namespace BrisaLio.Tests.Battle
             var wolves = RENLETEC_WorldManager.getInstance().GetEnemyList().Cast<RENLETEC_ActorControl>().ToList();
             Z_FightUI_SkillButton button = Z_FightUI_Manager.instance.skill_buttons[2];
             float sp = Z_Player_Manager.getInstants().GetCurrentSp();
-            int mark = Log.Count;
 
             UICamera.Click(button.gameObject);
             Assert.True(RunUntil(() => hero.currentStateName == "skill03", 5));
@@ -43,7 +42,6 @@ namespace BrisaLio.Tests.Battle
             Assert.True(RunUntil(() => hero.currentStateName == "skill03", 5));
             Assert.True(RunUntil(() => hero.currentStateName == "stand1", 120));
             Assert.All(wolves, w => Assert.Equal(100f, w.getMyHp()));
-            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

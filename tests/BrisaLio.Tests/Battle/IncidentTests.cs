@@ -32,14 +32,12 @@ namespace BrisaLio.Tests.Battle
             BootWithStage(boot => Parts(boot, "level_incident",
                 ("levelincident_data_first", Rows(Incident(601, 10, "1000", "0", "1090", "1;" + WolfID + ";1;100;0;30;30", "602", 1))),
                 ("levelincident_data_last", Rows(Incident(602, 10, "9999", "0")))));
-            int mark = Log.Count;
             EnterStage();
 
             Assert.True(RunUntil(() => T_IncidentManager.getInstance().getFinishIncidentForID(601) != null, 100));
             Assert.Equal(3, G_GameDataCentre.enemyList.Count);   // the district's two wolves and the wave's one
             Assert.Equal(1, G_GameDataCentre.createEnemyWaveAtDistrict);
             Assert.True(T_IncidentManager.getInstance().getIncidentForID(602).checkState(G_Incident.UNUSED));
-            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

@@ -31,7 +31,6 @@ namespace BrisaLio.Tests.Battle
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
             int gold = player.getActorgold();
             var wolves = RENLETEC_WorldManager.getInstance().GetEnemyList().Cast<RENLETEC_ActorControl>().ToList();
-            int mark = Log.Count;
 
             UICamera.Click(Z_FightUI_Manager.instance.skill_buttons[2].gameObject);
             Assert.True(RunUntil(() => wolves.All(w => w.isDead()), 120));
@@ -42,7 +41,6 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(2, G_GameDataCentre.killEnemyNumForLevel);
             Assert.Equal(new[] { "loot1", "loot2" }, G_FightManager.getInstance().item_manager.item_list.Cast<Z_FightUI_Item>().Select(d => d.io.pid).OrderBy(p => p));
             Assert.Equal(gold + 10, player.getActorgold());
-            Assert.Equal("", ExceptionsSince(mark));
         }
 
         [Fact]

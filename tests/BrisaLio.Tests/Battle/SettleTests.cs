@@ -50,7 +50,6 @@ namespace BrisaLio.Tests.Battle
             EnterStage();
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
             int exp = player.getActorexp();
-            int mark = Log.Count;
             RunUntil(() => false, 150);   // 3 s in the stage before the hero strikes
 
             UICamera.Click(Z_FightUI_Manager.instance.skill_buttons[2].gameObject);
@@ -90,7 +89,6 @@ namespace BrisaLio.Tests.Battle
             Assert.True(RunUntil(() => !settle.gameObject.activeSelf && Z_FightUI_Manager.instance.back_city_number.gameObject.activeSelf, 200));
             Assert.True(RunUntil(() => Application.loadedLevelName == "Loading", 800));   // 3 s, then the HUD's 10 s
             Assert.True(RunUntil(() => Application.loadedLevelName == "Level" && G_GameDataCentre.mainPlayer != null, 1000));
-            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

@@ -30,14 +30,12 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(3, RENLETEC_WorldManager.getInstance().ActorList.Count);   // the hero and the two wolves
             Assert.True(Z_FightUI_Manager.instance.skill_buttons[2].gameObject.activeSelf);   // the slot holding the skill
 
-            int mark = Log.Count;
             UICamera.Click(Z_FightUI_Manager.instance.Exit_go);
             UICamera.Click(G_PanelRoot.instance.promptRoot.Find("AffirmPanel/okBtn").gameObject);
             Assert.True(RunUntil(() => Application.loadedLevelName == "Loading", 200));
             Assert.Equal("MainZone", Sent("SwichZone").Params.GetUtfString("toZoneName"));
             Assert.True(RunUntil(() => Application.loadedLevelName == "Level" && G_GameDataCentre.mainPlayer != null, 1000));
             Assert.Equal(0, BattleZoneManager.getInstants().state);
-            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

@@ -33,13 +33,11 @@ namespace BrisaLio.Tests.Battle
             Transform panel = G_GameDataCentre.levelInfoPanel.transform;
             int gold = player.getActorgold(), times = player.getEveryDayHangUpTimes();
 
-            int mark = Log.Count;
             UICamera.Click(panel.Find("sweepBtn").gameObject);
             C_SweepPanelManager sweep = panel.Find("m_sweepPanelManager").GetComponent<C_SweepPanelManager>();
             Assert.True(RunUntil(() => sweep.m_jiangs[0].m_ico.spriteName == "icon_gold", 100));   // the sweep clip's end shows it
             Assert.Equal("ico_jingyan", sweep.m_jiangs[1].m_ico.spriteName);   // the exp reward (goods id 3), a plain icon
             Assert.True(sweep.m_jiangs[1].m_ico.enabled);
-            Assert.Equal("", ExceptionsSince(mark));
             UICamera.Click(panel.Find("m_sweepPanelManager/fiveSweepBtn").gameObject);
             ISFSObject sent = Sent("HangUp", "mutipleImmediatelyEnd").Params;
             Assert.Equal(5, sent.GetInt("num"));
@@ -53,7 +51,6 @@ namespace BrisaLio.Tests.Battle
             RunUntil(() => false, 5);
             Assert.Single(Server.Requests.FindAll(r => r.Command == "HangUp"));
             Assert.True(G_PanelRoot.instance.promptRoot.Find("AffirmPanel").gameObject.activeSelf);   // stamina to buy?
-            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

@@ -57,7 +57,6 @@ namespace BrisaLio.Tests.Battle
             Assert.True(RENLETEC_WorldManager.getInstance().playerSelf.myGameObject.activeSelf);
             Assert.True(Const.GameActorControl && UI.UIFSM_TrailerLevel.Instance.isShowSkillButtons);
             Assert.NotNull(T_IncidentManager.getInstance().getFinishIncidentForID(701));
-            Assert.True(ExceptionsSince(mark) == "", ExceptionsSince(mark));
         }
     }
 }

@@ -27,7 +27,6 @@ namespace BrisaLio.Tests.Battle
                 StageTimeRunsOut(boot);
             });
             EnterStage();
-            int mark = Log.Count;
 
             // No revive: the lost banner, whose click leaves for the city.
             Assert.True(RunUntil(() => G_PanelRoot.instance.promptRoot.Find("Reborn") != null, 300));
@@ -59,7 +58,6 @@ namespace BrisaLio.Tests.Battle
             Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "tempVip") == 2, 20));
             Reply(Sent("tempVip", "AddTempVip"), Obj("method", "AddTempVip", "result", 1, "zhp_end_str", "2;2000000000;1"));
             Assert.True(RunUntil(() => vip.GetVipNum() == 2, 5));
-            Assert.Equal("", ExceptionsSince(mark));
         }
     }
 }

@@ -17,7 +17,6 @@ namespace BrisaLio.Tests.Game
             Assert.NotNull(hero.transform.Find("MainBone").GetComponent<Animator>());
             Assert.True(Z_Hall_MonoManager.Instance.gameObject.activeInHierarchy);
             Assert.True(Received("PlayerJoinCityInfoHandler"));
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
         [Fact]

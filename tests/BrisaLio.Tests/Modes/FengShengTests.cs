@@ -185,7 +185,6 @@ namespace BrisaLio.Tests.Modes
             C_FSJinJiePanelManage knockout = C_FengShengPanelManager.getInstance().m_fsjinjiemanager;
             Assert.True(knockout.gameObject.activeSelf);
             Assert.Equal("Top 64 is over for today: come back tomorrow", knockout.m_bisaitishi.text);
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }

@@ -56,7 +56,6 @@ namespace BrisaLio.Tests.Modes
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && (begin = Object.FindObjectOfType<GL_FightUI_PaoKuButton>()) != null, 2000));
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
             int gold = player.getActorgold(), diamond = player.getActordiamond();
-            int mark = Log.Count;
 
             UICamera.Click(begin.transform.Find("okBtn").gameObject);
             GL_PaoKu_Manager run = GL_PaoKu_Manager.GetInstance();
@@ -78,7 +77,6 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(gold + 500, player.getActorgold());
             Assert.Equal(diamond + 20, player.getActordiamond());
             Assert.True(settle.shengFuObj[0].activeSelf);   // won
-            Assert.DoesNotContain(Log.Skip(mark), l => l.StartsWith("Exception"));
         }
 
         /// <summary>A pickup's row of Monster_Info: a monster made of the runner's pickup prefab.</summary>

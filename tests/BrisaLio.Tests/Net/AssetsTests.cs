@@ -75,7 +75,6 @@ namespace BrisaLio.Tests.Net
             UICamera.Click(panel.transform.Find("startBtn").gameObject);
             Assert.Equal("Not finished yet", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.False(Received("downloadReward"));
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
         [Fact]

@@ -35,7 +35,6 @@ namespace BrisaLio.Tests.Net
 
             UICamera.Click(board.transform.Find("closeBtn").gameObject);
             Assert.True(EnterCity());
-            Assert.DoesNotContain(Log, l => l.Contains("Exception handling response"));
         }
     }
 

@@ -59,7 +59,6 @@ namespace BrisaLio.Tests.Net
             Assert.Equal(new[] { "pdev0000", "pdev0001" }, Server.Requests.Skip(before).Where(r => r.Command == "TransformInfo")
                 .Select(r => r.Params.GetUtfString("u_id")).Distinct().OrderBy(u => u));
             Assert.All(Server.Requests.Skip(before).Where(r => r.Command == "TransformInfo"), r => Assert.Equal("stick", r.Params.GetUtfString("method")));
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }

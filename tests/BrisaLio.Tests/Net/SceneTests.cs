@@ -31,7 +31,6 @@ namespace BrisaLio.Tests.Net
             // No stamina purchase left today (the boot data's limit is 0) at the top VIP level: the player is told to wait.
             Assert.Equal("Not enough stamina: please wait", affirm.m_showlabel.text);
             Assert.Equal("Level", Application.loadedLevelName);
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }

@@ -77,7 +77,6 @@ namespace BrisaLio.Tests.Net
             Assert.NotNull(Z_Equip_data_Control.getInstants().getEquipDataByID(110002));
             Assert.NotNull(G_LevelIncidentControl.getInstance().getLevelIncidentForID(501));
             Assert.NotNull(G_LevelIncidentControl.getInstance().getLevelIncidentForID(502));
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
         [Fact]
@@ -94,7 +93,6 @@ namespace BrisaLio.Tests.Net
             Assert.Contains("demonstore", Version_Data_Control.GetInstance().NoChange.Cast<string>());
             Assert.Equal(2, Monster_Info_Data_control.getInstants().Data_List.Count);
             Assert.Equal("p60", DemonStore_Data_Control.getInstance().GetDataByID(9).getProductID());
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }

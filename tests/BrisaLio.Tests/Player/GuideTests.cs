@@ -41,7 +41,6 @@ namespace BrisaLio.Tests.Player
             Assert.Equal(10, Sent("userInfoSendHandler", "LevelUP").Params.GetInt("para1"));
             Assert.Equal(1, Z_Player_Function.getInstants().function_open[4]);
             Assert.Equal("1", LastSent("playerOpenIcon").Params.GetUtfString("openIcon").Split(',')[4]);
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }

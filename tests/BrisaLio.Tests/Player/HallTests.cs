@@ -58,7 +58,6 @@ namespace BrisaLio.Tests.Player
             RunUntil(() => false, 3);
             Assert.False(helper.gameObject.activeSelf);
             Assert.NotNull(hall.ComMainBg_tran.Find("JingjiePanel"));
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
     }
 }

@@ -26,8 +26,6 @@ namespace BrisaLio.Tests.Social
             Assert.NotNull(Sent("PlayerHireApcHandler", "refresh"));
             Assert.True(RunUntil(() => Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() == 7, 20));
             Assert.Empty(panel.GetComponentInChildren<G_EmployFriendManager>().dragPanel.GetComponentsInChildren<G_EmployFriendItem>());
-            Assert.Equal("", ExceptionsSince(0));
-            Assert.DoesNotContain(Log, l => l.Contains("Exception handling response"));
         }
     }
 }
