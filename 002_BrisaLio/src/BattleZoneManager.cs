@@ -831,7 +831,7 @@ public class BattleZoneManager : MonoBehaviour
 		WorldBossBattleManager.GetOrCreateInstance.Data_forCreateBoss.bufflv= infoObj.GetInt("bufflv");
 		WorldBossBattleManager.GetOrCreateInstance.Data_forCreateBoss.bossAttSFSObj = infoObj.GetSFSObject("bossattribute");
 		string pos = infoObj.GetUtfString ("spawnpos");
-		Vector3 spawnpos = new Vector3 (int.Parse(pos.Split(';')[0]),0,int.Parse(pos.Split(';')[0]));
+		Vector3 spawnpos = new Vector3 (int.Parse(pos.Split(';')[0]),0,int.Parse(pos.Split(';')[1]));
 		Debug.Log ("没错，我收到了世界boss的信息roomname"+WorldBossBattleManager.GetOrCreateInstance.Data_forCreateBoss.roomname+"/nbossid"+WorldBossBattleManager.GetOrCreateInstance.Data_forCreateBoss.bossid
 			+"/nbosshp"+WorldBossBattleManager.GetOrCreateInstance.Data_forCreateBoss.bosshp
 			+"/nbuffid"+WorldBossBattleManager.GetOrCreateInstance.Data_forCreateBoss.buffid+"/nbufflv"+WorldBossBattleManager.GetOrCreateInstance.Data_forCreateBoss.bufflv);

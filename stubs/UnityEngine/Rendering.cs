@@ -35,13 +35,16 @@ namespace UnityEngine
             set { m_SharedMaterials = value == null ? new Material[0] : (Material[])value.Clone(); m_MaterialsInstanced = false; }
         }
 
-        /// <summary>This renderer's own copies of its materials (made on first use, as Unity does).</summary>
+        /// <summary>This renderer's own copies of its materials (made on first use, as Unity does); a renderer without a
+        /// material gets, as in Unity, an instance of the default material in its first slot.</summary>
         public Material material
         {
             get
             {
                 InstanceMaterials();
-                return m_SharedMaterials.Length > 0 ? m_SharedMaterials[0] : null;
+                if (m_SharedMaterials.Length == 0 || m_SharedMaterials[0] == null)
+                    sharedMaterial = new Material(Shader.Find("Diffuse")) { name = "Default-Diffuse (Instance)" };
+                return m_SharedMaterials[0];
             }
             set
             {

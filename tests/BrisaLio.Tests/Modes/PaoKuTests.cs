@@ -14,7 +14,7 @@ namespace BrisaLio.Tests.Modes
     [Collection("UnityEngine")]
     public class PaoKuTests : BattleHost
     {
-        const int Gold = 9101, Stone = 9102;
+        const int Gold = 9101, Stone = 9102, Thorn = 9103;
 
         [Fact]
         public void TheRunnerStagesPickupsAreCountedAndItsSettlementShowsWhatTheServerGives()
@@ -24,7 +24,7 @@ namespace BrisaLio.Tests.Modes
                 // C_Level_Status: the stage's type (45 of its 51 values) a runner's; ClientConst: the elves' ids (113).
                 SFSArray status = boot.Table("level_status");
                 boot.SetTable("level_status", With(status, status.Size() - 51 + 45, 5));
-                Replace(boot.Reply("loadDevID"), "clientConst", 113, Gold + ";" + Stone + ";9103;9104;9105;9106");
+                Replace(boot.Reply("loadDevID"), "clientConst", 113, Gold + ";" + Stone + ";" + Thorn + ";9104;9105;9106");
                 // No monsters; the district's map is the runner's (resource_list: id, name, type, folder, download).
                 boot.SetTable("level_monster", Rows());
                 boot.SetTable("resource_list", Rows(new object[] { 7001, "PaoKu_Map01", "prefab", "", 0 }));
@@ -39,10 +39,10 @@ namespace BrisaLio.Tests.Modes
                 // paoku_model: id, its pickups "elf index,x,z" split by '|'.
                 boot.SetTable("paoku_new", Rows(new object[] { StageID, 1, 2f, 1f, "3;1;1", 10, 20, "1" },
                     new object[] { StageID, 0, 10f, 0f, "3;1;1", 0, 0, "0" }));
-                boot.SetTable("paoku_model", Rows(new object[] { 1, "0,1,0|0,2,0|1,3,0" }));
-                Parts(boot, "Monster_Info", ("monsterInfo_data_first", Rows(Elf(Gold, "Gold"), Elf(Stone, "Stone"))), ("monsterInfo_data_Last", Rows()));
+                boot.SetTable("paoku_model", Rows(new object[] { 1, "0,1,0|0,2,0|1,3,0|2,4,0" }));
+                Parts(boot, "Monster_Info", ("monsterInfo_data_first", Rows(Elf(Gold, "Gold"), Elf(Stone, "Stone"), Elf(Thorn, "Thorn"))), ("monsterInfo_data_Last", Rows()));
                 Parts(boot, "Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, Gold, 1, 1, 16, 1f),
-                    Fields("4i9f1i7f8i", 0, Stone, 1, 1, 16, 1f))), ("monsterAttribute_data_Last", Rows()));
+                    Fields("4i9f1i7f8i", 0, Stone, 1, 1, 16, 1f), Fields("4i9f1i7f8i", 0, Thorn, 1, 1, 16, 1f))), ("monsterAttribute_data_Last", Rows()));
             });
             Server.SetExtensionHandler("StageInfoHandler", q =>
             {
@@ -57,9 +57,15 @@ namespace BrisaLio.Tests.Modes
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
             int gold = player.getActorgold(), diamond = player.getActordiamond();
 
+            Z_Player_Manager hero = Z_Player_Manager.getInstants();
+            float hp = hero.GetCurrentHp();
             UICamera.Click(begin.transform.Find("okBtn").gameObject);
             GL_PaoKu_Manager run = GL_PaoKu_Manager.GetInstance();
             Assert.True(run.m_bBegin);
+            // The thorn on the hero's lane strikes (5% of his HP, his model tinted) and is taken off the track.
+            Assert.True(RunUntil(() => hero.GetCurrentHp() < hp, 1500));
+            Assert.False(RENLETEC_WorldManager.getInstance().GetEnemyList().Cast<GL_PaoKuControl>().Single(e => e.enemy_id == Thorn).myGameObject.activeSelf);
+            Assert.Equal(Color.red, G_GameDataCentre.mainPlayer.transform.Find("MainBone").GetComponent<SkinnedMeshRenderer>().material.color);
             // Ridden through: two gold and a stone picked up (each reported as 913).
             ReceivedRequest finish = null;
             Assert.True(RunUntil(() => (finish = Sent("StageInfoHandler", "FinishStage", 1)) != null, 1500));
@@ -67,6 +73,7 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(new[] { "2", "1" }, new[] { run.m_UIData.goldnum.text, run.m_UIData.diamondnum.text });
             Assert.Equal(new[] { 2 * 913, 913 }, new[] { finish.Params.GetInt("max_hitted_num"), finish.Params.GetInt("max_combo") });
             Assert.Equal(1, G_GameDataCentre.paoku_eat_all_gold);   // all the stage's gold taken
+            Assert.Equal((int)(hp - hero.GetMaxHp() * 0.05f), hero.GetCurrentHp());   // the thorn struck once
 
             GL_PaoKuUI_SettleAccounts settle = null;
             Assert.True(RunUntil(() => (settle = Object.FindObjectOfType<GL_PaoKuUI_SettleAccounts>()) != null, 100));

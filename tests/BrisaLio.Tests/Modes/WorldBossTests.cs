@@ -104,11 +104,12 @@ namespace BrisaLio.Tests.Modes
             Server.SetExtensionHandler("OnUserJoinRoom", q => Reply(q, Obj("reslut", 1, "levelID", q.Params.GetInt("levelID"),
                 "districtID", q.Params.GetInt("districtID"), "difficult", q.Params.GetInt("difficult"), "doubleItem", false,
                 "worldbosssfsobject", Obj("roomname", "r1", "bossid", OxKing, "bosshp", 8000L, "bossmaxhp", 10000L, "buffid", 0, "bufflv", 0,
-                    "bossattribute", new SFSObject(), "spawnpos", "100;0", "buffBuffForSellObject", Might + ";1;2;20;" + Guard + ";1;2;80"))));
+                    "bossattribute", new SFSObject(), "spawnpos", "100;40", "buffBuffForSellObject", Might + ";1;2;20;" + Guard + ";1;2;80"))));
             Click(detail.transform.Find("Button_Challenge/CanChallenge/Button"));
             Assert.Equal("r1", Sent("OnUserJoinRoom").Params.GetUtfString("roomName"));
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && G_GameDataCentre.isCompleteEnterScene && Z_Player_Manager.getInstants().actor_control != null, 2000));
             Push("BattleZone", "worldbossmethod", Obj("method", "createboss", "cancreate", true));
+            Assert.Equal(new Vector3(100, 0, 40), WorldBossBattleManager.Instance.CurBossData.bossGo.transform.localPosition);   // at the server's spawn point
             UI_Fight_WorldBoss hud = WorldBossBattleManager.Instance.WorldBossUI;
             Assert.Equal("Ox King", hud.transform.Find("boss/name").GetComponent<UILabel>().text);
             Assert.Equal("Lv.30", hud.transform.Find("boss/lv").GetComponent<UILabel>().text);
