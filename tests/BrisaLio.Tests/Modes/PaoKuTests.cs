@@ -10,7 +10,7 @@ namespace BrisaLio.Tests.Modes
     /// <summary>PAOKU: the chapter map's stage is a runner stage (level type 5), entered as a player enters a stage. Its
     /// rows of paoku_new and their models (paoku_model) lay out the pickups (ClientConst's elf ids: gold, stone, ...)
     /// on its map; the start prompt's OK starts the run, the hero rides through them to the exit portal, and the
-    /// server's answer to FinishStage opens the runner's settlement.</summary>
+    /// server's answer to FinishStage opens the runner's settlement, whose exit leads back to the city.</summary>
     [Collection("UnityEngine")]
     public class PaoKuTests : BattleHost
     {
@@ -77,6 +77,10 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(gold + 500, player.getActorgold());
             Assert.Equal(diamond + 20, player.getActordiamond());
             Assert.True(settle.shengFuObj[0].activeSelf);   // won
+
+            // The exit leaves the fight for the city.
+            UICamera.Click(settle.m_exit);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "Level" && G_GameDataCentre.mainPlayer != null, 2000));
         }
 
         /// <summary>A pickup's row of Monster_Info: a monster made of the runner's pickup prefab.</summary>
