@@ -9,7 +9,7 @@ namespace BrisaLio.Host
   Camera
     Anchor
       PanelRoot
-        Hall: Z_Hall_MonoManager(m_others=[@./m_others0, @./m_others1, @./m_others2, @./m_others3, @./m_others4, @./m_others5, @./m_others6, @Camera/Anchor/PanelRoot/HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/01_JingJi/m_others7], m_othertexiaos=[@./m_othertexiaos0, @./m_othertexiaos1, @./m_othertexiaos2, @./m_othertexiaos3, @./m_othertexiaos4, @./m_othertexiaos5, @./m_othertexiaos6, @Camera/Anchor/PanelRoot/HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/01_JingJi/m_othertexiaos7], ping_sps=*2, cangbaoNumberTips=@Camera/Anchor/PanelRoot/HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/02_MeiRi/cangbaoNumberTips, libaoNumberTips=@Camera/Anchor/PanelRoot/HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/03_LiBao/libaoNumberTips)
+        Hall: Z_Hall_MonoManager(m_others=[@./m_others0, @./m_others1, @./m_others2, @./m_others3, @./m_others4, @./m_others5, @./m_others6, @Camera/Anchor/PanelRoot/HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/01_JingJi/m_others7], m_othertexiaos=[@./m_othertexiaos0, @./m_othertexiaos1, @./m_othertexiaos2, @./m_othertexiaos3, @./m_othertexiaos4, @./m_othertexiaos5, @./m_othertexiaos6, @Camera/Anchor/PanelRoot/HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/01_JingJi/m_othertexiaos7], ping_sps=*2, cangbaoNumberTips=@Camera/Anchor/PanelRoot/HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/02_MeiRi/cangbaoNumberTips, libaoNumberTips=@Camera/Anchor/PanelRoot/HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/03_LiBao/libaoNumberTips, BaseTableGo=@/HallBar/BaseTableGo)
           // the side buttons' icons and reveal effects (m_others, m_othertexiaos by index; the arena's, 7, are on 01_JingJi below)
           m_others0
           m_others1
@@ -135,6 +135,8 @@ namespace BrisaLio.Host
           XingDongLiBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall, functionName=ButXingDongliButton)
           ShangChengBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall, functionName=ShangCheng)
           ShouChongBtn: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall, functionName=ShowShouChong)
+          // the function bar's toggle (an arrow, turned as the bar opens); the bar is HallBar below
+          hall_func_btn03_go: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall, functionName=BaseBtn_Right)
           // the zhenqi bar: its window (C_XiuweiAndZhenqi) with the quick-buy of its potions
           zhenqi_bar: UIButtonMessage(target=@Camera/Anchor/PanelRoot/Hall, functionName=hall_left_bar)
           chat_manager: C_ChatManager
@@ -212,6 +214,10 @@ namespace BrisaLio.Host
                   item_rank_eff: Z_ItemRankEff
                 item2: Z_OnlyItem
                   item_rank_eff: Z_ItemRankEff
+// the hall's function bar (Z_Hall_MonoManager.BaseTableGo), outside the scaled UI root in the units of the line its buttons
+// hide behind (Z_Hall_FuncBtn: world x -9700 on this 960x640 screen): shut, they lie right of it, hidden; open, left of it
+HallBar: Transform(localPosition=[-9690, 0, 0])
+  BaseTableGo
 Main Camera: Camera G_CameraController
 main: RENLETEC_Main
 // the city's world is laid out at 1/100 (its map, NPCs, portals and the hero are in game units, the nav agent, portal

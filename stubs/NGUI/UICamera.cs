@@ -1,5 +1,6 @@
 // Working replacement for NGUI: UICamera, which delivers touches to UI objects by message
-// (OnPress, OnClick, OnDrag, OnDrop, OnHover, OnInput). The host or a test drives it with Press/Drag/Release/Click/Notify.
+// (OnPress, OnSelect, OnClick, OnDrag, OnDrop, OnHover, OnInput). The host or a test drives it with Press/Drag/Release/Click/Notify.
+// A touch on an object whose collider is switched off reaches nothing (NGUI's ray hits no such collider); one without a collider takes it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,6 +40,7 @@ public class UICamera : MonoBehaviour
 
 	static readonly List<UICamera> mList = new List<UICamera>();
 	static readonly MouseOrTouch mTouch = new MouseOrTouch();
+	static GameObject mSel;
 
 	void Awake() { if (!mList.Contains(this)) mList.Add(this); }
 	void OnDestroy() { mList.Remove(this); }
@@ -78,9 +80,11 @@ public class UICamera : MonoBehaviour
 		Press(go, ScreenPos(cam, go));
 	}
 
-	/// <summary>Puts the touch down on the object at the given screen position: hover, then OnPress(true).</summary>
+	/// <summary>Puts the touch down on the object at the given screen position: hover, OnPress(true), then it is
+	/// selected (OnSelect(false) to the one selected before, OnSelect(true) to it). A switched-off collider takes nothing.</summary>
 	public static void Press(GameObject go, Vector2 screenPos)
 	{
+		if (go != null && go.collider != null && !go.collider.enabled) go = null;
 		MouseOrTouch t = mTouch;
 		Camera cam = FindCamera(go);
 		t.pos = screenPos;
@@ -100,6 +104,12 @@ public class UICamera : MonoBehaviour
 			Notify(go, "OnHover", true);
 		}
 		Notify(go, "OnPress", true);
+		if (mSel != go)
+		{
+			Notify(mSel, "OnSelect", false);
+			mSel = go;
+			Notify(go, "OnSelect", true);
+		}
 		End();
 	}
 

@@ -58,7 +58,12 @@ public class UIInput : MonoBehaviour
 		UpdateLabel();
 	}
 
-	void OnSelect(bool isSelected) { selected = isSelected; }
+	/// <summary>Selected, the field drops a text equal to its default text, so the player types into an empty field.</summary>
+	void OnSelect(bool isSelected)
+	{
+		if (isSelected && mText == mDefaultText) mText = string.Empty;
+		selected = isSelected;
+	}
 
 	/// <summary>Typed characters: '\b' deletes the last one, '\n' or '\r' submits.</summary>
 	void OnInput(string input)

@@ -131,6 +131,21 @@ namespace BrisaLio.Tests.Game
             return frame;
         }
 
+        /// <summary>The hall's function button of that index (Z_Hall_MonoManager.UpdateFunctionButtons) tapped as a player
+        /// taps it: a bar that hides it (its collider off) opened by its toggle first, the button tapped once it is out.</summary>
+        protected void HallButton(int index)
+        {
+            Z_Hall_MonoManager hall = Z_Hall_MonoManager.Instance;
+            string name = "Hall_Func_Btn" + index.ToString("d2");
+            RunUntil(() => hall.BaseTableGo.transform.Find(name) != null || hall.UpTableGo.transform.Find(name) != null, 100);
+            Transform button = hall.BaseTableGo.transform.Find(name) ?? hall.UpTableGo.transform.Find(name);
+            Xunit.Assert.True(button != null, "no " + name);
+            if (!button.collider.enabled) UICamera.Click(hall.hall_func_btn03_go);
+            Xunit.Assert.True(RunUntil(() => button.collider.enabled, 100), name + " stays hidden");
+            UICamera.Click(button.gameObject);
+            RunUntil(() => false, 3);
+        }
+
         /// <summary>Runs frames until the condition holds; false after the given number of frames.</summary>
         protected bool RunUntil(Func<bool> condition, int frames = 500)
         {

@@ -25,7 +25,7 @@ namespace BrisaLio.Tests.Items
         /// <summary>The achievement screen, opened from the character panel.</summary>
         Z_ChengJiu_UIManager Screen()
         {
-            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            HallButton(7);
             Click(Hall.transform.parent.Find("MyRole"), "chengjiu_btn");
             return Hall.ComMainBg_tran.Find("Chengjiu").GetComponent<Z_ChengJiu_UIManager>();
         }

@@ -35,7 +35,7 @@ namespace BrisaLio.Tests.Items
         /// <summary>The character panel's rank page, opened from the hall.</summary>
         Transform RankPage()
         {
-            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            HallButton(7);
             Transform page = Hall.transform.parent.Find("MyRole/UI/RightPanel");
             Click(page, "pkLvBtn");
             return page;

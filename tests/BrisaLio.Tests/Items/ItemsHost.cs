@@ -79,12 +79,6 @@ namespace BrisaLio.Tests.Items
             return string.Join(",", flags);
         }
 
-        /// <summary>The hall's function button of that index (Z_Hall_MonoManager.UpdateFunctionButtons), clicked.</summary>
-        protected void HallButton(int index)
-        {
-            Click(Hall.BaseTableGo.transform, "Hall_Func_Btn" + index.ToString("d2"));
-        }
-
         /// <summary>The row of a list of C_Forge_Pack rows (the workshop's equipment lists) that shows this item's icon.</summary>
         protected static Transform RowOf(Transform list, int basicId)
         {

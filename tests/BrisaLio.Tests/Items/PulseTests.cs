@@ -39,7 +39,7 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = b => Meridians(b, 150);
             City();
-            Click(Hall, "BaseTableGo/Hall_Func_Btn01");
+            HallButton(1);
             G_PulsePanelManager pulse = C_JingMaiManager.getInstance().m_pulsemanager;
             Assert.Equal("Yongquan", pulse.name_label.text);
             Assert.Equal("0/3", pulse.rank_label.text);
@@ -73,7 +73,7 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = b => Meridians(b, 1000);
             City();
-            Click(Hall, "BaseTableGo/Hall_Func_Btn01");
+            HallButton(1);
             G_PulsePanelManager pulse = C_JingMaiManager.getInstance().m_pulsemanager;
             Click(pulse, "jingmai/JingMaiInfo/ChongXueButton");
             Assert.NotNull(Sent("playerPulseInfo", "chongXue"));

@@ -29,7 +29,7 @@ namespace BrisaLio.Tests.Items
 
         Z_Jingjie_MonoManager Open()
         {
-            Click(Hall, "BaseTableGo/Hall_Func_Btn00");
+            HallButton(0);
             return Hall.ComMainBg_tran.Find("JingjiePanel").GetComponent<Z_Jingjie_MonoManager>();
         }
 

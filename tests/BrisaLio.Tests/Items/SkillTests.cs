@@ -45,7 +45,7 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = Skills;
             City();
-            Click(Hall, "BaseTableGo/Hall_Func_Btn05");
+            HallButton(5);
             C_SkilMonolManager skills = Hall.ComMainBg_tran.Find("SkillPanel").GetComponent<C_SkilMonolManager>();
             Transform list = skills.m_showpacks.transform;
             Assert.Equal("5", skills.m_shengdian.text);
@@ -98,7 +98,7 @@ namespace BrisaLio.Tests.Items
         {
             BootWith = Skills;
             City();
-            Click(Hall, "BaseTableGo/Hall_Func_Btn05");
+            HallButton(5);
             C_SkilMonolManager skills = Hall.ComMainBg_tran.Find("SkillPanel").GetComponent<C_SkilMonolManager>();
             Click(skills, "resetBtn");
             UICamera.Click(Object.FindObjectOfType<C_AffirmManager>().transform.Find("okBtn").gameObject);

@@ -48,7 +48,7 @@ namespace BrisaLio.Tests.Items
         /// <summary>The soul panel's soul-eater tab, opened from the hall.</summary>
         C_SoulEaterManager Eater()
         {
-            Click(Hall, "BaseTableGo/Hall_Func_Btn03");
+            HallButton(3);
             C_ShiHunPanelManager panel = C_ShiHunPanelManager.getInstance();
             Click(panel, "basePanel/tunshi");
             RunUntil(() => false, 30);   // the tab empties its slots 0.2 s after it first opens

@@ -21,7 +21,7 @@ namespace BrisaLio.Tests.Items
         /// <summary>The title screen, opened from the character panel.</summary>
         Z_ChengHao_UIManager Screen()
         {
-            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            HallButton(7);
             Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/Chenghao_btn");
             return Hall.ComMainBg_tran.Find("ChengHao").GetComponent<Z_ChengHao_UIManager>();
         }

@@ -24,7 +24,7 @@ namespace BrisaLio.Tests.Items
         /// <summary>The breakthrough screen, opened from the character panel.</summary>
         Z_ZhuanZhiUI_Manager Furnace()
         {
-            Click(Hall, "BaseTableGo/Hall_Func_Btn07");
+            HallButton(7);
             Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/ZhuanZhi_btn");
             return Hall.ComMainBg_tran.Find("ZhuanZhiPanel").GetComponent<Z_ZhuanZhiUI_Manager>();
         }

@@ -48,7 +48,7 @@ namespace BrisaLio.Tests.Modes
                 d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("pulseInfo", Arr(pulse.ToArray()));
             };
             ConnectMainZone();
-            Click(Hall, "BaseTableGo/Hall_Func_Btn01");
+            HallButton(1);
             C_JingMaiManager meridians = Hall.ComMainBg_tran.Find("JingMaiPanel").GetComponent<C_JingMaiManager>();
             Click(meridians, "BasePanel/lianqige");
             Assert.NotNull(Sent("lianqige", "getMyRoom"));

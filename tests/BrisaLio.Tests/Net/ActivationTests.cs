@@ -21,7 +21,9 @@ namespace BrisaLio.Tests.Net
             UICamera.Click(menu.transform.Find("serverBtn").gameObject);
             UICamera.Click(menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
             UICamera.Click(menu.m_servermanager.transform.Find("confirmBtn").gameObject);
-            UICamera.Notify(menu.selectPlayerPanel.input.gameObject, "OnInput", new string('\b', menu.selectPlayerPanel.input.text.Length) + "Hero");
+            // The name field shows its prompt; a tap empties it for the name.
+            UICamera.Click(menu.selectPlayerPanel.input.gameObject);
+            UICamera.Notify(menu.selectPlayerPanel.input.gameObject, "OnInput", "Dova");
 
             // The login zone answers the activation check: not activated.
             Server.Requests.First(r => r.Command == "loadDevID").Session.SendExtensionResponse("checkActivation", Obj("result", false));
@@ -29,14 +31,16 @@ namespace BrisaLio.Tests.Net
             G_ActivationCodeManager panel = G_ActivationCodeManager.getInstance();
             Assert.Same(G_PanelRoot.instance.promptRoot, panel.transform.parent);
 
-            // The field shows its prompt text: the player deletes it, then types the code.
-            UICamera.Notify(panel.input.gameObject, "OnInput", new string('\b', panel.input.text.Length) + "abcd1234efg");
+            // The field shows its prompt text: a tap empties it for the code.
+            UICamera.Click(panel.input.gameObject);
+            UICamera.Notify(panel.input.gameObject, "OnInput", "abcd1234efg");
             UICamera.Click(panel.transform.Find("buyBtn").gameObject);
             Assert.Equal(Z_Tools.ui_chars_get("jihuomageshibudui"), G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
             RunUntil(() => false, 5);
             Assert.Null(Last("ExchangeSystem"));
 
-            UICamera.Notify(panel.input.gameObject, "OnInput", new string('\b', panel.input.text.Length) + "abcd1234efgh");
+            UICamera.Click(panel.input.gameObject);
+            UICamera.Notify(panel.input.gameObject, "OnInput", "abcd1234efgh");
             UICamera.Click(panel.transform.Find("buyBtn").gameObject);
             ReceivedRequest sent = Sent("ExchangeSystem");
             Assert.Equal("exchangegoods", sent.Params.GetUtfString("Method"));
@@ -46,7 +50,7 @@ namespace BrisaLio.Tests.Net
             ReceivedRequest create = Sent("CreateNewPlayer");
             Assert.False(G_ActivationCodeManager.isExist());
             Assert.Equal("1", create.Params.GetUtfString("zoneId"));
-            Assert.Equal("Hero", System.Text.Encoding.UTF8.GetString(create.Params.GetByteArray("nameByteArray").Bytes));
+            Assert.Equal("Dova", System.Text.Encoding.UTF8.GetString(create.Params.GetByteArray("nameByteArray").Bytes));
         }
     }
 }

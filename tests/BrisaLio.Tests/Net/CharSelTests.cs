@@ -80,11 +80,13 @@ namespace BrisaLio.Tests.Net
             UICamera.Click(create.transform.Find("xssBtn").gameObject);
             Assert.Equal(new[] { "juese_ck1", "juese_xss2", "juese_wd1", "juese_mx1" }, create.m_bgs.Select(b => b.spriteName));   // the chosen class's background
             Assert.True(create.m_players[1].gameObject.activeSelf);
+            UICamera.Click(create.m_inputlabel.gameObject);
             UICamera.Notify(create.m_inputlabel.gameObject, "OnInput", new string('\b', 20));
             UICamera.Click(create.transform.Find("createBtn").gameObject);
             Assert.Equal(Z_Tools.ui_chars_get("tishi_nameEmpty"), G_PanelRoot.instance.promptRoot.Find("AffirmPanel").GetComponent<C_AffirmManager>().m_showlabel.text);
             Assert.Null(Last("CreateNewPlayer", "CreateNewPlayer"));
 
+            UICamera.Click(create.m_inputlabel.gameObject);
             UICamera.Notify(create.m_inputlabel.gameObject, "OnInput", "Ann");
             UICamera.Click(create.transform.Find("createBtn").gameObject);
             ReceivedRequest made = Sent("CreateNewPlayer", "CreateNewPlayer");

@@ -36,7 +36,7 @@ namespace BrisaLio.Tests.Player
             Assert.True(RunUntil(() => Const.GameActorControl, 300));
             Z_Hall_MonoManager hall = Z_Hall_MonoManager.Instance;
 
-            UICamera.Click(hall.BaseTableGo.transform.Find("Hall_Func_Btn06").gameObject);
+            HallButton(6);
             Z_TaskManager window = Object.FindObjectOfType<Z_TaskManager>();
             UICamera.Click(window.transform.Find("BasePanel/HuanButton").gameObject);
             var init = Sent("everyDayTask", "initHuanTaskInfo");

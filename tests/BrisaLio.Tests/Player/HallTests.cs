@@ -5,9 +5,9 @@ using Xunit;
 
 namespace BrisaLio.Tests.Player
 {
-    /// <summary>Job 10 HALL: the hall builds a button for each open function, and the growth helper (its bianqiang
-    /// button) asks the level's average combat power, colours the player's score against it and lists the help packs,
-    /// whose way in goes to an open function only.</summary>
+    /// <summary>Job 10 HALL: the hall builds a button for each open function, on a bar that hides them while shut, and the
+    /// growth helper (its bianqiang button) asks the level's average combat power, colours the player's score against it
+    /// and lists the help packs, whose way in goes to an open function only.</summary>
     [Collection("UnityEngine")]
     public class HallTests : PlayerHost
     {
@@ -39,6 +39,13 @@ namespace BrisaLio.Tests.Player
             Assert.NotNull(hall.UpTableGo.transform.Find("Hall_Func_Btn17")); // always open
 
             Assert.True(RunUntil(() => Const.GameActorControl, 300));
+            // The bar is shut: it hides its buttons, their colliders off, so a tap on the realm's opens nothing.
+            Transform realm = hall.BaseTableGo.transform.Find("Hall_Func_Btn00");
+            Assert.True(RunUntil(() => !realm.GetComponent<Z_Hall_FuncBtn>().scale_tran.gameObject.activeSelf, 100));
+            UICamera.Click(realm.gameObject);
+            RunUntil(() => false, 3);
+            Assert.Null(hall.ComMainBg_tran.Find("JingjiePanel"));
+
             UICamera.Click(hall.transform.Find("bianqiangBtn").gameObject);
             C_GameHelper helper = hall.ComMainBg_tran.GetComponentInChildren<C_GameHelper>();
             var ask = Sent("getLevelTotalScore");
