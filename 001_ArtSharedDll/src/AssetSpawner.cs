@@ -155,7 +155,7 @@ public class AssetSpawner : MonoBehaviour
 		int col;
 		GetRowCol(posId, out row ,out col);
 		// logicPos.y is not used. The y and z values come from the avatar's current position.
-		Vector3 pos = new Vector3(logicPos.x, avatar.position.y, avatar.position.z);
+		Vector3 pos = new Vector3(logicPos.x, avatar.localPosition.y, avatar.localPosition.z);
 		// Applies the same stagger as GetDefaultPosition.
 		if(row == 1 || row == -1)
 		{
