@@ -25,7 +25,7 @@ namespace ArtSharedDll
         private float mLastEffectEndTime = 0;
 
         /// <summary>
-        /// Index of the last event handed out. Scanning resumes one past it, so each event is
+        /// Index of the last due event handled. Scanning resumes one past it, so each event is
         /// returned at most once per Reset.
         /// </summary>
         private int mLastTriggerdEventId = -1;
@@ -92,11 +92,11 @@ namespace ArtSharedDll
                     if (list == null)
                         list = new List<TimeLineEvent>();
 
+                    mLastTriggerdEventId = i;
                     if (withoutOnlyOnce && e.onlyTriggerOnce)
                         continue;
 
                     list.Add(e);
-                    mLastTriggerdEventId++;
                 }
                 else { break; }
             }
