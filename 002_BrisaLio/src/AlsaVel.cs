@@ -110,7 +110,7 @@ public static class AlsaVel
         bool enableTouch = true;
         if (dt.ContainsKey("enabletouch"))
         {
-            enableTouch = dt.GetBool("isEnableTouch");
+            enableTouch = dt.GetBool("enabletouch");
         }
         if (enableTouch)
         {
