@@ -77,11 +77,16 @@ namespace AssemblyCSharp
         }
 
         /// <summary>
-        /// Always goes through the player manager whatever managerType is, so it needs a player
-        /// manager even when the view holds an enemy.
+        /// An enemy view sets the enemy's own flag; any other view goes through the player
+        /// manager, so it needs a player manager.
         /// </summary>
         public void setIsLittle8ti(bool val)
         {
+            if (type_enemy.Equals(managerType))
+            {
+                enemyManager.isLittle8ti = val;
+                return;
+            }
             if (val) {
                 playerManager.actor_control.buffManager.SetSpecialState((long)CharacterRecord.SpecialState.Little8ti);
             } else {
