@@ -419,7 +419,10 @@ namespace BrisaLio
                 }
 
                 //清理buff
-                heroData.actorControl.buffManager.ClearAllSpecialState();
+                if( heroData.actorControl != null )
+                {
+                    heroData.actorControl.buffManager.ClearAllSpecialState();
+                }
 
 
             }
