@@ -45,10 +45,11 @@ public class C_AboutOpenManager : MonoBehaviour {
 	}
 
 	public void refreshshow(){
-		if(m_showid == 0 || ChatManager.getInstance().isInTeam()){
+		if(m_showid == 0 || (ChatManager.getInstance() != null && ChatManager.getInstance().isInTeam())){
 			m_aboutobj.SetActive(false);
 		}
 		else{
+			m_aboutobj.SetActive(true);
 			m_ico.spriteName = "aboutopen_ico_"+m_showid;
 			m_name.spriteName = "aboutopen_name_"+m_showid;
 			m_hallobj.SetActive(true);
