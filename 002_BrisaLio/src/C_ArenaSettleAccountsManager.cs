@@ -256,6 +256,7 @@ public class C_ArenaSettleAccountsManager : MonoBehaviour {
             m_exit();
         }
         C_SettleAccountData.getInstants().ClearData();
+        enabled = false;
 		Destroy(gameObject);
         Const.setGameActorControl(true);
     }
