@@ -29,6 +29,8 @@ public class C_AutoFindPath : MonoBehaviour
     public static int g_searchscenid = -1;
 
     public static List<G_PortalBaseInfo> partlsit = new List<G_PortalBaseInfo>();
+    private static HashSet<string> m_findpathscenes = new HashSet<string>();
+    private static HashSet<string> m_getportalscenes = new HashSet<string>();
     /// <summary>
     /// Start this instance.
     /// </summary>
@@ -1557,6 +1559,7 @@ public class C_AutoFindPath : MonoBehaviour
     /// </summary>
     public static void SelectPath(int levelid, int secid)
     {
+        g_leveid = -1;
         int tmptype = levelid / 1000000;
         if (tmptype == 1)
         {
@@ -1627,15 +1630,16 @@ public class C_AutoFindPath : MonoBehaviour
                 temppathlist.Insert(0, levelid2);
 
                 //判断，如果连接前面点的场景不是目的关卡场景，则再次寻路
-                if (levelid2 != levelid1 && secid2 != secid1)
+                pathlist.Clear();
+                if (levelid2 != levelid1 || secid2 != secid1)
                 {
                     portals = G_PortalBaseInfoControl.getInstance().
                     getPortalBaseInfoForID(levelid2, secid2);
 
                     pathlist.Clear();
-                    g_searchlevelid = levelid;
-                    g_searchscenid = secid;
-                    findpath(portals, levelid, secid);
+                    g_searchlevelid = levelid1;
+                    g_searchscenid = secid1;
+                    findpath(portals, levelid1, secid1);
                 }
 
                 //将连接的传送门添加
@@ -1682,9 +1686,9 @@ public class C_AutoFindPath : MonoBehaviour
     /// next scene and recurse. On success each portal taken is appended after the recursive call
     /// returns, so pathlist ends up ordered from the portal nearest the target back to the first
     /// portal in the current scene. Example: current scene A, portal P1 leads to B, portal P2 in B
-    /// leads to target C; the recursion adds P2 first, then P1, giving [P2, P1]. The only loop
-    /// guard is dropping the portal that leads straight back to the one just used; longer cycles
-    /// through three or more scenes are not excluded.
+    /// leads to target C; the recursion adds P2 first, then P1, giving [P2, P1]. The portal that
+    /// leads straight back to the one just used is dropped, and a scene already on the current
+    /// search path is not entered again.
     /// </summary>
     public static bool findpath(ArrayList showinfors, int levelid, int secenid)
     {
@@ -1728,6 +1732,12 @@ public class C_AutoFindPath : MonoBehaviour
                 return true;
             }
 
+            string scenekey = levelid2 + "_" + secid2;
+            if (m_findpathscenes.Contains(scenekey))
+            {
+                continue;
+            }
+
             // This list is used for the next level of recursion, so it has to hold the portals of
             // the scene the connected portal lands in.
             ArrayList portals = G_PortalBaseInfoControl.getInstance().getPortalBaseInfoForID(
@@ -1746,7 +1756,9 @@ public class C_AutoFindPath : MonoBehaviour
                 }
             }
 
+            m_findpathscenes.Add(scenekey);
             bool istrue = findpath(portals, levelid, secenid);
+            m_findpathscenes.Remove(scenekey);
             if (istrue)
             {
                 // Added only after the deeper call has succeeded, which is what gives pathlist its
@@ -1860,6 +1872,12 @@ public class C_AutoFindPath : MonoBehaviour
                 return true;
             }
 
+            string scenekey = levelid2 + "_" + secid2;
+            if (m_getportalscenes.Contains(scenekey))
+            {
+                continue;
+            }
+
             ArrayList portals = G_PortalBaseInfoControl.getInstance().getPortalBaseInfoForID(
                 portal1.getLevelID(), portal1.getDistrictID());
 
@@ -1873,7 +1891,9 @@ public class C_AutoFindPath : MonoBehaviour
                 }
             }
 
+            m_getportalscenes.Add(scenekey);
             bool istrue = GetPortal(portals, levelid, secenid);
+            m_getportalscenes.Remove(scenekey);
             if (istrue)
             {
                 partlsit.Add(portal);
