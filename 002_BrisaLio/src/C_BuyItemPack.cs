@@ -208,7 +208,7 @@ public class C_BuyItemPack : MonoBehaviour
 
         //是否显示使用按钮
         Z_Item_data baseItem = Z_Item_data_Control.getInstants().getItemDataByID(m_goods_id);
-        if (baseItem.UseEffect() > 0)
+        if (baseItem != null && baseItem.UseEffect() > 0)
         {
             m_userbtn.gameObject.SetActive(true);
             // With a use button visible, the buy button moves lower so the two do not overlap.
