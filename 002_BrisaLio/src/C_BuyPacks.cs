@@ -29,10 +29,10 @@ public class C_BuyPacks : MonoBehaviour {
 
     private void Awake()
     {
-        // This is read from m_parent but written back onto this object's own transform in shuaxin.
-        m_localposition = m_parent.transform.localPosition;
+        // This is read from this object's own transform and written back onto it in shuaxin.
+        m_localposition = this.transform.localPosition;
 
-        UIPanel pp = m_parent.GetComponent("UIPanel") as UIPanel;
+        UIPanel pp = this.GetComponent("UIPanel") as UIPanel;
         m_cliprange = pp.clipRange;
     } 
 
