@@ -137,11 +137,11 @@ public class C_ChatCommFunction  {
 				{
 					if(maxsize < currentsize + m_chinesesize)
 					{
-						// The split is one character before the overflowing one, so the second
-						// part starts with the last character that fit.
-						onevalue = message.Substring(0,i-1);
+						// The split is at the overflowing character, so the second part starts
+						// with it.
+						onevalue = message.Substring(0,i);
 						
-						twovalue =  message.Substring(i-1,message.Length-i+1);
+						twovalue =  message.Substring(i,message.Length-i);
 
 						
 						if(lower>0)
@@ -165,8 +165,8 @@ public class C_ChatCommFunction  {
 					}					
 					if(maxsize < currentsize + size)
 					{
-						onevalue = message.Substring(0,i-1);
-						twovalue =  message.Substring(i-1,message.Length-i+1);
+						onevalue = message.Substring(0,i);
+						twovalue =  message.Substring(i,message.Length-i);
 						if(lower>0)
 						{
 							onevalue = onevalue + "[-]";
@@ -182,8 +182,8 @@ public class C_ChatCommFunction  {
 				{
 					if(maxsize < currentsize + m_digitsize)
 					{
-						onevalue = message.Substring(0,i-1);
-						twovalue =  message.Substring(i-1,message.Length-i+1);
+						onevalue = message.Substring(0,i);
+						twovalue =  message.Substring(i,message.Length-i);
 						if(lower>0)
 						{
 							onevalue = onevalue + "[-]";
@@ -218,8 +218,8 @@ public class C_ChatCommFunction  {
 					}	
 					if(maxsize < currentsize + m_englishsize)
 					{
-						onevalue = message.Substring(0,i-1);
-						twovalue =  message.Substring(i-1,message.Length-i+1);
+						onevalue = message.Substring(0,i);
+						twovalue =  message.Substring(i,message.Length-i);
 						if(lower>0)
 						{
 							onevalue = onevalue + "[-]";
