@@ -73,21 +73,23 @@ public class C_ChongzhiQueRen : MonoBehaviour
 
     public void OkBtn()
     {
-        // The callback runs before hide, so it can still read or reuse this prompt.
-        if (m_okaction != null)
-        {
-            m_okaction();
-        }
+        // The prompt is hidden before the callback runs, so the callback can still read or reuse this prompt.
+        System.Action action = m_okaction;
         hide();
+        if (action != null)
+        {
+            action();
+        }
     }
 
     public void CancelBtn()
     {
-        if (m_cancelaction != null)
-        {
-            m_cancelaction();
-        }
+        System.Action action = m_cancelaction;
         hide();
+        if (action != null)
+        {
+            action();
+        }
     }
 
     public void hide()
