@@ -427,7 +427,7 @@ public class C_ChouJiangqueren : MonoBehaviour
 		
 		if(m_type == 0)
 		{
-			if(C_ChouJiangManager.getInstance().m_jiyuan*10 > 0)
+			if(C_ChouJiangManager.getInstance().m_jiyuan >= 10)
 			{
 				NetworkManager.getInstants().tianjiReward(0,10);
 			}else

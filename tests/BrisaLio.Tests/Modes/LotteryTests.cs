@@ -14,11 +14,11 @@ namespace BrisaLio.Tests.Modes
             910004, 420011, 299102, 220028, 510201, 210028, 610002, 420014 };
 
         // The lottery from the hall's button: a draw costs 100 gold or 2 diamonds, 20 gold draws and 5 diamond draws a day.
-        C_ChouJiangManager Open(int gold, int diamonds, int diamondDrawsUsed)
+        C_ChouJiangManager Open(int gold, int diamonds, int diamondDrawsUsed, int stones = 0)
         {
             BootWith = d =>
             {
-                PlayerData(d, At.Gold, gold, At.Diamonds, diamonds, At.TianjiNum, diamondDrawsUsed, At.FirstTianji, "1;1;1;1");
+                PlayerData(d, At.Gold, gold, At.Diamonds, diamonds, At.TianjiNum, diamondDrawsUsed, At.FirstTianji, "1;1;1;1", At.ActorStone, stones);
                 Settings(d, Setting.TianjiCosumeGold, 100, Setting.TianjiRewardGoldLimitNum, 20, Setting.TianjiCosumeDiamond, 2,
                     Setting.TianjiRewardLimitNum, 5);
                 Items(d, Shown);
@@ -63,6 +63,22 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(new[] { "2", "50" }, ui.m_result.m_items.Take(2).Select(i => i.m_num.text).OrderBy(t => t));
             Assert.Equal("19/20", q.m_cishu.text);
             Assert.Equal("450", ui.m_tongqian.text);
+        }
+
+        [Fact]
+        public void WithFewerThanTenStonesTheTenDrawIsPaidInGold()
+        {
+            // Three draw stones pay single draws only: the ten-draw shows its gold price and asks for gold.
+            C_ChouJiangManager ui = Open(1000, 0, 0, 3);
+            Click(ui, "fuxiBtn");
+            C_ChouJiangqueren q = ui.m_queren;
+            Assert.Equal("1", q.m_money1.text);
+            Assert.Equal("1000", q.m_money2.text);
+            Assert.Equal("icon_gold", q.m_icon2.spriteName);
+            Click(q, "tenBtn");
+            ISFSObject p = Sent("tianjiReward", "choujiang").Params;
+            Assert.Equal(1, p.GetInt("payType"));
+            Assert.Equal(10, p.GetInt("numType"));
         }
 
         [Fact]
