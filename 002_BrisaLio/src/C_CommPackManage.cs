@@ -195,10 +195,18 @@ public class C_CommPackManage : MonoBehaviour
             m_icolv.enabled = false;
             m_icosprite.color = new Color(m_icosprite.color.r, m_icosprite.color.g, m_icosprite.color.b, 0);
         }
+        else
+        {
+            m_icosprite.color = new Color(m_icosprite.color.r, m_icosprite.color.g, m_icosprite.color.b, 1);
+        }
         
         if ("Transparent" == m_packdata.m_StatusName)
         {
             m_statusprite.color = new Color(m_statusprite.color.r, m_statusprite.color.g, m_statusprite.color.b, 0);
+        }
+        else
+        {
+            m_statusprite.color = new Color(m_statusprite.color.r, m_statusprite.color.g, m_statusprite.color.b, 1);
         }
 
         
