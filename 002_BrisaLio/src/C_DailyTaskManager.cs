@@ -321,10 +321,11 @@ public class C_DailyTaskManager : MonoBehaviour {
 				m_waitetime=0.0f;
 				g_timerefreshdaily=false;
 				
-				// The list is rebuilt even on failure so the timer and rows match the current
-				// refresh time.
-				show(m_taskhide);
-				if(!g_result){
+				// The list is rebuilt only on success; on failure it is left as it was so the
+				// passed refresh time does not send another request.
+				if(g_result){
+					show(m_taskhide);
+				}else{
 					Z_Tip_Manager.getInstants ().StartTipLabel(Z_Tools.ui_chars_get("wangluocuowuqingxianquerenwangluoqiangkuangranhouzaijixujinxingcaozuo"),0.0f,false);
 				}
 			}
