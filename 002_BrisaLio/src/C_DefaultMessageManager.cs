@@ -75,12 +75,12 @@ public class C_DefaultMessageManager : MonoBehaviour {
         {
             m_isset = false;
             bool change = false;
+            m_currentstr.Clear();
             for (int i = 0; i < m_defaults.Length; i++)
             {
                 m_defaults[i].SetCanInput(false);
                 string temp = m_defaults[i].m_selectlabel.text;
-                // m_currentstr is only cleared in SetDefault, so it keeps growing when a change is
-                // not saved.
+                // m_currentstr is cleared before each pass and again in SetDefault.
                 m_currentstr.Add(temp);
                 if (!temp.Equals(m_defaultstrs[i]))
                 {
