@@ -120,8 +120,8 @@ public class C_EnhancedManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns the polled flag into the return animation. The flag is cleared before the coroutine
-	/// starts so it runs only once per reply.
+	/// Turns the polled flag into the return animation. The flag is cleared before ReturnEnhanced
+	/// is called so it runs only once per reply.
 	/// </summary>
 	private void Update()
 	{
@@ -129,9 +129,8 @@ public class C_EnhancedManager : MonoBehaviour
 		{
 			C_WaiteControl.HideDialog();
 			C_EnhancedManager.g_isreciveitem = false;
-			// StartCoroutine by name needs an IEnumerator method. ReturnEnhanced returns void, so
-			// this call does not reach it.
-			base.StartCoroutine("ReturnEnhanced", C_EnhancedManager.g_result);
+			// ReturnEnhanced returns void, so it is called directly.
+			this.ReturnEnhanced(C_EnhancedManager.g_result);
 		}
 	}
 
@@ -227,7 +226,7 @@ public class C_EnhancedManager : MonoBehaviour
 				Z_Equip_data mainEquipData = (Z_Equip_data)C_EnhancedManager.g_maindata.m_itemobj.Data;
 				if (C_EnhancedManager.g_clickdata.m_itemobj.basicID == mainEquipData.getStep())
 				{
-					this.m_droppacks[0].SetNeedCount(1);
+					this.m_droppacks[0].SetNeedCount(this.getCailiaoNum(mainEquipData, mainEquip.EnhancedLevel));
 					this.m_droppacks[0].SetData(C_EnhancedManager.g_clickdata);
 				}
 				else if (this.CheckQiangHuaji(mainEquip.EnhancedLevel, C_EnhancedManager.g_clickdata.m_itemobj.basicID))
@@ -396,7 +395,6 @@ public class C_EnhancedManager : MonoBehaviour
 		if (C_EnhancedManager.g_result)
 		{
 			Z_Equip equip = (Z_Equip)C_EnhancedManager.g_maindata.m_itemobj.Item;
-			equip.EnhancedLevel++;
 			Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("gongxiniqianghuachenggongzhuangbeiyoudedaolezengqiang"), 0f, false);
 		}
 		else
@@ -426,6 +424,7 @@ public class C_EnhancedManager : MonoBehaviour
 				i--;
 			}
 		}
+		int cailiaoNum = this.getCailiaoNum(mainEquipData, mainEquip.EnhancedLevel);
 		if (C_EnhancedManager.g_resulttype == 0)
 		{
 			mainEquip.EnhancedLevel++;
@@ -445,9 +444,8 @@ public class C_EnhancedManager : MonoBehaviour
 				Z_Player_Manager.getInstants().getPlayer_PackageInfo().RemoveItemFromPackage(C_EnhancedManager.g_maindata.m_PID, 1, Z_Player_Manager.getInstants());
 			}
 		}
-		// The count is taken after the level change above, so it uses the new level rather than
-		// the level used for the attempt.
-		int cailiaoNum = this.getCailiaoNum(mainEquipData, mainEquip.EnhancedLevel);
+		// The count is taken before the level change above, so it uses the level used for the
+		// attempt.
 		Z_Player_Manager.getInstants().getPlayer_PackageInfo().RemoveItemFromPackage(stepItem.propID, cailiaoNum, Z_Player_Manager.getInstants());
 		if (qianghuajiItem != null)
 		{
