@@ -166,6 +166,10 @@ public class C_FSBaoMingPanelManager : MonoBehaviour {
             }
             if (cur_model != null)
             {
+                if (ck_model != null) ck_model.SetActive(false);
+                if (xss_model != null) xss_model.SetActive(false);
+                if (mx_model != null) mx_model.SetActive(false);
+                if (wd_model != null) wd_model.SetActive(false);
                 cur_model.SetActive(true);
                 otherRole_controller = cur_model.GetComponent<Z_OtherRole_Controller>();
                 if (otherRole_controller == null)
