@@ -138,7 +138,6 @@ public class C_FSDuiZhanPack : MonoBehaviour {
                     m_shanguser.setcolor(true);
                 }
             }
-            else
             {
                 if (m_showmatch.GetDefendMember() != null)
                 {
