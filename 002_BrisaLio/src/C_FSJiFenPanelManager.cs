@@ -98,6 +98,7 @@ public class C_FSJiFenPanelManager : MonoBehaviour {
         {
             m_weikaiqi.SetActive(false);
             m_jinxingzhong.SetActive(true);
+            m_tiaozhanbtn.SetActive(true);
             m_isstart = false;
         }
 
@@ -171,9 +172,9 @@ public class C_FSJiFenPanelManager : MonoBehaviour {
 
     public void tiaozhanbtn()
     {
-        // Searching is allowed only when the countdown is exactly zero. A pending sign-up is
-        // cancelled before the search starts.
-        if (Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_starttime == 0f)
+        // Searching is allowed only when the countdown has reached zero or below and the arena
+        // has not ended. A pending sign-up is cancelled before the search starts.
+        if (Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_starttime <= 0f && Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_starttime != -1f)
         {
             if (C_Player_ArenaInfo.GetXuning())
             {

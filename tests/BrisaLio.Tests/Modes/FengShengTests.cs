@@ -165,6 +165,25 @@ namespace BrisaLio.Tests.Modes
         }
 
         [Fact]
+        public void APointsStageThatStartsAgainWhileItsPanelIsOpenCanBeChallenged()
+        {
+            ConnectMainZone();
+            ConnectChatZone();
+            // Signed up, the points stage over for now (a time left of -1): no challenge.
+            Click(Hall, "FengShengBtn");
+            Reply("arenaSystem", Obj("RequestType", 65538, "result", 1, "arenaType", 0, "jianGeEndTime", 0L, "LeftTime", -1L, "periodIndex", 2,
+                "playerRank", 5, "playerMark", 150, "leftArenaTimes", 2, "baoxiangState", "0;0;0;0;0"), "Chat");
+            C_FSJiFenPanelManager points = C_FengShengPanelManager.getInstance().m_fsjifenmanager;
+            Assert.True(points.gameObject.activeSelf);
+            Assert.False(points.m_tiaozhanbtn.activeSelf);
+            // It starts (65550): the challenge is back and searches an opponent.
+            Reply("arenaSystem", Obj("RequestType", 65550, "LeftTime", 3600000L), "Chat");
+            Assert.True(RunUntil(() => points.m_tiaozhanbtn.activeSelf, 20));
+            Click(points, "m_tiaozhanbtn");
+            Assert.Equal(65539, Sent("arenaSystem").Params.GetInt("RequestType"));
+        }
+
+        [Fact]
         public void AKnockoutWithATotalTimeOfMinusOneIsOverForTheDay()
         {
             ConnectMainZone();
