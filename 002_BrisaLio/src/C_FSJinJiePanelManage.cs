@@ -320,9 +320,9 @@ public class C_FSJinJiePanelManage : MonoBehaviour {
                 if (Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_result == 2 || Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_result == 3)
                 {
 
-                    // If the member's group id is zero, currentmatch stays null and a
-                    // NullReferenceException follows when the panel's group id is non-zero.
-                    if (currentmatch.GetMatchStutes() == GL_HolyBattleMatch.HolyBattleMatchStutes.MATCHED)
+                    // If the member's group id is zero, currentmatch stays null and the
+                    // button is hidden.
+                    if (currentmatch != null && currentmatch.GetMatchStutes() == GL_HolyBattleMatch.HolyBattleMatchStutes.MATCHED)
                     {
                         m_zhunbeibtn.SetActive(true);
                         if (GL_HolyBattleManager.GetInstance().currentHolyBattle.GetUserStatus(Z_Player_Manager.getInstants().getU_id()) == 0)
