@@ -98,8 +98,12 @@ public class C_FengShengJieSuan : MonoBehaviour {
             m_jifenobj.SetActive(true);
             m_jinjieobj.SetActive(false);
             // Points are drawn with up to three digit sprites, filled from the left; for 57 the
-            // first sprite gets "5", the second "7", and the third is disabled. Digits that get
-            // disabled are never turned back on here.
+            // first sprite gets "5", the second "7", and the third is disabled. All digits are
+            // turned back on first, so each show starts from three visible digits.
+            m_win_jifen_shi.enabled = true;
+            m_win_jifen_ge.enabled = true;
+            m_lose_jifen_shi.enabled = true;
+            m_lose_jifen_ge.enabled = true;
             if (C_SettleAccountData.getInstants().m_points[0] > 99)
             {
                 m_win_jifen_bai.spriteName = "" + C_SettleAccountData.getInstants().m_points[0] / 100;
@@ -140,6 +144,7 @@ public class C_FengShengJieSuan : MonoBehaviour {
             }
 
             // Zero points for the loser hides the loser's points block.
+            m_loseobj.SetActive(true);
             if (C_SettleAccountData.getInstants().m_points[1] == 0)
             {
                 m_loseobj.SetActive(false);
