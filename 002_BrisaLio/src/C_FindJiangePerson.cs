@@ -41,6 +41,7 @@ public class C_FindJiangePerson : MonoBehaviour {
             if (m_time < 0)
             {
                 m_time = 0;
+                m_isstart = false;
                 C_JianGeMonomanager.g_arenainfo = null;
                 C_JianGeMonomanager.g_result = false;
                 C_JianGeMonomanager.g_xunzhao = true;
