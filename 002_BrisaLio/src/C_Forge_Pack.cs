@@ -118,6 +118,14 @@ public class C_Forge_Pack : MonoBehaviour
             if ((m_data.m_Number - number) > 0)
             {
                 m_numberlabel.text = (m_data.m_Number - number).ToString();
+                m_icolv.gameObject.SetActive(true);
+                m_icosprite.gameObject.SetActive(true);
+                m_statusprite.gameObject.SetActive(!(m_data.m_Type == 1 && "Transparent" == m_data.m_StatusName));
+                m_rankeff.Init(m_data.m_itemobj.basicID, 0);
+                if (m_addlvobj != null && m_data.m_Type == 1)
+                {
+                    m_addlvobj.SetActive((m_data.m_itemobj.Item as Z_Equip).EnhancedLevel > 0);
+                }
             }
             else
             {
@@ -217,6 +225,9 @@ public class C_Forge_Pack : MonoBehaviour
             if ((m_data.m_Number - number) > 0)
             {
                 m_numberlabel.text = (m_data.m_Number - number).ToString();
+                m_icolv.gameObject.SetActive(true);
+                m_icosprite.gameObject.SetActive(true);
+                m_statusprite.gameObject.SetActive(!(m_data.m_Type == 1 && "Transparent" == m_data.m_StatusName));
             }
             else
             {
