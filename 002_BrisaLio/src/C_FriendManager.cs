@@ -22,8 +22,8 @@ public class C_FriendManager : MonoBehaviour
 	public GameObject m_addpanel;
 	public C_Friendpaks m_friendpaks;
 	/// <summary>
-	/// Reset when a lookup starts. Nothing here clears m_find, so ApplyBtn stays blocked after the
-	/// first lookup that goes to the server.
+	/// Reset when a lookup starts. m_find is cleared when a lookup result arrives or the add panel
+	/// is opened again.
 	/// </summary>
 	private float m_waitetime;
 	// Update is called once per frame
@@ -32,6 +32,7 @@ public class C_FriendManager : MonoBehaviour
 		if (g_isadd)
 		{
 			g_isadd = false;
+			m_find = false;
 			userexite();
 		}
 	}
@@ -93,6 +94,7 @@ public class C_FriendManager : MonoBehaviour
 	{
 		tooltiphide();
 		m_input.text = string.Empty;
+		m_find = false;
 		m_addpanel.SetActive(true);
 	}
 	public void ApplyBtn()
