@@ -98,9 +98,9 @@ public class C_Friendpaks : MonoBehaviour
 		if(m_selecttype == 1)
 		{
 			friendlist = Z_Player_Manager.getInstants().getFriendManager().getFriends();
-			// The prefab is loaded lazily and kept; with no friends it may stay null, so the
-			// filler loop below then needs an earlier load to have happened.
-			if(friendlist.Count > 0 && null == m_userpackprefab)
+			// The prefab is loaded lazily and kept, so both the friend rows and the filler rows
+			// below can use it.
+			if(null == m_userpackprefab)
 			{
 				m_userpackprefab = Z_Tools.LoadResourcesPrefab("UI/Friend/SimpFriend");	
 			}
@@ -218,6 +218,7 @@ public class C_Friendpaks : MonoBehaviour
 		g_refresh = true;
 		
 		setfriendbg(2);
+		m_selecttype = 0;
 
 	}
 	
@@ -229,6 +230,7 @@ public class C_Friendpaks : MonoBehaviour
 		g_refresh = true;
 		
 		setfriendbg(3);
+		m_selecttype = 0;
 
 	}
 	
@@ -240,6 +242,7 @@ public class C_Friendpaks : MonoBehaviour
 		
 		g_showtype = 3;		
 		setbg(2);
+		m_selecttype = 0;
 		g_refresh = true;
 	}
 	
