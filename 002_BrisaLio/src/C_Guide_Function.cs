@@ -105,9 +105,9 @@ public class C_Guide_Function
 	//出现条件触发
 	public bool UpdateShowState(string type, string changevalue, string nandu)
 	{
-		// Type 1 is the only range check: any level at or above the value triggers, whatever the
-		// showtype.
-		if(type.Equals("1"))
+		// Type 1 is the only range check: any level at or above the value triggers, when the
+		// showtype is also 1.
+		if(type.Equals("1") && m_showtype.Equals(type))
 		{
 			int value1 = int.Parse(changevalue);
 			int value2 = int.Parse(m_showvalue);
