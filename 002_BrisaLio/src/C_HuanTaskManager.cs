@@ -241,9 +241,8 @@ public class C_HuanTaskManager : MonoBehaviour {
 			if(itemid==0)continue;
 			m_jianglis[i].show(itemid,quantity);
 		}
-		// Hiding starts from the task's own reward count, not m_jianglitaskdata's, which is the
-		// list drawn above.
-		for (int i = task.Reward.Reward_ID_List.Count; i < m_jianglis.Length; i++)
+		// Hiding starts from m_jianglitaskdata's reward count, which is the list drawn above.
+		for (int i = m_huantask.m_jianglitaskdata.Reward.Reward_ID_List.Count; i < m_jianglis.Length; i++)
 		{
 			m_jianglis[i].hide();
 		}
