@@ -301,15 +301,18 @@ public class C_ItemIco : MonoBehaviour
         //--------------------玩家钻石Begin
         ArrayList price_List = Z_Tools.createIntListFromString(s_data.getPrice());
         int price_num = (int)price_List[0];
-        // The first price field is a required VIP level. Either branch overwrites any time-window
-        // state set above.
+        // The first price field is a required VIP level. A lacking VIP level overwrites any
+        // time-window state set above.
         if (price_num > 0)
         {
             //玩家VIP等级
 
             if (Z_Player_Manager.getInstants().GetVIPManager().GetVipNum() >= price_num)
             {
-                isCanBuy = 0;
+                if (isCanBuy != 3 && isCanBuy != 4)
+                {
+                    isCanBuy = 0;
+                }
             }
             else
             {
