@@ -22,6 +22,12 @@ public class C_Jiange_packs : UnityEngine.MonoBehaviour
 
     private void Awake()
     {
+        m_localposition = this.transform.localPosition;
+        UIPanel paneltemp = this.GetComponent("UIPanel") as UIPanel;
+        if (null != paneltemp)
+        {
+            m_cliprange = paneltemp.clipRange;
+        }
     }
 
     private List<C_Jiange_RankInfo> m_showlist = new List<C_Jiange_RankInfo>();
