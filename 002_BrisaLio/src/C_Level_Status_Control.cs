@@ -842,7 +842,7 @@ public class C_Level_Status_Control
     }
 
     /// <summary>
-    /// Uses a substring test on the raw string, so item 5 also matches "15" or "50". A null
+    /// Compares the id with each parsed entry of eliteQuantity, so item 5 does not match "15" or "50". A null
     /// eliteQuantity throws.
     /// </summary>
     public ArrayList getLevelStatusListByItemID(int item_id)
@@ -851,7 +851,7 @@ public class C_Level_Status_Control
         for (int i = levelStatusList.Count, j = 0; j < i; ++j)
         {
             C_Level_Status result = levelStatusList[j] as C_Level_Status;
-            if (result.getEliteQuantityStr().Contains(item_id.ToString()))
+            if (result.getEliteQuantity().Contains(item_id))
             {
                 arraylist.Add(result);
             }
