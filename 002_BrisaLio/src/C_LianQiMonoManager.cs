@@ -141,14 +141,14 @@ public class C_LianQiMonoManager : MonoBehaviour
     {
         if (this.m_selectindex != 3)
         {
-            // Tempering checks only the breakdown lock, not CheckCanQie, and leaves the strengthen
-            // panel as it is.
-            if (this.m_resolvemanager.m_enable)
+            // Tempering checks the strengthen panel and the breakdown lock like the other tabs.
+            if (this.m_forgemanager.CheckCanQie() && this.m_resolvemanager.m_enable)
             {
                 this.TongJi(this.m_selectindex, 3);
                 this.m_selectindex = 3;
                 this.setbg(this.m_selectindex);
                 this.m_helpbtn.SetActive(true);
+                this.m_forgemanager.Hide();
                 this.m_resolvemanager.hide();
                 this.duanzao_manager.hide();
                 this.m_cuohuomanager.show();
