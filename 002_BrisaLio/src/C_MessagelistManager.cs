@@ -113,6 +113,10 @@ public class C_MessagelistManager : MonoBehaviour
 
 	private void Update()
 	{
+		if (this.m_issearch && Time.frameCount % 10 != 0)
+		{
+			this.m_waitetime += Time.deltaTime;
+		}
 		if (Time.frameCount % 10 != 0)
 		{
 			return;
