@@ -68,7 +68,7 @@ public class C_MyTeamPanelManager : MonoBehaviour
             showmyteam();
         }
 
-        // g_status 1 hides the team list. g_status 2 shows it again only while the player is in a
+        // g_status 1 hides the team list. g_status 2 shows it again only while the player is not in a
         // team. Both values are reset after use.
         if (g_status == 1)
         {
@@ -78,7 +78,7 @@ public class C_MyTeamPanelManager : MonoBehaviour
         else if (g_status == 2)
         {
             g_status = 0;
-            if (ChatManager.getInstance().isInTeam())
+            if (!ChatManager.getInstance().isInTeam())
             {
                 m_teamlistobj.SetActive(true);
             }
@@ -224,7 +224,7 @@ public class C_MyTeamPanelManager : MonoBehaviour
                 // The slot order here must match showmyteam.
                 for (int m = 0; m < C_TeamStatusData.getInstants().m_userids.Length; m++)
                 {
-                    if (C_TeamStatusData.getInstants().m_userids[m].Equals(tempplay.getM_uid()))
+                    if (object.Equals(C_TeamStatusData.getInstants().m_userids[m], tempplay.getM_uid()))
                     {
                         ss = C_TeamStatusData.getInstants().m_userstatus[m];
                         break;
