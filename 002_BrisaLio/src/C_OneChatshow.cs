@@ -196,12 +196,12 @@ public class C_OneChatshow : MonoBehaviour
                     {
                         BoxCollider bc = messLabel.GetComponent("BoxCollider") as BoxCollider;
                         bc.enabled = false;
-                        if (fen != -1)
-                        {
-                            cuindex = i;
-                            fenindex = fen;
-                            return;
-                        }
+                    }
+                    if (fen != -1)
+                    {
+                        cuindex = i;
+                        fenindex = fen;
+                        return;
                     }
                     break;
                 case '2':
@@ -220,11 +220,14 @@ public class C_OneChatshow : MonoBehaviour
                         string valuevalue = contentstr.Substring(ctlIndex + 1, contentstr.Length - ctlIndex - 1);
                         count_index = 0;
                         GameObject valueLabel = AddLabel(valuevalue, i, colorvalue, out fen, out twovalue);
-                        //添加点击事件
-                        BoxCollider bc = valueLabel.GetComponent("BoxCollider") as BoxCollider;
-                        bc.enabled = true;
-                        C_Hyperlink hyperLink = valueLabel.AddComponent("C_Hyperlink") as C_Hyperlink;
-                        hyperLink.show(m_onechatlist, colorchatid, user_id, (int)CHATTING_HYPERLINK.HYPERLINK_Goods, m_mousedown, 0, 0);
+                        if (null != valueLabel)
+                        {
+                            //添加点击事件
+                            BoxCollider bc = valueLabel.GetComponent("BoxCollider") as BoxCollider;
+                            bc.enabled = true;
+                            C_Hyperlink hyperLink = valueLabel.AddComponent("C_Hyperlink") as C_Hyperlink;
+                            hyperLink.show(m_onechatlist, colorchatid, user_id, (int)CHATTING_HYPERLINK.HYPERLINK_Goods, m_mousedown, 0, 0);
+                        }
                         if (fen != -1)
                         {
                             cuindex = i;
@@ -394,12 +397,12 @@ public class C_OneChatshow : MonoBehaviour
                         m_childobj.Add(messLabel);
                         BoxCollider bc = messLabel.GetComponent("BoxCollider") as BoxCollider;
                         bc.enabled = false;
-                        if (fen != -1)
-                        {
-                            cuindex = i;
-                            fenindex = fen;
-                            return;
-                        }
+                    }
+                    if (fen != -1)
+                    {
+                        cuindex = i;
+                        fenindex = fen;
+                        return;
                     }
                     break;
                 case '2':
@@ -415,9 +418,12 @@ public class C_OneChatshow : MonoBehaviour
                         string valuevalue = contentstr.Substring(ctlIndex + 1, contentstr.Length - ctlIndex - 1);
                         count_index = 0;
                         GameObject valueLabel = AddLabel(valuevalue, i, colorvalue, out fen, out twovalue);
-                        m_childobj.Add(valueLabel);
-                        BoxCollider bc = valueLabel.GetComponent("BoxCollider") as BoxCollider;
-                        bc.enabled = false;
+                        if (null != valueLabel)
+                        {
+                            m_childobj.Add(valueLabel);
+                            BoxCollider bc = valueLabel.GetComponent("BoxCollider") as BoxCollider;
+                            bc.enabled = false;
+                        }
                         if (fen != -1)
                         {
                             cuindex = i;
