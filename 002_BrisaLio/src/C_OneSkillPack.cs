@@ -192,7 +192,7 @@ public class C_OneSkillPack : MonoBehaviour {
             m_iskaiqi = false;
             // A learnable skill gets the arrow only when the player has enough skill points for
             // its cost.
-            if (CheckShowAdd(nextid))
+            if (CheckCanLearn(nextid))
             {
                 m_skillname.color = Color.white;
                 if (m_skilldata.data.getLvupcost2() <= C_SkilMonolManager.g_skillpoint)
@@ -373,5 +373,15 @@ public class C_OneSkillPack : MonoBehaviour {
             return true;
         }
         return false;
+    }
+
+    private static bool CheckCanLearn(int id)
+    {
+        Z_Skill_main_data_Info ndata = Z_Skill_main_data_control.getInstants().GetDataByID(id);
+        if (ndata == null || ndata.getSkillkind() == 99)
+        {
+            return false;
+        }
+        return ndata.getSkill() <= Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
     }
 }
