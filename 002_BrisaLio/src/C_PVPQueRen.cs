@@ -156,6 +156,7 @@ public class C_PVPQueRen : MonoBehaviour {
 		
 		isShowPVP01 = false;
 		m_isstart = false;
+		m_cancelbtn = null;
 	}
 
 	public static void	HidePVP01Send()
