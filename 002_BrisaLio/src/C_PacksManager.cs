@@ -425,6 +425,7 @@ public class C_PacksManager : MonoBehaviour {
                 }break;
             default:break;
         }
+        m_shaixuan.SetActive(true);
         // Resets the popup to "all" to match g_typetwo = -1, which the button handlers set.
         m_shaixuanlist.selection = Z_Tools.ui_chars_get("quanbu");
     }
