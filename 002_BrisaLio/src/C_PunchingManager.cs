@@ -181,6 +181,11 @@ public class C_PunchingManager : MonoBehaviour
 		int[] m_price_tmp = Z_Tools.SplitStringToIntArray(m_item_data.getPrice());
 		int m_price_icotype = m_price_tmp[1];
 		int m_price_num = m_price_tmp[2];
+		System.Collections.ArrayList arraylist_percent = Z_Tools.createFloatListFromString(m_item_data.getPercent());
+		if(Const.store_tejia_item_list.Contains(m_item_data.getItemid()) || (float)arraylist_percent[0] == 2f)
+		{
+			m_price_num = Mathf.CeilToInt(m_price_tmp[2] * (float)arraylist_percent[1]);
+		}
 
 		// Only the premium-currency price is sent with the purchase; other currency types send 0.
 		if(m_price_icotype != 1) m_price_num = 0;
