@@ -49,6 +49,7 @@ public class C_RangeControl : MonoBehaviour
 		} else {
 			m_rangedian.transform.localPosition = new Vector3 (60 - m_nowvalue.transform.localScale.x / 2f, m_rangedian.transform.localPosition.y, m_rangedian.transform.localPosition.z);	
 		}
+		StartCoroutine (bofanganima ());
 	}
 
 	IEnumerator bofanganima () {
