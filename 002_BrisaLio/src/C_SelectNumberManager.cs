@@ -49,7 +49,7 @@ public class C_SelectNumberManager : MonoBehaviour {
 
     public void OnSubmit(string inputtext)
     {
-        // Input that cannot be parsed turns into 0 and stays 0; only negative values are reset to
+        // Input that cannot be parsed turns into 0; values below 1 are reset to
         // max.
         m_selectnumber = 0;
         int.TryParse(m_numberinput.text, out m_selectnumber);
@@ -57,7 +57,7 @@ public class C_SelectNumberManager : MonoBehaviour {
         {
             m_selectnumber = m_maxnumber;
         }
-        else if (m_selectnumber < 0)
+        else if (m_selectnumber < 1)
         {
             m_selectnumber = m_maxnumber;
         }
