@@ -512,9 +512,8 @@ public class C_SendMailManager : MonoBehaviour {
         ISFSArray items = new SFSArray();
         DateTime time = DateTime.Now;
         int millisecond = time.Millisecond;//得到当前毫秒数
-        // The mail id is the sender's U_id with the current millisecond appended, for example a
-        // U_id of "1001" at 357 ms gives "1001357".
-        string mailid=Z_Player_Manager.getInstants().getU_id()+millisecond;
+        // The mail id is the sender's U_id with the current time in ticks appended.
+        string mailid=Z_Player_Manager.getInstants().getU_id()+time.Ticks;
 
         playermail.setMailID(mailid);
         playermail.setFromUID(Z_Player_Manager.getInstants().getU_id());
