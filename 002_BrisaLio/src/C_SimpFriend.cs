@@ -85,6 +85,7 @@ public class C_SimpFriend : MonoBehaviour
 		}
 
 		this.m_ico.spriteName = "com_profession_ico_0" + this.m_friend.getProfession();
+		this.m_ico.gameObject.SetActive (true);
 	}
 	
 	public void shownull(){
