@@ -499,8 +499,8 @@ public class C_SkilMonolManager : MonoBehaviour
     }
     public void SetSkill()
     {
-		Z_Player_Manager.getInstants().getUseSkill().current_use_skill_ids[0] = m_jichu1.data.getID();
-		Z_Player_Manager.getInstants().getUseSkill().current_use_skill_ids[1] = m_jichu1.data.getID();
+		Z_Player_Manager.getInstants().getUseSkill().current_use_skill_ids[0] = m_tempuseids[0];
+		Z_Player_Manager.getInstants().getUseSkill().current_use_skill_ids[1] = m_tempuseids[1];
         for (int i = 0; i < m_drops.Length; i++)
         {
             if (m_drops[i].m_skilldata == null)
