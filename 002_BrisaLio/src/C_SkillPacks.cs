@@ -51,9 +51,9 @@ public class C_SkillPacks : MonoBehaviour {
 			{
 				m_others[0].show(showlist[i],mousedown,mouseup,selectclick);
 
-				// A fixed card is registered only while the child count differs from the list
-				// size, so showing the same list again does not add it twice.
-				if(m_childs.Count!=showlist.Count)
+				// A fixed card is registered only when its position has no card yet,
+				// so showing a list again does not add it twice.
+				if(i>=m_childs.Count)
 				{
 					m_packs.Add(m_others[0]);
 					m_childs.Add(m_others[0].gameObject);
@@ -63,7 +63,7 @@ public class C_SkillPacks : MonoBehaviour {
 			{
 				m_others[1].show(showlist[i],mousedown,mouseup,selectclick);
 				
-				if(m_childs.Count!=showlist.Count)
+				if(i>=m_childs.Count)
 				{
 					m_packs.Add(m_others[1]);
 					m_childs.Add(m_others[1].gameObject);
@@ -73,7 +73,7 @@ public class C_SkillPacks : MonoBehaviour {
 			{
 				m_others[2].show(showlist[i],mousedown,mouseup,selectclick);
 				
-				if(m_childs.Count!=showlist.Count)
+				if(i>=m_childs.Count)
 				{
 					m_packs.Add(m_others[2]);
 					m_childs.Add(m_others[2].gameObject);
@@ -83,7 +83,7 @@ public class C_SkillPacks : MonoBehaviour {
 			{
 				m_others[3].show(showlist[i],mousedown,mouseup,selectclick);
 				
-				if(m_childs.Count!=showlist.Count)
+				if(i>=m_childs.Count)
 				{
 					m_packs.Add(m_others[3]);
 					m_childs.Add(m_others[3].gameObject);
