@@ -152,8 +152,7 @@ public class C_SoulEaterPacksManager : MonoBehaviour {
 		for(int i = 0; i < m_equiplist.Count; i++){
 			PackageBox data = m_equiplist[i] as PackageBox;
 			C_PackData pack = GetPackData(data);
-			// Entries whose item can no longer be found are dropped here; the bag loop below adds
-			// GetPackData results without that check.
+			// Entries whose item can no longer be found are dropped here, as in the bag loop below.
 			if(pack == null)continue;
 			showleftlist.Add(pack);
 		}
@@ -161,6 +160,7 @@ public class C_SoulEaterPacksManager : MonoBehaviour {
 		for(int i=0; i<m_leftdata.Count; i++) {
 			PackageBox data = m_leftdata[i] as PackageBox;
 			C_PackData pack = GetPackData(data);
+			if(pack == null)continue;
 			showrightlist.Add(pack);
 		}
 		
@@ -240,6 +240,7 @@ public class C_SoulEaterPacksManager : MonoBehaviour {
 				PackageBox data = m_rightdata[i] as PackageBox;
 				if(data.boxState != 0){
 					C_PackData pack = GetPackData(data);
+					if(pack == null)continue;
 					
 					Z_Equip equip = (Z_Equip)pack.m_itemobj.Item;
 					Z_Equip_data data0 = (Z_Equip_data) pack.m_itemobj.Data;
