@@ -381,6 +381,8 @@ public class C_StrengthenManager : MonoBehaviour
 		int basid = m_xingyunpanel.getselectbasid ();
 		if (basid == -1) 
 		{
+			m_xingyunfu_id = 0;
+			m_strengthinfo.SetXingYun (m_xingyunfu_id);
 			m_xingyunfu_btn.SetActive (true);
 			m_xingyunfu.gameObject.SetActive (false);
 			m_xingyun_checkbox.isChecked = false;
