@@ -23,9 +23,10 @@ public class C_SwallSoulEater
             Z_Equip zbitem = (Z_Equip)zsouitem.Item;
             for (int i = 0; i < dislist.Count; i++)
             {
-                // All entries are socketed before any is removed from the pack, so an entry equal
-                // to the main item is still added to the equipment.
-                zbitem.AddGroove_Soul(dislist[i].propID);
+                // All entries are socketed before any is removed from the pack; an entry equal
+                // to the main item is skipped.
+                if (maindata != dislist[i])
+                    zbitem.AddGroove_Soul(dislist[i].propID);
             }
             for (int i = 0; i < dislist.Count; i++)
             {
