@@ -379,6 +379,8 @@ public class C_TeShuSweepPanelManager : MonoBehaviour
         m_cishu.text = countStr;
 
         int diamond = Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond();
+        m_result[0] = 0;
+        m_result[1] = 0;
 
         // Checks run in order diamonds, attempts, daily sweeps, tickets. Each stops at the first
         // that blocks the single sweep, so the five-sweep reason may come from an earlier check.
