@@ -44,6 +44,8 @@ public class C_TeamStatusData
 				m_userids[i]=showin.getM_uid();
 				if(ChatManager.getInstance().m_teamCurrent.TeamLeader.Equals(showin.getM_uid())){
 					m_userstatus[i]=3;
+				}else{
+					m_userstatus[i]=status;
 				}
 			}
 		}
