@@ -229,7 +229,7 @@ public class C_TeamStatusManager : MonoBehaviour {
 				C_Player_showInfo p = team.listTeamPlayer[i];
 				int userstatus = 0;
 				for (int j=0;j<C_TeamStatusData.getInstants().m_userids.Length;j++){
-					if (C_TeamStatusData.getInstants().m_userids[j].Equals(p.getM_uid())) {
+					if (object.Equals(C_TeamStatusData.getInstants().m_userids[j], p.getM_uid())) {
 						userstatus = C_TeamStatusData.getInstants().m_userstatus[j];
 						break;
 					}
