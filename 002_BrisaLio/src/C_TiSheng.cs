@@ -69,8 +69,8 @@ public class C_TiSheng : MonoBehaviour
 				Z_Item_data itemData = C_ForgeMonoManager.g_materildata.m_itemobj.Data as Z_Item_data;
 				string food = itemData.getFood();
 				float[] foodValues = Z_Tools.SplitStringToFloatArray(food);
-				// The cast applies before the multiply, so a rate of 0.5 becomes 0 and not 50.
-				successRate = (int)foodValues[1] * 100;
+				// The rate is scaled before the cast, so a rate of 0.5 becomes 50.
+				successRate = (int)(foodValues[1] * 100f);
 				nextLevel = (int)foodValues[0];
 				strenthByLV = StrenthEn_Data_Control.getInstants().GetStrenthByLV(nextLevel);
 			}
@@ -172,7 +172,7 @@ public class C_TiSheng : MonoBehaviour
 				this.m_currentlabel2.text = values[1];
 				this.m_jiantou2.gameObject.SetActive(true);
 			}
-			// Next-level values use 1.1 for every stat, unlike the current values above.
+			// Next-level values use the same factors as the current values above.
 			count = 0;
 			if (equip.atk > 0f)
 			{
@@ -181,12 +181,12 @@ public class C_TiSheng : MonoBehaviour
 			}
 			if (equip.def > 0f)
 			{
-				texts[count] = string.Empty + (int)(equip.def * Mathf.Pow(1.1f, (float)nextLevel) + 0.5f);
+				texts[count] = string.Empty + (int)(equip.def * Mathf.Pow(Const.fight_equip_enhancedLevel_def_xishu, (float)nextLevel) + 0.5f);
 				count++;
 			}
 			if (equip.mdef > 0f)
 			{
-				texts[count] = string.Empty + (int)(equip.mdef * Mathf.Pow(1.1f, (float)nextLevel) + 0.5f);
+				texts[count] = string.Empty + (int)(equip.mdef * Mathf.Pow(Const.fight_equip_enhancedLevel_def_xishu, (float)nextLevel) + 0.5f);
 				count++;
 			}
 			if (count == 1)
