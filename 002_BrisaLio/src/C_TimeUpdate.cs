@@ -18,8 +18,9 @@ public class C_TimeUpdate : MonoBehaviour
         m_stopaction=stopaction;
         m_showtime.text=int.Parse(Mathf.Floor(m_timecount/3600).ToString()).ToString("00")+":"+int.Parse(Mathf.Floor((m_timecount%3600)/60).ToString()).ToString("00")+":"+int.Parse(Mathf.Floor(m_timecount%60).ToString()).ToString("00");
         m_isstart=true;
-        // Each start begins a further coroutine; an older one keeps running while m_isstart stays
-        // true and also counts down the shared time.
+        // Any running countdown coroutine is stopped before a new one begins, so only one
+        // counts down the shared time.
+        StopCoroutine("RefreshTime");
         StartCoroutine("RefreshTime");
     }
 
@@ -29,6 +30,7 @@ public class C_TimeUpdate : MonoBehaviour
         m_stopaction=stopaction;
         m_showtime.text=int.Parse(Mathf.Floor(m_timecount/3600).ToString()).ToString("00")+":"+int.Parse(Mathf.Floor((m_timecount%3600)/60).ToString()).ToString("00")+":"+int.Parse(Mathf.Floor(m_timecount%60).ToString()).ToString("00");
         m_isstart=true;
+        StopCoroutine("RefreshTime");
         StartCoroutine("RefreshTime");
     }
 
@@ -60,10 +62,11 @@ public class C_TimeUpdate : MonoBehaviour
                     m_stopaction();
                 }
             }else{
-                // Subtracts the last frame's delta while waiting 0.02 s, so the count follows
-                // frame time, not real time.
-                m_timecount-=Time.deltaTime;
+                // Subtracts the time that passed over the 0.02 s wait, so the count follows
+                // game time, not the number of frames.
+                float waitstart=Time.time;
                 yield return new WaitForSeconds(0.02f);
+                m_timecount-=Time.time-waitstart;
             }
             m_showtime.text=int.Parse(Mathf.Floor(m_timecount/3600).ToString()).ToString("00")+":"+int.Parse(Mathf.Floor((m_timecount%3600)/60).ToString()).ToString("00")+":"+int.Parse(Mathf.Floor(m_timecount%60).ToString()).ToString("00");
         }
