@@ -161,6 +161,7 @@ public class C_VoiceBtn : MonoBehaviour {
 		// StartRecording checks m_ispress, so a release within half a second cancels it.
 		if(isPressed && m_canpress)
 		{
+			m_canpress = false;
 			Invoke("SetCanPress",1.0f);
 			m_ispress = true;
 			G_MusicManager.setMusicVolume(0);
@@ -225,6 +226,7 @@ public class C_VoiceBtn : MonoBehaviour {
 			return;
 		}
 		//隐藏红色30倒计时
+		m_isstart = false;
 		m_showendtime.text = "[ff0000]0[-]" + Z_Tools.ui_chars_get("miao");
 		m_maikefeng.SetActive(false);
 		if(m_recoring)
