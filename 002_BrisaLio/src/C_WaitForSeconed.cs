@@ -43,9 +43,8 @@ public class C_WaitForSeconed : MonoBehaviour
 			{
 				this.m_starttime += Time.deltaTime;
 				this.m_waitelabel.text = (int)(this.m_waitetime - this.m_starttime) + string.Empty;
-				// Time.deltaTime only measures one frame, but the wait is 0.02 s, so the count may
-				// drift from real time.
-				yield return new WaitForSeconds(0.02f);
+				// Time.deltaTime measures one frame, and the loop advances once per frame.
+				yield return null;
 			}
 		}
 		yield break;
