@@ -226,7 +226,7 @@ public class C_XiaohaoshowManager : MonoBehaviour
     /// <returns></returns>
     public static void GetJiChu(Z_Soul souitem, out string[] showtxt, out int index)
     {
-        showtxt = new string[2];//这里没有显示后面的阶级
+        showtxt = new string[8];//这里没有显示后面的阶级
         index = 0;
         if (souitem.str > 0)
         {

@@ -15,11 +15,12 @@ namespace BrisaLio.Tests.Items
     {
         const int Wolf = 310001, Bear = 310002;
 
-        /// <summary>A soul stone row (hunshuxing_Data.init): rank 1, its kind, strength +2.</summary>
-        static object[] SoulRow(int id, string name, int kind)
+        /// <summary>A soul stone row (hunshuxing_Data.init): rank 1, its kind, strength +2 (and with more stats, intellect,
+        /// mind... +2 too).</summary>
+        static object[] SoulRow(int id, string name, int kind, int stats = 1)
         {
             List<object> row = new List<object> { id, name, "Atlas_soul_1;soul_" + id, "", 1, kind, 0, 10, 2f };
-            for (int i = 0; i < 16; i++) row.Add(0f);
+            for (int i = 0; i < 16; i++) row.Add(i < stats - 1 ? 2f : 0f);
             row.AddRange(new object[] { "", 0, kind, "", "", 1 });
             return row.ToArray();
         }
@@ -87,6 +88,18 @@ namespace BrisaLio.Tests.Items
             Assert.Equal("Not enough gold", Z_Tip_Manager.getInstants().ShowTipLabelText);
             RunUntil(() => false, 10);
             Assert.Single(Server.Requests.FindAll(r => r.Command == "SwallSoulEaterinfo"));
+        }
+
+        [Fact]
+        public void AMainSoulWithThreeBaseStatsShowsTheFirst()
+        {
+            BootWith = b => { Souls(b); b.SetTable("hunshuxing", Table(SoulRow(Wolf, "Wolf", 1, 3))); ItemKit.Bag(b, 6, 0, Soul(Wolf, "s1", 1)); };
+            City();
+            C_SoulEaterManager eater = Eater();
+            Click(Pack(eater.m_packmanager.m_leftpaks.transform, 1, 1));
+            Click(eater, "Left/taiziquan/fangru");
+            Assert.Equal("s1", C_SoulEaterManager.g_maindata.m_PID);
+            Assert.StartsWith(Const.equipchars_text[7] + "[00ff00]+2[-]", eater.m_xiaohao.m_zhuhun_shuxingLabel.text);
         }
 
         [Fact]
