@@ -26,6 +26,8 @@ public class C_ZentarenQingPack : MonoBehaviour {
 	/// gold check.
 	/// </summary>
 	private long m_needgold;
+	private Vector3 m_costobjpos;
+	private bool m_costobjposset;
 
 	void Start () {
 	}
@@ -47,6 +49,10 @@ public class C_ZentarenQingPack : MonoBehaviour {
 		// The strike-through line is sized from the digit count of the full cost: 15 plus 10 per
 		// extra digit, e.g. 3 digits gives 35.
 		m_dazhexian.transform.localScale=new Vector3(15+(m_costlabel.text.Length-1)*10,24,1);
+		if (!m_costobjposset) {
+			m_costobjpos = m_costobj.transform.localPosition;
+			m_costobjposset = true;
+		}
 		if (m_showplayer.getIsFriend() && m_showplayer.getMoneyType ()==1) {
 			m_dazheobj.SetActive(true);
 			// For a discounted friend the struck label keeps the full price and the cost label
@@ -56,6 +62,9 @@ public class C_ZentarenQingPack : MonoBehaviour {
 			m_costlabel.text=(int)m_needgold+"";
 
 			m_costobj.transform.localPosition=new Vector3(m_costobj.transform.localPosition.x,-13,m_costobj.transform.localPosition.z);
+		} else {
+			m_dazheobj.SetActive(false);
+			m_costobj.transform.localPosition=m_costobjpos;
 		}
 
 		// The cost turns red when the player's gold can't cover this one hire alone.
