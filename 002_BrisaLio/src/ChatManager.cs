@@ -172,12 +172,15 @@ public class ChatManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{ 
-		if (m_sfManager != null && this.m_sfManager.IsConnected)
+		if (m_sfManager != null)
 		{
-			// Queued client events are dispatched here on the main thread, and only while
-			// connected.
+			// Queued client events are dispatched here on the main thread whenever a client
+			// exists; the time sync runs only while connected.
 			m_sfManager.ProcessEvents();
-            TimeManager.ChatZoneInstance.Update();
+			if (m_sfManager != null && this.m_sfManager.IsConnected)
+			{
+	            TimeManager.ChatZoneInstance.Update();
+			}
 		}
 		
 	}

@@ -63,6 +63,15 @@ namespace BrisaLio.Tests.Social
         }
 
         [Fact]
+        public void ALostChatConnectionShowsTheBreakNotice()
+        {
+            OpenChat(6);
+            Chat.Disconnect("idle");
+            Assert.True(RunUntil(() => Object.FindObjectsOfType<C_AffirmManager>().Any(a => a.gameObject.activeInHierarchy), 50));
+            Assert.Equal("42", Object.FindObjectsOfType<C_AffirmManager>().First(a => a.gameObject.activeInHierarchy).error_code_label.text);
+        }
+
+        [Fact]
         public void WorldChatWaitsForATotalChargeOfSix()
         {
             OpenChat(5);
