@@ -491,9 +491,8 @@ public class Data_WorldBossLevel
         }
         else
         {
-            // This branch runs only when roomData is null, and then roomData.getRoom() throws
-            // before the call is made.
-            BattleZoneManager.getInstants().playerJoinBattle(0, 2999100, 299100, roomData.getRoom(), 1, 4, 0);
+            // This branch runs only when roomData is null, so the room id comes from bossInfo.
+            BattleZoneManager.getInstants().playerJoinBattle(0, 2999100, 299100, bossInfo.getRoomId(), 1, 4, 0);
         }
 
     }
