@@ -91,7 +91,7 @@ public class DownLoadRes
             www.Dispose();
 
             // The MD5 is checked only after the file has been written, so a file that fails the
-            // check stays in the cache.
+            // check is removed from the cache.
             ResInfo resinfo = ResInfoManager.getEqupTexByName(resName);
             string md5 = G_AssetManager.GetMD5HashFromFile(fileName);
 
@@ -106,6 +106,7 @@ public class DownLoadRes
             else
             {
                 Debug.LogError("download Finish Error!!!!!:" + fileName);
+                File.Delete(fileName);
 
                 state = -1;
             }
