@@ -49,8 +49,8 @@ public class FileManager
                 continue;
             }
             // All spaces are removed, including those inside values. Lines with zero or several
-            // '=' are skipped, and a trailing '\r' from CRLF files stays in the value.
-            string[] pair = configs[i].Replace(" ", string.Empty).Split('=');
+            // '=' are skipped, and a trailing '\r' from CRLF files is removed from the value.
+            string[] pair = configs[i].Replace(" ", string.Empty).Replace("\r", string.Empty).Split('=');
             if (pair.Length == 2)
             {
                 // Hashtable.Add throws on a duplicate key. A repeated key aborts the rest of the
