@@ -71,10 +71,9 @@ public class FolderZipper
             }
             else
             {
-                // Only names with exactly one dot pass the filter, so a path with any other dot,
-                // even in a folder name, is left out.
-                string[] strs = file.Split('.');
-                if (strs.Length == 2 && strs[1].Equals(extension))
+                // Only the part of the file name after its last dot is compared with the filter.
+                string[] strs = Path.GetFileName(file).Split('.');
+                if (strs.Length >= 2 && strs[strs.Length - 1].Equals(extension))
                 {
                     fils.Add(file);
                     Empty = false;
