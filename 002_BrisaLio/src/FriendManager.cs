@@ -569,6 +569,7 @@ public class FriendManager
                 return true;
             }
         }
+        temp = new Friend();
         temp.setU_id(uID);
         temp.setType(1);
         friends.Add(temp);
