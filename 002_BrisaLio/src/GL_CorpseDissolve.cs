@@ -6,7 +6,7 @@ using UnityEngine;
 public class GL_CorpseDissolve : MonoBehaviour {
 	SkinnedMeshRenderer meshRenderer;
 
-	Shader dissShader= Shader.Find("Dissolve/Dissolve_TexturCoordss");
+	Shader dissShader;
 
 	public float m_fTime;
 
@@ -18,6 +18,8 @@ public class GL_CorpseDissolve : MonoBehaviour {
 	{
 		// Init must run before the first Update, because Update reads meshRenderer every frame.
 		meshRenderer = smr;
+		if (dissShader == null)
+			dissShader = Shader.Find("Dissolve/Dissolve_TexturCoordss");
 		Texture tex = Resources.Load("Clouds_dissolve") as Texture; 
 		foreach(Material temp in meshRenderer.materials)
 		{
