@@ -115,7 +115,7 @@ public class GL_HolyBattleHandler
             {
                 showinfos[key - 1] = info;
             }
-            else
+            else if (key < showinfos.Length)
             {
                 showinfos[key] = info;
             }
