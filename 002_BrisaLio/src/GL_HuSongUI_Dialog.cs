@@ -87,7 +87,7 @@ public class GL_HuSongUI_Dialog : MonoBehaviour
     private void RewardParsing()
     {
         this.GetRandomData();
-        this.m_itemID = new List<int>();
+        this.m_itemID = new List<int>() { 0, 0 };
         // Reward text is "name|currency1,amount1,currency2,amount2,item1,count1,item2,count2"; any
         // other shape leaves the labels as they were.
         string[] array = this.m_reward.Split(new char[]
@@ -121,8 +121,8 @@ public class GL_HuSongUI_Dialog : MonoBehaviour
         if ("0" != array[4])
         {
             int num = int.Parse(array[4]);
-            // m_itemID holds only non-zero items, so ClickWuPin2 needs both items present.
-            this.m_itemID.Add(num);
+            // m_itemID holds one id per slot, 0 when that slot has no item.
+            this.m_itemID[0] = num;
             string[] array2 = Z_Tools.SplitStringToArray(Z_Tools.GetGoodsResourceByID(num));
             this.wuPinPan[0].m_ico.atlas = Z_Tools.GetUIAtlasByName(array2[0]);
             this.wuPinPan[0].m_ico.spriteName = array2[1];
@@ -133,7 +133,7 @@ public class GL_HuSongUI_Dialog : MonoBehaviour
         if ("0" != array[6])
         {
             int num2 = int.Parse(array[6]);
-            this.m_itemID.Add(num2);
+            this.m_itemID[1] = num2;
             string[] array3 = Z_Tools.SplitStringToArray(Z_Tools.GetGoodsResourceByID(num2));
             this.wuPinPan[1].m_ico.atlas = Z_Tools.GetUIAtlasByName(array3[0]);
             this.wuPinPan[1].m_ico.spriteName = array3[1];
@@ -235,7 +235,7 @@ public class GL_HuSongUI_Dialog : MonoBehaviour
 
     public void ClickWuPin1()
     {
-        if (null == this.m_itemID)
+        if (null == this.m_itemID || 0 == this.m_itemID[0])
         {
             return;
         }
@@ -244,7 +244,7 @@ public class GL_HuSongUI_Dialog : MonoBehaviour
 
     public void ClickWuPin2()
     {
-        if (null == this.m_itemID)
+        if (null == this.m_itemID || 0 == this.m_itemID[1])
         {
             return;
         }

@@ -156,9 +156,9 @@ public class GL_HuSongUI_SettleAccounts :G_SettleAccountsManager  {
         //计算加成
         this.JiSuanJiaCheng();
 
-        // Created before any early return so the click handlers never see null, though the list
-        // may hold fewer than two ids.
-        this.m_itemID = new List<int>();
+        // Created before any early return so the click handlers never see null; one id per slot,
+        // 0 when that slot has no item.
+        this.m_itemID = new List<int>() { 0, 0 };
 
         //护送成功 失败
         if (GL_HuSong_Manger.GetInstance().m_bChengGong)
@@ -253,7 +253,7 @@ public class GL_HuSongUI_SettleAccounts :G_SettleAccountsManager  {
             this.wupinTexiao[0].Init(itemID);
 
             //添加物品背包ID
-            this.m_itemID.Add(itemID);
+            this.m_itemID[0] = itemID;
 
             //显示物品
             string[] itemRes = Z_Tools.SplitStringToArray(Z_Tools.GetGoodsResourceByID(itemID));
@@ -278,7 +278,7 @@ public class GL_HuSongUI_SettleAccounts :G_SettleAccountsManager  {
             this.wupinTexiao[1].Init(itemID);
 
             //添加物品背包ID
-            this.m_itemID.Add(itemID);
+            this.m_itemID[1] = itemID;
             string[] itemRes = Z_Tools.SplitStringToArray(Z_Tools.GetGoodsResourceByID(itemID));
 
             this.wuPinPan[1].m_fanzheng = true;
@@ -352,12 +352,12 @@ public class GL_HuSongUI_SettleAccounts :G_SettleAccountsManager  {
     /// </summary>
     public void ClickWuPin1()
     {
-        if (null == this.m_itemID)
+        // A slot with no item holds 0 and opens nothing.
+        if (null == this.m_itemID || 0 == this.m_itemID[0])
         {
             return;
         }
 
-        // Throws if no item was added, since the list can be empty when the first slot is "0".
         this.OpenItemInfo(this.m_itemID[0]);
     }
 
@@ -366,12 +366,12 @@ public class GL_HuSongUI_SettleAccounts :G_SettleAccountsManager  {
     /// </summary>
     public void ClickWuPin2()
     {
-        if (null == this.m_itemID)
+        // A slot with no item, e.g. on failure, holds 0 and opens nothing.
+        if (null == this.m_itemID || 0 == this.m_itemID[1])
         {
             return;
         }
 
-        // Needs two ids; if only one item was added, e.g. on failure, this index is out of range.
         this.OpenItemInfo(this.m_itemID[1]);
     }
 
