@@ -249,7 +249,7 @@ public class GL_PaoKu_Manager {
 		m_bfollow = bfollow;
 		// The scene keeps its current offset behind the camera. UpdateUV then moves it along x by
 		// the distance the camera has travelled since this call.
-		m_fFollowLength = G_GameDataCentre.cameraPlayer.transform.position.x;
+		m_fFollowLength = G_GameDataCentre.cameraPlayer.transform.position.x - (null != m_scene ? m_scene.transform.position.x : 0);
 	}
 	
 	public void ReceiveQTE(int qte) {
@@ -363,10 +363,10 @@ public class GL_PaoKu_Manager {
 			G_MusicManager.playEffectMusic("sys115", false, false, 1, 1);
 
 			// Each damage pickup removes CIDAO_SHANGHAI (5%) of max HP, fixed in Instance. For
-			// example, a max HP of 2000 loses 100 per hit. Below zero the HP is clamped to 0 and
-			// the run is marked dead.
+			// example, a max HP of 2000 loses 100 per hit. At or below zero the HP is clamped to 0
+			// and the run is marked dead.
 			float hp = Z_Player_Manager.getInstants().GetCurrentHp() - m_fShanghaiHP;
-			if( 0 > hp ) {
+			if( 0 >= hp ) {
 				hp = 0;
 				m_bIsDead = true;
 			}
