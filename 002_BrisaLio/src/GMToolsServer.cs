@@ -230,14 +230,19 @@ public class GMToolsServer : MonoBehaviour {
 		}
 	}
 	void createConnection(){
+		int port;
+		if (!int.TryParse(loginPort, out port)) {
+			unLoadServer = true;
+			return;
+		}
 		loginSmartFox = new SmartFox(false);
 		loginSmartFox.AddEventListener(SFSEvent.CONNECTION, OnConnection);
 		loginSmartFox.AddEventListener(SFSEvent.CONNECTION_LOST, OnConnectionLost);
 		loginSmartFox.AddEventListener(SFSEvent.LOGIN, OnLogin);
 		loginSmartFox.AddEventListener(SFSEvent.LOGIN_ERROR, OnLoginError);
 		loginSmartFox.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnExtensionResponse);
-		// int.Parse throws FormatException unless the port field holds a number.
-		loginSmartFox.Connect(loginServerName, int.Parse(loginPort));
+		// The port was parsed above; a non-numeric port leaves the input fields editable.
+		loginSmartFox.Connect(loginServerName, port);
 	}
 
 	public void OnConnection(BaseEvent evt)
@@ -326,6 +331,7 @@ public class GMToolsServer : MonoBehaviour {
 		if (count > 0) {
 			loadServerResultStr = "load success!";
 			serverNamelist = new string[count];
+			if (selectServerIndex >= count) selectServerIndex = 0;
 			for(int i=0;i<count;++i){
 				// Every element must be a Zone; otherwise the "as" cast yields null and getName
 				// throws.
