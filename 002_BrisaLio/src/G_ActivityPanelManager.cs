@@ -181,8 +181,7 @@ public class G_ActivityPanelManager : MonoBehaviour {
         }
         
         // Rewards equal to "0;0" are skipped and the rest are packed into consecutive rows, so row
-        // index and reward slot can differ; the slot index passed on is awardsIndex, not the slot
-        // number.
+        // index and reward slot can differ; the slot number, not awardsIndex, is passed on.
         int awardsIndex = 0;
         // getInGame returns null when the event is not in the current list, and the goal reads
         // below require a match.
@@ -194,70 +193,70 @@ public class G_ActivityPanelManager : MonoBehaviour {
         string reward = data.getReward1();
         if (!"0;0".Equals(reward.Trim())) {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[0], awardsIndex, activityInGame.getGoal1(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[0], 0, activityInGame.getGoal1(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward2();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[1], awardsIndex, activityInGame.getGoal2(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[1], 1, activityInGame.getGoal2(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward3();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[2], awardsIndex, activityInGame.getGoal3(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[2], 2, activityInGame.getGoal3(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward4();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[3], awardsIndex, activityInGame.getGoal4(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[3], 3, activityInGame.getGoal4(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward5();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[4], awardsIndex, activityInGame.getGoal5(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[4], 4, activityInGame.getGoal5(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward6();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[5], awardsIndex, activityInGame.getGoal6(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[5], 5, activityInGame.getGoal6(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward7();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[6], awardsIndex, activityInGame.getGoal7(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[6], 6, activityInGame.getGoal7(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward8();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[7], awardsIndex, activityInGame.getGoal8(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[7], 7, activityInGame.getGoal8(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward9();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[8], awardsIndex, activityInGame.getGoal9(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[8], 8, activityInGame.getGoal9(), reward, activityInfoPanel);
             awardsIndex++;
         }
         reward = data.getReward10();
         if (!"0;0".Equals(reward.Trim()))
         {
             activityAwardItemList[awardsIndex].gameObject.SetActive(true);
-            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[9], awardsIndex, activityInGame.getGoal10(), reward, activityInfoPanel);
+            activityAwardItemList[awardsIndex].refreshInfo(data, (string)describeList[9], 9, activityInGame.getGoal10(), reward, activityInfoPanel);
             awardsIndex++;
         }
         // Hides the rows left unused by this event, as they may still show a previous event's
@@ -318,6 +317,22 @@ public class G_ActivityPanelManager : MonoBehaviour {
         return activityTime;
     }
     
+    private int getAwardRow(int slot)
+    {
+        Activity_Data data = currentActivity.getData();
+        string[] rewards = { data.getReward1(), data.getReward2(), data.getReward3(), data.getReward4(), data.getReward5(),
+            data.getReward6(), data.getReward7(), data.getReward8(), data.getReward9(), data.getReward10() };
+        int row = 0;
+        for (int i = 0; i < slot && i < rewards.Length; i++)
+        {
+            if (!"0;0".Equals(rewards[i].Trim()))
+            {
+                row++;
+            }
+        }
+        return row;
+    }
+
     private ActivityInGame getInGame(int activityID)
     {
         foreach (ActivityInGame activityInGame in currentActivityList)
@@ -349,6 +364,10 @@ public class G_ActivityPanelManager : MonoBehaviour {
 	// 收到服务器返回的活动奖励数据
 	public void getResponse(bool result, int index) {
         C_WaiteControl.HideDialog();
+        if (!result)
+        {
+            return;
+        }
         int activityID = currentActivity.getData().getActivityid();
         ActivityInGame activityInGame = getInGame(activityID);
         switch (index) {
@@ -385,9 +404,8 @@ public class G_ActivityPanelManager : MonoBehaviour {
         default:
             break;
         }
-        // index picks both the goal slot above and the reward row here, which match only when no
-        // earlier reward slot was "0;0".
-        activityAwardItemList[index].getHandler(result);
+        // index is the reward slot; the row showing it is found by skipping earlier "0;0" slots.
+        activityAwardItemList[getAwardRow(index)].getHandler(result);
         G_GameDataCentre.updateActivityNumberTips(activityID, 
             G_GameDataCentre.getAcitityNumberTipsByID(activityID) - 1);
     }
