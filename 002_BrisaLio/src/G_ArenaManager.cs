@@ -118,6 +118,7 @@ public class G_ArenaManager : G_LevelManager {
     public void changeGameActorHandler() {
         G_GameDataCentre.needShowLevelMap = false;
         G_GameDataCentre.isCompleteEnterScene = true;
+        Const.setGameActorControl(true);
     }
 
     /// <summary>
@@ -140,7 +141,7 @@ public class G_ArenaManager : G_LevelManager {
                 G_GameDataCentre.mainPlayer.transform.parent = transform;
                 break;
             case 3:
-                G_GameDataCentre.mainPlayer = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as UnityEngine.GameObject;
+                G_GameDataCentre.mainPlayer = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as UnityEngine.GameObject;
                 G_GameDataCentre.mainPlayer.transform.parent = transform;
                 break;
             case 4:
