@@ -80,6 +80,7 @@ public class G_BaoXiangPanelManager : MonoBehaviour
 		awardGoods.Clear();
 		awardNums.Clear();
 		baoxiang_btn_list.Clear();
+		maxJiaShangNum = 0;
 		alreadyGetPoints = JiaShangRecordControl.getInstance().getAlreadyGetAwardPointByPortalID(portalID, zhang);
 		GameObject baosBtn = Z_Tools.LoadResourcesPrefab("UI/SelecFightSceneBigmap/BaoXiangAwardBtn");
 		for (int i = 0; i < Award_Btns_tran.childCount; i++)
@@ -100,8 +101,8 @@ public class G_BaoXiangPanelManager : MonoBehaviour
 			// Hashtable.Add throws on a repeated threshold.
 			awardGoods.Add(num2, num3);
 			awardNums.Add(num2, num4);
-			// maxJiaShangNum is never reset here, so it keeps the largest threshold seen across
-			// show calls.
+			// maxJiaShangNum is reset at the start of each show call, so it keeps the largest
+			// threshold of the current chapter.
 			if (num2 > maxJiaShangNum)
 			{
 				maxJiaShangNum = num2;
