@@ -155,7 +155,9 @@ public class G_CityCreatePlayerHandler : MonoBehaviour
 		List<PlayerShowInfo> currentPlayerList = NetworkManager.getInstants ().getPlayerShowInfoList ();
 		playerList.Remove (playerShowInfo);
 		currentPlayerList.Remove (playerShowInfo);
-		currentPlayerList.Add (psi);
+		if (!currentPlayerList.Contains (psi)) {
+			currentPlayerList.Add (psi);
+		}
 		player_collider = playerShowInfo.gameObject.GetComponent<Z_Collider_Manager>();
 		G_GameDataCentre.actorList.Remove (player_collider);		
 		Destroy (playerShowInfo.gameObject);
