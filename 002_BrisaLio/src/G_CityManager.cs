@@ -257,7 +257,7 @@ public class G_CityManager : G_LevelManager
                     G_GameDataCentre.mainPlayer = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
                     break;
                 case PlayerEnum.Monk:
-                    G_GameDataCentre.mainPlayer = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
+                    G_GameDataCentre.mainPlayer = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
                     break;
                 default:
                     break;
