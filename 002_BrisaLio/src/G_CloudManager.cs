@@ -24,7 +24,7 @@ public class G_CloudManager : MonoBehaviour {
     void Start()
     {
         tranformf = transform;
-        StartPosition = tranformf.position;
+        StartPosition = tranformf.localPosition;
     }
 
     void Update()
