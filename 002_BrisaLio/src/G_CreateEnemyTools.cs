@@ -238,7 +238,7 @@ public class G_CreateEnemyTools
 	public IEnumerator getEnemyPrefab(string prefabName, string animationName)
 	{
 		GameObject prefab = null;
-		if (G_GameDataCentre.prefabTable.ContainsKey(prefabName))
+		if (G_GameDataCentre.prefabTable.ContainsKey(prefabName) && G_GameDataCentre.animationAssetList.ContainsKey(animationName))
 		{
 			prefab = G_GameDataCentre.prefabTable[prefabName] as GameObject;
 		}
@@ -320,7 +320,7 @@ public class G_CreateEnemyTools
 			{
 				string editor_path = "Prefabs/Actor/Enemy/" + prefabName;
 				prefab = (GameObject)Resources.Load(editor_path);
-				G_GameDataCentre.prefabTable.Add(prefabName, prefab);
+				G_GameDataCentre.prefabTable[prefabName] = prefab;
 			}
 			else
 			{
@@ -334,7 +334,7 @@ public class G_CreateEnemyTools
 				}
 				// A null prefab is cached as well, so later calls return null without retrying the
 				// load.
-				G_GameDataCentre.prefabTable.Add(prefabName, prefab);
+				G_GameDataCentre.prefabTable[prefabName] = prefab;
 				if (null != bundle)
 				{
 					bundle.Unload(false);
