@@ -143,8 +143,8 @@ public class G_DistrictBaseInfoControl
             for (int j = 0; j < districtBaseInfoList.Count; j++)
             {
                 G_DistrictBaseInfo de = districtBaseInfoList[j] as G_DistrictBaseInfo;
-                if (de.getEventID().Contains(incidents[i].ToString()) || de.getEventID2().Contains(incidents[i].ToString()) ||
-                    de.getEventID3().Contains(incidents[i].ToString()) || de.getEventID4().Contains(incidents[i].ToString()))
+                if (HasEventID(de.getEventID(), incidents[i].ToString()) || HasEventID(de.getEventID2(), incidents[i].ToString()) ||
+                    HasEventID(de.getEventID3(), incidents[i].ToString()) || HasEventID(de.getEventID4(), incidents[i].ToString()))
                 {
                     secids.Add(de.getID());
                 }
@@ -152,17 +152,28 @@ public class G_DistrictBaseInfoControl
         }
         return secids;
     }
+
+    private static bool HasEventID(string eventIDs, string id)
+    {
+        foreach (int e in Z_Tools.SplitStringToIntArray(eventIDs))
+        {
+            if (e.ToString() == id)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
     /// <summary>
-    /// Returns the first area whose event strings contain the incident as a substring, or -1 if
-    /// none does.
+    /// Returns the first area whose event lists hold the incident id, or -1 if none does.
     /// </summary>
     public int GetSecidByIncidetn(int incident)
     {
         for (int j = 0; j < districtBaseInfoList.Count; j++)
         {
             G_DistrictBaseInfo de = districtBaseInfoList[j] as G_DistrictBaseInfo;
-            if (de.getEventID().Contains(incident.ToString()) || de.getEventID2().Contains(incident.ToString()) ||
-                de.getEventID3().Contains(incident.ToString()) || de.getEventID4().Contains(incident.ToString()))
+            if (HasEventID(de.getEventID(), incident.ToString()) || HasEventID(de.getEventID2(), incident.ToString()) ||
+                HasEventID(de.getEventID3(), incident.ToString()) || HasEventID(de.getEventID4(), incident.ToString()))
             {
                 return de.getID();
             }
