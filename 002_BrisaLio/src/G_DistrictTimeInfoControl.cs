@@ -26,9 +26,10 @@ public class G_DistrictTimeInfoControl   {
 
 	public void reciveFromServer(Sfs2X.Entities.Data.ISFSArray dt)
 	{
-		// Only the list is cleared here. The grouping table keeps entries from earlier pushes, so
-		// a second push adds to the existing per-area lists.
+		// Both the list and the grouping table are cleared here, so a second push replaces
+		// the earlier entries.
 		districtTimeInfoList.Clear ();
+		districtTimeInfoTable.Clear ();
         int _index = 0;
         int districCount = dt.GetInt(_index++);
         for (int i = 0; i < districCount; i++)
