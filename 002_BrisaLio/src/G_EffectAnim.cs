@@ -16,7 +16,7 @@ public class G_EffectAnim : MonoBehaviour
 	{
 		if (isLoop)
 		{
-			// Looping mode spawns a new effect every 2 seconds, and obj tracks only the newest
+			// Looping mode spawns a new effect every 2 seconds, replacing the previous
 			// one.
 			InvokeRepeating("showHandler", 0, 2);
 		}
@@ -35,6 +35,11 @@ public class G_EffectAnim : MonoBehaviour
 	}
 	private void showHandler()
 	{
+		if (null != obj)
+		{
+			obj.SetActive(false);
+			Destroy(obj);
+		}
 		obj = Object.Instantiate(prefab) as GameObject;
 
 		obj.transform.parent = transform;
@@ -46,7 +51,7 @@ public class G_EffectAnim : MonoBehaviour
 	{
 		if (isLoop)
 		{
-			// Only the latest instance is destroyed; earlier looped copies remain.
+			// Only the latest instance exists; earlier looped copies were already destroyed.
 			CancelInvoke("showHandler");
 		}
 
