@@ -209,7 +209,7 @@ public class G_EmployFriendManager : MonoBehaviour
 	
 	/// <summary>
 	/// Returns the selection state the row should take. Money types 0 and 1 are checked against
-	/// gold, type 2 against diamonds; the friend discount here applies to both 0 and 1, and any
+	/// gold, type 2 against diamonds; the friend discount here applies only to type 1, and any
 	/// other type stays unselected.
 	/// </summary>
 	public bool changeFriendSelect (int index, bool isSelect, PlayerApcPageInfo data)
@@ -220,7 +220,7 @@ public class G_EmployFriendManager : MonoBehaviour
 			int needmoney = (int)data.getNeedMoney();
 			if (data.getMoneyType() == 1 || data.getMoneyType() == 0)
 			{
-				if(data.getIsFriend())
+				if(data.getIsFriend() && data.getMoneyType() == 1)
 				{
 					needmoney = (int)(needmoney * 0.5f);
 				}
