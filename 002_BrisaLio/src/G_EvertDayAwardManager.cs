@@ -144,14 +144,18 @@ public class G_EvertDayAwardManager : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Nothing happens if the tab is already current. For the events tab, needRefresh false only
-    /// records the index, so the panel is shown later when the server reply calls this again with
-    /// true.
+    /// Nothing happens if the tab is already current and no refresh is asked. For the events tab,
+    /// needRefresh false only records the index, so the panel is shown later when the server reply
+    /// calls this again with true.
     /// </summary>
     public void switchPanel(int index, bool needRefresh)
     {
-        if (currentIndex != index)
+        if (currentIndex != index || needRefresh)
         {
+            if (currentIndex != index)
+            {
+                switchPanelHandler(false, false);
+            }
             currentIndex = index;
             if (index == panelIndexEveryDayActive)
             {
@@ -163,6 +167,7 @@ public class G_EvertDayAwardManager : MonoBehaviour {
 			
 			if (index == panelIndexWonderfulActivity) {
                 if (needRefresh) {
+                    switchPanelHandler(true, false);
 				    wonderfulActivityPanelManager.gameObject.SetActive(true);
                     wonderfulActivityPanelManager.resetUI();
                     title_label.text = Z_Tools.ui_chars_get("titlehuodong");
