@@ -46,10 +46,10 @@ public class G_FgManager : MonoBehaviour {
 	bool checkPlayerIn(){
 		bool isIn = false ;
 		if (null != G_GameDataCentre.mainPlayer) {
-			Vector3 playerPos = G_GameDataCentre.mainPlayer.transform.localPosition;
+			Vector3 playerPos = G_GameDataCentre.mainPlayer.transform.position;
 			Vector3 minPos = bounds.min;
 			Vector3 maxPos = bounds.max ;
-			// Tests only x and y; the player's local position is compared against world bounds.
+			// Tests only x and y; the player's world position is compared against world bounds.
 			isIn = (minPos.x <= playerPos.x && minPos.y <= playerPos.y && 
 			        maxPos.x >= playerPos.x && maxPos.y >= playerPos.y);
 		}
