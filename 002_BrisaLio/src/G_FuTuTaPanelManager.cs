@@ -238,10 +238,12 @@ public class G_FuTuTaPanelManager : MonoBehaviour {
     }
 
     void refreshFututaInfo(){
-        // Resets the buttons to the first difficulty but leaves the difficulty field as it was, so
-        // the shown selection can differ from the one used when challenging.
+        // Resets the buttons and the difficulty field to the first difficulty, so the shown
+        // selection matches the one used when challenging.
         putongDifficultyBtn.showSelect();
         kunnanDifficultyBtn.showOpen();
+        difficulty = 1;
+        refreshLingPaiInfo();
         levelInfo = G_LevelInformationControl.getInstance().getLevelInformationForID(levelID);
         describeInfo.text = ("    "+levelInfo.getLevelDescription());
         refreshChallengeNumInfo();
