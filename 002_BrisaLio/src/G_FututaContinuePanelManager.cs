@@ -113,6 +113,9 @@ public class G_FututaContinuePanelManager : MonoBehaviour {
     }
 
     public void onOkBtnClick(){
+        if(!cdFinish){
+            return;
+        }
         G_GameDataCentre.isFututa = true;
         G_GameDataCentre.isContinueFututa = true;
         G_GameDataCentre.currentFututaType = currentyData.getType();
