@@ -72,8 +72,9 @@ public class G_FututaUIManager : MonoBehaviour {
                     isCountDown = false;
                     // The flag is cleared before the callback runs, so the callback cannot fire
                     // again even if it starts a new countdown.
-                    finishBackCall();
+                    System.Action callBack = finishBackCall;
                     finishBackCall = null;
+                    callBack();
                     G_LevelManager.instance.setTimerShowZero();
                 }
             }
