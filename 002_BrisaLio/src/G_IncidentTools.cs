@@ -24,10 +24,11 @@ public class G_IncidentTools
     public delegate void OnString(string p);
     public OnString onFinishCG;                    //播放CG后， 执行delegate
     /// <summary>
-    /// Stays at -1 until the first speed change captures a base speed. That base is shared by every
-    /// actor and is never restored.
+    /// Stays at -1 until the first speed change captures a base speed. Each actor's base is kept in
+    /// initSpeeds and is never restored.
     /// </summary>
     private float initSpeed = -1;               //初始速度 护送用
+    private Dictionary<RENLETEC_ActorControl, float> initSpeeds = new Dictionary<RENLETEC_ActorControl, float>();
 
     public G_IncidentTools()
     {
@@ -388,9 +389,10 @@ public class G_IncidentTools
                     // Returns before the catch can matter; with no owning actor nothing changes.
                     if(belong_actor==null)  return;
                     //企图速度改变
-                    if (initSpeed == -1)
+                    if (!initSpeeds.TryGetValue(belong_actor, out initSpeed))
                     {
                         initSpeed = belong_actor.getMoveSpeed();
+                        initSpeeds[belong_actor] = initSpeed;
                     }
 
                     // Example: a base speed of 4 with parameter 2 gives 8; the factor is parsed as
