@@ -71,7 +71,7 @@ public class G_LevelIncidentControl   {
 	}
 
     /// <summary>
-    /// Substring match on the function parameter, so monster 7 also matches 17 or 70. A null
+    /// Whole-number match on the function parameter, so monster 7 does not match 17 or 70. A null
     /// parameter throws.
     /// </summary>
     public List<int> GetIncidentIdsByMosterid(int monsterid)
@@ -82,7 +82,7 @@ public class G_LevelIncidentControl   {
         {
             G_LevelIncident incidentitem = levelIncidentList[i] as G_LevelIncident;
             //monster被包含在参数内
-            if(incidentitem.getFuncitonParameter().Contains(monsterid.ToString()))
+            if(ContainsId(incidentitem.getFuncitonParameter(), monsterid))
             {
                 ret.Add(incidentitem.getIncidentID());
             }
@@ -105,7 +105,7 @@ public class G_LevelIncidentControl   {
                 if (tritem.getIncidentID() == int.Parse(incidentids[j].ToString()))
                 {
                     //monster被包含在参数内
-                    if (tritem.getFuncitonParameter().Contains(monsterid.ToString()))
+                    if (ContainsId(tritem.getFuncitonParameter(), monsterid))
                     {
                         return true;
                     }
@@ -132,7 +132,7 @@ public class G_LevelIncidentControl   {
                 if (tritem.getIncidentID() == int.Parse(incidentids[j].ToString()))
                 {
                     //monster被包含在参数内
-                    if (tritem.getFuncitonParameter().Contains(monsterid.ToString()))
+                    if (ContainsId(tritem.getFuncitonParameter(), monsterid))
                     {
                         return G_DistrictBaseInfoControl.getInstance().GetSecidByIncidetn(tritem.getIncidentID());
                     }
@@ -154,11 +154,34 @@ public class G_LevelIncidentControl   {
         {
             G_LevelIncident tritem = levelIncidentList[i] as G_LevelIncident;
             //monster被包含在参数内
-            if (tritem.getFuncitonParameter().Contains(monsterid.ToString()))
+            if (ContainsId(tritem.getFuncitonParameter(), monsterid))
             {
                 retids.Add(tritem.getIncidentID());
             }
         }
         return retids;
+    }
+
+    private static bool ContainsId(string parameter, int id)
+    {
+        string target = id.ToString();
+        int start = -1;
+        for (int k = 0; k <= parameter.Length; k++)
+        {
+            bool digit = k < parameter.Length && parameter[k] >= '0' && parameter[k] <= '9';
+            if (digit && start < 0)
+            {
+                start = k;
+            }
+            else if (!digit && start >= 0)
+            {
+                if (parameter.Substring(start, k - start) == target)
+                {
+                    return true;
+                }
+                start = -1;
+            }
+        }
+        return false;
     }
 }
