@@ -120,7 +120,8 @@ public class G_LevelLoadingManager : MonoBehaviour
             else if(Application.loadedLevelName.Equals("MainMenu"))
             {
                 GameObject gameObj = Instantiate(Resources.Load("Prefabs/UI/loading/LoadingPanel")) as GameObject;
-                gameObj.transform.parent = G_PanelRoot.instance.promptRoot;
+                if (null != G_PanelRoot.instance)
+                    gameObj.transform.parent = G_PanelRoot.instance.promptRoot;
                 instance = gameObj.GetComponent<G_LevelLoadingManager>();
                 instance.logoAnchor.useCamera = MainMenuManager.getInstance().useCamera;
             }
@@ -188,7 +189,8 @@ public class G_LevelLoadingManager : MonoBehaviour
                 pkLoadingPanel.setProgressForUID(uid, progress);
                 break;
             case LoadingType.TeamLoading:
-                teamLoadingPanel.setProgressForUID(uid, progress);
+                if (null != teamLoadingPanel)
+                    teamLoadingPanel.setProgressForUID(uid, progress);
                 break;
         }
     }
