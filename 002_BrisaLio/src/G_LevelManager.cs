@@ -183,10 +183,11 @@ public class G_LevelManager : MonoBehaviour
                     GameObject.Destroy(z_npc_manager.gameObject);
                 }
             }
+            G_GameDataCentre.deleteNpcList.Clear();
         }
 
-        // createNpcList and deleteNpcList are never cleared in this method. The ids in them are
-        // handled again on every call.
+        // createNpcList and deleteNpcList are cleared once handled, so each queued id is
+        // handled only once.
         count = G_GameDataCentre.createNpcList.Count;
         i = 0; 
         for (; i < count; i++)
@@ -198,6 +199,7 @@ public class G_LevelManager : MonoBehaviour
                 createNpcHandler(temp_npc);
             }
         }
+        G_GameDataCentre.createNpcList.Clear();
 
         // The victory panel waits for settlement data. It is polled here until
         // isWaitSettleAccountsInfo goes false.

@@ -1,3 +1,4 @@
+using System.Linq;
 using Sfs2X.Entities.Data;
 using Sfs2X.StandIn;
 using Xunit;
@@ -38,6 +39,25 @@ namespace BrisaLio.Tests.Battle
             Assert.Equal(3, G_GameDataCentre.enemyList.Count);   // the district's two wolves and the wave's one
             Assert.Equal(1, G_GameDataCentre.createEnemyWaveAtDistrict);
             Assert.True(T_IncidentManager.getInstance().getIncidentForID(602).checkState(G_Incident.UNUSED));
+        }
+
+        [Fact]
+        public void AnIncidentCreatesItsNpcOnce()
+        {
+            DistrictEvents = "601";
+            // 601 (always met, once) creates NPC 301 (1100: npc, 3 = create), which no level places; then 602 waits.
+            BootWithStage(boot =>
+            {
+                boot.AddRow("npc", 301, "301_name", 0, "0;0", "", "0", "NPC_ELDER", 0, "", "", "");
+                Parts(boot, "level_incident",
+                    ("levelincident_data_first", Rows(Incident(601, 10, "1000", "0", "1100", "301;3", "602", 1))),
+                    ("levelincident_data_last", Rows(Incident(602, 10, "9999", "0"))));
+            });
+            EnterStage();
+
+            Assert.True(RunUntil(() => T_IncidentManager.getInstance().getFinishIncidentForID(601) != null, 100));
+            RunUntil(() => false, 10);
+            Assert.Single(G_GameDataCentre.npcList.Cast<Z_Npc_Manager>(), n => n.npc.npc_data.NpcID == 301);
         }
     }
 }
