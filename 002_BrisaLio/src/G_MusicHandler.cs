@@ -71,6 +71,7 @@ public class G_MusicHandler : MonoBehaviour
         if (isCall)
         {
             G_MusicManager.cancelMuteAll();
+            Start();
             isCall = false;
         }
     } 
