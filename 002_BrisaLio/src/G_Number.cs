@@ -258,6 +258,10 @@ public class G_Number : MonoBehaviour
             {
                 newNum = 0;
             }
+            if (newNum < startNum)
+            {
+                startNum = newNum;
+            }
         }
         int maxCount = Mathf.RoundToInt(maxTime / refreshTime);
         int addNum = newNum - startNum;
@@ -416,9 +420,9 @@ public class G_Number : MonoBehaviour
                     {
                         symbolName = reduceSpriteName;
                     }
-                    // With a sign, this loop covers count slots, so the sign takes one and only
-                    // count - 1 digits are drawn.
-                    for (int i = 0; i < count; i++)
+                    // With a sign, this loop covers showCount slots, so the sign takes one and all
+                    // count digits are drawn.
+                    for (int i = 0; i < showCount; i++)
                     {
                         if (i == 0)
                         {
