@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// One portal placement record, filled by init from a server array in a fixed field order. Position
@@ -145,7 +146,7 @@ public class G_PortalBaseInfo
 			string[] tmpAry = m_Position.Split(';');
 			if (3 <= tmpAry.Length)
 			{
-				position = new Vector3(float.Parse(tmpAry[0]), float.Parse(tmpAry[1]), float.Parse(tmpAry[2]));
+				position = new Vector3(float.Parse(tmpAry[0], CultureInfo.InvariantCulture), float.Parse(tmpAry[1], CultureInfo.InvariantCulture), float.Parse(tmpAry[2], CultureInfo.InvariantCulture));
 			}
 		}
 
@@ -177,7 +178,7 @@ public class G_PortalBaseInfo
 			string[] tmpAry = m_DisplayPosition.Split(';');
 			if (2 <= tmpAry.Length)
 			{
-				displayPosition = new Vector2(float.Parse(tmpAry[0]), float.Parse(tmpAry[1]));
+				displayPosition = new Vector2(float.Parse(tmpAry[0], CultureInfo.InvariantCulture), float.Parse(tmpAry[1], CultureInfo.InvariantCulture));
 			}
 		}
 
