@@ -14,6 +14,7 @@ public class G_PortalCountDownManager : MonoBehaviour {
     private int totalTime = 300;
     private int single_total_time = 100;
     private int currentTime = 300;
+    private float pendingTime = 0f;
     void Awake()
     {
         instance = this;
@@ -32,9 +33,11 @@ public class G_PortalCountDownManager : MonoBehaviour {
     {
         if (isCountDown)
         { 
-            // Truncating to int removes at least one unit per frame, so the countdown runs faster
-            // than real time whenever a frame lasts under 10 ms.
-            currentTime = (int)(currentTime - Time.deltaTime * 100);
+            // Only whole units are removed each frame; the leftover fraction carries to the next frame.
+            pendingTime += Time.deltaTime * 100;
+            int elapsed = (int)pendingTime;
+            pendingTime -= elapsed;
+            currentTime -= elapsed;
             refreshShow(currentTime);
             if (currentTime < -0.1f)
             {
@@ -57,6 +60,7 @@ public class G_PortalCountDownManager : MonoBehaviour {
         {
             currentTime = totalTime;
         }
+        pendingTime = 0f;
         isCountDown = true;
 
         Z_Player_Manager.getInstants().getPlayer_GuideInfo().UpdateGuideHideEvent("12","chuansong");
