@@ -46,7 +46,7 @@ public class G_PulseBaseDataControl
     {
         // The count written here must equal the number of records written below. Otherwise getData
         // reads the wrong number of records and loses its place in the array.
-        sfsa.AddInt(pulseBaseDataLenth);
+        sfsa.AddInt(pulseBaseDataList.Count);
         for (int i = 0; i < pulseBaseDataList.Count; i++)
         {
             G_PulseBaseData pb = (G_PulseBaseData)pulseBaseDataList[i];
