@@ -429,6 +429,7 @@ public class G_RankListPanelManager : MonoBehaviour
             return;
         (this.itemObjList[this.showPromptPlayerIndex] as G_RankItemManager).OnClick();
         this.needShowPrompt = false;
+        this.isUpdateSelectFirstData = false;
     }
 
     private void refreshNo1_3Player()
