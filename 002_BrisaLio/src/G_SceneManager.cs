@@ -334,7 +334,7 @@ public class G_SceneManager
 				// stores the level ID in willEnterLevelID instead of joining at once.
 				if(ChatManager.getInstance().m_teamCurrent.listTeamPlayer.Count==1)
 				{
-					BattleZoneManager.getInstants().playerJoinBattle(0,levelID,G_GameDataCentre.willEnterDistrictID,string.Empty,G_GameDataCentre.currentDifficulty,0,0);
+					BattleZoneManager.getInstants().playerJoinBattle(0,levelID,G_GameDataCentre.willEnterDistrictID,string.Empty,G_GameDataCentre.currentDifficulty,G_GameDataCentre.currentStatusLevelType,0);
 				}else
 				{
 					C_WaiteControl.HideDialog();
@@ -680,7 +680,7 @@ public class G_SceneManager
 			}
 			
 			// 检测镇魂副本挑战次数
-			if(levelInfo.getLevelType()=="zhenhunguanqia")
+			if(levelInfo!=null&&levelInfo.getLevelType()=="zhenhunguanqia")
 			{
 				// In a team, while server event 6 is on, the daily zhenhun limit is not checked.
 				if(isTeam()&&RENLETEC_WorldManager.getInstance().getSeverEventOnOff(6))
