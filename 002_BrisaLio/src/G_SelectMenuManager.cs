@@ -34,6 +34,7 @@ public class G_SelectMenuManager : MonoBehaviour {
 	[HideInInspector]
 	public G_PlayerItemManager currentPlayer;
 	private G_PlayerItemManager prvePlayer;
+	private G_PlayerItemManager pendingPrvePlayer;
 
     public MainMenuManager mainMenu;
 
@@ -130,6 +131,7 @@ public class G_SelectMenuManager : MonoBehaviour {
 		
 		if (null != currentPlayer) {
 			currentPlayer.changeSelectState(true);
+			PlayerDevID.getInstants().u_id = currentPlayer.getSmallPlayerInfo().u_id;
 			// Clearing prvePlayer makes changeShowModel treat this as a fresh pick, so no previous
 			// model is hidden first.
 			prvePlayer = null;
@@ -186,6 +188,9 @@ public class G_SelectMenuManager : MonoBehaviour {
 		if (!currentPlayer.Equals(prvePlayer)) {
 			// Cancelling a pending swap first means a fast run of clicks ends with a single swap,
 			// made 0.1 s after the last click while the effect animations play.
+			if (!IsInvoking("changeShowModelHandler")) {
+				pendingPrvePlayer = prvePlayer;
+			}
 			CancelInvoke("changeShowModelHandler");
 			mainMenu.effectAnim1.show();
 			mainMenu.effectAnim2.show() ;
@@ -197,8 +202,8 @@ public class G_SelectMenuManager : MonoBehaviour {
 	/// scene model.
 	/// </summary>
 	private void changeShowModelHandler() {
-		if (null != prvePlayer) {
-			changeModelState(prvePlayer.getSmallPlayerInfo().type, false);
+		if (null != pendingPrvePlayer) {
+			changeModelState(pendingPrvePlayer.getSmallPlayerInfo().type, false);
 		}
 		changeModelState(currentPlayer.getSmallPlayerInfo().type, true);
 	}

@@ -98,6 +98,27 @@ namespace BrisaLio.Tests.Net
         }
 
         [Fact]
+        public void DeleteWithoutClickingASlotDeletesTheCharacterTheListSelected()
+        {
+            Boot();
+            Characters(new object[] { "10001", 3, "Lio", 1, 1 }, new object[] { "10002", 7, "Mei", 2, 2 });
+            Assert.True(AtMainMenu());
+            G_SelectMenuManager select = Menu.selectMenu;
+            UICamera.Click(Menu.transform.Find("serverBtn").gameObject);
+            UICamera.Click(Menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
+            UICamera.Click(Menu.m_servermanager.transform.Find("confirmBtn").gameObject);
+            Assert.True(RunUntil(() => select.player2.getSmallPlayerInfo() != null));
+            Assert.Same(select.player1, select.currentPlayer);
+
+            // The list selected slot 1 by itself; delete acts on that character.
+            UICamera.Click(select.m_deleteobj);
+            UICamera.Click(G_PanelRoot.instance.promptRoot.Find("AffirmPanel/okBtn").gameObject);
+            ReceivedRequest delete = Sent("CreateNewPlayer", "deletePlayer");
+            Assert.Equal("10001", delete.Params.GetUtfString("u_id"));
+            Assert.Equal(1, delete.Params.GetInt("position"));
+        }
+
+        [Fact]
         public void ACharacterTheLoginReplyListsAsBlockedIsNotLoggedInAndTheMenuSaysSo()
         {
             Boot();
