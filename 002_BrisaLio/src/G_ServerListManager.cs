@@ -27,7 +27,9 @@ public class G_ServerListManager : MonoBehaviour {
 	}
 
 	public void updateList(ArrayList dataList) {
-		// Only the lists are cleared; rows made by an earlier call stay under this transform.
+		// Rows made by an earlier call are destroyed before the lists are cleared.
+		foreach (G_ServerBgItem oldBg in bgList) { Destroy(oldBg.gameObject); }
+		foreach (G_ServerItem oldItem in itemList) { Destroy(oldItem.gameObject); }
 		bgList.Clear();
 		itemList.Clear();
 		int length = dataList.Count;
