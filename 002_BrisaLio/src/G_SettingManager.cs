@@ -53,6 +53,7 @@ public class G_SettingManager : MonoBehaviour {
 		m_graphicmanager.refresh();
         Const.setGameActorControl(false);
         C_CommMainbgManager.SetShow(0, false);
+		transform.localPosition = new Vector3(0,0,-15);
 		gameObject.SetActive(true);
         SpringPanel.Begin(m_dragobj, new Vector3(0, 100, 0), 13f);
 	}
