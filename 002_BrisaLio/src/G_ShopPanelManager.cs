@@ -1073,7 +1073,17 @@ public static string expendInfo(int basicID,int buy_goods_num)
 		int type = 1;
 		int price = 1;
 		
-		Z_Tools.GetGoodsBuyPriceByID(goods_id,out type,out price);
+		Store_Data store_data = Store_Data_Control.getInstance().GetDataByItemID(goods_id);
+		if (store_data != null)
+		{
+			int[] price_num = Z_Tools.SplitStringToIntArray(store_data.getPrice());
+			type = price_num[1];
+			price = price_num[2];
+		}
+		else
+		{
+			Z_Tools.GetGoodsBuyPriceByID(goods_id,out type,out price);
+		}
 		
 		price = price*num;
 		
