@@ -504,6 +504,7 @@ public class G_SweepPanelManager : MonoBehaviour
         if (this.isSweeping)
         {
             base.CancelInvoke("sweepForOne");
+            NetworkManager.getInstants().cancelHangUpEvent(this.levelStatus.getLevelID(), this.levelStatus.getLevelDifficulty());
             this.isSweeping = false;
             this.startBtnFg.spriteName = this.labelStart;
             this.refreshPanelInfo();
