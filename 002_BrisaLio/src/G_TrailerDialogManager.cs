@@ -118,11 +118,12 @@ public class G_TrailerDialogManager
     /// </summary>
     public void dialogEnd()
     {
-        // Cleared after running so one dialogue end fires the callback only once.
+        // Cleared before running so one dialogue end fires the callback only once.
         if (backCall != null)
         {
-            backCall();
+            Action cb = backCall;
             backCall = null;
+            cb();
         }
     }
 
