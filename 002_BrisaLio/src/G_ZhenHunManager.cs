@@ -101,7 +101,10 @@ public class G_ZhenHunManager : MonoBehaviour
 		Z_Player_Manager.getInstants().getPlayer_GuideInfo().UpdateGuideHideEvent("14", "zhenhunshow");
 		Const.setGameActorControl(false);
 		C_CommMainbgManager.SetShow(0, false);
-		Z_Hall_MonoManager.Instance.AddHideActionToList(hide);
+		if (Z_Hall_MonoManager.Instance != null)
+		{
+			Z_Hall_MonoManager.Instance.AddHideActionToList(hide);
+		}
 		// Reset so changeSelectLevel below never deselects a row from an earlier list.
 		currentIndex = -1;
 		bool flag = false;
@@ -208,7 +211,10 @@ public class G_ZhenHunManager : MonoBehaviour
 		Const.setGameActorControl(true);
 		C_CommMainbgManager.SetHide();
 		// Unregister before destroying so the hall does not call hide on a destroyed panel.
-		Z_Hall_MonoManager.Instance.ClearHideActionList(hide);
+		if (Z_Hall_MonoManager.Instance != null)
+		{
+			Z_Hall_MonoManager.Instance.ClearHideActionList(hide);
+		}
 		myTransform = null;
 		levelListPanelTransform = null;
 		zhenHunItemList.Clear();
