@@ -40,10 +40,10 @@ public class GuildRankInfo {
 		level = array.GetInt(index++);
 		battlePower = array.GetInt(index++);
 		
-		// The leader is read from the outer array sfsa at the position just past the seven fields
-		// (index is 7 here), not from the row sub-array.
+		// The leader is read from the row sub-array at the position just past the seven fields
+		// (index is 7 here).
 		leader = new C_Player_showInfo();
-		leader.getData(sfsa,index);
+		leader.getData(array,index);
 		
       return index1;
 	}
