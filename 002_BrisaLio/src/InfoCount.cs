@@ -17,18 +17,17 @@ public class  InfoCount
 	private List<serverOpenAwardTask> openaward_list = new List<serverOpenAwardTask>();
 	
     /// <summary>
-    /// value2 is assigned after setValue1, so the updates triggered from the constructor see the
-    /// old empty value2. GetChengJiuList also runs after that first update, so the first update
-    /// reaches no achievements.
+    /// value2 is assigned and GetChengJiuList runs before setValue1, so the updates triggered from
+    /// the constructor see the given value2 and reach the matching achievements.
     /// </summary>
     public InfoCount(int m_type, int m_subtype, int m_value1, string m_value2,Z_Player_Manager m_player_manager)
     {
 		player_manager = m_player_manager;
         type = m_type;
         subtype = m_subtype;
-        setValue1(m_value1);
         value2 = m_value2;
 		GetChengJiuList();//得到相匹配的所有的成就列表
+        setValue1(m_value1);
     }
 
 	public InfoCount()
@@ -85,7 +84,7 @@ public class  InfoCount
 	/// <summary>
 	/// Consumes one nested array from sfsa and returns index advanced by one. type is set and the
 	/// matching lists are fetched before value1, so setValue1 updates the right achievements;
-	/// value2 still arrives afterwards.
+	/// value2 is set before value1 as well.
 	/// </summary>
 	public int getData(ISFSArray sfsa, int index, Z_Player_Manager m_player_manager)
 	{
@@ -95,8 +94,9 @@ public class  InfoCount
 		setSubtype(countData.GetInt(pos++));
 		player_manager = m_player_manager;
 		GetChengJiuList();
-		setValue1(countData.GetInt(pos++));
+		int readValue1 = countData.GetInt(pos++);
 		setValue2(countData.GetUtfString(pos++));
+		setValue1(readValue1);
 		return index;
 	}
 
