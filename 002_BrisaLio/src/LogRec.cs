@@ -42,10 +42,10 @@ public class LogRec
         warningStream = new FileStream(string.Format("{0}{1}.log", PersistentLogPath, WARNNING_LOG_NAME), FileMode.Append);
         errorStream = new FileStream(string.Format("{0}{1}.log", PersistentLogPath, ERROR_LOG_NAME), FileMode.Append);
 
-        // Counts existing files per log type to choose the next rotation suffix; the loop stops
-        // before index 0, so the first listed file is never counted.
+        // Counts existing files per log type to choose the next rotation suffix; every listed
+        // file is counted.
         string[] files = Directory.GetFiles(PersistentLogPath);
-        for (int i = files.Length; i > 1; --i)
+        for (int i = files.Length; i > 0; --i)
         {
             if (files[i - 1].Contains(INFO_LOG_NAME))
                 ++infoCount;
