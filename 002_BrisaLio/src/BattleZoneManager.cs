@@ -105,10 +105,12 @@ public class BattleZoneManager : MonoBehaviour
 	
 	void Update () {
 		// As Unity is not thread safe, we process the queued up callbacks
-		if(smartFox != null && smartFox.IsConnected)
+		if(smartFox != null)
 		{
 			smartFox.ProcessEvents();
-			
+		}
+		if(smartFox != null && smartFox.IsConnected)
+		{
 			//Synchronize timer
 			TimeManager.battleZoneInstance.Update();
 		}

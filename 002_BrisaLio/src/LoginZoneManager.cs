@@ -48,6 +48,7 @@ public class LoginZoneManager : MonoBehaviour
     {
         if (LoginZoneManager.Instants != null && LoginZoneManager.Instants != this) { 
             Destroy(gameObject);
+            return;
         }
         LoginZoneManager.Instants = this;
         DontDestroyOnLoad(gameObject);
@@ -71,7 +72,7 @@ public class LoginZoneManager : MonoBehaviour
 
     void Update()
     {
-        if (smartFox!=null && smartFox.IsConnected) { 
+        if (smartFox!=null) { 
             smartFox.ProcessEvents();
         }
         //连接中状态，7秒未连接上认为是超时
