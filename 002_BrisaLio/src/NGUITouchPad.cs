@@ -163,7 +163,7 @@ public class NGUITouchPad : MonoBehaviour
                 }
 
                 // A swipe for a skill that cannot be used now shows its cooldown instead.
-                if (skillIndex == 1)
+                if (skillIndex == 1 && Z_Player_Manager.getInstants().actor_control != null)
                 {
                     Z_Player_Manager.getInstants().actor_control.actor_control_ui.SkillCoolDown(0);
                 }
@@ -190,7 +190,7 @@ public class NGUITouchPad : MonoBehaviour
                     downArrow.SetActive(false);
                 }
 
-                if (skillIndex == 2)
+                if (skillIndex == 2 && Z_Player_Manager.getInstants().actor_control != null)
                 {
                     Z_Player_Manager.getInstants().actor_control.actor_control_ui.SkillCoolDown(1);
                 }
