@@ -187,8 +187,11 @@ namespace Newbie
 			// then walks to x 4000 but is destroyed after 1 s.
 			RENLETEC_WorldManager.getInstance().ActorList.Remove(actor);
 			actor = null;
-			TweenPosition tween = TweenPosition.Begin(go , 3.3333f , new Vector3(4000 , 0, 500));
-			Destroy(go , 1f);
+			if (go != null)
+			{
+				TweenPosition tween = TweenPosition.Begin(go , 3.3333f , new Vector3(4000 , 0, 500));
+				Destroy(go , 1f);
+			}
 		}
 		
 		
@@ -264,10 +267,8 @@ namespace Newbie
 			funcgo1.transform.parent = FindObjectOfType<C_NewbieGuideManager>().gameObject.transform;
 			funcgo1.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
 			funcgo1.transform.localPosition = new Vector3(-1000, -100, -50);
-			// This checks NewBieTool_AdjustTimescale but reads NewBieTool_SetXiaonvzi in the else
-			// branch, so the else branch relies on the SetXiaonvzi component already being
-			// present.
-			if (funcgo1.GetComponent<NewBieTool_AdjustTimescale>() == null)
+			// Adds NewBieTool_SetXiaonvzi only when the popup lacks it, and reuses it otherwise.
+			if (funcgo1.GetComponent<NewBieTool_SetXiaonvzi>() == null)
 			{
 				funcgo1.AddComponent<NewBieTool_SetXiaonvzi>().MoveIn();
 			}
