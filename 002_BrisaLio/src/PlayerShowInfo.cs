@@ -10,10 +10,10 @@ using UnityEngine;
 public class PlayerShowInfo : MonoBehaviour
 {
 	/// <summary>
-	/// Used as the diagonal factor for both axes, so a diagonal step covers about 1.2 times the
-	/// straight-line speed (speed 10 gives x and z of 8.509 each), not the unit-length 0.7071.
+	/// Used as the diagonal factor for both axes: the sine of 45 degrees, so a diagonal step covers
+	/// the straight-line speed (speed 10 gives x and z of 7.071 each).
 	/// </summary>
-	private const float sin45 = 0.8509f;
+	private const float sin45 = 0.7071f;
 	public Z_Collider_Manager collider_manager;
 	public C_Player_showInfo cPlayerShowInfo = new C_Player_showInfo();
 	public NetworkTransform curTransform = new NetworkTransform();
@@ -163,17 +163,17 @@ public class PlayerShowInfo : MonoBehaviour
 
 				for (int i = 0; i < cPlayerShowInfo.getItemList().Count; i++)
 				{
-					item = (itemObject)cPlayerShowInfo.getItemList()[i];
-					if (item.propID.Equals(itemIdList[j]))
+					itemObject candidate = (itemObject)cPlayerShowInfo.getItemList()[i];
+					if (candidate.propID.Equals(itemIdList[j]))
 					{
+						item = candidate;
 						break;
 					}
 				}
 
 				// The first eleven entries of m_equipList (indices 0 to 10) are equipment and the
 				// next eleven (11 to 21) are souls; further entries are dropped. If no item
-				// matches an id, item is left at the last item of the list, or null when the list
-				// is empty.
+				// matches an id, item is left null.
 				if (j >= 0 && j <= 10)
 				{
 					equipList.Add(item);
