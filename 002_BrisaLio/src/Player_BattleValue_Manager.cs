@@ -1019,6 +1019,8 @@ public class Player_BattleValue_Manager
         aoyi_ren_scoreP = 0;
         aoyi_di_scoreP = 0;
         aoyi_tian_scoreP = 0;
+        more_damage_jingying_enemy = 0;
+        more_damage_boss_enemy = 0;
 
         for (int i = 0; i < equip_io_list.Count; i++)
         {
@@ -1060,8 +1062,8 @@ public class Player_BattleValue_Manager
                         int num = (int)(tao_info.getValue2() * 100 / tao_info.tz.getTaocondition1());
                         if (index == 1)
                         {
-                            // These bonuses are never reset in the shown code, so each call adds
-                            // to what is already there.
+                            // These bonuses are reset at the start of this method, so each call
+                            // rebuilds them from the activated pieces.
                             more_damage_jingying_enemy += num;
                         }
                         else if (index == 2)
