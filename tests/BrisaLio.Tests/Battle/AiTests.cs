@@ -52,6 +52,17 @@ namespace BrisaLio.Tests.Battle
         }
 
         [Fact]
+        public void AWolfWhoseHpIsBelowAnAbsoluteValueTakesTheSelfHpAction()
+        {
+            // Waiting, a wolf rests once its own HP (100) is less than 100000 (an absolute value, not a fraction).
+            BootWithStage(wolfAi: Ai("wolf", Action("idle", Line("stand1", "Wait", ""), "", "SelfHP{100000", "rest", "action"),
+                Action("rest", Line("stand1", "Wait", ""))));
+            EnterStage();
+
+            Assert.True(RunUntil(() => Wolves().All(w => w.Aicontrol.AImodel.currentAction.name == "rest"), 50));
+        }
+
+        [Fact]
         public void AWolfChasesTheHeroAsItsTableSays()
         {
             BootWithStage(wolfAi: Ai("wolf", Action("chase", Line("walk", "MoveToTarget:0.5,-30,30,-10,10", ""))));

@@ -276,13 +276,13 @@ namespace RENLETEC.AIFun
             {
                 if (function == 1)
                 {
-                    // The absolute branch compares the operands in the opposite order from the
-                    // ratio branch: Lesser is true when the value is below current HP.
-                    return ruslit < model.aicontrol.manager.getSelfHP();
+                    // The absolute branch compares current HP against the value, like the ratio
+                    // branch: Lesser is true when current HP is below the value.
+                    return model.aicontrol.manager.getSelfHP() < ruslit;
                 }
                 else if (function == 2)
                 {
-                    return ruslit > model.aicontrol.manager.getSelfHP();
+                    return model.aicontrol.manager.getSelfHP() > ruslit;
                 }
             }
             return false;
@@ -409,11 +409,11 @@ namespace RENLETEC.AIFun
             {
                 if (function == 1)
                 {
-                    return ruslit < model.aicontrol.manager.getSelfMP();
+                    return model.aicontrol.manager.getSelfMP() < ruslit;
                 }
                 else if (function == 2)
                 {
-                    return ruslit > model.aicontrol.manager.getSelfMP();
+                    return model.aicontrol.manager.getSelfMP() > ruslit;
                 }
             }
             return false;
@@ -521,29 +521,32 @@ namespace RENLETEC.AIFun
 
             float ruslit = funcInfo.f_value.GetValue(model);
 
+            if (model.aicontrol.GetMyTarget() == null)
+            {
+                return false;
+            }
             if (ruslit > 0 && ruslit <= 1)
             {
                 if (function == 1)
                 {
-                    // In the fraction branch the threshold is on the left, so Lesser is true when
-                    // the target's HP ratio exceeds the value. There is no null or zero-max guard
-                    // on the target here.
-                    return ruslit < (float)(model.aicontrol.GetMyTarget().getMyHp() / model.aicontrol.GetMyTarget().getMaxHp());
+                    // In the fraction branch Lesser is true when the target's HP ratio is below
+                    // the value. There is no zero-max guard on the target here.
+                    return (float)(model.aicontrol.GetMyTarget().getMyHp() / model.aicontrol.GetMyTarget().getMaxHp()) < ruslit;
                 }
                 else if (function == 2)
                 {
-                    return ruslit > (float)(model.aicontrol.GetMyTarget().getMyHp() / model.aicontrol.GetMyTarget().getMaxHp());
+                    return (float)(model.aicontrol.GetMyTarget().getMyHp() / model.aicontrol.GetMyTarget().getMaxHp()) > ruslit;
                 }
             }
             else
             {
                 if (function == 1)
                 {
-                    return ruslit < model.aicontrol.GetMyTarget().getMyHp();
+                    return model.aicontrol.GetMyTarget().getMyHp() < ruslit;
                 }
                 else if (function == 2)
                 {
-                    return ruslit > model.aicontrol.GetMyTarget().getMyHp();
+                    return model.aicontrol.GetMyTarget().getMyHp() > ruslit;
                 }
             }
             return false;
