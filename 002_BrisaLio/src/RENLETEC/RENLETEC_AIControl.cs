@@ -516,7 +516,7 @@ namespace RENLETEC
 		
         public void changeMapClareInfo()
         {
-            if(manager.type_player.Equals(manager.getActorBasic()))
+            if(manager.type_player.Equals(manager.getActorType()))
             {
                 hatred_list.Clear();
                 SetMyTarget(null);
