@@ -159,6 +159,7 @@ namespace RENLETEC
             {
                 this.VariableList.Clear();
                 this.ActionList.Clear();
+                this.speedList = new Hashtable();
                 TextAsset textAsset = Resources.Load(path) as TextAsset;
                 if (null != textAsset)
                 {
@@ -195,9 +196,8 @@ namespace RENLETEC
                         {
                             string key = node.Attributes["name"].Value;
                             string value = node.Attributes["value"].Value;
-                            // Throws on a duplicate speed name. Unlike the variable and action
-                            // lists, speedList is not cleared first, so a second load into the
-                            // same instance fails here.
+                            // Throws on a duplicate speed name within one file. speedList is
+                            // replaced with a new table at the start of each load.
                             speedList.Add(key, value);
                         }
                     }
@@ -399,15 +399,15 @@ namespace RENLETEC
                             break;
                         }
                     }
-                    // Only the first action of each group gets groupCDName here; later actions in
-                    // the same group keep whatever groupCDName they already had.
+                    // Only the first action of each group creates the cooldown view; every action
+                    // in the group gets groupCDName.
                     if (!ishave)
                     {
                         AIGroupCDView cdview = new AIGroupCDView();
                         cdview.groupName = t;
                         GroupCDList.Add(cdview);
-                        action.groupCDName = t;
                     }
+                    action.groupCDName = t;
                 }
             }
         }
