@@ -1371,14 +1371,16 @@ a表示闪避几率，b代表0-10000随机生成的一个随机数。
 		}
 		else{
 			
-			// Enemies rescale max HP/SP from the unscaled data values only on a level change
-			// (lvup). Otherwise the maxima restored from basicValue are used as-is.
-			if(enemy_basicInfo!=null&& lvup)
+			// Enemies rescale max HP/SP from the unscaled data values on every recompute. HP/SP
+			// are refilled to max only on a level change (lvup).
+			if(enemy_basicInfo!=null)
 			{
 				CalculateEnemyMaxHp();
 				CalculateEnemyMaxSp();
-				Current_hp = getActormax_hp();
-				Current_sp = getActormax_sp();
+				if(lvup){
+					Current_hp = getActormax_hp();
+					Current_sp = getActormax_sp();
+				}
 				AddOtherInfo();//敌人身上没有珍宝，所以怒气反馈需要这里添加
 				CalculateEnemyNormalDamage();
 			}
@@ -1667,6 +1669,8 @@ a表示闪避几率，b代表0-10000随机生成的一个随机数。
 		aoyi_ren_scoreP = 0;
 		aoyi_di_scoreP = 0;
 		aoyi_tian_scoreP = 0;
+		more_damage_jingying_enemy = 0;
+		more_damage_boss_enemy = 0;
 		for(int i = 0; i < equip_io_list.Count; i++)
 		{
 			itemObject equip_io = (itemObject)equip_io_list[i];
@@ -2667,10 +2671,10 @@ a表示闪避几率，b代表0-10000随机生成的一个随机数。
 						// Gear attack is rescaled by the ratio of the two levels' match attack
 						// values. For example, +100 gear with 200 at the own level and 400 at the
 						// target's level becomes +200.
-						atk1 = atk1 - temp_equip_add_atk1;
-						atk2 = atk2 - temp_equip_add_atk2;
-						temp_equip_add_atk1 = (temp_equip_add_atk1/current_matchatk1)*temp_matchatk1;
-						temp_equip_add_atk2 = (temp_equip_add_atk2/current_matchatk2)*temp_matchatk2;
+						atk1 = atk1 - basicValue.temp_equip_add_atk1;
+						atk2 = atk2 - basicValue.temp_equip_add_atk2;
+						temp_equip_add_atk1 = (basicValue.temp_equip_add_atk1/current_matchatk1)*temp_matchatk1;
+						temp_equip_add_atk2 = (basicValue.temp_equip_add_atk2/current_matchatk2)*temp_matchatk2;
 						
 						atk1 = (atk1+temp_equip_add_atk1)*add_per;
 						atk2 = (atk2+temp_equip_add_atk2)*add_per;
