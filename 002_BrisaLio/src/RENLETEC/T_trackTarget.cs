@@ -137,7 +137,7 @@ public class T_trackTarget : MonoBehaviour
         }
         else
         {
-            nvy = -SPEED_V0 + SPEED_AX * m_aliveTime;///作为横切
+            nvy = -(SPEED_V0 + SPEED_AX * m_aliveTime);///作为横切
             ax = (ROT_V0 + ROT_A0 * m_aliveTime);
         }
         /// 计算水平速度相比竖直速度的比
