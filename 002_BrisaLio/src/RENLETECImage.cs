@@ -115,6 +115,7 @@ public class RENLETECImage : MonoBehaviour
                 ba++;
             }
         }
+        tex.Apply();
         return tex;
     }
 
@@ -214,7 +215,7 @@ public class RENLETECImage : MonoBehaviour
     {
         if (string.IsNullOrEmpty(fileRootPath))
         {   
-            fileRootPath = Application.dataPath + "!//assets//";
+            fileRootPath = Application.streamingAssetsPath + "/";
         }
         return fileRootPath;
     }
