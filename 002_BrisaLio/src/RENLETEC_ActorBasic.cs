@@ -554,8 +554,8 @@ public class RENLETEC_ActorBasic {
 			}
 			
 		}else{
-			// Speed is only recomputed when the command changes. Mathf.Sin takes radians, so
-			// Sin(45) is about 0.85, not 0.707.
+			// Speed is only recomputed when the command changes. Diagonal speed uses the sine of
+			// 45 degrees, about 0.707.
 			if(dir!=lastControlCommand){
 				//horizontal
 				if((dir&15)==RENLETEC_DefaultConst.LEFT){
@@ -567,16 +567,16 @@ public class RENLETEC_ActorBasic {
 				}else if((dir&15)==RENLETEC_DefaultConst.DOWN){
 					currentMoveSpeed=new Vector3(0,0,-temp_moveSpeed);
 				}else if((dir&15)==(RENLETEC_DefaultConst.LEFT|RENLETEC_DefaultConst.UP)){//left up
-					float speedx=temp_moveSpeed*Mathf.Sin(45);
+					float speedx=temp_moveSpeed*Mathf.Sin(45*Mathf.Deg2Rad);
 					currentMoveSpeed=new Vector3(-speedx,0,speedx);
 				}else if((dir&15)==(RENLETEC_DefaultConst.RIGHT|RENLETEC_DefaultConst.UP)){//right up
-					float speedx=temp_moveSpeed*Mathf.Sin(45);
+					float speedx=temp_moveSpeed*Mathf.Sin(45*Mathf.Deg2Rad);
 					currentMoveSpeed=new Vector3(speedx,0,speedx);	
 				}else if((dir&15)==(RENLETEC_DefaultConst.RIGHT|RENLETEC_DefaultConst.DOWN)){//right down
-					float speedx=temp_moveSpeed*Mathf.Sin(45);
+					float speedx=temp_moveSpeed*Mathf.Sin(45*Mathf.Deg2Rad);
 					currentMoveSpeed=new Vector3(speedx,0,-speedx);	
 				}else if((dir&15)==(RENLETEC_DefaultConst.LEFT|RENLETEC_DefaultConst.DOWN)){ //left down
-					float speedx=temp_moveSpeed*Mathf.Sin(45);
+					float speedx=temp_moveSpeed*Mathf.Sin(45*Mathf.Deg2Rad);
 					currentMoveSpeed=new Vector3(-speedx,0,-speedx);	
 				}else{
 					currentMoveSpeed=Vector3.zero;

@@ -5,7 +5,7 @@ using UnityEngine;
 [RequireComponent(typeof(Z_UpdateClothes)), RequireComponent(typeof(Z_Player_ShowEff)), RequireComponent(typeof(Z_Player_UpName)), RequireComponent(typeof(NetworkTransformSender))]
 public class Z_Player_Model_TouchController : MonoBehaviour
 {
-	private const float sin45 = 0.8509f;
+	private const float sin45 = 0.7071f;
 
 	private NetworkTransformSender networkTransformSender;
 
@@ -633,7 +633,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 	/// <summary>
 	/// Maps a direction bitmask to a world velocity: 8 is +x, 4 is -x, 1 is +z and 2 is -z. Only
 	/// the four single bits and the diagonals 9, 10, 5 and 6 produce movement. Any other mask, such
-	/// as 3, 12 or 0, returns a zero vector. With speed 500, dir 9 gives (425.45, 0, 425.45).
+	/// as 3, 12 or 0, returns a zero vector. With speed 500, dir 9 gives (353.55, 0, 353.55).
 	/// </summary>
 	public Vector3 calculatePlayerTouchMoveSpeed(int dir, float speed)
 	{
@@ -659,23 +659,23 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		}
 		else if (dir == 9)
 		{
-			num2 = speed * 0.8509f;
-			num = speed * 0.8509f;
+			num2 = speed * 0.7071f;
+			num = speed * 0.7071f;
 		}
 		else if (dir == 10)
 		{
-			num2 = -speed * 0.8509f;
-			num = speed * 0.8509f;
+			num2 = -speed * 0.7071f;
+			num = speed * 0.7071f;
 		}
 		else if (dir == 5)
 		{
-			num2 = speed * 0.8509f;
-			num = -speed * 0.8509f;
+			num2 = speed * 0.7071f;
+			num = -speed * 0.7071f;
 		}
 		else if (dir == 6)
 		{
-			num2 = -speed * 0.8509f;
-			num = -speed * 0.8509f;
+			num2 = -speed * 0.7071f;
+			num = -speed * 0.7071f;
 		}
 		num2 *= 1f;
 		Vector3 vector = new Vector3(num, 0f, num2);
