@@ -177,11 +177,11 @@ public class RENLETEC_AnimationController
 		// resets the flag to 0.
 		if( Const.Pause_Game_World == 1)
 		{
-			animator.speed = 0;
+			if(animator != null) animator.speed = 0;
 			return ;
 		}else if(Const.Pause_Game_World == 2)
 		{
-			animator.speed = 1;
+			if(animator != null) animator.speed = 1;
 			Const.SetPauseGameWorld(0);
 		}
 
