@@ -141,16 +141,16 @@ public class RENLETEC_BuffManager
     }
 
     /// <summary>
-    /// The bits are zeroed before the buffs are cleared. ClearSpecialState inside clearBuff then
-    /// finds nothing set and skips its colour and animation undo.
+    /// The buffs are cleared before the bits are zeroed, so ClearSpecialState inside clearBuff
+    /// still finds its bits set and runs its colour and animation undo.
     /// </summary>
     public void ClearAllSpecialState()
     {
-        this.special_state = 0L;
         foreach (RENLETEC_Buff buff in this.buffList)
         {
             this.clearBuff(buff, false);
         }
+        this.special_state = 0L;
         this.buffList.Clear();
         // Stats are recalculated once after the list is empty, so none of the removed buffs still
         // count.
@@ -352,14 +352,14 @@ public class RENLETEC_BuffManager
         {
             int num = 0;
             // Types 0 and 2 give a flat amount and other types a fraction, which is scaled by max
-            // SP, not max HP.
+            // HP.
             if ((state_info.GetAddAttrubuitType() == 0) || (state_info.GetAddAttrubuitType() == 2))
             {
                 num = (int) state_info.GetAddAttrubuit();
             }
             else
             {
-                num = (int) (this.actor_basic.battleInfo.battleValue.getActormax_sp() * state_info.GetAddAttrubuit());
+                num = (int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * state_info.GetAddAttrubuit());
             }
             this.actor_basic.battleInfo.battleValue.AddMaxHp(num, this.actor_basic.getPlayerManager());
         }
