@@ -216,7 +216,10 @@ public class RENLETEC_ColliderInfo_manager
 			int fantanHp = (int)(this.target_actor_control.colliderBox.my_fantan / 400f * this.target_cut_hp);
 			if (fantanHp > 0)
 			{
-				actorControl.actor_control_ui.CutHp(null, -fantanHp, false, actorControl.direction, 0, 0, false);
+				if (actorControl.actor_control_ui != null)
+				{
+					actorControl.actor_control_ui.CutHp(null, -fantanHp, false, actorControl.direction, 0, 0, false);
+				}
 				actorControl.battleInfo.battleValue.AddCurrentHp(-fantanHp, 13, null, false, actorControl, null);
 			}
 		}
