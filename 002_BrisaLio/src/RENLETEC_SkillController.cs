@@ -71,8 +71,11 @@ public class RENLETEC_SkillController
 			Z_Player_Manager.getInstants().getPlayer_GuideInfo().UpdateGuideHideEvent("3", "jineng");
 		}
 		this.ClearNormalAttackInfo();
-		// Throws if no skill was ever given, as current_skill_main is used without a null check.
-		this.current_skill_main.ResetAllSkillAct();
+		// Resets the acts of the current skill, when one is loaded.
+		if (this.current_skill_main != null)
+		{
+			this.current_skill_main.ResetAllSkillAct();
+		}
 	}
 
 	public void ClearNormalAttackInfo()
