@@ -685,6 +685,7 @@ public class RENLETEC_WorldManager
         if (bullet_info == null)
         {
             Debug.Log("bullet_id:" + bullet_id);
+            return null;
         }
         if (bullet_id == 0)
         {
@@ -697,6 +698,7 @@ public class RENLETEC_WorldManager
         if (bullet_go == null)
         {
             Debug.LogError("bullet_res_name:" + bullet_res_name);
+            return null;
         }
         GameObject bullet_manager_go = null;
         if (bullet_manager_go == null)
