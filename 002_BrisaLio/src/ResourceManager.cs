@@ -219,11 +219,12 @@ public class ResourceManager
                 if (res.state == 0 || res.state == -1)
                 {
 
-                    if (currentDownLoadCount < MAX_DOWNLOADCOUNT)
+                    if (currentDownLoadCount < MAX_DOWNLOADCOUNT || res.state == -1)
                     {
                         // Only a fresh start takes up a slot. A retry from -1 reuses the slot it
                         // already held.
                         if (res.state == 0) currentDownLoadCount++;
+                        else res.state = 0;
 
                         res.startDownLoad();
                     }
@@ -240,12 +241,14 @@ public class ResourceManager
             {
                 if (res.state == 0 || res.state == -1)
                 {
-                    if (currentDownLoadCount < MAX_DOWNLOADCOUNT)
+                    if (currentDownLoadCount < MAX_DOWNLOADCOUNT || res.state == -1)
                     {
-                        // Background entries start only when the foreground queue is empty.
-                        if (downloadResList.Count == 0)
+                        // Background entries start only when the foreground queue is empty; a
+                        // retry from -1 reuses the slot it already held.
+                        if (downloadResList.Count == 0 || res.state == -1)
                         {
                             if (res.state == 0) currentDownLoadCount++;
+                            else res.state = 0;
                             res.startDownLoad();
                         }
                     }
