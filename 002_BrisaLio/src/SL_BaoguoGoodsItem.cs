@@ -866,8 +866,8 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 							return;
 						}
 						SL_BaoguoGoodsItem.isShowUnLockPack = true;
-						// A return of 0 shows nothing, but the static guard stays set until a
-						// callback clears it.
+						// A return of 0 shows nothing, so the static guard is cleared again right
+						// away.
 						int num = VipControl.getInstance().VipPackNeedVipNum(Z_Player_Manager.getInstants().GetVIPManager().GetVipNum());
 						if (num != 0)
 						{
@@ -875,6 +875,7 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 							Z_Tip_SellSecond.ShowVipBox(new Action(this.GotoStoreChongZhi), new Action(this.GotoStoreChongZhiCnacel), p_context2);
 							return;
 						}
+						SL_BaoguoGoodsItem.isShowUnLockPack = false;
 					}
 				}
 			}
