@@ -369,6 +369,7 @@ public class SL_BaoguoPanelManager : MonoBehaviour
                     equip.transform.parent = m_tranDragPanel;
                     equip.transform.localPosition = new Vector3(-312 + (cnt % 5 * 63.5f), 147 - (cnt / 5 * 63.5f), -1);
                     equip.transform.localScale = Vector3.one;
+                    equip.GetComponent<SL_BaoguoGoodsItem>().m_nCanDragAndEquip = 3;
                     cnt++;
 
                     m_listEquipList.Add(equip);
