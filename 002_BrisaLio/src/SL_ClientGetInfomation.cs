@@ -69,8 +69,8 @@ public class SL_ClientGetInfomation
 			{
 				itemObject _item = new itemObject();
 				ISFSArray _temparr = dt.GetSFSArray(index.ToString() );
-				// The read offset i carries over from one entry array to the next instead of
-				// restarting at zero for each key.
+				// The read offset i restarts at zero for each entry array.
+				i = 0;
 				i = _item.GetData(_temparr,i);
 				//添加到字典
 				if(_item.type == 3)//若为装备
