@@ -108,12 +108,12 @@ public class SL_FileManager
     }
 
     /// <summary>
-    /// Writes the text as UTF-8 and replaces the whole file.
+    /// Writes the text as UTF-8 and replaces the whole file, or appends to it when bAppend is true.
     /// </summary>
     public bool WriteFile(string strName, string strContext, bool bAppend = false)
     {
         byte[] buffer = Encoding.UTF8.GetBytes(strContext);
-        return this.WriteFileByte(strName, buffer, false);
+        return this.WriteFileByte(strName, buffer, bAppend);
     }
 
     /// <summary>
