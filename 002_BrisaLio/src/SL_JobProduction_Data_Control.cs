@@ -82,7 +82,7 @@ public class SL_JobProduction_Data_Control
         ArrayList v_callbcakList = new ArrayList();
         for( int i = 0 ; i< m_listJobProduction.Count ; ++i){
             SL_JobProduction_Data v_JobInfoData = (SL_JobProduction_Data)m_listJobProduction[i];
-            if (v_JobInfoData.getJobpro_skill().StartsWith(tao_id.ToString()))
+            if (v_JobInfoData.getJobpro_skill().StartsWith(tao_id.ToString() + ";"))
             {
                 v_callbcakList.Add(v_JobInfoData);
             }
