@@ -240,9 +240,9 @@ public class SL_StateDiagramGongFang_Info
         //store
         sfsa.AddInt(m_nLevel);
         sfsa.AddInt(m_nCurSkill);
-        // No count is written before the recipes, but GetData expects one after level and
-        // experience. A reader of this output must therefore handle the layout differently than
-        // GetData does.
+        // The recipe count is written after level and experience, matching the layout GetData
+        // reads back.
+        sfsa.AddInt(m_listProductionInfo.Count);
         for (int i = 0; i < m_listProductionInfo.Count; i++)
         {
             SL_StateDiagramGongFangProduction_Info sdgfpi = m_listProductionInfo[i];
