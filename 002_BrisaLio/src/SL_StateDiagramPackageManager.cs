@@ -104,7 +104,7 @@ public class SL_StateDiagramPackageManager : MonoBehaviour
         else if (strselect.Equals("hun"))
         {
             u_hun_backGround.spriteName = "youbian";
-            u_hun_font.spriteName = "hunpu01"; u_hun_font.transform.localPosition = new Vector3(0, u_zhuang_font.transform.localPosition.y, u_hun_font.transform.localPosition.z);
+            u_hun_font.spriteName = "hunpu01"; u_hun_font.transform.localPosition = new Vector3(0, u_hun_font.transform.localPosition.y, u_hun_font.transform.localPosition.z);
         }
         else if (strselect.Equals("cailiao"))
         {
