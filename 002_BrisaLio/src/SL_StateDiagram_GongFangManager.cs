@@ -227,7 +227,10 @@ public class SL_StateDiagram_GongFangManager : MonoBehaviour
             {
                 // At 2% or less the clip width becomes 1 instead of 0.
                 panel.clipRange = new Vector4(v4ClipPanel.x, v4ClipPanel.y, 1, v4ClipPanel.w);
-                sprEnd.transform.gameObject.SetActive(false);
+                if (sprEnd != null)
+                {
+                    sprEnd.transform.gameObject.SetActive(false);
+                }
             }
         }
     }
@@ -391,11 +394,11 @@ public class SL_StateDiagram_GongFangManager : MonoBehaviour
             bool b1 = e1.getProfession() == Z_Player_Manager.getInstants().getPlayeInfo().getProfession();
             bool b2 = e2.getProfession() == Z_Player_Manager.getInstants().getPlayeInfo().getProfession();
 
-            if (b1)
+            if (b1 && !b2)
             {
                 return -1;
             }
-            else if (b2)
+            else if (b2 && !b1)
             {
                 return 1;
             }
