@@ -48,6 +48,7 @@ public class SL_UITradeLine_SearchManager : MonoBehaviour
 	public string m_strCurrentSelectGoodsKind = string.Empty;
 	[HideInInspector]
 	public string m_strLastSearchType = "GaoJiSearch";
+	private string m_strLastSearchText = string.Empty;
 
 	Dictionary<string, int> m_dicSearchPopUpGoodsKind; 
 	Dictionary<string, Dictionary<string, int>> m_dicSearchPopUpGoodsPart;
@@ -86,13 +87,14 @@ public class SL_UITradeLine_SearchManager : MonoBehaviour
 			}
 			else if(m_strLastSearchType.Equals("Search"))
 			{
-				if(m_inputSearch.text.Length == 0)
+				if(m_strLastSearchText.Length == 0)
 				{
 					m_strLastSearchType = "GaoJiSearch";
 					OnClickGaoJiSearch();
 				}
 				else
 				{
+					m_inputSearch.text = m_strLastSearchText;
 					OnClickSearch();
 				}
 			}
@@ -319,6 +321,7 @@ public class SL_UITradeLine_SearchManager : MonoBehaviour
 			obj.transform.parent = m_objSearchPopUpTable.transform;
 			obj.name = "level" + i.ToString();
 			obj.transform.localPosition = new Vector3(0.0f, 0.0f, -1.0f);
+			obj.transform.localScale = Vector3.one;
 			//此处隐藏高亮图标
 			GameObject child = obj.transform.FindChild("Sprite_Selected").gameObject;
 			child.SetActive(false);
@@ -484,6 +487,7 @@ public class SL_UITradeLine_SearchManager : MonoBehaviour
 			cTradeInfo.AddFindTradeCondition("ItemName", " like ", strValue);
 			cTradeInfo.FindTradeInfo(null, 0, cTradeInfo.m_nCurrentPage, 10);
 			m_strLastSearchType = "Search";
+			m_strLastSearchText = m_inputSearch.text;
 		}
 		m_inputSearch.text = string.Empty;
 	}
