@@ -77,7 +77,7 @@ public class SL_UITradeLine_ShangJiaManager : MonoBehaviour
     public void Init()
     {
         m_tablePackge = m_tranTable.GetComponent<UITable>();
-        m_listPackageItem = new List<GameObject>();
+        if (m_listPackageItem == null) m_listPackageItem = new List<GameObject>();
 
         m_panelDrag = m_objDragPanel.GetComponent<UIDraggablePanel>();
         m_panelDragPanel = m_objDragPanel.GetComponent<UIPanel>();
@@ -86,8 +86,8 @@ public class SL_UITradeLine_ShangJiaManager : MonoBehaviour
         m_cSelectCountManager = m_tranSelectCount.GetComponent<SL_UITradeLine_ShangJiaSelectCountManager>();
 
         // Init runs from both Start and ShowWindow, so every lookup here must be safe to repeat.
-        // m_listPackageItem is recreated each time, which drops references to tiles built earlier;
-        // those tiles are found again by name under the table.
+        // m_listPackageItem is created only once, so tiles built earlier stay in it and are hidden
+        // on the next rebuild; they are also found again by name under the table.
         m_cameraMain = G_PanelRoot.instance.uiCamera.GetComponent<UICamera>();
     }
     //显示挂售UI
