@@ -110,10 +110,11 @@ public class SL_UITradeLine_TipsManager : MonoBehaviour
 	/// </summary>
     public void ShowTips()
     {
-        // A plain notice shows only the Sure button. The execute type stays 0, so the stored
+        // A plain notice shows only the Sure button. The execute type is set to 0, so the stored
         // CloseWindow callback is not called through Sure.
         m_labelTitle.text = s_strShowTitle;
         m_labelContent.text = s_strShowContent;
+        s_nExcuteType = 0;
         ShowSureAndCancelByTyte(1);              
         ShowWindow(CloseWindow, null);
     }
