@@ -145,6 +145,10 @@ public class S_Pack : MonoBehaviour
         {
             m_statusprite.color = new Color(m_statusprite.color.r, m_statusprite.color.g, m_statusprite.color.b, 0);
         }
+        else
+        {
+            m_statusprite.color = new Color(m_statusprite.color.r, m_statusprite.color.g, m_statusprite.color.b, 1);
+        }
 
 
 
@@ -197,6 +201,7 @@ public class S_Pack : MonoBehaviour
         if (!pressed)
         {
             m_dragpanelcontent.enabled = true;
+            m_isyidong = false;
             // Calls the release callback only while a dragged slot is recorded globally, meaning a
             // drag actually started.
             if (null != S_RoleMannager.g_clickpack && null != m_mouseup)
