@@ -18,9 +18,9 @@ public class S_RolePackManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // While set, takes the atlas off the sprite each frame; nothing shown sets m_isyidong back
-        // to false.
-        if (m_isyidong)
+        // While set, takes the atlas off the sprite each frame; releasing the press sets m_isyidong
+        // back to false.
+        if (m_isyidong && sprite.atlas != null)
         {
             temp = sprite.atlas;
             sprite.atlas = null;
@@ -64,6 +64,12 @@ public class S_RolePackManager : MonoBehaviour
         else
         {
             m_isdown = false;
+            if (m_isyidong)
+            {
+                m_isyidong = false;
+                m_dragpanelcontent.enabled = true;
+                sprite.atlas = temp;
+            }
         }
 
     }
