@@ -645,7 +645,7 @@ public partial class ServerSendList
                         // so the popup shows only the last non-item entry and drops any items
                         // collected before it.
                         bagItems = new ArrayList();
-                        bag = null;
+                        bag = new SFSObject();
                         addExp = 0;
                         addGold = 0;
                         addDiamond = 0;
@@ -703,7 +703,7 @@ public partial class ServerSendList
                         int num1 = p.num;
                         string logType = string.Empty;
                         bagItems = new ArrayList();
-                        bag = null;
+                        bag = new SFSObject();
                         addExp = 0;
                         addGold = 0;
                         addDiamond = 0;
