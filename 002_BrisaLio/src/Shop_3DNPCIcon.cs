@@ -79,11 +79,17 @@ public class Shop_3DNPCIcon : MonoBehaviour
 		{
 			return;
 		}
+		var prefab = GetNPCPrefab(npcName);
+		if (prefab == null)
+		{
+			Debug.LogWarning("3d npc icon prefab not found: " + npcName);
+			return;
+		}
 		if (lastNPCGo != null)
 		{
 			Destroy(lastNPCGo);
 		}
-		lastNPCGo = Instantiate(GetNPCPrefab(npcName)) as GameObject;
+		lastNPCGo = Instantiate(prefab) as GameObject;
 		lastNPCName = npcName;
 		// Only names containing "NPC" are flagged as talk heads; their prefab must carry
 		// Z_Npc_Manager.
