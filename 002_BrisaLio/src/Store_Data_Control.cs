@@ -169,12 +169,11 @@ public class Store_Data_Control
 	}
 	
 	/// <summary>
-	/// Substring match on the function string, so ID 12 also matches a function containing 123; the
-	/// first such row wins.
+	/// Matches the ID against the function's first field (goods id;count); the first such row wins.
 	/// </summary>
 	public Store_Data GetDataByItemID(int id) {
 		foreach (Store_Data data in Store_Data_List) {
-			if (data.getFunction().Contains(id.ToString()) ) {
+			if (data.getFunction().Split(';')[0] == id.ToString()) {
 				return data;
 			}
 		}
