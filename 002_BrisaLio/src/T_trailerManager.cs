@@ -224,6 +224,9 @@ public class T_trailerManager : MonoBehaviour
 	 * */
 	public void  loadFormXml(string name){
 		trailerName = name;
+		if (resList == null) {
+			resList = new ArrayList();
+		}
 		TextAsset textAsset = Resources.Load("trailer/"+name) as TextAsset;
 		if (null != textAsset) {
 			XmlDocument xmlDoc = new XmlDocument ();
