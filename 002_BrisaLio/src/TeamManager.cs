@@ -292,7 +292,7 @@ public class TeamManager : MonoBehaviour
 	{
 		// The distance to the target is passed as the move step, so a teleport goes through the
 		// same collision and border checks as a walk.
-		return moveToPosition (pos, (pos)-currentPos, StayOutSide);
+		return moveToPosition (currentPos, (pos)-currentPos, StayOutSide);
 	}
 	
 }
