@@ -50,7 +50,8 @@ public class Tool_CombSMR : MonoBehaviour
                 // With combine2oneMesh only the first material is added.
                 if (!combine2oneMesh || materials.Count <= 0)
                 {
-                    materials.Add(allSMRs[i].sharedMaterial);
+                    Material[] smrMats = allSMRs[i].sharedMaterials;
+                    materials.Add(j < smrMats.Length ? smrMats[j] : allSMRs[i].sharedMaterial);
                 }
                 combineList.Add(ci);
             }
