@@ -68,17 +68,19 @@ public class Tool_CombSMR_SameMat : MonoBehaviour
                 bones.Add(allSMRs[i].bones[j]);
             }
         }
-        // Material slots come only from the first renderer; the others matched it by name.
-        materials.AddRange(allSMRs[0].materials);
+        // Material slots come only from the first renderer; the others matched it by name. One slot
+        // merges every submesh into one; with more, each renderer's submeshes stay apart and take the
+        // slots in turn.
+        bool oneSlot = allSMRs[0].materials.Length == 1;
+        for (int i = 0; i < (oneSlot ? 1 : allSMRs.Count); i++)
+            materials.AddRange(allSMRs[0].materials);
         GameObject newgo = new GameObject("tempforcombine");
         newgo.transform.parent = whole.transform;
         SkinnedMeshRenderer tempSMRInWhole = newgo.AddComponent<SkinnedMeshRenderer>();
         tempSMRInWhole.sharedMesh = new Mesh();
         tempSMRInWhole.bones = bones.ToArray();
         tempSMRInWhole.materials = materials.ToArray();
-        // True merges all submeshes into one, so the result has a single submesh even though every
-        // slot material is assigned.
-        tempSMRInWhole.sharedMesh.CombineMeshes(combineList.ToArray(), true, false);
+        tempSMRInWhole.sharedMesh.CombineMeshes(combineList.ToArray(), oneSlot, false);
         for (int i = 0; i < allSMRs.Count; i++)
         {
             allSMRs[i].gameObject.SetActive(false);
