@@ -36,6 +36,8 @@ public class Trailer_Text : MonoBehaviour
         }
     }
 
+    Coroutine clearRoutine;
+
     public void Play(string _info, int _charsPerSecond, bool _useTypeWriterEffect, float _clearTime)
     {
         Debug.Log(_info);
@@ -54,9 +56,12 @@ public class Trailer_Text : MonoBehaviour
         {
             MyLabel.text = _info;
         }
-        // Every Play starts its own clear timer. Earlier timers still run and can wipe out newer
-        // text early.
-        this.StartCoroutine(ClearText(_clearTime));
+        // Every Play restarts the clear timer, replacing any timer still pending from an earlier Play.
+        if (clearRoutine != null)
+        {
+            this.StopCoroutine(clearRoutine);
+        }
+        clearRoutine = this.StartCoroutine(ClearText(_clearTime));
     }
 
     IEnumerator ClearText(float time)
