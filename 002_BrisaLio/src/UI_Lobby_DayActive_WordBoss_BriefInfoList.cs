@@ -127,7 +127,7 @@ public class UI_Lobby_DayActive_WordBoss_BriefInfoList : MonoBehaviour
                 }
                 else
                 {
-                    showIndex = data_temp_array.Length - 1;
+                    showIndex = Mathf.Max(0, data_temp_array.Length - 1);
                 }
             }
 
@@ -170,9 +170,20 @@ public class UI_Lobby_DayActive_WordBoss_BriefInfoList : MonoBehaviour
                     NGUITools.SetActive(rightBtn, false);
                 }
             }
+            else
+            {
+                if (leftBtn != null)
+                {
+                    NGUITools.SetActive(leftBtn, true);
+                }
+                if (rightBtn != null)
+                {
+                    NGUITools.SetActive(rightBtn, true);
+                }
+            }
 
             // Entries are rebuilt only when the index actually changes; UpdateBriefList gets round
-            // this because -1 to 0 counts as a change only the first time.
+            // this by resetting the index to -1 before setting 0.
             if (lastShowIndex != showIndex)
             {
                 UpdateBriefListByIndex();
@@ -340,6 +351,7 @@ public class UI_Lobby_DayActive_WordBoss_BriefInfoList : MonoBehaviour
             data_temp_array[i] = new Data_WorldBossLevel(WorldBossInfoManager.Instance.getWorldInfoList()[i]);
         }
 
+        showIndex = -1;
         ShowIndex = 0;
     }
 
