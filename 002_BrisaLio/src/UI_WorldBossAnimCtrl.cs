@@ -73,6 +73,7 @@ public class UI_WorldBossAnimCtrl : MonoBehaviour
         tmpanim.runtimeAnimatorController = animCtrl;
 
         widget.Init(roomstate,go.GetComponent<Animator>());
+        widget.enabled = true;
 
         return widget;
     }
