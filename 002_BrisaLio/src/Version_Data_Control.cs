@@ -31,6 +31,7 @@ public class Version_Data_Control {
 	//对比本地和服务器表单版本差异
 	public bool Table_NeedTochange()
 	{
+		Table_NeedToChange_List.Clear();
 		foreach(Version_Data serverData in Version_Server_List)
 		{
 			bool isNotInClient = true;
