@@ -53,6 +53,10 @@ public class WeiBoSDK : MonoBehaviour {
     /// </summary>
     public void WeiBoRequest(string reslut)
     {
+        if (weibo_current_request == null)
+        {
+            return;
+        }
         // 1 login in
         // 2 login out
         // 3 user/show
