@@ -51,11 +51,11 @@ namespace WorldBoss
                 int.TryParse(ss[0], out paimingqu1);
                 int.TryParse(ss[1], out paimingqu2);
                 // The item rewards are flat id;count pairs, e.g. "101;5;102;1" gives two items. An
-                // odd count of parts makes k run past the end.
+                // unpaired trailing part is skipped.
                 ss = datas[i].getReward_item().Split(';');
                 _itemObjects = new itemObject[ss.Length / 2];
                 int j = 0;
-                for (int k = 0; k < ss.Length; )
+                for (int k = 0; k + 1 < ss.Length; )
                 {
                     _itemObjects[j] = new itemObject();
                     _itemObjects[j].NewItemObject(int.Parse(ss[k++]));
@@ -67,7 +67,7 @@ namespace WorldBoss
 
                 _Data_Currencys = new Data_Currency[ss.Length / 2];
                 j = 0;
-                for (int k = 0; k < ss.Length; )
+                for (int k = 0; k + 1 < ss.Length; )
                 {
                     _Data_Currencys[j] = new Data_Currency();
                     _Data_Currencys[j].Init(int.Parse(ss[k++]), int.Parse(ss[k++]));
