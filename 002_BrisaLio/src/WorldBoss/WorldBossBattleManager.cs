@@ -473,6 +473,10 @@ public class WorldBossBattleManager
         {
             // Item rewards are "id;num" pairs, so "1001;2;1002;5" makes two items. The string
             // needs an even number of parts, or j+1 goes past the end.
+            if (string.IsNullOrEmpty(worldbossrewardItem[i]))
+            {
+                continue;
+            }
             string[] strarr = worldbossrewardItem[i].Split(';');
             for (int j = 0; j < strarr.Length; j = j + 2)
             {
@@ -505,7 +509,7 @@ public class WorldBossBattleManager
     }
     private void AddBuff(ISFSObject dt)
     {
-        if (WorldBossBuffManager.data_forInit != null)
+        if (WorldBossBuffManager.data_forInit == null)
         {
             WorldBossBuffManager.data_forInit = new Data_ForWorldBuffManagerInit();
         }
