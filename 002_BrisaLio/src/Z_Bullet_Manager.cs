@@ -209,8 +209,8 @@ public class Z_Bullet_Manager
             float speed_3y = (int)form_temp_list[6];
 
             // Mode 0 picks a float uniformly between each min and max. The other modes use integer
-            // Range(0,100) as the multiplier, so with min 10 and max 20 a roll of 50 gives
-            // 10+10*50=510 rather than a point between them. A left-facing bullet (direction 1)
+            // Range(0,100) divided by 100 as the multiplier, so with min 10 and max 20 a roll of 50
+            // gives 10+10*0.5=15, a point between them. A left-facing bullet (direction 1)
             // mirrors X.
             if (BattleZoneManager.getInstants().isServerMode == 0)
             {
@@ -228,9 +228,9 @@ public class Z_Bullet_Manager
             }
             else
             {
-                float final_x = speed_1x + (speed_1y - speed_1x) * UnityEngine.Random.Range(0, 100);
-                float final_y = speed_2x + (speed_2y - speed_2x) * UnityEngine.Random.Range(0, 100);
-                float final_z = speed_3x + (speed_3y - speed_3x) * UnityEngine.Random.Range(0, 100);
+                float final_x = speed_1x + (speed_1y - speed_1x) * (UnityEngine.Random.Range(0, 100) / 100f);
+                float final_y = speed_2x + (speed_2y - speed_2x) * (UnityEngine.Random.Range(0, 100) / 100f);
+                float final_z = speed_3x + (speed_3y - speed_3x) * (UnityEngine.Random.Range(0, 100) / 100f);
                 if (direction == 0)
                 {
                     random_speed_kind4 = new Vector3(final_x, final_y, final_z);
