@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -45,6 +46,8 @@ public class Z_Bullet_MonoManager : MonoBehaviour
     Transform attack_tran;
 
     public ParticleSystem[] pss;
+
+    Dictionary<ParticleSystem, int> pss_base_max_particles = new Dictionary<ParticleSystem, int>();
 
     string my_pid;
 
@@ -327,7 +330,11 @@ public class Z_Bullet_MonoManager : MonoBehaviour
                         ParticleSystem temp_pss = pss[i];
                         if (temp_pss.name.StartsWith("jl"))
                         {
-                            int rate = temp_pss.maxParticles / 2;
+                            if (!pss_base_max_particles.ContainsKey(temp_pss))
+                            {
+                                pss_base_max_particles[temp_pss] = temp_pss.maxParticles;
+                            }
+                            int rate = pss_base_max_particles[temp_pss] / 2;
                             temp_pss.maxParticles = rate;
                         }
                         else if (temp_pss.name.StartsWith("sq"))
