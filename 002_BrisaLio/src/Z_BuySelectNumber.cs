@@ -138,13 +138,12 @@ public class Z_BuySelectNumber : MonoBehaviour {
 
     public void OKBtn()
     {
-		// Affordability is checked with the quantity as it was before the typed text is clamped
-		// and applied by OnSubmit.
-		if(G_ShopPanelManager.checkCanExchange(cost_id, one_price * select_number))
+		// The typed text is clamped and applied by OnSubmit before affordability is checked.
+		OnSubmit(number_input.text);
+		total_price = select_number * one_price;
+		if(G_ShopPanelManager.checkCanExchange(cost_id, total_price))
         {
-            OnSubmit(number_input.text);
-            // total_price is the value from the last Update, so it can lag behind the quantity set
-            // just above.
+            // total_price matches the quantity set just above.
             G_ShopPanelManager.getInstance().exchangeGoods(0, item_basic_id, cost_id, total_price, select_number);
             Destroy(this.gameObject);
         }
