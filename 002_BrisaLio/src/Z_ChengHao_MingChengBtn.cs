@@ -39,7 +39,8 @@ public class Z_ChengHao_MingChengBtn : MonoBehaviour
 			bg_sp.spriteName = "ch_mingcheng_bg01";
 			bg01_sp.spriteName = "ch_mingcheng_bg01";
 			// Owned titles get a "00_" name prefix so they sort before unowned ones by name.
-			transform.name = "00_" + transform.name;
+			if(!transform.name.StartsWith("00_"))
+				transform.name = "00_" + transform.name;
 		}
 		else
 		{

@@ -284,6 +284,10 @@ public class Z_ChengHao_UIManager : MonoBehaviour {
 					ChenghaoData chenghaodata = chenghaoList1[v];
 					int chenghao_id = chenghaodata.getID();
 					Transform temp_mingcheng_btn = mingcheng_table.transform.FindChild("mingcheng" + chenghao_id.ToString("d2"));
+					// An owned title's button carries the "00_" prefix its Init gave it.
+					if(temp_mingcheng_btn == null){
+						temp_mingcheng_btn = mingcheng_table.transform.FindChild("00_mingcheng" + chenghao_id.ToString("d2"));
+					}
 					
 					if(temp_mingcheng_btn == null){
 					GameObject go_mingcheng = UnityEngine.Object.Instantiate(this.mingcheng_res_go) as GameObject;
