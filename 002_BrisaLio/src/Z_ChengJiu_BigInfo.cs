@@ -189,6 +189,9 @@ public class Z_ChengJiu_BigInfo : MonoBehaviour {
                 item_rank_eff.Init(awardother_strs[0], 0);
             }
             
+            m_ico.enabled = true;
+            ico_soul_go.SetActive(false);
+
             if (awardother_strs[0] == 0)
             {
                 m_ico.atlas = Z_Tools.GetUIAtlasByName("Atlas_items_1");
