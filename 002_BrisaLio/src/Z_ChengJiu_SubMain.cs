@@ -124,7 +124,7 @@ public class Z_ChengJiu_SubMain : MonoBehaviour {
 			}
 
 			int awardGoalNum = this.chengjiu_manager.player_manager.getPlayerChengJiuManager().GetAwardGoalNumByKind(chengkind);
-			award_goal_num_label.text = awaed_point.ToString();
+			award_goal_num_label.text = awardGoalNum.ToString();
 				
 		}
 	}
