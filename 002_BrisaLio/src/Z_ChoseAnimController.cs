@@ -229,7 +229,7 @@ public class Z_ChoseAnimController : MonoBehaviour {
 	/// </summary>
 	public void LiangXiangLogic()
 	{
-		if (player_panel_manager != null)
+		if (player_panel_manager != null && anim_events != null)
 		{
 			for (int i = 0; i < anim_events.Length; i++)
 			{
