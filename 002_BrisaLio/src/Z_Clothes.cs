@@ -424,9 +424,10 @@ public partial class Z_Clothes : MonoBehaviour
 						sr.materials [1] = new Material (Shader.Find ("Diffuse"));
 					} else {
 						Material m = sr.materials [0];
-						sr.materials = new Material[2];
-						sr.materials [0] = m;
-						sr.materials [1] = new Material (Shader.Find ("Diffuse"));
+						Material[] mats = new Material[2];
+						mats [0] = m;
+						mats [1] = new Material (Shader.Find ("Diffuse"));
+						sr.materials = mats;
 						sr.material = m;
 					}
 
@@ -459,8 +460,9 @@ public partial class Z_Clothes : MonoBehaviour
 				if (sr != null) {
 					if (sr.materials.Length >= 2) {
 						Material m = sr.materials[0] ;
-						sr.materials = new Material[1];
-						sr.materials[0] = m;
+						Material[] mats = new Material[1];
+						mats[0] = m;
+						sr.materials = mats;
 
 						// Clear UV Ani
 						Z_Clothes_EffectUVAni tmp_uv_ani = mesh.GetComponent<Z_Clothes_EffectUVAni> ();
