@@ -587,7 +587,7 @@ public class Z_CurrentTaskManager : MonoBehaviour
 	void UpdateCurrentTask_Weijie()
 	{
 		// The weijie category lists the weijie main tasks followed by the other weijie tasks.
-		ArrayList task_list = quest_info.Weijie_MainTask;
+		ArrayList task_list = new ArrayList(quest_info.Weijie_MainTask);
 		ArrayList task_list1 = quest_info.GetWeijieTaskList();
 		for(int i = 0 ; i < task_list1.Count ; i ++ )
 		{
