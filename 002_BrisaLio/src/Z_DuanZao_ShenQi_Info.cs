@@ -132,6 +132,8 @@ public class Z_DuanZao_ShenQi_Info : MonoBehaviour {
         // Starts true and is cleared by any shortfall below: gold or a material count.
         isCanDaZao = true;
         select_equip_data = select_data;
+        chuancheng_equip_pid = "";
+        chuancheng_equip_isEquip = 0;
         job_data = SL_JobProduction_Data_Control.GetInstance().GetProductionByProductID(select_data.getID());
 
         // The level string holds pairs: even slots are item ids, odd slots the following number.
@@ -237,8 +239,8 @@ public class Z_DuanZao_ShenQi_Info : MonoBehaviour {
 
                     if (first_item_o != null)
                     {
-                        // Remembered for DaZaoBtn; when no type-1 material is found these keep
-                        // their values from an earlier call.
+                        // Remembered for DaZaoBtn; when no type-1 material is found these stay
+                        // at the values set at the start of this call.
                         chuancheng_equip_pid = first_item_o.propID;
                         Z_Equip equip = (Z_Equip)first_item_o.Item;
                         chuancheng_equip_isEquip = equip.Is_Equiped;
