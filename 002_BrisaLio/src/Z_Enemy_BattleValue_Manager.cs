@@ -579,10 +579,10 @@ public class Z_Enemy_BattleValue_Manager
 		current_hp = actormax_hp;
 		//初始化为最大生命值
 		current_sp = actormax_sp;
-		// This runs after CalculateBattleValue has already stored normal_attack_damage. Any atk
-		// change made here does not reach getNormalAttackDamage or CalculateSkillDamage until
-		// CalculateNormalDamage runs again.
+		// This runs after CalculateBattleValue has already stored normal_attack_damage, so
+		// CalculateNormalDamage runs again to pick up any atk change made here.
 		attributeIncrementHandler ();
+		CalculateNormalDamage ();
 	}
 	/// <summary>
 	/// 组队后的怪物属性提升
