@@ -106,7 +106,6 @@ public class Z_Enemy_Model_AnimController : MonoBehaviour
 
     public void SetCurrentAniSpeed(float speed)
     {
-        speed = 1;
         current_ani_speed = speed;
         Body_Animator.speed = speed;
     }
