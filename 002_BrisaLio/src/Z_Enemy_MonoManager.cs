@@ -388,6 +388,7 @@ public class Z_Enemy_MonoManager : MonoBehaviour {
 				if((enemy_manager.getBattleValue().special_state&8388608L)!=0)
 				{
 					this.SetAnimState(G_Player_animator_state.ENEMY_PLAYER_STATE_SPECIAL_8TI);
+					return ;
 				}
 				collider_manager.StartToShowBodyCollider();
 				
@@ -817,6 +818,7 @@ public class Z_Enemy_MonoManager : MonoBehaviour {
 							
 					if(bullet_is_go>=random)
 					{
+						current_skill_main_s1s2 = new ArrayList();
 						current_skill_main_s1s2.Add(100);
 						current_skill_main_s1s2.Add(0);	
 							
