@@ -633,7 +633,7 @@ public class Z_Equip_data
 	{
 		
 		sfsa.AddInt( getID());
-		sfsa.AddUtfString( getName(true));
+		sfsa.AddUtfString( getName(false));
 		sfsa.AddUtfString( getResource());
 		sfsa.AddUtfString( getSurface());
 		sfsa.AddInt( getLevel());
