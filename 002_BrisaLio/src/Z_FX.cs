@@ -300,10 +300,9 @@ public class Z_FX : MonoBehaviour
                                 j++;
                             }
 
-                            // The "bao" sprite takes the slot after the last digit, so the text
-                            // must be shorter than spriteNum.Length or this indexes past the
-                            // array.
-                            if(is_show_bao && hit_num_type != 97)
+                            // The "bao" sprite takes the slot after the last digit; it is not
+                            // shown when the digits have used every slot.
+                            if(is_show_bao && hit_num_type != 97 && j < spriteNum.Length)
                             {
                                 spriteNum[j].pivot = UIWidget.Pivot.Right;
                                 spriteNum[j].transform.localScale = new Vector3(54, 54, 54);
