@@ -170,7 +170,7 @@ public class Z_FightUI_Combo : MonoBehaviour
         pos_tran.localScale = Vector3.one;
     }
 
-    public void hide()
+    public void hide(bool isComboEnd = true)
     {
         // myTransform is set only in Start, so a hide before Start does nothing and saves no
         // record.
@@ -185,6 +185,12 @@ public class Z_FightUI_Combo : MonoBehaviour
                 my_info_count_max_combo = current_num;
                 Z_Player_Manager.getInstants().getPlayeInfo().setCombo_max_num(current_num);
                 BattleZoneManager.getInstants().sendPlayerComboInfo(Z_Player_Manager.getInstants().getU_id(), current_num);
+            }
+            // Only the end of the combo forgets the number; the fade-out keeps it, so the same
+            // combo does not pop up again.
+            if (isComboEnd)
+            {
+                current_num = 0;
             }
         }
     }
@@ -234,7 +240,7 @@ public class Z_FightUI_Combo : MonoBehaviour
                 {
                     // hide deactivates the object, but this frame still sets the final colour and
                     // position below.
-                    hide();
+                    hide(false);
                 }
                 Color new_color = new Color(1, 1, 1, (40 -  pos_up_h) / 40);
                 for (int i = 0; i < combo_num_sps.Length; i ++)
