@@ -75,6 +75,11 @@ public class Z_FightUI_EquipItemButton : MonoBehaviour {
 					item_pid = items[1];
 					io = Z_Player_Manager.getInstants().getPlayer_ItemInfo().GetItemObjectByPropID(item_pid);
 				}
+				else
+				{
+					item_pid = null;
+					io = null;
+				}
                 item_num = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(item_basic_id, Z_Player_Manager.getInstants());
                 item_data = Z_Item_data_Control.getInstants().getItemDataByID(item_basic_id);
                 // The effect string holds at least a type and a value; the type picks the
