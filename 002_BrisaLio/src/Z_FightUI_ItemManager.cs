@@ -65,7 +65,7 @@ public class Z_FightUI_ItemManager : MonoBehaviour {
 
 	public void RollItem(string p_id) {
 		foreach(Z_FightUI_Item item in item_list) {
-			if(item.io.pid.Equals(p_id)) {
+			if(item.io.pid != null && item.io.pid.Equals(p_id)) {
 				// Each roll offsets by another 50, so stacked roll tips do not overlap.
 				index_ceng += 50;
 				item.RollItem(index_ceng);
@@ -76,7 +76,7 @@ public class Z_FightUI_ItemManager : MonoBehaviour {
 	public void DestoryItem(string p_id) {
 		Z_FightUI_Item item_td = null;
 		foreach(Z_FightUI_Item item in item_list) {
-			if(item.io.pid.Equals(p_id)) {
+			if(item.io.pid != null && item.io.pid.Equals(p_id)) {
 				item_td = item;
 			}
 		}
