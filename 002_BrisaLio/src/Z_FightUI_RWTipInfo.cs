@@ -114,6 +114,7 @@ public class Z_FightUI_RWTipInfo : MonoBehaviour {
 
     public void InitTaskList()
     {
+        task_label_list.Clear();
         // Only the generated task labels are removed; other children of the table stay. Destroy
         // happens at the end of the frame, so the old labels still exist during this call.
         for (int i = 0; i < table_tran.childCount; i++)
@@ -141,8 +142,8 @@ public class Z_FightUI_RWTipInfo : MonoBehaviour {
             Z_FightUI_TaskLabel task_label = task_tran.GetComponent<Z_FightUI_TaskLabel>();
             task_label.Init(task, i + 1);
            
-            // task_label_list is never cleared, so labels from earlier rebuilds stay in it and are
-            // updated again when isUpdateTaskLabel is set.
+            // task_label_list is cleared at each rebuild, so only the current labels are updated
+            // when isUpdateTaskLabel is set.
             task_label_list.Add(task_label);
             task_Gos.Add(task_go);
             int num = Z_Tools.GetLabelTextKuan(task_label.task_des_label);
