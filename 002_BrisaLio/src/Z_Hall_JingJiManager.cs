@@ -96,9 +96,7 @@ public class Z_Hall_JingJiManager : MonoBehaviour {
             jiange_limit_label.text = Z_Tools.ui_chars_get("shengyushijian")
                 + ":" + hour.ToString("d2") + ":" + minute.ToString("d2") + ":" + second.ToString("d2");
 
-            // Casting deltaTime to long truncates it to 0 at normal frame rates, so this
-            // subtraction usually changes nothing.
-            Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_starttime -= (long)Time.deltaTime;
+            Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_starttime -= Time.deltaTime;
             jiange_eff_go.SetActive(false);
         }
         // While the end time is positive, the open label and effect replace the countdown text.
