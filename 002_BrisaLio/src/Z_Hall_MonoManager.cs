@@ -2698,7 +2698,7 @@ public class Z_Hall_MonoManager : MonoBehaviour
         Z_Player_Manager.getInstants().getPlayerTradeInfoManager().FindTradeInfo(null, 0, 0, 10);
         Z_Player_Manager.getInstants().getPlayerTradeInfoManager().FindOwnTradeInfo();
         Z_Tip_InfoMonoManager.HideTipInfo = true;
-        Transform temp_tan = this.transform.parent.FindChild("TradeLine");
+        Transform temp_tan = ComMainBg_tran.FindChild("TradeLine");
         if (temp_tan == null)
         {
             GameObject temp_go = Instantiate(Z_Tools.LoadResourcesPrefab("UI/TradeLine/TradeLine")) as GameObject;
@@ -3489,7 +3489,7 @@ public class Z_Hall_MonoManager : MonoBehaviour
         Const.setGameActorControl(false);
         Z_Tip_InfoMonoManager.HideTipInfo = true;
 
-        Transform temp_tran = ComMainBg_tran.FindChild("XinShouLiBao");
+        Transform temp_tran = G_PanelRoot.instance.promptRoot.FindChild("XinShouLiBao");
         if (temp_tran == null)
         {
             GameObject temp_go = Instantiate(Z_Tools.LoadResourcesPrefab("UI/XinShouLiBao")) as GameObject;
