@@ -112,7 +112,7 @@ public class Z_Hall_NewUpScore : MonoBehaviour {
             {
                 // The first inactive slot marks the end of the digits. At that point the heartbeat
                 // animation plays and the sequence stops.
-                if (num_trans[move_index].gameObject.activeSelf)
+                if (move_index < num_trans.Length && num_trans[move_index].gameObject.activeSelf)
                 {
                     num_trans[move_index].localPosition = Vector3.MoveTowards(num_trans[move_index].localPosition, end_pos, speed * Time.deltaTime);
                     // An exact compare is enough because MoveTowards lands exactly on the target
