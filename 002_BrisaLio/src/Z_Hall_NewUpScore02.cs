@@ -200,7 +200,7 @@ public class Z_Hall_NewUpScore02 : MonoBehaviour {
         {
             if (isStartUpdate)
             {
-                if (num_trans[move_index].gameObject.activeSelf)
+                if (move_index < num_trans.Length && num_trans[move_index].gameObject.activeSelf)
                 {
                     // Each digit rises 45 units at 150 per second, about 0.3 s, with a sound per
                     // digit. After the last digit there is a one-second pause before End.
