@@ -50,6 +50,7 @@ public class Z_Hall_SBOther : MonoBehaviour {
         isMoveOut = false;
         upinfo_label = m_upinfo_label;
         other_index = m_other_index;
+        func_btn_go.SetActive(true);
 
         string t_str = string.Empty;
         string t_color = "[ffffff]";
