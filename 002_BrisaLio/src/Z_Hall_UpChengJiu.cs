@@ -66,6 +66,9 @@ public class Z_Hall_UpChengJiu : MonoBehaviour
 		// id and the third int is the count.
 		int[] item_messages = Z_Tools.SplitStringToIntArray(current_cj.chengjiu_data.getAwardother());
 		
+		m_ico.enabled = true;
+		ico_soul_go.SetActive(false);
+		
 		if(item_messages[0] == 0)
 		{
 			m_ico.atlas = Z_Tools.GetUIAtlasByName("Atlas_items_1");
