@@ -72,6 +72,8 @@ public class Z_Hall_XinShouLiBaoBtn : MonoBehaviour
 		else
 		{
 			// When no gift item is held, only libao_wz_go is shown.
+			kelingqu_go.SetActive(false);
+			jilingqu_go.SetActive(false);
 			libao_wz_go.SetActive(true);
 		}
 	}
