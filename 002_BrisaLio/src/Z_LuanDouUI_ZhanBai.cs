@@ -50,7 +50,7 @@ public class Z_LuanDouUI_ZhanBai : MonoBehaviour {
             fuchou_prefab_go = Z_Tools.LoadResourcesPrefab("UI/LuanDou/Fuchou_Info");
         }
         // Rows are reused by name ("Fuchou_Info00", "Fuchou_Info01", ...) and made only when
-        // missing; rows beyond a shorter new list are left in place.
+        // missing; rows beyond a shorter new list are hidden.
         for (int i = 0; i < fuchou_list.Count; i++)
         {
             Transform tran = table.transform.FindChild("Fuchou_Info" + i.ToString("d2"));
@@ -64,8 +64,18 @@ public class Z_LuanDouUI_ZhanBai : MonoBehaviour {
             // Rows are placed 64 units apart going down.
             tran.localPosition = new Vector3(0, -64 * i, 0);
             tran.localScale = Vector3.one;
+            tran.gameObject.SetActive(true);
             Z_LuanDouUI_FuchouInfo fuchou_info = tran.GetComponent<Z_LuanDouUI_FuchouInfo>();
             fuchou_info.Init(fuchou_list[i], luan_manager);
+        }
+        for (int i = fuchou_list.Count; ; i++)
+        {
+            Transform extra = table.transform.FindChild("Fuchou_Info" + i.ToString("d2"));
+            if (extra == null)
+            {
+                break;
+            }
+            extra.gameObject.SetActive(false);
         }
         // Scrolls back to the top and keeps the slider matched to the scroll bar.
         scroll_bar.scrollValue = 0;
