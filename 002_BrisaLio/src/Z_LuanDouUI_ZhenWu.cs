@@ -305,7 +305,7 @@ public class Z_LuanDouUI_ZhenWu : MonoBehaviour {
 		{
 			refresh_time = 0;
 		}
-		refresh_time_go.SetActive(false);
+		refresh_time_go.SetActive(refresh_time != 0);
 		if(refresh_time != 0)
 		{
 			start_btn_sp.color = Color.gray;
