@@ -745,7 +745,7 @@ public class Z_Npc_Manager : MonoBehaviour
 		{
 			// With no quest dialogue, type 10 starts the hire talk; other types only clear the
 			// talk link.
-			if(m_type == 10)
+			if(npc.function_list.Contains(10))
 			{
 				Z_TaskCompleteManager.getInstants().StartHireTalk(npc.npc_data.NpcID);
 			}
