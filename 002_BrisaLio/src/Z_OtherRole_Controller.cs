@@ -33,6 +33,7 @@ public class Z_OtherRole_Controller : MonoBehaviour {
     {
         player_manager = pm;
         isShowName = m_isShowName;
+        isNeedNameChengHao = isNeedChengHao;
         isUpdateMyName = isShowName;
 
         collider_manager = transform.GetComponent<Z_Collider_Manager>();
