@@ -52,6 +52,7 @@ public class Z_PackSelectNumber : MonoBehaviour
             hunshuxing_Data tmp = (hunshuxing_Data)io.Data;
             one_price = tmp.getPrice();
             int _rank = tmp.getRank();
+            name_label.text = Const.item_rank_colors[_rank] + Z_Tools.GetGoodsNameByID(item_basic_id,true) + "[-]";
 
             UIAtlas _atlas = Z_Tools.GetUIAtlasByName("Atlas_soul_1");
             m_ico_soul.atlas = _atlas;
