@@ -249,6 +249,10 @@ public class PlayerAccountOfOneZone
         {
              // equipList is set only when GetData had an equipment object, so a character read
              // without one has a null list here.
+             if (uSPI.equipList == null)
+             {
+                 continue;
+             }
              foreach (Z_Equip_Atrribute q in uSPI.equipList)
             {
                 System.Collections.Generic.List<string> texList= Z_Tools.GetEquipTexResByID(q.getId(), uSPI.type);
