@@ -142,9 +142,8 @@ public class Z_Player_Model_AnimController : MonoBehaviour {
     {
         int currentState = Body_Animator.GetInteger("state");
         int currentSubState = Body_Animator.GetInteger("substate");
-        // Decides from the animator's current state parameter, not from the state argument, which
-        // clip name to compare against.
-        switch (currentState)
+        // Decides from the state argument which clip name to compare against.
+        switch (state)
         {
             case (int)Z_Main_State.STAND:
                 return currentStateInfo.IsName("stand01");
