@@ -53,6 +53,8 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 
 	private Transform eff_cj_wz_tran;
 
+	private Transform eff_ch_wz_tran;
+
 	private Transform eff_world_RW_tran;
 
 	private int preStickMove;
@@ -366,15 +368,15 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		}
 		else if (Const.isShowEff_CH && G_LevelManager.instance != null && !G_LevelLoadingManager.isLoading)
 		{
-			if (this.eff_cj_wz_tran == null)
+			if (this.eff_ch_wz_tran == null)
 			{
 				GameObject gameObject7 = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_CH")) as GameObject;
-				this.eff_cj_wz_tran = gameObject7.transform;
-				this.eff_cj_wz_tran.parent = G_PanelRoot.instance.promptRoot;
-				this.eff_cj_wz_tran.localPosition = new Vector3(0f, 0f, -2000f);
-				this.eff_cj_wz_tran.localScale = Vector3.one;
+				this.eff_ch_wz_tran = gameObject7.transform;
+				this.eff_ch_wz_tran.parent = G_PanelRoot.instance.promptRoot;
+				this.eff_ch_wz_tran.localPosition = new Vector3(0f, 0f, -2000f);
+				this.eff_ch_wz_tran.localScale = Vector3.one;
 			}
-			ParticleSystem[] componentsInChildren3 = this.eff_cj_wz_tran.GetComponentsInChildren<ParticleSystem>();
+			ParticleSystem[] componentsInChildren3 = this.eff_ch_wz_tran.GetComponentsInChildren<ParticleSystem>();
 			for (int k = 0; k < componentsInChildren3.Length; k++)
 			{
 				ParticleSystem particleSystem3 = componentsInChildren3[k];
