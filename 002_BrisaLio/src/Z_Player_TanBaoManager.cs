@@ -91,7 +91,7 @@ public class Z_Player_TanBaoManager {
     
     public void NoOpennedAllUnOpenCubes(){
         for (int i = 0; i < tanbao_cubes.Length; i++) {
-            if(tanbao_cubes[i].state != Const.Cube_State_Openned) {
+            if(tanbao_cubes[i].state != Const.Cube_State_Openned && tanbao_cubes[i].state != Const.Cube_State_FirstCube) {
                 tanbao_cubes[i].state = Const.Cube_State_No_Open;
             }
         }
