@@ -923,9 +923,9 @@ public class Z_Player_VIPManager
 		if (isUpVIpNum) {
 			int add_num = 0;
 			// Compares against the row of the previous tier (vip_num minus up_v_num): rising from
-			// 3 to 5 with stamina 40 and 25 grants 15. From tier 1 or below the whole stamina
-			// bonus is granted.
-			if (vip_num > 1) {
+			// 3 to 5 with stamina 40 and 25 grants 15. The whole stamina
+			// bonus is granted when the previous tier was 0.
+			if (vip_num - up_v_num > 0) {
 				Vip vip = VipControl.getInstance ().getVipByVipNum (vip_num - up_v_num);
 				if (vip != null) {
 					add_num = add_tili_num - vip.getFunction3 ();
