@@ -1671,14 +1671,14 @@ public class ChatManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// On "createFailed" the panel is told only when result is 1; other failure results leave
-	/// g_recivecreate unset.
+	/// On "createFailed" the panel is told for every failure result.
 	/// </summary>
 	public void handleTeamCreateSUccess(ISFSObject dt,string cmd)
 	{
 		if (cmd.Equals("createFailed"))
 		{
 			C_CreateTeamPanelManager.g_result = false;
+			C_CreateTeamPanelManager.g_recivecreate = true;
 			int reslut = dt.GetInt("reslut");
 			if (reslut ==1)
 			{
@@ -2302,7 +2302,7 @@ public class ChatManager : MonoBehaviour {
 				string second = "\n[c9b076]" + Z_Tools.ui_chars_get(tishi)+ "[-]";
 				showmessage = first+second;
 
-				C_PVPQueRen.ShowPVP01Reciv(showmessage,new System.Action(PVP_RequestYES),new System.Action(PVP_RequestNO),30);
+				C_PVPQueRen.ShowPVP01Send(showmessage,new System.Action(PVP_RequestSuccesNO),30);
 			}
 		}
 	}

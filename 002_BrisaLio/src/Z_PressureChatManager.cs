@@ -69,7 +69,7 @@ public class Z_PressureChatManager
         m_sfManager = new SmartFox(false);
 
         m_sfManager.AddEventListener(SFSEvent.CONNECTION, OnConnect);
-        m_sfManager.AddEventListener(SFSEvent.CONNECTION_LOST, OnConnectLost);
+        m_sfManager.AddEventListener(SFSEvent.CONNECTION_LOST, OnConnectionLost);
         m_sfManager.AddEventListener(SFSEvent.LOGIN, OnLogin);
         m_sfManager.AddEventListener(SFSEvent.EXTENSION_RESPONSE, onExtensionResponse);
         Z_Tools.DebugLog("serverName:" + Z_PressureSConnectionGUI.serverName);
@@ -1039,8 +1039,9 @@ public class Z_PressureChatManager
         if (cmd.Equals("createFailed"))
         {
             C_CreateTeamPanelManager.g_result = false;
-            // Only code 1 sets the received flag. Other failure codes leave g_result false without
-            // raising g_recivecreate.
+            C_CreateTeamPanelManager.g_recivecreate = true;
+            m_teamCurrent = null;
+            // Every failure code raises the received flag with g_result false.
             int reslut = dt.GetInt("reslut");
             if (reslut == 1)
             {
@@ -1312,15 +1313,15 @@ public class Z_PressureChatManager
                 string inviter_uid = dt.GetUtfString("inviter_uid");
 
                 ISFSArray teamInfo_arr = dt.GetSFSArray("TeamData");
-                // The current team is set on receipt of the invitation, before any answer. A team
+                // The invited team is looked up on receipt of the invitation, before any answer. A team
                 // not yet listed is created and added.
-                m_teamCurrent = getTeamByName(teamName);
-                if (m_teamCurrent == null)
+                Team invitedTeam = getTeamByName(teamName);
+                if (invitedTeam == null)
                 {
-                    m_teamCurrent = new Team();
-                    teamList.Add(m_teamCurrent);
+                    invitedTeam = new Team();
+                    teamList.Add(invitedTeam);
                 }
-                m_teamCurrent.getTeamInfo(teamInfo_arr, 0);
+                invitedTeam.getTeamInfo(teamInfo_arr, 0);
                 C_TeamPanelManager.g_reciveapply = true;
                 // The panel shows this as an invitation, unlike the apply request, which uses
                 // click type 1.
@@ -1566,7 +1567,7 @@ public class Z_PressureChatManager
                 }
                 showLog = Z_Tools.ui_chars_get("nixiang") + "[2af1f4]" + opponentName + "[-]" + "[ff0000]" + Z_Tools.ui_chars_get(jiObj) + opponentLV + Z_Tools.ui_chars_get("jik") + "[-]" + Z_Tools.ui_chars_get("sidoudengdaihuiying") + "\n[c9b076]" + Z_Tools.ui_chars_get(gcg) + "[-]";
 
-                C_PVPQueRen.ShowPVP01Reciv(showLog, PVP_RequestYES, PVP_RequestNO, 30);
+                C_PVPQueRen.ShowPVP01Send(showLog, PVP_RequestSuccesNO, 30);
             }
         }
     }
