@@ -30,6 +30,7 @@ public class Z_PressureMainGUI : MonoBehaviour {
 	int state_chat = 5;
 
 	string command = string.Empty;
+	bool loadTableOnConnect = false;
 			                                          
     void Start()
     {
@@ -338,6 +339,7 @@ public class Z_PressureMainGUI : MonoBehaviour {
 		{
 			PlayerDevID.getInstants().DevID = "xxxx";
 			LoginZoneManager.getInstants().StartConnect();
+			loadTableOnConnect = true;
 		}
 		else if(command == "disconnectAll")
 		{
@@ -415,14 +417,14 @@ public class Z_PressureMainGUI : MonoBehaviour {
 	}
 	void Update()
 	{
-		if(command == "getSingleDB")
+		if(loadTableOnConnect)
 		{
-			// Tables load only after the login manager reaches onBeginConnectServer; command is
+			// Tables load only after the login manager reaches onBeginConnectServer; the flag is
 			// then cleared so loading starts once.
 			if(LoginZoneManager.getInstants().state == LoginZoneManager.enum_state.onBeginConnectServer)
 			{
 				G_BaseTabelHandler.getInstance().startLoadTable(0);
-				command = string.Empty;
+				loadTableOnConnect = false;
 			}
 		}
 	}	
