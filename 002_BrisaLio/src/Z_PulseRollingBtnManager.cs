@@ -45,7 +45,7 @@ public class Z_PulseRollingBtnManager : MonoBehaviour {
 	}
 	
 	public void OnClick(){
-		if(acupoint_data.getState()>0)
+		if(acupoint_data!=null&&acupoint_data.getState()>0)
 		{
 			// While auto mode runs or the ChongXue button has been pressed, clicks on open
 			// channels are ignored.
@@ -102,7 +102,7 @@ public class Z_PulseRollingBtnManager : MonoBehaviour {
 		} else {
 			// The base sprite stays hidden unless this button's classify is the current one. Only
 			// the stored sprite name changes.
-			if(acupoint_data.getState()==0){
+			if(acupoint_data==null||acupoint_data.getState()==0){
 				m_taizi.enabled = false;
 			}
 			else
