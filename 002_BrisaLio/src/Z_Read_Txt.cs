@@ -169,9 +169,9 @@ public static string[][] Load(string resname)
             sk.setMoveid(int.Parse(data[0]));
 
             sk.setMovekind(int.Parse(data[1]));
-			// float.Parse uses the current culture, so a device whose decimal separator is a comma
-			// reads "0.5" differently.
-			sk.setMovetime(float.Parse(data[2]));
+			// float.Parse uses the invariant culture, so "0.5" reads the same whatever the
+			// device's decimal separator.
+			sk.setMovetime(float.Parse(data[2], System.Globalization.CultureInfo.InvariantCulture));
             sk.setMovegoal(int.Parse(data[3]));
             sk.setMymoveing(int.Parse(data[4]));
             sk.setMymovedata(data[5]);
