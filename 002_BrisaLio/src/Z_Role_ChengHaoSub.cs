@@ -119,8 +119,9 @@ public class Z_Role_ChengHaoSub : MonoBehaviour {
 		Doushi dou_shi_data=doushi.GetDouShiData();
 		if(dou_shi_data==null)
 		{
-			// This logs the missing data, but the next line still reads it.
+			// This logs the missing data and leaves the rest of this entry as it was.
 			Z_Tools.DebugLogError("sdfs:"+doushi.lv_index);
+			return;
 		}
 		int[] shengji_item=Z_Tools.SplitStringToIntArray(dou_shi_data.getShengjiitem());
 		int[] jinjie_item=Z_Tools.SplitStringToIntArray(dou_shi_data.getJinjieitem());
