@@ -556,8 +556,8 @@ public class C_ItemIco : MonoBehaviour
         }
         else
         {
-            // Plain substring removal, so removing 12 also alters 123, and stray ';' remain.
-            otherStr = otherStr.Replace(item_str, string.Empty);
+            // Removes only the entries equal to the id; the other ids are kept.
+            otherStr = string.Join(";", Array.FindAll(otherStr.Split(';'), part => part.Trim() != item_str));
         }
         G_PlayerPrefsHandler.getInstance().updateStringValue("Store_Item_Affirm", otherStr);
     }

@@ -255,7 +255,10 @@ public class Z_StoreNew_Manager : MonoBehaviour
         // layout.
         page_table.Reposition();
         
-        this.transform.localPosition = new Vector3(0, 0, this.transform.localPosition.z);
+        if (isShow)
+        {
+            this.transform.localPosition = new Vector3(0, 0, this.transform.localPosition.z);
+        }
     }
 
 
@@ -487,8 +490,8 @@ public class Z_StoreNew_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes the ID text wherever it occurs. For example, clearing 12 from "112;12" leaves "1;",
-    /// and the separators are kept.
+    /// Removes every entry equal to the ID from the semicolon-separated list and leaves the other
+    /// IDs as they are.
     /// </summary>
     public void ClearItemNoAffirm(int basic_id)
     {
@@ -501,7 +504,15 @@ public class Z_StoreNew_Manager : MonoBehaviour
         } 
         else 
         {//!null
-            _IDList = _IDList.Replace(str, string.Empty);
+            ArrayList kept = new ArrayList();
+            foreach (string part in _IDList.Split(';'))
+            {
+                if (part.Trim() != str)
+                {
+                    kept.Add(part);
+                }
+            }
+            _IDList = string.Join(";", (string[])kept.ToArray(typeof(string)));
         }
         G_PlayerPrefsHandler.getInstance().updateStringValue ("Store_Item_Affirm", _IDList);
     }
