@@ -748,6 +748,7 @@ public class Z_StoreNew_VipManager : MonoBehaviour
                         if (id > 100)
                         {
                             isCanLingQu = Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasEnoughSpace(id, num, Z_Player_Manager.getInstants());
+                            if (!isCanLingQu) break;
                         }
                         else
                         {
@@ -795,6 +796,7 @@ public class Z_StoreNew_VipManager : MonoBehaviour
                         if (id > 100)
                         {
                             isCanLingQu = Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasEnoughSpace(id, num, Z_Player_Manager.getInstants());
+                            if (!isCanLingQu) break;
                         }
                         else
                         {
