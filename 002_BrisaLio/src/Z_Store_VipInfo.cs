@@ -218,12 +218,12 @@ public class Z_Store_VipInfo : MonoBehaviour {
                 int id = vip_libao[i];
                 int num = vip_libao[i + 1];
 
-                // Only ids above 100 are checked for bag space. canLQ is overwritten on every
-                // pair, so only the last pair decides the result.
+                // Only ids above 100 are checked for bag space. canLQ stays true only while
+                // every pair so far fits.
                 if (id > 100) {
-                    canLQ = Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasEnoughSpace(id, num, Z_Player_Manager.getInstants());
+                    canLQ = (i == 0 || canLQ) && Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasEnoughSpace(id, num, Z_Player_Manager.getInstants());
                 } else {
-                    canLQ = true;
+                    canLQ = i == 0 || canLQ;
                 }
             }
 
