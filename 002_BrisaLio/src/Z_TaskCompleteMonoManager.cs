@@ -89,6 +89,7 @@ public class Z_TaskCompleteMonoManager:MonoBehaviour
 		complete_task = Z_Player_Manager.getInstants ().getPlayer_QuestInfo ().GetTaskByID (task_complete_manager.complete_task_id);
 
 		if (complete_task == null) {
+			m_canhide = true;
 			hide ();
 			return;
 		}
@@ -517,7 +518,9 @@ public class Z_TaskCompleteMonoManager:MonoBehaviour
 						} else if (Z_Player_Manager.getInstants ().getPlayer_QuestInfo ().Weijie_Task.Count > 0 && !CheckIsGuideFunc(taskid)) {
 							yield return new WaitForSeconds (1.0f);
 							Z_Task uptask = Z_Player_Manager.getInstants ().getPlayer_QuestInfo ().Weijie_Task [0] as Z_Task;
-							int npcid = uptask.task_data.getComplete_par ();
+							int npcid = uptask.task_data.getObtain_sort () == 20
+								? Z_Task_Control.getInstants ().getTaskDataByID (uptask.task_data.getObtain_sort_par ()).getComplete_par ()
+								: uptask.task_data.getObtain_sort () == 9 ? uptask.task_data.getObtain_sort_par () : uptask.task_data.getComplete_par ();
 
 							Z_Npc_Manager shownpc = C_AutoFindPath.GetToNPC (npcid);
 
