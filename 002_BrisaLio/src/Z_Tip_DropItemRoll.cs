@@ -23,6 +23,8 @@ public class Z_Tip_DropItemRoll : MonoBehaviour
 
     public dropItemID io;
 
+    bool roll_reported = false;
+
     static Vector3[] roll_tip_item = new Vector3[]{
 		new Vector3 (0, 0, 0),
 		new Vector3 (0, 170, 0),
@@ -164,17 +166,18 @@ public class Z_Tip_DropItemRoll : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroy paths, whether timeout, back or roll, all report playerRolled. RollButton therefore
-    /// reports the same pid twice.
+    /// Destroy paths, whether timeout, back or roll, all report playerRolled. A roll already
+    /// reported by RollButton is not reported again.
     /// </summary>
     void OnDestroy()
     {
-        if (BattleZoneManager.getInstants() != null)
+        if (!roll_reported && BattleZoneManager.getInstants() != null)
             BattleZoneManager.getInstants().playerRolled(io.pid);
     }
 
     void RollButton()
     {
+        roll_reported = true;
         BattleZoneManager.getInstants().playerRolled(io.pid);
         hide();
     }
@@ -200,13 +203,17 @@ public class Z_Tip_DropItemRoll : MonoBehaviour
         // rolls stack apart.
         index_ceng++;
         GameObject go = Instantiate(Z_Tools.LoadResourcesPrefab("UI/Fight/TipFightTollItem")) as GameObject;
-        // Parented to the prompt root, while the scan below counts rolls under FightUI.
+        // Parented to the prompt root, where the scan below counts the other rolls.
         go.transform.parent = G_PanelRoot.instance.promptRoot;
         Vector3 temp_p = Vector3.zero;
-        Z_Tip_DropItemRoll[] temp_rolls = fightui_manager_go.GetComponentsInChildren<Z_Tip_DropItemRoll>();
+        Z_Tip_DropItemRoll[] temp_rolls = G_PanelRoot.instance.promptRoot.GetComponentsInChildren<Z_Tip_DropItemRoll>();
         bool is_1 = false, is_2 = false, is_3 = false;
             for (int i = 0; i < temp_rolls.Length; i++)
             {
+                if (temp_rolls[i].gameObject == go)
+                {
+                    continue;
+                }
                 Transform temp_tf = temp_rolls[i].transform;
 
                 // Existing rolls are sorted into three slots by y: above 10 is top, below -10 is
