@@ -224,7 +224,7 @@ public class Z_Tip_InfoMonoManager : MonoBehaviour
             iconbg_sp[3].color = Color.gray;
             wzs_sp[3].color = Color.gray;
         }
-        else
+        else if (G_GameDataCentre.currentLevelType != 3)
         {
             backgrounds_sp[3].color = Color.white;
             iconbg_sp[3].color = Color.white;
