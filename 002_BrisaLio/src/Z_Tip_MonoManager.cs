@@ -100,8 +100,9 @@ public class Z_Tip_MonoManager : MonoBehaviour
             {
                 if (show.cPlayerShowInfo.getActorType() == 1)
                 {
-                    // For actor type 1 this returns from Update, so other_info_open stays true and
+                    // For actor type 1 this clears other_info_open and returns from Update, so
                     // the roll messages skip this frame.
+                    Const.other_info_open = false;
                     return;
                 }
                 Transform info_t = tip_info_parent.FindChild("TipInfo");
