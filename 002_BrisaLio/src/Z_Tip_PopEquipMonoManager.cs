@@ -394,6 +394,8 @@ public class Z_Tip_PopEquipMonoManager : MonoBehaviour {
 
 			m_qianghuabtn.SetActive(true);
 
+			sell_io = io;
+
 			temp = io;
 		}
         else if (type == 3)
@@ -423,6 +425,8 @@ public class Z_Tip_PopEquipMonoManager : MonoBehaviour {
 
             m_fenjiebtn.SetActive(true);
 
+            sell_io = io;
+
             temp = io;
         }
         else if (type == 4)
@@ -451,6 +455,8 @@ public class Z_Tip_PopEquipMonoManager : MonoBehaviour {
             }
             
             m_jisongbtn.SetActive(true);
+
+            sell_io = io;
 
             temp = io;
         }
