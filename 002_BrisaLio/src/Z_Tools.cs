@@ -2743,7 +2743,7 @@ public class Z_Tools
             num = Right_Str.Substring(i, 1);
             if (Int32.Parse(num) != 0)
             {
-                Result = Result + Ls_ShZ[Int32.Parse(num)];
+                Result = Result + Ls_ShZ[Int32.Parse(num)] + Ls_DW_X[i];
             }
             else if ((((i != 1) & (Flag == true)) == true))
             {
