@@ -28,6 +28,7 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 		{
 			Z_VIPTuiGuangUI_Manager.next_vip_num = 2;
 			result = VipControl.getInstance().getVipByVipNum(Z_VIPTuiGuangUI_Manager.next_vip_num);
+			Z_VIPTuiGuangUI_Manager.ch_data = ((result == null) ? null : ChenghaoDataControl.getInstance().getChengHaoByPID("18;" + result.getViplv()));
 		}
 		else
 		{
