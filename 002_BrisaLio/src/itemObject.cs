@@ -175,7 +175,9 @@ public class itemObject
 	{
 		if (type == 2) { //物品
 			Z_Item_data data = (Z_Item_data)Data;
-			Resource_List = Z_Tools.createStringListFromString (data.getResource ());
+			if (data != null) {
+				Resource_List = Z_Tools.createStringListFromString (data.getResource ());
+			}
 		} else if (type == 3) {
 			hunshuxing_Data data = (hunshuxing_Data)Data;
 			Resource_List = Z_Tools.createStringListFromString (data.getResource1 ());
