@@ -17,7 +17,7 @@ public class testFlyFowardBySpeed : MonoBehaviour {
 
 		// Flies for mTime seconds, then destroys itself; mTime counts down and is never restored.
 		if (mTime > 0) {
-			transform.Translate (transform.forward * Time.deltaTime * mSpeed);
+			transform.Translate (transform.forward * Time.deltaTime * mSpeed, Space.World);
 			mTime -= Time.deltaTime;
 		} else {
 			Object.Destroy(gameObject);
