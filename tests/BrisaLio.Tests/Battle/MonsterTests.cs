@@ -44,6 +44,26 @@ namespace BrisaLio.Tests.Battle
         }
 
         [Fact]
+        public void TheTeamsRollsForBothLootsStackApartAndARollIsToldOnce()
+        {
+            BootWithStage();
+            int drops = 0;
+            Server.SetExtensionHandler("enemyDropItemHandler", q => { if (q.Params.GetUtfString("method") == "killmonster") Reply(q, Obj("method", "killmonster",
+                "pID", q.Params.GetUtfString("pID"), "dontDrop", false, "itemData", Arr(1, FangID, 1, q.Params.GetUtfString("pID"), "loot" + ++drops, WolfID), "Money", 5, "Exp", 10)); });
+            EnterStage();
+            UICamera.Click(Z_FightUI_Manager.instance.skill_buttons[2].gameObject);
+            Assert.True(RunUntil(() => drops == 2, 120));
+            // The battle server asks the team to roll for both loots: the second offer sits above the first.
+            Push("BattleZone", "enemyDropItemHandler", Obj("method", "pickItem", "type", "PlayerRoll", "dropitemPid", "loot1"));
+            Push("BattleZone", "enemyDropItemHandler", Obj("method", "pickItem", "type", "PlayerRoll", "dropitemPid", "loot2"));
+            Z_Tip_DropItemRoll[] rolls = G_PanelRoot.instance.promptRoot.GetComponentsInChildren<Z_Tip_DropItemRoll>();
+            Assert.Equal(new[] { 0f, 170f }, rolls.Select(r => r.transform.localPosition.y));
+            UICamera.Click(rolls[1].transform.Find("rollBtn").gameObject);
+            RunUntil(() => false, 5);
+            Assert.Equal(new[] { "loot2" }, Server.Requests.Where(r => r.Command == "enemyDropItemHandler" && r.Params.GetUtfString("method") == "Roll").Select(r => r.Params.GetUtfString("pid")));
+        }
+
+        [Fact]
         public void BothPartsOfTheTableAreReadAndFoundByIdAndDropTable()
         {
             Assert.True(BootToCity(boot => Parts(boot, "Monster_Info", ("monsterInfo_data_first", Rows(Monster(1001, "Wolf", "70"))),

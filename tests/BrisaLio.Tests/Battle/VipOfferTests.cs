@@ -26,19 +26,7 @@ namespace BrisaLio.Tests.Battle
                 Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 90, 1);
                 StageTimeRunsOut(boot);
             });
-            EnterStage();
-
-            // No revive: the lost banner, whose click leaves for the city.
-            Assert.True(RunUntil(() => G_PanelRoot.instance.promptRoot.Find("Reborn") != null, 300));
-            UICamera.Click(G_PanelRoot.instance.promptRoot.Find("Reborn/cancelBtn").gameObject);
-            Assert.True(RunUntil(() => G_PanelRoot.instance.uiRoot.GetComponentInChildren<Z_FightUI_Result>() != null, 100));
-            Z_FightUI_Result lost = G_PanelRoot.instance.uiRoot.GetComponentInChildren<Z_FightUI_Result>();
-            Assert.True(RunUntil(() => lost.GetComponent<BoxCollider>().enabled, 300));
-            UICamera.Click(lost.gameObject);
-            Assert.True(RunUntil(() => Application.loadedLevelName == "Level" && Z_Hall_MonoManager.Instance != null
-                && Z_Hall_MonoManager.Instance.ComMainBg_tran.Find("VIPTuiGuangPanel") != null, 1500));
-
-            Z_VIPTuiGuangUI_Manager offer = Z_Hall_MonoManager.Instance.ComMainBg_tran.Find("VIPTuiGuangPanel").GetComponent<Z_VIPTuiGuangUI_Manager>();
+            Z_VIPTuiGuangUI_Manager offer = LoseAndComeBack();
             Assert.Equal("vip_2", offer.other_wz_02_sp.spriteName);
             Assert.Equal(new[] { "Attack+100", "Defense+50" }, offer.info_table_tran.GetComponentsInChildren<Z_VipTuiGuangUI_InfoLabel>().Select(l => l.text_label.text).ToArray());
             Assert.Equal(new[] { "zhandouli_4", "zhandouli_0" }, offer.need_rmb.num_sps.Where(n => n.enabled).Select(n => n.spriteName).ToArray());   // 50 - 10
@@ -58,6 +46,39 @@ namespace BrisaLio.Tests.Battle
             Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "tempVip") == 2, 20));
             Reply(Sent("tempVip", "AddTempVip"), Obj("method", "AddTempVip", "result", 1, "zhp_end_str", "2;2000000000;1"));
             Assert.True(RunUntil(() => vip.GetVipNum() == 2, 5));
+        }
+
+        [Fact]
+        public void ATierTwoWhosePerkIsATitleOffersThatTitle()
+        {
+            DistrictEvents = "702";
+            BootWithStage(boot =>
+            {
+                boot.AddRow("VIP", Social.VipTests.VipRow(1, 10, "0;0", "0;0", "0;0"));
+                boot.AddRow("VIP", Social.VipTests.VipRow(2, 50, "0;0", "0;0", "0;0"));
+                // VIP 2's title (pid "18;2"), icon 7.
+                boot.SetTable("chenghao", Rows(new object[] { 7, "", 18, "18;2", "Knight", "1;10", "1;20", 0, "VIP 2", 1, "", "7" }));
+                Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 77, 10);
+                Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 90, 1);
+                StageTimeRunsOut(boot);
+            });
+            Z_VIPTuiGuangUI_Manager offer = LoseAndComeBack();
+            Assert.Equal("chenghao_id_7", offer.other_ch_sp.spriteName);
+            Assert.True(offer.mianfei_tran.gameObject.activeSelf);
+        }
+
+        /// <summary>The stage entered and lost (no revive), the lost banner clicked: the offer the city then opens.</summary>
+        Z_VIPTuiGuangUI_Manager LoseAndComeBack()
+        {
+            EnterStage();
+            Assert.True(RunUntil(() => G_PanelRoot.instance.promptRoot.Find("Reborn") != null, 300));
+            UICamera.Click(G_PanelRoot.instance.promptRoot.Find("Reborn/cancelBtn").gameObject);
+            Z_FightUI_Result lost = null;
+            Assert.True(RunUntil(() => (lost = G_PanelRoot.instance.uiRoot.GetComponentInChildren<Z_FightUI_Result>()) != null && lost.GetComponent<BoxCollider>().enabled, 400));
+            UICamera.Click(lost.gameObject);
+            Assert.True(RunUntil(() => Application.loadedLevelName == "Level" && Z_Hall_MonoManager.Instance != null
+                && Z_Hall_MonoManager.Instance.ComMainBg_tran.Find("VIPTuiGuangPanel") != null, 1500));
+            return Z_Hall_MonoManager.Instance.ComMainBg_tran.Find("VIPTuiGuangPanel").GetComponent<Z_VIPTuiGuangUI_Manager>();
         }
     }
 }

@@ -70,6 +70,23 @@ namespace BrisaLio.Tests.Items
         }
 
         [Fact]
+        public void TheBattlePageCountsTheChestsAlreadyOpened()
+        {
+            BootWith = b =>
+            {
+                Achievements(b);
+                // The first achievement's reward taken (10 points), the battle category's first chest opened.
+                b.SetReply("playerChengjiu", "method=getChengjiuInfo", Obj("method", "getChengjiuInfo", "result", 1,
+                    "chengjiu", Arr(Arr(2, Arr(101, 2, ""), Arr(102, 0, "")), Arr(1, Arr(1, 0)))));
+            };
+            City();
+            Z_ChengJiu_UIManager screen = Screen();
+            Click(screen, "upBtns/zhandou_btn");
+            Assert.Equal("10/30", screen.submain_page.total_point_label.text);
+            Assert.Equal("1", screen.submain_page.award_goal_num_label.text);
+        }
+
+        [Fact]
         public void ARefusedClaimPaysNothing()
         {
             BootWith = Achievements;

@@ -126,6 +126,31 @@ namespace BrisaLio.Tests.Items
         }
 
         [Fact]
+        public void APieceWhoseOldPieceIsNotInTheBagAsksForItAfterAPieceWhoseOldOneIsWorn()
+        {
+            const int OldHelm = 130101, Helm = 130201, OldSword = 110201, Legend = 110301;
+            BootWith = boot => { Basic(boot, 1, 500, 64, Opened(4)); Bag(boot, 6, 0, Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Prop(Stone, "m1", 3)); };
+            Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
+            Table("equipment", Rows(EquipRow(OldHelm, "Old helm", part: 0), EquipRow(Helm, "Star helm", part: 0, rank: 3, level: 10),
+                EquipRow(OldSword, "Old sword"), EquipRow(Legend, "Star sword", rank: 3, level: 10)));
+            string set = "71;Star set;10;3;0;icon_set71";
+            Table("Job_production", Rows(new object[] { 1, Helm, OldHelm + ";1;" + Stone + ";2", "", 100, set, "", 0, "" },
+                new object[] { 2, Legend, OldSword + ";1;" + Stone + ";2", "", 100, set, "", 0, "" }, Recipe(3, Plate1, Stone, 2), Recipe(4, Plate2, Stone, 2), Recipe(5, Plate3, Stone, 5)));
+            City();
+
+            HallButton(4);
+            Z_DuanZaoNew_Manager forge = Object.FindObjectOfType<C_LianQiMonoManager>().duanzao_manager;
+            Click(forge, "funcBtn03");
+            Click(forge.shenqi.shenqi_tao.tao_table.transform, "TaoItem00/item0");
+            Z_DuanZao_ShenQi_Info info = forge.shenqi.shenqi_info;
+            // The helm, shown first, would take the worn old helm; the sword's old sword is not in the bag.
+            Click(info.equip_table.transform, "TaoInfo01");
+            Click(info, "dazao_bg_sp");
+            Assert.EndsWith("Old sword[-] is short", Z_Tip_Manager.getInstants().ShowTipLabelText);
+            Assert.Null(Sent("duanzao", "chuancheng", 10));
+        }
+
+        [Fact]
         public void TheGongFangWorkshopSynthesizesARecipe()
         {
             const int Blade = 110201, Spear = 110202, Axe = 110203;

@@ -19,11 +19,11 @@ namespace BrisaLio.Tests.Items
             return row.ToArray();
         }
 
-        void Meridians(SfsBootData b, int gold)
+        void Meridians(SfsBootData b, int gold, int channels = 8)
         {
             // Channel 1: two acupoints, the second after the first's rank 1; channels 2..8 one each, after those.
             List<object[]> rows = new List<object[]> { Acupoint(101101, "Yongquan", "", 100), Acupoint(101102, "Taixi", "101101", 30) };
-            for (int c = 2; c <= 8; c++) rows.Add(Acupoint(c * 100000 + 1101, "Point" + c, "101102", 30));
+            for (int c = 2; c <= channels; c++) rows.Add(Acupoint(c * 100000 + 1101, "Point" + c, "101102", 30));
             b.SetTable("channel", Table(rows.ToArray()));
             b.SetTable("channel_energy", Table(new object[] { 1, 1, 0, "100", "1", "60" }));
             // The first acupoint open; 50 zhenqi.
@@ -81,6 +81,18 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(90, Info.getActorgold());
             Assert.Equal("70/100", pulse.energy_label.text);
             Assert.Equal("0/3", pulse.rank_label.text);
+        }
+
+        [Fact]
+        public void ThePanelOpensForAPlayerWithOnlyTheFirstChannelAndItsOtherChannelButtonsDoNothing()
+        {
+            BootWith = b => Meridians(b, 150, 1);
+            City();
+            HallButton(1);
+            G_PulsePanelManager pulse = C_JingMaiManager.getInstance().m_pulsemanager;
+            Assert.Equal("Yongquan", pulse.name_label.text);
+            Click(pulse, "rollingPanel/02btn");
+            Assert.Equal(1, pulse.current_classify);
         }
     }
 }

@@ -54,5 +54,29 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal("u7", Z_Luandou.getInstants().getOther_player_uid());
             Assert.Equal("u7", Sent("getTheOtherPlayerInfo", "all_luandou").Params.GetUtfString("p_id"));
         }
+
+        [Fact]
+        public void ARevengeEntryTheServerRemovesIsGoneWhenTheListIsOpenedAgain()
+        {
+            BootWith = d =>
+            {
+                PlayerData(d, OpenIcon, Opened(2, 5, 6, 13, 18, 19));
+                d.AddRow("luandoufen", "0;99", 2, 1, 10, 1, "");
+                SFSArray revenge = Arr(2, "u8", "Foe", -12, 0, "u9", "Rival", -7, 0);
+                d.SetReply("luandou", "method=getLuandou", Obj("method", "getLuandou", "result", 1, "data", Arr(Uid, 1, 0, "", revenge, 1, 30)));
+            };
+            ConnectMainZone();
+            Click(UpButton("02_MeiRi"));
+            Click(Hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_luandou);
+            Z_LuanDouUIManager ui = Hall.ComMainBg_tran.Find("LuanDou").GetComponent<Z_LuanDouUIManager>();
+            Click(ui, "ZhanBaiButton");
+
+            // The server drops the first entry; the player goes to the duel page and back to the revenge list.
+            Reply("luandou", Obj("method", "removeLuandouFuchou", "result", 1, "remove_index", 0));
+            Click(ui, "ZhenWuButton");
+            Click(ui, "ZhanBaiButton");
+            Assert.Equal(new[] { "Rival took 7 badges" },
+                ui.zhanbai_l.table.GetComponentsInChildren<Z_LuanDouUI_FuchouInfo>().Select(f => f.info_label.text));
+        }
     }
 }

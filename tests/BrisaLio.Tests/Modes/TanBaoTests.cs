@@ -103,5 +103,29 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(3, Z_Player_Manager.getInstants().GetTanBaoManager().stand_index);
             Assert.Equal(100, Player.getActordiamond());
         }
+
+        [Fact]
+        public void TheStartCellBesideThePlayerStaysShutAfterAnEmptyFind()
+        {
+            BootWith = d =>
+            {
+                PlayerData(d, ActionPower, 4, OpenIcon, Opened(5));
+                Settings(d, 32, 2, 33, 10);
+                EmptyBag(d, 3);
+            };
+            ConnectMainZone();
+            // The player stands on 1, beside the start cell 0.
+            Reply("playerTanBao", Obj("method", "enterTanBao", "tanBaoData", Board(1, 0, "1;3")));
+            Click(Hall, "TanBaoBtn");
+            Z_TanBan_UIManager ui = Hall.ComMainBg_tran.Find("TanBao").GetComponent<Z_TanBan_UIManager>();
+
+            // The cell right of the player holds nothing.
+            Click(ui.cube_table.transform.Find("TanBaoCube_02").GetComponent<Z_TanBao_UICube>());
+            Assert.Equal(2, Sent("playerTanBao", "tanBao").Params.GetInt("index"));
+            Reply("playerTanBao", Obj("method", "tanBao", "index", 2, "tanBao", Arr(2, Const.Cube_State_Openned, 0)));
+            RunUntil(() => false, 5);
+            Click(ui.cube_table.transform.Find("TanBaoCube_00").GetComponent<Z_TanBao_UICube>());
+            Assert.DoesNotContain(Server.Requests, r => r.Command == "playerTanBao" && r.Params.GetUtfString("method") == "tanBao" && r.Params.GetInt("index") == 0);
+        }
     }
 }

@@ -29,8 +29,9 @@ namespace BrisaLio.Tests.Modes
                 "item1", Obj("rank", 2, "name", me, "dam", 2500L));
         }
 
-        /// <summary>The city with today's two boss rooms, 100 diamonds, then the hub's world boss list opened from the hall.</summary>
-        void BossList()
+        /// <summary>The city with today's two boss rooms, 100 diamonds, then the hub's world boss list opened from the hall.
+        /// The Ox King's room in the state given; its second rank band gives the items given.</summary>
+        void BossList(int oxStatus = 1, string band2Items = null)
         {
             int today = (int)DateTime.Now.DayOfWeek;
             BootWithStage(boot =>
@@ -48,13 +49,13 @@ namespace BrisaLio.Tests.Modes
                 boot.SetTable("bossroom", Rows(new object[] { today, "r1", StageID + ";" + DistrictID, OxKing.ToString(), "0;0", "1;3;40", "00:00;23:59", 1, Guard + ";1;" + Horn + ";1;" + Scale + ";2", "", "1000" },
                     new object[] { today, "r2", StageID + ";" + DistrictID, Dragon.ToString(), "0;0", "1;3;40", "00:00;23:59", 99, Guard + ";1;" + Horn + ";1;" + Scale + ";2", "", "1000" }));
                 boot.SetTable("bossreward", Rows(new object[] { OxKing, "The ox of the hills", "ox", Horn + ";1" }, new object[] { Dragon, "", "dragon", Scale + ";1" }));
-                boot.SetTable("bosspaiming", Rows(new object[] { OxKing, "1;1", Horn + ";3", "1;500" }, new object[] { OxKing, "2;10", Scale + ";1", "1;100" }));
+                boot.SetTable("bosspaiming", Rows(new object[] { OxKing, "1;1", Horn + ";3", "1;500" }, new object[] { OxKing, "2;10", band2Items ?? Scale + ";1", "1;100" }));
                 // The buffs (Z_State_data_info.init): id, no effect, level, stacking (not), attribute, a minute long, goal, name.
                 boot.SetTable("state", Rows(Fields("2i2s5i2s1f3i1s", 0, Might, 2, "0", 6, 1, 9, "0;0;1", 10, "1;10", 13, 60000, 14, 7, 15, "Might"),
                     Fields("2i2s5i2s1f3i1s", 0, Guard, 2, "0", 6, 1, 9, "0;0;1", 10, "1;10", 13, 60000, 14, 8, 15, "Guard")));
                 boot.SetTable("item", Rows(Fields("1i3s8i1s3i1s1i1s1i2s", 0, Horn, 1, "Horn", 3, "Atlas_items_1;horn", 13, 99),
                     Fields("1i3s8i1s3i1s1i1s1i2s", 0, Scale, 1, "Scale", 3, "Atlas_items_1;scale", 13, 99)));
-                boot.SetReply("worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Rooms(1)));
+                boot.SetReply("worldBoss", "method=getBossInfo", Obj("method", "getBossInfo", "result", 1, "data", Rooms(oxStatus)));
                 Parts(boot, "Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf"), Monster(OxKing, "Ox King", "wolf"), Monster(Dragon, "Dragon", "wolf"))), ("monsterInfo_data_Last", Rows()));
                 Parts(boot, "Monster_Attribute", ("monsterAttribute_data_first", Rows(Fields("4i9f1i7f8i", 0, WolfID, 1, 1, 7, 1f, 8, 1f, 9, 1f, 16, 100f, 18, 10f), Fields("4i9f1i7f8i", 0, OxKing, 1, 30, 7, 1f, 8, 1f, 9, 1f, 16, 10000f))), ("monsterAttribute_data_Last", Rows()));
             });
@@ -64,6 +65,18 @@ namespace BrisaLio.Tests.Modes
             Z_Hall_MonoManager hall = Z_Hall_MonoManager.Instance;
             Click(hall.transform.parent.Find("HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/02_MeiRi"));
             Click(hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_worldboss.transform);
+        }
+
+        [Fact]
+        public void AReopenedListShowsTheRoomsAsTheServerNowHasThem()
+        {
+            BossList();
+            // The list closed; meanwhile the Ox King's room is opened; the list opened again from the hub.
+            Click(UI_Lobby_DayActive_WordBoss_BriefInfoList.Instance.transform.Find("closeBtn"));
+            Server.SetExtensionHandler("worldBoss", q => Reply(q, Obj("method", "getBossInfo", "result", 1, "data", Rooms(2))));
+            Click(Z_Hall_MonoManager.Instance.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_worldboss.transform);
+            Click(UI_Lobby_DayActive_WordBoss_BriefInfoList.Instance.transform.Find("grid").GetChild(0).Find("enterBtn"));
+            Assert.True(UI_Lobby_DayActive_WordBoss_DetailInfo.Instance.transform.Find("gos_opening0").gameObject.activeSelf);
         }
 
         [Fact]
@@ -155,6 +168,31 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(2, end.transform.Find("rank/grid").Cast<Transform>().Count(t => t.gameObject.activeSelf));
             Assert.Equal(1, end.transform.Find("rankReward/grid").childCount);
             Assert.False(hud.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ABandGivingOnlyGoldIsShownInTheRoomAndPaidAtTheSettlement()
+        {
+            // The Ox King's room already open; ranks 2 to 10 get 100 gold and no item.
+            BossList(oxStatus: 2, band2Items: "");
+            string me = Z_Player_Manager.getInstants().getU_id();
+            Click(UI_Lobby_DayActive_WordBoss_BriefInfoList.Instance.transform.Find("grid").GetChild(0).Find("enterBtn"));
+            Transform detail = UI_Lobby_DayActive_WordBoss_DetailInfo.Instance.transform;
+            Assert.Equal(2, detail.Find("rank/grid").childCount);
+            Assert.True(detail.Find("gos_opening0").gameObject.activeSelf);
+
+            Server.SetExtensionHandler("OnUserJoinRoom", q => Reply(q, Obj("reslut", 1, "levelID", q.Params.GetInt("levelID"),
+                "districtID", q.Params.GetInt("districtID"), "difficult", q.Params.GetInt("difficult"), "doubleItem", false,
+                "worldbosssfsobject", Obj("roomname", "r1", "bossid", OxKing, "bosshp", 8000L, "bossmaxhp", 10000L, "buffid", 0, "bufflv", 0,
+                    "bossattribute", new SFSObject(), "spawnpos", "100;40", "buffBuffForSellObject", ""))));
+            Click(detail.Find("Button_Challenge/CanChallenge/Button"));
+            Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && G_GameDataCentre.isCompleteEnterScene && Z_Player_Manager.getInstants().actor_control != null, 2000));
+            Push("BattleZone", "worldbossmethod", Obj("method", "handleReciveWorldBossEndInfo", "myrank", 2, "isBossDie", true, "dam", 2500L,
+                "challengeTime", 125, "totalplayer", 2, "lastAtkName", "Ace", "addedItem", Arr(0),
+                "worldBossReward", Arr(1, me, "r1", 2, 2500L, "", "1;100", ""), "ranklist", Ranking(me)));
+            UI_Window_SettleAccount_WorldBoss end = UnityEngine.Object.FindObjectOfType<UI_Window_SettleAccount_WorldBoss>();
+            Assert.Equal("100", end.label_gold.text);
+            Assert.Equal(0, end.transform.Find("rankReward/grid").childCount);
         }
 
         [Fact]

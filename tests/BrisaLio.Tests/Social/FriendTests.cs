@@ -92,5 +92,22 @@ namespace BrisaLio.Tests.Social
             Assert.Equal("You and Ana are now friends", Z_Tip_Manager.getInstants().ShowTipLabelText);
             Assert.True(Z_Player_Manager.getInstants().getFriendManager().CheckUserId("u600"));
         }
+
+        [Fact]
+        public void AfterANoticeThatARequestWasAcceptedTheHallsNoticeOfNewRequestsShowsItsButton()
+        {
+            City();
+            // Kai accepted the player's request (handled 3): the hall's notice tells it, with no button.
+            Push(Chat, "playerFriendInfo", Obj("method", "applyMessage", "f_id", "u500", "callBack", false,
+                "friendInfo", Arr(0, 1, "u500", "Kai", 3, "hi", 0L, 0, 0, 0)));
+            Transform notice = Hall.up_info_label.sb_other.transform;
+            Assert.True(RunUntil(() => notice.gameObject.activeInHierarchy, 100));
+            Assert.False(notice.Find("func_btn_go").gameObject.activeSelf);
+
+            // Then Ana asks to be the player's friend: the notice offers its button to view the two messages.
+            Push(Chat, "playerFriendInfo", Obj("method", "applyMessage", "f_id", "u600", "callBack", false,
+                "friendInfo", Arr(0, 2, "u500", "Kai", 3, "hi", 0L, "u600", "Ana", 0, "hello", 0L, 0, 0, 0)));
+            Assert.True(RunUntil(() => notice.Find("func_btn_go").gameObject.activeSelf, 100));
+        }
     }
 }
