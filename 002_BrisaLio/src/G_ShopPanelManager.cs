@@ -1070,20 +1070,10 @@ public static string expendInfo(int basicID,int buy_goods_num)
 	{
 		bool isSuccess = false;
 		
-		int type = 1;
-		int price = 1;
+		int type;
+		int price;
 		
-		Store_Data store_data = Store_Data_Control.getInstance().GetDataByItemID(goods_id);
-		if (store_data != null)
-		{
-			int[] price_num = Z_Tools.SplitStringToIntArray(store_data.getPrice());
-			type = price_num[1];
-			price = price_num[2];
-		}
-		else
-		{
-			Z_Tools.GetGoodsBuyPriceByID(goods_id,out type,out price);
-		}
+		GetBuyPrice(goods_id, out type, out price);
 		
 		price = price*num;
 		
@@ -1138,23 +1128,9 @@ public static bool CheckCanBuy(int goods_id)
 	{
 		bool isCan = false;
 		
-		int type = 1;
-		int price = 1;
-		// A store entry's price string gives the type at index 1 and the amount at index 2.
-		// Without a store entry, it falls back to the item's own buy price.
-		Store_Data store_data = Store_Data_Control.getInstance().GetDataByItemID(goods_id);
-		if (store_data != null)
-		{
-			int[] price_num = Z_Tools.SplitStringToIntArray(store_data.getPrice());
-			type = price_num[1];
-			price = price_num[2];
-		}
-		else
-		{
-			Z_Tools.GetGoodsBuyPriceByID(goods_id, out type, out price);
-		
-			price = price;
-		}
+		int type;
+		int price;
+		GetBuyPrice(goods_id, out type, out price);
 		// Types other than 0, 1 and 3 leave isCan false, so buying is refused.
 		if (type == 0)
 		{
@@ -1170,5 +1146,24 @@ public static bool CheckCanBuy(int goods_id)
 		}
 
 		return isCan;
+	}
+
+	/// <summary>
+	/// A store entry's price string gives the type at index 1 and the amount at index 2.
+	/// Without a store entry, it falls back to the item's own buy price.
+	/// </summary>
+	static void GetBuyPrice(int goods_id, out int type, out int price)
+	{
+		Store_Data store_data = Store_Data_Control.getInstance().GetDataByItemID(goods_id);
+		if (store_data != null)
+		{
+			int[] price_num = Z_Tools.SplitStringToIntArray(store_data.getPrice());
+			type = price_num[1];
+			price = price_num[2];
+		}
+		else
+		{
+			Z_Tools.GetGoodsBuyPriceByID(goods_id, out type, out price);
+		}
 	}
 }
