@@ -356,23 +356,10 @@ public class C_OneSkillPack : MonoBehaviour {
     /// <returns></returns>
     public static bool CheckShowAdd(int nextid)
     {
-        Z_Skill_main_data_Info ndata = Z_Skill_main_data_control.getInstants().GetDataByID(nextid);
-        if (ndata == null)
-        {
-            return false;
-        }
         // A null row or skill kind 99 never shows the add arrow; otherwise both the level and the
         // point cost must be met.
-        if (ndata.getSkillkind() == 99)
-        {
-            return false;
-        }
-        if (ndata.getSkill() <= Z_Player_Manager.getInstants().getPlayeInfo().getActorlv()
-            && ndata.getLvupcost2() <= C_SkilMonolManager.g_skillpoint)
-        {
-            return true;
-        }
-        return false;
+        return CheckCanLearn(nextid)
+            && Z_Skill_main_data_control.getInstants().GetDataByID(nextid).getLvupcost2() <= C_SkilMonolManager.g_skillpoint;
     }
 
     private static bool CheckCanLearn(int id)
