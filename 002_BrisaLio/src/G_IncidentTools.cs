@@ -9,7 +9,7 @@ using UnityEngine;
 public class G_IncidentTools
 {
     /// <summary>
-    /// Created lazily and never reset, so the flags and initSpeed carry over across levels.
+    /// Created lazily and never reset, so the flags and initSpeeds carry over across levels.
     /// </summary>
     private static G_IncidentTools instance = null;
 
@@ -24,10 +24,8 @@ public class G_IncidentTools
     public delegate void OnString(string p);
     public OnString onFinishCG;                    //播放CG后， 执行delegate
     /// <summary>
-    /// Stays at -1 until the first speed change captures a base speed. Each actor's base is kept in
-    /// initSpeeds and is never restored.
+    /// Each actor's base speed is captured by its first speed change and is never restored.
     /// </summary>
-    private float initSpeed = -1;               //初始速度 护送用
     private Dictionary<RENLETEC_ActorControl, float> initSpeeds = new Dictionary<RENLETEC_ActorControl, float>();
 
     public G_IncidentTools()
@@ -389,6 +387,7 @@ public class G_IncidentTools
                     // Returns before the catch can matter; with no owning actor nothing changes.
                     if(belong_actor==null)  return;
                     //企图速度改变
+                    float initSpeed;               //初始速度 护送用
                     if (!initSpeeds.TryGetValue(belong_actor, out initSpeed))
                     {
                         initSpeed = belong_actor.getMoveSpeed();
