@@ -1679,12 +1679,6 @@ public class ChatManager : MonoBehaviour {
 		{
 			C_CreateTeamPanelManager.g_result = false;
 			C_CreateTeamPanelManager.g_recivecreate = true;
-			int reslut = dt.GetInt("reslut");
-			if (reslut ==1)
-			{
-				C_CreateTeamPanelManager.g_recivecreate = true;
-				C_CreateTeamPanelManager.g_result = false;
-			}
 		}else 
 		{
 			int reslut = dt.GetInt("reslut");
