@@ -394,7 +394,6 @@ public class C_EnhancedManager : MonoBehaviour
 		this.m_waitetime = 0f;
 		if (C_EnhancedManager.g_result)
 		{
-			Z_Equip equip = (Z_Equip)C_EnhancedManager.g_maindata.m_itemobj.Item;
 			Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("gongxiniqianghuachenggongzhuangbeiyoudedaolezengqiang"), 0f, false);
 		}
 		else
