@@ -1636,7 +1636,6 @@ public class C_AutoFindPath : MonoBehaviour
                     portals = G_PortalBaseInfoControl.getInstance().
                     getPortalBaseInfoForID(levelid2, secid2);
 
-                    pathlist.Clear();
                     g_searchlevelid = levelid1;
                     g_searchscenid = secid1;
                     findpath(portals, levelid1, secid1);
