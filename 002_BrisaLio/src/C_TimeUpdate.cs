@@ -26,12 +26,7 @@ public class C_TimeUpdate : MonoBehaviour
 
     public void SetStart(double timecount,System.Action stopaction)
     {
-        m_timecount=(float)timecount;
-        m_stopaction=stopaction;
-        m_showtime.text=int.Parse(Mathf.Floor(m_timecount/3600).ToString()).ToString("00")+":"+int.Parse(Mathf.Floor((m_timecount%3600)/60).ToString()).ToString("00")+":"+int.Parse(Mathf.Floor(m_timecount%60).ToString()).ToString("00");
-        m_isstart=true;
-        StopCoroutine("RefreshTime");
-        StartCoroutine("RefreshTime");
+        SetStart((float)timecount,stopaction);
     }
 
     /// <summary>
