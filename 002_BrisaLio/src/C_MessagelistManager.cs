@@ -113,12 +113,12 @@ public class C_MessagelistManager : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.m_issearch && Time.frameCount % 10 != 0)
-		{
-			this.m_waitetime += Time.deltaTime;
-		}
 		if (Time.frameCount % 10 != 0)
 		{
+			if (this.m_issearch)
+			{
+				this.m_waitetime += Time.deltaTime;
+			}
 			return;
 		}
 		// Queued messages are released one at a time, at most once every m_nexttime seconds.
