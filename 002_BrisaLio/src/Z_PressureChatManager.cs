@@ -1038,17 +1038,10 @@ public class Z_PressureChatManager
         //result: 0--为成功； 1--队伍名字已存在；2--你已经有队伍了; 3--创建队伍过于频繁
         if (cmd.Equals("createFailed"))
         {
+            // Every failure code raises the received flag with g_result false.
             C_CreateTeamPanelManager.g_result = false;
             C_CreateTeamPanelManager.g_recivecreate = true;
             m_teamCurrent = null;
-            // Every failure code raises the received flag with g_result false.
-            int reslut = dt.GetInt("reslut");
-            if (reslut == 1)
-            {
-                //有同名的队伍
-                C_CreateTeamPanelManager.g_recivecreate = true;
-                C_CreateTeamPanelManager.g_result = false;
-            }
         }
         else
         {
