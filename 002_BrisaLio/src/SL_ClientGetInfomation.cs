@@ -60,7 +60,6 @@ public class SL_ClientGetInfomation
 	{
 		int pidcount = dt.GetInt("pidcount");
 		int index;
-		int i = 0;
 		// Entries are keyed "0" to pidcount-1; a missing key is skipped, so pidcount 3 with only
 		// "0" and "2" present yields two items.
 		for(index=0;index< pidcount; index++)
@@ -69,9 +68,8 @@ public class SL_ClientGetInfomation
 			{
 				itemObject _item = new itemObject();
 				ISFSArray _temparr = dt.GetSFSArray(index.ToString() );
-				// The read offset i restarts at zero for each entry array.
-				i = 0;
-				i = _item.GetData(_temparr,i);
+				// The read offset restarts at zero for each entry array.
+				_item.GetData(_temparr,0);
 				//添加到字典
 				if(_item.type == 3)//若为装备
 				{
