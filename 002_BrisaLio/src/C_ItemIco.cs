@@ -548,17 +548,6 @@ public class C_ItemIco : MonoBehaviour
 
     public void ClearItemNoAffirm(int basic_id)
     {
-        string otherStr = G_PlayerPrefsHandler.getInstance().getStringValue("Store_Item_Affirm");
-        string item_str = basic_id.ToString();
-        if (otherStr == null || otherStr.Length < 1)
-        {
-            //空不处理
-        }
-        else
-        {
-            // Removes only the entries equal to the id; the other ids are kept.
-            otherStr = string.Join(";", Array.FindAll(otherStr.Split(';'), part => part.Trim() != item_str));
-        }
-        G_PlayerPrefsHandler.getInstance().updateStringValue("Store_Item_Affirm", otherStr);
+        G_PlayerPrefsHandler.getInstance().RemoveStoreItemNoAffirm(basic_id);
     }
 }

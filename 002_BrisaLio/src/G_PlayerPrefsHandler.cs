@@ -374,14 +374,25 @@ public class G_PlayerPrefsHandler
     /// </summary>
     public void ClearStoreItemNoAffirm(int basic_id)
     {
-        string str = getStringValue("Store_Item_Affirm");
-        if (str != null)
+        // A missing list is left unwritten.
+        if (getStringValue("Store_Item_Affirm") != null)
         {
-            // Replace removes every occurrence of the digits, including inside longer ids, and
-            // leaves the ";" separators behind.
-            str = str.Replace(basic_id.ToString(), string.Empty);
-            updateStringValue("Store_Item_Affirm", str);
+            RemoveStoreItemNoAffirm(basic_id);
         }
+    }
+    /// <summary>
+    /// Writes the list back, also when it is null or empty, with the entries equal to the id removed.
+    /// </summary>
+    public void RemoveStoreItemNoAffirm(int basic_id)
+    {
+        string str = getStringValue("Store_Item_Affirm");
+        string s_id = basic_id.ToString();
+        if (!string.IsNullOrEmpty(str))
+        {
+            // Removes only the entries equal to the id; the other ids are kept.
+            str = string.Join(";", System.Array.FindAll(str.Split(';'), part => part.Trim() != s_id));
+        }
+        updateStringValue("Store_Item_Affirm", str);
     }
     /// <summary>
     /// 清空真气商城的提示设置

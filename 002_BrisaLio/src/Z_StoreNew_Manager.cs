@@ -495,26 +495,7 @@ public class Z_StoreNew_Manager : MonoBehaviour
     /// </summary>
     public void ClearItemNoAffirm(int basic_id)
     {
-        string _IDList = G_PlayerPrefsHandler.getInstance().getStringValue ("Store_Item_Affirm");
-
-        string str = basic_id+"";
-
-        if (_IDList == null || _IDList.Length < 1)
-        {//null
-        } 
-        else 
-        {//!null
-            ArrayList kept = new ArrayList();
-            foreach (string part in _IDList.Split(';'))
-            {
-                if (part.Trim() != str)
-                {
-                    kept.Add(part);
-                }
-            }
-            _IDList = string.Join(";", (string[])kept.ToArray(typeof(string)));
-        }
-        G_PlayerPrefsHandler.getInstance().updateStringValue ("Store_Item_Affirm", _IDList);
+        G_PlayerPrefsHandler.getInstance().RemoveStoreItemNoAffirm(basic_id);
     }
 
     

@@ -229,13 +229,7 @@ public class Z_Store_Manager : MonoBehaviour {
 	}
 	
 	public void ClearItemNoAffirm( int basic_id ) {
-		string basic_id_str = G_PlayerPrefsHandler.getInstance().getStringValue("Store_Item_Affirm");
-		string s_id = basic_id.ToString();
-		if( basic_id_str != null && basic_id_str.Length >= 1 ) {
-			// Removes only the entries equal to the id; the other ids are kept.
-			basic_id_str = string.Join(";", Array.FindAll(basic_id_str.Split(';'), part => part.Trim() != s_id));
-		}
-		G_PlayerPrefsHandler.getInstance().updateStringValue("Store_Item_Affirm",basic_id_str);
+		G_PlayerPrefsHandler.getInstance().RemoveStoreItemNoAffirm(basic_id);
 	}
 	#endregion
 	
