@@ -234,8 +234,6 @@ public class Z_ChengJiu_BigInfo : MonoBehaviour {
                     m_ico.spriteName = icon_str[1];
                 }
                 m_ico_lv.spriteName = "itemstate_" + lv;
-                m_ico.enabled = true;
-                ico_soul_go.SetActive(false);
                 
                 if (item_type == 2)
                 {

@@ -67,6 +67,8 @@ public class Z_Hall_UpChengJiu : MonoBehaviour
 		int[] item_messages = Z_Tools.SplitStringToIntArray(current_cj.chengjiu_data.getAwardother());
 		
 		m_ico.enabled = true;
+		// The soul icon is hidden first, so an icon left over from an earlier soul reward does
+		// not stay on screen when the reward is an ordinary item.
 		ico_soul_go.SetActive(false);
 		
 		if(item_messages[0] == 0)
@@ -108,12 +110,6 @@ public class Z_Hall_UpChengJiu : MonoBehaviour
 			m_ico.spriteName = res_info[1];
 			m_ico_lv.spriteName = "itemstate_"+rank;
 			
-			m_ico.enabled = true;
-			
-			// The soul icon is hidden first, so an icon left over from an earlier soul reward does
-			// not stay on screen when the reward is an ordinary item.
-			ico_soul_go.SetActive(false);
-
 			// Item type 3 is drawn from the soul atlas as an animation instead of a plain sprite.
 			if(item_type == 3)
 			{
