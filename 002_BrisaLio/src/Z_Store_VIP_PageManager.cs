@@ -105,18 +105,10 @@ public class Z_Store_VIP_PageManager : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Each branch sets both buttons, so a hidden button comes back once its direction is
+		// Both buttons are set every frame, so a hidden button comes back once its direction is
 		// available again.
-		if( current_vip_num == 1 ) {
-			lastBtn_go.SetActive(false);
-			nextBtn_go.SetActive(current_vip_num < max_vip_num);
-		}else if( current_vip_num >= max_vip_num ) {
-			lastBtn_go.SetActive(true);
-			nextBtn_go.SetActive(false);
-		}else {
-			lastBtn_go.SetActive(true);
-			nextBtn_go.SetActive(true);
-		}
+		lastBtn_go.SetActive(current_vip_num != 1);
+		nextBtn_go.SetActive(current_vip_num < max_vip_num);
 	}
 	
 	public void UdpateVipInfo() {
