@@ -661,23 +661,23 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		}
 		else if (dir == 9)
 		{
-			num2 = speed * 0.7071f;
-			num = speed * 0.7071f;
+			num2 = speed * sin45;
+			num = speed * sin45;
 		}
 		else if (dir == 10)
 		{
-			num2 = -speed * 0.7071f;
-			num = speed * 0.7071f;
+			num2 = -speed * sin45;
+			num = speed * sin45;
 		}
 		else if (dir == 5)
 		{
-			num2 = speed * 0.7071f;
-			num = -speed * 0.7071f;
+			num2 = speed * sin45;
+			num = -speed * sin45;
 		}
 		else if (dir == 6)
 		{
-			num2 = -speed * 0.7071f;
-			num = -speed * 0.7071f;
+			num2 = -speed * sin45;
+			num = -speed * sin45;
 		}
 		num2 *= 1f;
 		Vector3 vector = new Vector3(num, 0f, num2);
