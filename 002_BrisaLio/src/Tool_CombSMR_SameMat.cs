@@ -71,9 +71,10 @@ public class Tool_CombSMR_SameMat : MonoBehaviour
         // Material slots come only from the first renderer; the others matched it by name. One slot
         // merges every submesh into one; with more, each renderer's submeshes stay apart and take the
         // slots in turn.
-        bool oneSlot = allSMRs[0].materials.Length == 1;
+        Material[] slotMats = allSMRs[0].materials;
+        bool oneSlot = slotMats.Length == 1;
         for (int i = 0; i < (oneSlot ? 1 : allSMRs.Count); i++)
-            materials.AddRange(allSMRs[0].materials);
+            materials.AddRange(slotMats);
         GameObject newgo = new GameObject("tempforcombine");
         newgo.transform.parent = whole.transform;
         SkinnedMeshRenderer tempSMRInWhole = newgo.AddComponent<SkinnedMeshRenderer>();
