@@ -96,33 +96,13 @@ public class C_PunchingManager : MonoBehaviour
 			int m_price_icotype = 1;
 			int c = 1;
 			m_item_data = Store_Data_Control.getInstance().GetDataByItemID(m_goods_id);
-			int id = m_item_data.getItemid();
-			bool istejia = false;
-			if(Const.store_tejia_item_list.Contains(id))
-			{
-				istejia = true;
-			}else
-			{
-				istejia = false;
-			}
 			
-			// A first percent value of 2 also marks the item as discounted. The price is then
-			// scaled by the second value and rounded up, e.g. 25 at 0.5 gives 13.
 			System.Collections.ArrayList arraylist_percent = Z_Tools.createFloatListFromString(m_item_data.getPercent());
-			float tejiaxishu = (float)arraylist_percent[0];
-			if(tejiaxishu == 2f)
-			{
-				istejia = true;
-			}
 			// The price string is read as index 1 for the currency type and index 2 for the
 			// amount.
 			int[] m_price_tmp = Z_Tools.SplitStringToIntArray(m_item_data.getPrice());
 			m_price_icotype = m_price_tmp[1];
-			c = m_price_tmp[2];
-			if(istejia)
-			{
-				c = Mathf.CeilToInt(m_price_tmp[2] * (float)arraylist_percent[1]);
-			}
+			c = GetTejiaPrice(m_price_tmp[2], arraylist_percent);
 
 			m_type = m_price_icotype;
 			
@@ -158,6 +138,20 @@ public class C_PunchingManager : MonoBehaviour
 		m_lv.spriteName = "itemstate_" + itemrank;
 	}
 	
+	/// <summary>
+	/// The amount to pay for m_item_data, for show and buybtn; an id in the tejia list marks the item as discounted.
+	/// </summary>
+	private int GetTejiaPrice(int price, System.Collections.ArrayList arraylist_percent)
+	{
+		// A first percent value of 2 also marks the item as discounted. The price is then
+		// scaled by the second value and rounded up, e.g. 25 at 0.5 gives 13.
+		if(Const.store_tejia_item_list.Contains(m_item_data.getItemid()) || (float)arraylist_percent[0] == 2f)
+		{
+			return Mathf.CeilToInt(price * (float)arraylist_percent[1]);
+		}
+		return price;
+	}
+	
 	public void OkBtn()
 	{
 		// Whether the button buys or uses the item follows the label state set by show.
@@ -180,12 +174,7 @@ public class C_PunchingManager : MonoBehaviour
 		
 		int[] m_price_tmp = Z_Tools.SplitStringToIntArray(m_item_data.getPrice());
 		int m_price_icotype = m_price_tmp[1];
-		int m_price_num = m_price_tmp[2];
-		System.Collections.ArrayList arraylist_percent = Z_Tools.createFloatListFromString(m_item_data.getPercent());
-		if(Const.store_tejia_item_list.Contains(m_item_data.getItemid()) || (float)arraylist_percent[0] == 2f)
-		{
-			m_price_num = Mathf.CeilToInt(m_price_tmp[2] * (float)arraylist_percent[1]);
-		}
+		int m_price_num = GetTejiaPrice(m_price_tmp[2], Z_Tools.createFloatListFromString(m_item_data.getPercent()));
 
 		// Only the premium-currency price is sent with the purchase; other currency types send 0.
 		if(m_price_icotype != 1) m_price_num = 0;
