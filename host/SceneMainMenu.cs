@@ -56,7 +56,6 @@ Platform: LocalApi LogSender EventHandle" + Ui + @"
     mainXSS <- Prefabs/Actor/Players/Xingshushi
     mainWD <- Prefabs/Actor/Players/Wudao
     mainMX <- Prefabs/Actor/Players/Moxia
-    m_gonggaolabel: UILabel BoxCollider
     m_servermanager: C_ServerPanelManager
       confirmBtn: UIButtonMessage(target=@MainMenu/m_servermanager, functionName=clickConfirmBtn)
       cancelBtn: UIButtonMessage(target=@MainMenu/m_servermanager, functionName=clickCancelBtn)
