@@ -54,32 +54,6 @@ namespace BrisaLio.Tests.Player
             RunUntil(() => false, frames);
         }
 
-        /// <summary>The player walks the hero with the keys towards the target until it is there (by default: within the
-        /// margin both ways); a key is held while the target is farther than the margin that way. The city's tap walk moves
-        /// the hero only in level 1000201 (Z_Player_Model_TouchController.Touch_moveTOPostion).</summary>
-        protected void WalkTo(Transform target, float margin, Func<bool> there = null)
-        {
-            Transform hero = G_GameDataCentre.mainPlayer.transform;
-            Xunit.Assert.True(RunUntil(() =>
-            {
-                Vector3 to = target.localPosition - hero.localPosition;
-                Input.SetKey(KeyCode.D, to.x > margin);
-                Input.SetKey(KeyCode.A, to.x < -margin);
-                Input.SetKey(KeyCode.W, to.z > margin);
-                Input.SetKey(KeyCode.S, to.z < -margin);
-                return there != null ? there() : Mathf.Abs(to.x) <= margin && Mathf.Abs(to.z) <= margin;
-            }, 300));
-            foreach (KeyCode k in new[] { KeyCode.D, KeyCode.A, KeyCode.W, KeyCode.S }) Input.SetKey(k, false);
-        }
-
-        /// <summary>The hero walked up to the city's NPC of that id, near enough to talk.</summary>
-        protected Z_Npc_Manager WalkToNpc(int id)
-        {
-            Z_Npc_Manager npc = G_GameDataCentre.npcList.Single(n => n.npc.npc_data.NpcID == id);
-            WalkTo(npc.transform, 50f, () => npc.CheckInMyArea(G_GameDataCentre.mainPlayer.transform));
-            return npc;
-        }
-
         /// <summary>The main quest's tracker clicked beside its NPC: the NPC's talk (saying that first, when given) is
         /// tapped through to its end and the turn-in pop-up, returned once it has slid in. A quest's talk hides its continue button
         /// (Z_TalkManager.initTaskDialogs), so the player taps the box's base image.</summary>
