@@ -113,13 +113,19 @@ namespace BrisaLio.Tests.Game
         protected bool EnterCity()
         {
             if (!RunUntil(() => GameLoginManager.getInstane().CurrentStateName == GameLoginManager.enum_statename.game, 1000)) return false;
+            PickServer();
+            UICamera.Click(MainMenuManager.getInstance().selectMenu.m_startobj);
+            return RunUntil(() => Application.loadedLevelName == "Level" && G_GameDataCentre.mainPlayer != null
+                && G_GameDataCentre.mainPlayer.GetComponent<Z_Player_Model_TouchController>() != null, 3000);
+        }
+
+        /// <summary>The main menu's server button, the list's first server and the confirm button clicked.</summary>
+        protected static void PickServer()
+        {
             MainMenuManager menu = MainMenuManager.getInstance();
             UICamera.Click(menu.transform.Find("serverBtn").gameObject);
             UICamera.Click(menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
             UICamera.Click(menu.m_servermanager.transform.Find("confirmBtn").gameObject);
-            UICamera.Click(menu.selectMenu.m_startobj);
-            return RunUntil(() => Application.loadedLevelName == "Level" && G_GameDataCentre.mainPlayer != null
-                && G_GameDataCentre.mainPlayer.GetComponent<Z_Player_Model_TouchController>() != null, 3000);
         }
 
         /// <summary>The guide frame (C_GuideFrameMono) that comes on the button, showing that text.</summary>

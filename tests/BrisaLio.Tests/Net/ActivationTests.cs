@@ -18,9 +18,7 @@ namespace BrisaLio.Tests.Net
                 "exchangeinfo", Arr(q.Params.GetSFSObject("Data").GetUtfString("exchangecode"), "", 0, "vip", 0, 1, 0, "", "", "1", "", ""))));
             Assert.True(AtMainMenu());
             MainMenuManager menu = MainMenuManager.getInstance();
-            UICamera.Click(menu.transform.Find("serverBtn").gameObject);
-            UICamera.Click(menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
-            UICamera.Click(menu.m_servermanager.transform.Find("confirmBtn").gameObject);
+            PickServer();
             // The name field shows its prompt; a tap empties it for the name.
             UICamera.Click(menu.selectPlayerPanel.input.gameObject);
             UICamera.Notify(menu.selectPlayerPanel.input.gameObject, "OnInput", "Dova");

@@ -52,9 +52,7 @@ namespace BrisaLio.Tests.Net
             });
             Assert.True(AtMainMenu());
             G_SelectMenuManager select = Menu.selectMenu;
-            UICamera.Click(Menu.transform.Find("serverBtn").gameObject);
-            UICamera.Click(Menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
-            UICamera.Click(Menu.m_servermanager.transform.Find("confirmBtn").gameObject);
+            PickServer();
             Assert.True(RunUntil(() => select.player2.getSmallPlayerInfo() != null));
             Assert.Equal("Lio  Lv.3", select.player1.nameLabel.text);
             Assert.Equal("Mei  Lv.7", select.player2.nameLabel.text);
@@ -104,9 +102,7 @@ namespace BrisaLio.Tests.Net
             Characters(new object[] { "10001", 3, "Lio", 1, 1 }, new object[] { "10002", 7, "Mei", 2, 2 });
             Assert.True(AtMainMenu());
             G_SelectMenuManager select = Menu.selectMenu;
-            UICamera.Click(Menu.transform.Find("serverBtn").gameObject);
-            UICamera.Click(Menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
-            UICamera.Click(Menu.m_servermanager.transform.Find("confirmBtn").gameObject);
+            PickServer();
             Assert.True(RunUntil(() => select.player2.getSmallPlayerInfo() != null));
             Assert.Same(select.player1, select.currentPlayer);
 
@@ -125,9 +121,7 @@ namespace BrisaLio.Tests.Net
             // The login zone's user limits: the character 10001 is blocked.
             Server.BootData().Reply("loadLoginInfo").PutSFSArray("userLimit", Arr(1, "10001", 1, 0));
             Assert.True(AtMainMenu());
-            UICamera.Click(Menu.transform.Find("serverBtn").gameObject);
-            UICamera.Click(Menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
-            UICamera.Click(Menu.m_servermanager.transform.Find("confirmBtn").gameObject);
+            PickServer();
             Assert.True(RunUntil(() => Menu.selectMenu.currentPlayer != null));
             UICamera.Click(Menu.selectMenu.m_startobj);
 
