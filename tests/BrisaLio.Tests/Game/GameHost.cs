@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -250,6 +251,14 @@ namespace BrisaLio.Tests.Game
             }
             return a;
         }
+
+        private static IList Elements(ISFSArray a)
+        {
+            return (IList)typeof(SFSArray).GetProperty("Elements", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a);
+        }
+
+        /// <summary>The array's value at index replaced in place by the value, added with its type (as Arr adds it).</summary>
+        protected static void Set(ISFSArray a, int index, object value) { Elements(a)[index] = Elements(Arr(value))[0]; }
 
         public void Dispose()
         {
