@@ -1,7 +1,9 @@
 // Starts BrisaLio the way Unity would: boots the first scene and runs the frame loop, printing the game's log.
 // Usage: BrisaLio.Host [--scene MainMenu|GSLogin2|GM|Pressure] [--frames N | --seconds S] [--channel debug|hr_android|...]
 using System;
+using System.Collections.Generic;
 using System.IO;
+using Sfs2X.StandIn;
 using UnityEngine;
 
 namespace BrisaLio.Host
@@ -26,10 +28,12 @@ namespace BrisaLio.Host
             {
                 EngineLoop.Step();
                 // What reached the stand-in server and the asset server stand-in this frame.
-                for (; seen < HostStart.Server.Requests.Count; seen++)
-                    Console.WriteLine("[Server] received " + HostStart.Server.Requests[seen].Request.GetType().Name + " " + HostStart.Server.Requests[seen].Command);
-                for (; seenAssets < HostStart.AssetServer.Requests.Count; seenAssets++)
-                    Console.WriteLine("[AssetServer] asked for " + HostStart.AssetServer.Requests[seenAssets]);
+                List<ReceivedRequest> received = HostStart.Server.Requests;
+                for (; seen < received.Count; seen++)
+                    Console.WriteLine("[Server] received " + received[seen].Request.GetType().Name + " " + received[seen].Command);
+                List<string> asked = HostStart.AssetServer.Requests;
+                for (; seenAssets < asked.Count; seenAssets++)
+                    Console.WriteLine("[AssetServer] asked for " + asked[seenAssets]);
             }
             HostStart.Server.Stop();
             HostStart.AssetServer.Stop();
