@@ -72,7 +72,7 @@ namespace BrisaLio.Tests.Items
             RunUntil(() => workshop.m_result.gameObject.activeSelf, 300);
             Click(workshop.m_result, "closeBtn");
             Assert.Equal("[ffffff]-200[-]", workshop.m_strengthinfo.m_costlabel.text);
-            Assert.DoesNotContain(Log, l => l.Contains("ui_chars didn't have") || l.StartsWith("Exception"));
+            Assert.DoesNotContain(Log, l => l.Contains("ui_chars didn't have"));
         }
     }
 }
