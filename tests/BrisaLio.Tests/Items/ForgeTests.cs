@@ -67,18 +67,19 @@ namespace BrisaLio.Tests.Items
             Assert.EndsWith(":+20", temper.left_info.up_info.tie_pian_label.text);
         }
 
-        [Fact]
-        public void ALegendaryPieceIsForgedFromTheOldOneInTheBag()
+        const int OldHelm = 130101, Helm = 130201, OldSword = 110201, Legend = 110301;
+
+        /// <summary>The workshop's legendary-set button, then the set, clicked: the set's info panel. Gold 500; the workshop
+        /// (4) open; the bag holds these.</summary>
+        Z_DuanZao_ShenQi_Info LegendarySet(params SFSArray[] bag)
         {
-            const int OldHelm = 130101, Helm = 130201, OldSword = 110201, Legend = 110301;
             BootWith = boot =>
             {
                 Basic(boot, 1, 500, 64, Opened(4));
-                Bag(boot, 6, 0, Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Equip(OldSword, "e2", 2), Prop(Stone, "m1", 3));
+                Bag(boot, 6, 0, bag);
             };
             // The tempering plates' recipes and one legendary set (71, level 10, rank 3) of two pieces, each forged from its
-            // old piece (its enhancement carried over) and two stones for 100 gold; the old helm is worn, the old sword +2.
-            Table("strengthen", Strengthen(2));
+            // old piece (its enhancement carried over) and two stones for 100 gold.
             Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
             Table("equipment", Rows(EquipRow(OldHelm, "Old helm", part: 0), EquipRow(Helm, "Star helm", part: 0, rank: 3, level: 10),
                 EquipRow(OldSword, "Old sword"), EquipRow(Legend, "Star sword", rank: 3, level: 10)));
@@ -92,7 +93,15 @@ namespace BrisaLio.Tests.Items
             Click(forge, "funcBtn03");
             Z_DuanZao_ShenQi shenqi = forge.shenqi;
             Click(shenqi.shenqi_tao.tao_table.transform, "TaoItem00/item0");
-            Z_DuanZao_ShenQi_Info info = shenqi.shenqi_info;
+            return shenqi.shenqi_info;
+        }
+
+        [Fact]
+        public void ALegendaryPieceIsForgedFromTheOldOneInTheBag()
+        {
+            // The old helm is worn, the old sword +2.
+            Table("strengthen", Strengthen(2));
+            Z_DuanZao_ShenQi_Info info = LegendarySet(Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Equip(OldSword, "e2", 2), Prop(Stone, "m1", 3));
             Assert.Equal(2, info.equip_table.transform.childCount);
 
             // The helm, shown first, would take the worn old helm: refused.
@@ -128,21 +137,7 @@ namespace BrisaLio.Tests.Items
         [Fact]
         public void APieceWhoseOldPieceIsNotInTheBagAsksForItAfterAPieceWhoseOldOneIsWorn()
         {
-            const int OldHelm = 130101, Helm = 130201, OldSword = 110201, Legend = 110301;
-            BootWith = boot => { Basic(boot, 1, 500, 64, Opened(4)); Bag(boot, 6, 0, Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Prop(Stone, "m1", 3)); };
-            Table("item", Rows(ItemRow(Stone, "Stone"), PlateRow(Plate1, "Iron plate", 10), PlateRow(Plate2, "Steel plate", 20), PlateRow(Plate3, "Star plate", 30)));
-            Table("equipment", Rows(EquipRow(OldHelm, "Old helm", part: 0), EquipRow(Helm, "Star helm", part: 0, rank: 3, level: 10),
-                EquipRow(OldSword, "Old sword"), EquipRow(Legend, "Star sword", rank: 3, level: 10)));
-            string set = "71;Star set;10;3;0;icon_set71";
-            Table("Job_production", Rows(new object[] { 1, Helm, OldHelm + ";1;" + Stone + ";2", "", 100, set, "", 0, "" },
-                new object[] { 2, Legend, OldSword + ";1;" + Stone + ";2", "", 100, set, "", 0, "" }, Recipe(3, Plate1, Stone, 2), Recipe(4, Plate2, Stone, 2), Recipe(5, Plate3, Stone, 5)));
-            City();
-
-            HallButton(4);
-            Z_DuanZaoNew_Manager forge = Object.FindObjectOfType<C_LianQiMonoManager>().duanzao_manager;
-            Click(forge, "funcBtn03");
-            Click(forge.shenqi.shenqi_tao.tao_table.transform, "TaoItem00/item0");
-            Z_DuanZao_ShenQi_Info info = forge.shenqi.shenqi_info;
+            Z_DuanZao_ShenQi_Info info = LegendarySet(Equip(OldHelm, "e1", e => e.Is_Equiped = 1), Prop(Stone, "m1", 3));
             // The helm, shown first, would take the worn old helm; the sword's old sword is not in the bag.
             Click(info.equip_table.transform, "TaoInfo01");
             Click(info, "dazao_bg_sp");
