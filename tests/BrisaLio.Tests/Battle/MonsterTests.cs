@@ -19,14 +19,20 @@ namespace BrisaLio.Tests.Battle
                 "0", "0", dropTable, "0", 1, 1, 1, 0, 0, "snd" + id };
         }
 
+        int drops;
+
+        // The battle server's answer to a kill: the loot (itemObject ids: basicID, rank, enemy, item, kind), gold, exp.
+        void DealLoot()
+        {
+            Server.SetExtensionHandler("enemyDropItemHandler", q => { if (q.Params.GetUtfString("method") == "killmonster") Reply(q, Obj("method", "killmonster",
+                "pID", q.Params.GetUtfString("pID"), "dontDrop", false, "itemData", Arr(1, FangID, 1, q.Params.GetUtfString("pID"), "loot" + ++drops, WolfID), "Money", 5, "Exp", 10)); });
+        }
+
         [Fact]
         public void WolvesKilledByTheSkillDieAndDropWhatTheBattleServerDeals()
         {
             BootWithStage();
-            int drops = 0;
-            // The battle server's answer to a kill: the loot (itemObject ids: basicID, rank, enemy, item, kind), gold, exp.
-            Server.SetExtensionHandler("enemyDropItemHandler", q => Reply(q, Obj("method", "killmonster", "pID", q.Params.GetUtfString("pID"),
-                "dontDrop", false, "itemData", Arr(1, FangID, 1, q.Params.GetUtfString("pID"), "loot" + ++drops, WolfID), "Money", 5, "Exp", 10)));
+            DealLoot();
             EnterStage();
             Z_Player_basicInfo player = Z_Player_Manager.getInstants().getPlayeInfo();
             int gold = player.getActorgold();
@@ -47,9 +53,7 @@ namespace BrisaLio.Tests.Battle
         public void TheTeamsRollsForBothLootsStackApartAndARollIsToldOnce()
         {
             BootWithStage();
-            int drops = 0;
-            Server.SetExtensionHandler("enemyDropItemHandler", q => { if (q.Params.GetUtfString("method") == "killmonster") Reply(q, Obj("method", "killmonster",
-                "pID", q.Params.GetUtfString("pID"), "dontDrop", false, "itemData", Arr(1, FangID, 1, q.Params.GetUtfString("pID"), "loot" + ++drops, WolfID), "Money", 5, "Exp", 10)); });
+            DealLoot();
             EnterStage();
             UICamera.Click(Z_FightUI_Manager.instance.skill_buttons[2].gameObject);
             Assert.True(RunUntil(() => drops == 2, 120));
