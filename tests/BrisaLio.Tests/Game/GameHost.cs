@@ -52,7 +52,7 @@ namespace BrisaLio.Tests.Game
             // A program starts without the static state an earlier test's run left: no request queued, no asset check
             // done, no level load asked for or level stood in, no network state reported, no tables' versions or data
             // folder of that run, no open functions, city quests, open talk, tournament return, workshop synthesis or
-            // pending helper popup, refining room, trailers seen or sweep refresh of its player.
+            // pending helper or function-open popup, refining room, trailers seen or sweep refresh of its player.
             ServerSendList.getInstants().clearMessage();
             G_GameDataCentre.currentLevelID = 0;
             G_GameDataCentre.currentLevelType = 0;
@@ -68,6 +68,7 @@ namespace BrisaLio.Tests.Game
             VipControl.instance = null;
             Z_Hall_MonoManager.isCloseFuncBtns = false;
             Z_Hall_MonoManager.isShowGameHelper = false;
+            C_NewbieGuideManager.g_functionisshow = false;
             Z_TalkManager.g_talkshow = false;
             C_FengShengPanelManager.g_isfengsheng = false;
             SL_StateDiagram_GongFangHeChengManager.s_bHeChengResultFlag = false;
