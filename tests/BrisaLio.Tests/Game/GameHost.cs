@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -51,7 +52,7 @@ namespace BrisaLio.Tests.Game
             // A program starts without the static state an earlier test's run left: no request queued, no asset check
             // done, no level load asked for or level stood in, no network state reported, no tables' versions or data
             // folder of that run, no open functions, city quests, open talk, tournament return, workshop synthesis or
-            // pending helper popup, refining room, trailers seen or sweep refresh of its player.
+            // pending helper or function-open popup, refining room, trailers seen or sweep refresh of its player.
             ServerSendList.getInstants().clearMessage();
             G_GameDataCentre.currentLevelID = 0;
             G_GameDataCentre.currentLevelType = 0;
@@ -67,6 +68,7 @@ namespace BrisaLio.Tests.Game
             VipControl.instance = null;
             Z_Hall_MonoManager.isCloseFuncBtns = false;
             Z_Hall_MonoManager.isShowGameHelper = false;
+            C_NewbieGuideManager.g_functionisshow = false;
             Z_TalkManager.g_talkshow = false;
             C_FengShengPanelManager.g_isfengsheng = false;
             SL_StateDiagram_GongFangHeChengManager.s_bHeChengResultFlag = false;
@@ -113,13 +115,19 @@ namespace BrisaLio.Tests.Game
         protected bool EnterCity()
         {
             if (!RunUntil(() => GameLoginManager.getInstane().CurrentStateName == GameLoginManager.enum_statename.game, 1000)) return false;
+            PickServer();
+            UICamera.Click(MainMenuManager.getInstance().selectMenu.m_startobj);
+            return RunUntil(() => Application.loadedLevelName == "Level" && G_GameDataCentre.mainPlayer != null
+                && G_GameDataCentre.mainPlayer.GetComponent<Z_Player_Model_TouchController>() != null, 3000);
+        }
+
+        /// <summary>The main menu's server button, the list's first server and the confirm button clicked.</summary>
+        protected static void PickServer()
+        {
             MainMenuManager menu = MainMenuManager.getInstance();
             UICamera.Click(menu.transform.Find("serverBtn").gameObject);
             UICamera.Click(menu.m_servermanager.GetComponentInChildren<C_ServerPack>().gameObject);
             UICamera.Click(menu.m_servermanager.transform.Find("confirmBtn").gameObject);
-            UICamera.Click(menu.selectMenu.m_startobj);
-            return RunUntil(() => Application.loadedLevelName == "Level" && G_GameDataCentre.mainPlayer != null
-                && G_GameDataCentre.mainPlayer.GetComponent<Z_Player_Model_TouchController>() != null, 3000);
         }
 
         /// <summary>The guide frame (C_GuideFrameMono) that comes on the button, showing that text.</summary>
@@ -144,6 +152,32 @@ namespace BrisaLio.Tests.Game
             Xunit.Assert.True(RunUntil(() => button.collider.enabled, 100), name + " stays hidden");
             UICamera.Click(button.gameObject);
             RunUntil(() => false, 3);
+        }
+
+        /// <summary>The player walks the hero with the keys towards the target until it is there (by default: within the
+        /// margin both ways); a key is held while the target is farther than the margin that way. The city's tap walk moves
+        /// the hero only in level 1000201 (Z_Player_Model_TouchController.Touch_moveTOPostion).</summary>
+        protected void WalkTo(Transform target, float margin, Func<bool> there = null)
+        {
+            Transform hero = G_GameDataCentre.mainPlayer.transform;
+            Xunit.Assert.True(RunUntil(() =>
+            {
+                Vector3 to = target.localPosition - hero.localPosition;
+                Input.SetKey(KeyCode.D, to.x > margin);
+                Input.SetKey(KeyCode.A, to.x < -margin);
+                Input.SetKey(KeyCode.W, to.z > margin);
+                Input.SetKey(KeyCode.S, to.z < -margin);
+                return there != null ? there() : Mathf.Abs(to.x) <= margin && Mathf.Abs(to.z) <= margin;
+            }, 300));
+            foreach (KeyCode k in new[] { KeyCode.D, KeyCode.A, KeyCode.W, KeyCode.S }) Input.SetKey(k, false);
+        }
+
+        /// <summary>The hero walked up to the city's NPC of that id, near enough to talk.</summary>
+        protected Z_Npc_Manager WalkToNpc(int id)
+        {
+            Z_Npc_Manager npc = G_GameDataCentre.npcList.Single(n => n.npc.npc_data.NpcID == id);
+            WalkTo(npc.transform, 50f, () => npc.CheckInMyArea(G_GameDataCentre.mainPlayer.transform));
+            return npc;
         }
 
         /// <summary>Runs frames until the condition holds; false after the given number of frames.</summary>
@@ -218,6 +252,14 @@ namespace BrisaLio.Tests.Game
             }
             return a;
         }
+
+        private static IList Elements(ISFSArray a)
+        {
+            return (IList)typeof(SFSArray).GetProperty("Elements", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a);
+        }
+
+        /// <summary>The array's value at index replaced in place by the value, added with its type (as Arr adds it).</summary>
+        protected static void Set(ISFSArray a, int index, object value) { Elements(a)[index] = Elements(Arr(value))[0]; }
 
         public void Dispose()
         {
