@@ -11,7 +11,7 @@ namespace BrisaLio.Tests.Items
     public class PulseTests : GrowthHost
     {
         /// <summary>A channel table row (Channel_Data.Init): rank limit 3, 10 zhenqi and 100 gold a try, attack +5 a rank.</summary>
-        static object[] Acupoint(int id, string name, string after, int minProbability)
+        internal static object[] Acupoint(int id, string name, string after, int minProbability)
         {
             List<object> row = new List<object> { id, id / 100000, name, 0, 3, 0, 0, 0, after, 0, 10, 100, 0, 0, minProbability, 100, "", 10, 5 };
             for (int i = 0; i < 25; i++) row.Add(0);
@@ -24,14 +24,20 @@ namespace BrisaLio.Tests.Items
             // Channel 1: two acupoints, the second after the first's rank 1; channels 2..8 one each, after those.
             List<object[]> rows = new List<object[]> { Acupoint(101101, "Yongquan", "", 100), Acupoint(101102, "Taixi", "101101", 30) };
             for (int c = 2; c <= channels; c++) rows.Add(Acupoint(c * 100000 + 1101, "Point" + c, "101102", 30));
-            b.SetTable("channel", Table(rows.ToArray()));
+            Channels(b, rows.ToArray());
             b.SetTable("channel_energy", Table(new object[] { 1, 1, 0, "100", "1", "60" }));
+            Basic(b, 1, gold);
+        }
+
+        /// <summary>The channel table of these rows, each acupoint at rank 0 in the character's pulseInfo.</summary>
+        internal static void Channels(SfsBootData b, object[][] rows)
+        {
+            b.SetTable("channel", Table(rows));
             // The first acupoint open; 50 zhenqi.
-            List<object> pulse = new List<object> { rows.Count };
+            List<object> pulse = new List<object> { rows.Length };
             foreach (object[] row in rows) pulse.AddRange(new object[] { row[0], 0, row[0].Equals(101101) ? 1 : 0, 0 });
             pulse.AddRange(new object[] { 1, 50, 0L, 0L, 0L, 0L, 0L, false });
             PlayerInfo(b).PutSFSArray("pulseInfo", Arr(pulse.ToArray()));
-            Basic(b, 1, gold);
         }
 
         [Fact]

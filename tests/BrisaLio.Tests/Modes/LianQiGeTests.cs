@@ -1,5 +1,5 @@
-using System.Collections.Generic;
 using System.Linq;
+using BrisaLio.Tests.Items;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using Xunit;
@@ -37,15 +37,7 @@ namespace BrisaLio.Tests.Modes
                 // The meridians: eight channels, each with its first acupoint (the channel table's row, Channel_Data.Init:
                 // id, channel, name, rank limit 3, ...), at rank 0, the first open (pulseInfo: count, then id, rank, state and
                 // rate each, then the zhenqi, 50).
-                List<object> pulse = new List<object> { 8 };
-                for (int c = 1; c <= 8; c++)
-                {
-                    d.AddRow("channel", new object[] { c * 100000 + 1101, c, "Point" + c, 0, 3, 0, 0, 0, "", 0, 10, 100, 0, 0, 100, 100, "", 10, 5 }
-                        .Concat(Enumerable.Repeat((object)0, 25)).Concat(new object[] { "", "", "", "", "", "", 0, "", "", 0, 0, "0" }).ToArray());
-                    pulse.AddRange(new object[] { c * 100000 + 1101, 0, c == 1 ? 1 : 0, 0 });
-                }
-                pulse.AddRange(new object[] { 1, 50, 0L, 0L, 0L, 0L, 0L, false });
-                d.Reply("PlayerInfo", "Key=getData.ALL").PutSFSArray("pulseInfo", Arr(pulse.ToArray()));
+                PulseTests.Channels(d, Enumerable.Range(1, 8).Select(c => PulseTests.Acupoint(c * 100000 + 1101, "Point" + c, "", 100)).ToArray());
             };
             ConnectMainZone();
             HallButton(1);
