@@ -23,12 +23,7 @@ namespace BrisaLio.Tests.Items
         }
 
         /// <summary>The achievement screen, opened from the character panel.</summary>
-        Z_ChengJiu_UIManager Screen()
-        {
-            HallButton(7);
-            Click(Hall.transform.parent.Find("MyRole"), "chengjiu_btn");
-            return Hall.ComMainBg_tran.Find("Chengjiu").GetComponent<Z_ChengJiu_UIManager>();
-        }
+        Z_ChengJiu_UIManager Screen() => CharacterScreen<Z_ChengJiu_UIManager>("chengjiu_btn", "Chengjiu");
 
         [Fact]
         public void ADoneAchievementPaysAndItsPointsOpenTheFirstChestButNotTheSecond()

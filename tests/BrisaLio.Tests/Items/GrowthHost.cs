@@ -84,6 +84,14 @@ namespace BrisaLio.Tests.Items
             RunUntil(() => false, 3);
         }
 
+        /// <summary>A screen opened from the character panel (hall button 07, MyRole): its button there, its panel under the hall's screens.</summary>
+        protected T CharacterScreen<T>(string button, string panel) where T : Component
+        {
+            HallButton(7);
+            Click(Hall.transform.parent.Find("MyRole"), button);
+            return Hall.ComMainBg_tran.Find(panel).GetComponent<T>();
+        }
+
         /// <summary>The last request of that command (and method) the server received, after running frames until it came.</summary>
         protected ReceivedRequest Sent(string command, string method = null)
         {

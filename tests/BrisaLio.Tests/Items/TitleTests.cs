@@ -19,12 +19,7 @@ namespace BrisaLio.Tests.Items
         }
 
         /// <summary>The title screen, opened from the character panel.</summary>
-        Z_ChengHao_UIManager Screen()
-        {
-            HallButton(7);
-            Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/Chenghao_btn");
-            return Hall.ComMainBg_tran.Find("ChengHao").GetComponent<Z_ChengHao_UIManager>();
-        }
+        Z_ChengHao_UIManager Screen() => CharacterScreen<Z_ChengHao_UIManager>("UI/DownFuncBtns/Chenghao_btn", "ChengHao");
 
         [Fact]
         public void ATitleIsWornAnotherClaimedAndDroppedAndNoSecondOneFitsTheSingleSlot()

@@ -22,12 +22,7 @@ namespace BrisaLio.Tests.Items
         }
 
         /// <summary>The breakthrough screen, opened from the character panel.</summary>
-        Z_ZhuanZhiUI_Manager Furnace()
-        {
-            HallButton(7);
-            Click(Hall.transform.parent.Find("MyRole"), "UI/DownFuncBtns/ZhuanZhi_btn");
-            return Hall.ComMainBg_tran.Find("ZhuanZhiPanel").GetComponent<Z_ZhuanZhiUI_Manager>();
-        }
+        Z_ZhuanZhiUI_Manager Furnace() => CharacterScreen<Z_ZhuanZhiUI_Manager>("UI/DownFuncBtns/ZhuanZhi_btn", "ZhuanZhiPanel");
 
         [Fact]
         public void PickedEquipmentIsRefinedIntoProgressAndAFullBarBreaksThroughToTheNextTier()
