@@ -24,15 +24,12 @@ namespace BrisaLio.Tests.Battle
             // Waiting, a wolf may rest if more than 0.5 s and less than 0.2 s have passed (never), or more than 9 s or
             // less than none (never), and chases once more than 9 s or more than 0.5 s have; chasing, it rests once more
             // than 0.5 s and less than its variable limit (10 s) have passed.
-            object[] ai = Ai("wolf",
+            object[] ai = Ai("wolf", new[] { "limit", "10", "10" },
                 Action("idle", Line("stand1", "Wait", ""), "", "Time}0.5@Time{0.2", "rest", "action", "Time}9|Time{0", "rest", "action",
                     "Time}9|Time}0.5", "chase", "action"),
                 Action("chase", Line("walk", "MoveToTarget:0.5,-30,30,-10,10", ""), "", "Time}0.5@Time{$limit", "rest", "action"),
                 Action("rest", Line("stand1", "Wait", "")));
-            List<object> model = ai.ToList();
-            model[3] = 2;
-            model.InsertRange(7, new object[] { "limit", "10", "10" });
-            BootWithStage(wolfAi: model.ToArray());
+            BootWithStage(wolfAi: ai);
             EnterStage();
 
             // Each wolf's actions, as they change over 3 s.
@@ -67,7 +64,7 @@ namespace BrisaLio.Tests.Battle
         {
             BootWithStage(wolfAi: Ai("wolf", Action("chase", Line("walk", "MoveToTarget:0.5,-30,30,-10,10", ""))));
             EnterStage();
-            RENLETEC_ActorControl wolf = RENLETEC_WorldManager.getInstance().GetEnemyList().Cast<RENLETEC_ActorControl>().First();
+            RENLETEC_ActorControl wolf = Wolves().First();
             Vector3 hero = G_GameDataCentre.mainPlayer.transform.localPosition;
             float before = Vector3.Distance(wolf.myTransform.localPosition, hero);
 
