@@ -67,6 +67,16 @@ namespace BrisaLio.Tests.Modes
             Click(hall.transform.parent.Find("CangBao").GetComponent<Z_CangBao_UIManager>().other_worldboss.transform);
         }
 
+        /// <summary>The battle zone's answer to a challenge: the Ox King's room r1 (boss hp 8000 of 10000, spawned at
+        /// 100;40), its buffs for sale as given.</summary>
+        void ServeBossRoom(string buffs)
+        {
+            Server.SetExtensionHandler("OnUserJoinRoom", q => Reply(q, Obj("reslut", 1, "levelID", q.Params.GetInt("levelID"),
+                "districtID", q.Params.GetInt("districtID"), "difficult", q.Params.GetInt("difficult"), "doubleItem", false,
+                "worldbosssfsobject", Obj("roomname", "r1", "bossid", OxKing, "bosshp", 8000L, "bossmaxhp", 10000L, "buffid", 0, "bufflv", 0,
+                    "bossattribute", new SFSObject(), "spawnpos", "100;40", "buffBuffForSellObject", buffs))));
+        }
+
         [Fact]
         public void AReopenedListShowsTheRoomsAsTheServerNowHasThem()
         {
@@ -114,10 +124,7 @@ namespace BrisaLio.Tests.Modes
             Assert.True(RunUntil(() => detail.transform.Find("gos_opening0").gameObject.activeSelf, 100));
 
             // The challenge: the battle zone's room holds the boss (its hp, buffs for sale: Might for 20, Guard for 80).
-            Server.SetExtensionHandler("OnUserJoinRoom", q => Reply(q, Obj("reslut", 1, "levelID", q.Params.GetInt("levelID"),
-                "districtID", q.Params.GetInt("districtID"), "difficult", q.Params.GetInt("difficult"), "doubleItem", false,
-                "worldbosssfsobject", Obj("roomname", "r1", "bossid", OxKing, "bosshp", 8000L, "bossmaxhp", 10000L, "buffid", 0, "bufflv", 0,
-                    "bossattribute", new SFSObject(), "spawnpos", "100;40", "buffBuffForSellObject", Might + ";1;2;20;" + Guard + ";1;2;80"))));
+            ServeBossRoom(Might + ";1;2;20;" + Guard + ";1;2;80");
             Click(detail.transform.Find("Button_Challenge/CanChallenge/Button"));
             Assert.Equal("r1", Sent("OnUserJoinRoom").Params.GetUtfString("roomName"));
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && G_GameDataCentre.isCompleteEnterScene && Z_Player_Manager.getInstants().actor_control != null, 2000));
@@ -181,10 +188,7 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(2, detail.Find("rank/grid").childCount);
             Assert.True(detail.Find("gos_opening0").gameObject.activeSelf);
 
-            Server.SetExtensionHandler("OnUserJoinRoom", q => Reply(q, Obj("reslut", 1, "levelID", q.Params.GetInt("levelID"),
-                "districtID", q.Params.GetInt("districtID"), "difficult", q.Params.GetInt("difficult"), "doubleItem", false,
-                "worldbosssfsobject", Obj("roomname", "r1", "bossid", OxKing, "bosshp", 8000L, "bossmaxhp", 10000L, "buffid", 0, "bufflv", 0,
-                    "bossattribute", new SFSObject(), "spawnpos", "100;40", "buffBuffForSellObject", ""))));
+            ServeBossRoom("");
             Click(detail.Find("Button_Challenge/CanChallenge/Button"));
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && G_GameDataCentre.isCompleteEnterScene && Z_Player_Manager.getInstants().actor_control != null, 2000));
             Push("BattleZone", "worldbossmethod", Obj("method", "handleReciveWorldBossEndInfo", "myrank", 2, "isBossDie", true, "dam", 2500L,
