@@ -66,6 +66,16 @@ namespace BrisaLio.Tests.Modes
             return m;
         }
 
+        // The knockout's bracket: one group, its first match (group A's) the hero against u2, paired.
+        static SFSArray Bracket()
+        {
+            SFSArray group = Arr(1, 2, 1);
+            group.AddSFSArray(Arr((int)GL_HolyBattleMatch.HolyBattleMatchPosition.TOP_A, (int)GL_HolyBattleMatch.HolyBattleMatchStutes.MATCHED, 0, 0, Uid, "u2"));
+            SFSArray battle = Arr(1, 1);
+            battle.AddSFSArray(group);
+            return battle;
+        }
+
         [Fact]
         public void ThePointsStageShowsTheRanksAndSearchesAnOpponentAndTheKnockoutItsBracketReadiesAndFightsToItsResult()
         {
@@ -116,12 +126,8 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal("42L", points.m_findmanager.m_lv.text);
 
             // The knockout of 128: group A's first match, the hero against Bo, paired; the hero to fight (result 2) readies.
-            SFSArray group = Arr(1, 2, 1);
-            group.AddSFSArray(Arr((int)GL_HolyBattleMatch.HolyBattleMatchPosition.TOP_A, (int)GL_HolyBattleMatch.HolyBattleMatchStutes.MATCHED, 0, 0, Uid, "u2"));
-            SFSArray battle = Arr(1, 1);
-            battle.AddSFSArray(group);
             Reply("fengshengSystem", Obj("RequestType", 0x40001, "result", 1, "holyBattlePlayer", Arr(2, Member(Uid, "Lio", 0), Member("u2", "Bo", 1)),
-                "HolyBattle", battle, "groupID", 1, "periodIndex", 2), "Chat");
+                "HolyBattle", Bracket(), "groupID", 1, "periodIndex", 2), "Chat");
             Reply("fengshengSystem", Obj("RequestType", 0x40008, "result", 2, "isJoin", 1, "stage", 1, "shengyuTime", 60000L, "zongTime", 600000L, "changci", 1), "Chat");
             C_FSJinJiePanelManage knockout = C_FengShengPanelManager.getInstance().m_fsjinjiemanager;
             Assert.True(knockout.gameObject.activeSelf);
@@ -192,12 +198,8 @@ namespace BrisaLio.Tests.Modes
             Assert.Equal(65538, TypesAsked().Last());
             Reply("arenaSystem", Obj("RequestType", 65538, "result", 0, "arenaType", 0, "jianGeEndTime", 7200000L, "LeftTime", 0L, "periodIndex", 2), "Chat");
             // The knockout of 128: the hero has won the first round; the day's matches are over (a total time of -1).
-            SFSArray group = Arr(1, 2, 1);
-            group.AddSFSArray(Arr((int)GL_HolyBattleMatch.HolyBattleMatchPosition.TOP_A, (int)GL_HolyBattleMatch.HolyBattleMatchStutes.MATCHED, 0, 0, Uid, "u2"));
-            SFSArray battle = Arr(1, 1);
-            battle.AddSFSArray(group);
             Reply("fengshengSystem", Obj("RequestType", 0x40001, "result", 1, "holyBattlePlayer", Arr(2, Member(Uid, "Lio", 1, 1), Member("u2", "Bo", 1)),
-                "HolyBattle", battle, "groupID", 1, "periodIndex", 2), "Chat");
+                "HolyBattle", Bracket(), "groupID", 1, "periodIndex", 2), "Chat");
             Reply("fengshengSystem", Obj("RequestType", 0x40008, "result", 1, "isJoin", 1, "stage", 1,
                 "shengyuTime", 0L, "zongTime", -1L, "changci", 1), "Chat");
             RunUntil(() => false, 5);
