@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Sfs2X.Entities.Data;
 using Sfs2X.StandIn;
@@ -163,11 +164,12 @@ namespace BrisaLio.Tests.Modes
         // The floors' reset button, then OK on its offer: the reset is asked for.
         Z_DiYuChongZhiTip Reset(Z_DiYu_NewUIManager ui)
         {
-            int asked = Server.Requests.Count(r => r.Command == "playerFututa" && r.Params.GetUtfString("method") == "refreshFututa");
+            Func<int> resets = () => Server.Requests.Count(r => r.Command == "playerFututa" && r.Params.GetUtfString("method") == "refreshFututa");
+            int asked = resets();
             Click(ui, "ResetBtn");
             Z_DiYuChongZhiTip tip = G_PanelRoot.instance.promptRoot.Find("DiYuChongZHiTip").GetComponent<Z_DiYuChongZhiTip>();
             Click(tip, "ok_btn_go");
-            Assert.True(RunUntil(() => Server.Requests.Count(r => r.Command == "playerFututa" && r.Params.GetUtfString("method") == "refreshFututa") == asked + 1, 100));
+            Assert.True(RunUntil(() => resets() == asked + 1, 100));
             Assert.False(tip.gameObject.activeSelf);
             return tip;
         }
