@@ -67,8 +67,9 @@ namespace BrisaLio.Tests.Social
         {
             OpenChat(6);
             Chat.Disconnect("idle");
-            Assert.True(RunUntil(() => Object.FindObjectsOfType<C_AffirmManager>().Any(a => a.gameObject.activeInHierarchy), 50));
-            Assert.Equal("42", Object.FindObjectsOfType<C_AffirmManager>().First(a => a.gameObject.activeInHierarchy).error_code_label.text);
+            C_AffirmManager notice = null;
+            Assert.True(RunUntil(() => (notice = Object.FindObjectsOfType<C_AffirmManager>().FirstOrDefault(a => a.gameObject.activeInHierarchy)) != null, 50));
+            Assert.Equal("42", notice.error_code_label.text);
         }
 
         [Fact]
