@@ -192,7 +192,7 @@ public class C_OneSkillPack : MonoBehaviour {
             m_iskaiqi = false;
             // A learnable skill gets the arrow only when the player has enough skill points for
             // its cost.
-            if (CheckCanLearn(nextid))
+            if (GetLearnableData(nextid) != null)
             {
                 m_skillname.color = Color.white;
                 if (m_skilldata.data.getLvupcost2() <= C_SkilMonolManager.g_skillpoint)
@@ -358,17 +358,20 @@ public class C_OneSkillPack : MonoBehaviour {
     {
         // A null row or skill kind 99 never shows the add arrow; otherwise both the level and the
         // point cost must be met.
-        return CheckCanLearn(nextid)
-            && Z_Skill_main_data_control.getInstants().GetDataByID(nextid).getLvupcost2() <= C_SkilMonolManager.g_skillpoint;
+        Z_Skill_main_data_Info ndata = GetLearnableData(nextid);
+        return ndata != null && ndata.getLvupcost2() <= C_SkilMonolManager.g_skillpoint;
     }
 
-    private static bool CheckCanLearn(int id)
+    /// <summary>
+    /// The skill's row when the player's level allows learning it, else null.
+    /// </summary>
+    private static Z_Skill_main_data_Info GetLearnableData(int id)
     {
         Z_Skill_main_data_Info ndata = Z_Skill_main_data_control.getInstants().GetDataByID(id);
-        if (ndata == null || ndata.getSkillkind() == 99)
+        if (ndata == null || ndata.getSkillkind() == 99 || ndata.getSkill() > Z_Player_Manager.getInstants().getPlayeInfo().getActorlv())
         {
-            return false;
+            return null;
         }
-        return ndata.getSkill() <= Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
+        return ndata;
     }
 }
