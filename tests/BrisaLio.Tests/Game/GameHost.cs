@@ -52,12 +52,14 @@ namespace BrisaLio.Tests.Game
             // A program starts without the static state an earlier test's run left: no request queued, no asset check
             // done, no level load asked for or level stood in, no network state reported, no tables' versions or data
             // folder of that run, no open functions, city quests, open talk, tournament return, workshop synthesis or
-            // pending helper or function-open popup, refining room, trailers seen or sweep refresh of its player.
+            // pending helper or function-open popup, refining room, trailers seen, teammates queued to befriend or sweep
+            // refresh of its player.
             ServerSendList.getInstants().clearMessage();
             G_GameDataCentre.currentLevelID = 0;
             G_GameDataCentre.currentLevelType = 0;
             G_GameDataCentre.isFirstDistrict = true;
             G_GameDataCentre.mainPlayer = null;
+            G_GameDataCentre.needAddFiendList.Clear();
             G_GameDataCentre.isCheckLocalDataFinish = false;
             typeof(Version_Data_Control).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(SL_FileManager).GetField("s_cInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

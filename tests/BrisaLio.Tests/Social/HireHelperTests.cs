@@ -65,8 +65,9 @@ namespace BrisaLio.Tests.Social
 
             UICamera.Click(panel.Find("uiPanel/employPanel/tongguan").gameObject);
             Assert.Equal("20002", Sent("PlayerSceneInfo", "verifyEnterBattle").Params.GetSFSArray("apcs2").GetUtfString(1));
+            // The stage's loading over: the player has control (the city's entry timer may still have marked it entered).
             Assert.True(RunUntil(() => Application.loadedLevelName == "Fight" && G_GameDataCentre.isCompleteEnterScene
-                && Z_Player_Manager.getInstants().actor_control != null, 2000));
+                && Z_Player_Manager.getInstants().actor_control != null && Const.GameActorControl, 2000));
             ISFSArray apcs = Server.Requests.Last(r => r.Command == "OnUserJoinRoom").Params.GetSFSArray("apcs");
             Assert.Equal("20002", apcs.GetUtfString(1));
             Assert.True(RunUntil(() => G_GameDataCentre.apcObjTabel.ContainsKey("20002"), 300));
