@@ -307,14 +307,7 @@ public class C_ItemIco : MonoBehaviour
         {
             //玩家VIP等级
 
-            if (Z_Player_Manager.getInstants().GetVIPManager().GetVipNum() >= price_num)
-            {
-                if (isCanBuy != 3 && isCanBuy != 4)
-                {
-                    isCanBuy = 0;
-                }
-            }
-            else
+            if (Z_Player_Manager.getInstants().GetVIPManager().GetVipNum() < price_num)
             {
                 //Vip不够
                 isCanBuy = 1;
