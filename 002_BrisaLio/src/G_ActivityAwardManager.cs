@@ -158,15 +158,11 @@ public class G_ActivityAwardManager : MonoBehaviour
         return awardArray;
     }
     /// <summary>
-    /// Called after a claim. On success it locks the button, flies each shown icon to the bag and
-    /// lists the awards in a tip.
+    /// Called after a successful claim (G_ActivityPanelManager.getResponse returns on a failed
+    /// one). It locks the button, flies each shown icon to the bag and lists the awards in a tip.
     /// </summary>
     public void getHandler(bool result)
     {
-        if (!result)
-        {
-            return;
-        }
         getBtnBg.spriteName = "new_ui_btn_bgA_03";
         getBtnLabel.color = btnDisabelColor;
         getBtnLabel.effectColor = btnDisabelColor;
