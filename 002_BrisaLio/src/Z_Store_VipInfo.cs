@@ -213,17 +213,16 @@ public class Z_Store_VipInfo : MonoBehaviour {
         // without data.
         if (!isLingQued && isCanLingQu && vip_data != null) {
             int[] vip_libao = Z_Tools.SplitStringToIntArray(vip_data.getViplibao());
-            bool canLQ = false;
+            // An empty bundle cannot be claimed.
+            bool canLQ = vip_libao.Length > 0;
             for (int i = 0; i < vip_libao.Length; i += 2) {
                 int id = vip_libao[i];
                 int num = vip_libao[i + 1];
 
                 // Only ids above 100 are checked for bag space. canLQ stays true only while
                 // every pair so far fits.
-                if (id > 100) {
-                    canLQ = (i == 0 || canLQ) && Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasEnoughSpace(id, num, Z_Player_Manager.getInstants());
-                } else {
-                    canLQ = i == 0 || canLQ;
+                if (id > 100 && canLQ) {
+                    canLQ = Z_Player_Manager.getInstants().getPlayer_PackageInfo().hasEnoughSpace(id, num, Z_Player_Manager.getInstants());
                 }
             }
 
