@@ -521,7 +521,8 @@ namespace RENLETEC.AIFun
 
             float ruslit = funcInfo.f_value.GetValue(model);
 
-            if (model.aicontrol.GetMyTarget() == null)
+            RENLETEC_ActorBasic target = model.aicontrol.GetMyTarget();
+            if (target == null)
             {
                 return false;
             }
@@ -531,22 +532,22 @@ namespace RENLETEC.AIFun
                 {
                     // In the fraction branch Lesser is true when the target's HP ratio is below
                     // the value. There is no zero-max guard on the target here.
-                    return (float)(model.aicontrol.GetMyTarget().getMyHp() / model.aicontrol.GetMyTarget().getMaxHp()) < ruslit;
+                    return (float)(target.getMyHp() / target.getMaxHp()) < ruslit;
                 }
                 else if (function == 2)
                 {
-                    return (float)(model.aicontrol.GetMyTarget().getMyHp() / model.aicontrol.GetMyTarget().getMaxHp()) > ruslit;
+                    return (float)(target.getMyHp() / target.getMaxHp()) > ruslit;
                 }
             }
             else
             {
                 if (function == 1)
                 {
-                    return model.aicontrol.GetMyTarget().getMyHp() < ruslit;
+                    return target.getMyHp() < ruslit;
                 }
                 else if (function == 2)
                 {
-                    return model.aicontrol.GetMyTarget().getMyHp() > ruslit;
+                    return target.getMyHp() > ruslit;
                 }
             }
             return false;
