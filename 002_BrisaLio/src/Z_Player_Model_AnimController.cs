@@ -140,7 +140,6 @@ public class Z_Player_Model_AnimController : MonoBehaviour {
     /// <returns></returns>
     public bool IsPlayAnim(int state, int substate)
     {
-        int currentState = Body_Animator.GetInteger("state");
         int currentSubState = Body_Animator.GetInteger("substate");
         // Decides from the state argument which clip name to compare against.
         switch (state)

@@ -152,11 +152,6 @@ public class Z_PressureChatManager
         m_sfManager.Send(new LoginRequest(dev_id, "123", Z_PressureMainGUI.zoneName));
     }
 
-    public void OnConnectLost(BaseEvent e)
-    {
-        string reason = (string)e.Params["reason"];
-    }
-
     public void OnLogin(BaseEvent e)
     {
     }

@@ -34,7 +34,6 @@ namespace BrisaLio.Tests.Player
             };
             BootMainZone();
             Assert.True(RunUntil(() => Const.GameActorControl, 300));
-            Z_Hall_MonoManager hall = Z_Hall_MonoManager.Instance;
 
             HallButton(6);
             Z_TaskManager window = Object.FindObjectOfType<Z_TaskManager>();
