@@ -22,13 +22,13 @@ namespace BrisaLio.Host
         /// login) unless set, e.g. hr_android for the game's own accounts (Program's --channel).</summary>
         public static string Channel { get; set; } = "debug";
 
-        /// <summary>The game's folder (002_BrisaLio): BRISALIO_GAME, else found upwards from the program's folder.</summary>
+        /// <summary>The game's folder (BrisaLio): BRISALIO_GAME, else found upwards from the program's folder.</summary>
         public static string GameFolder()
         {
             if (Environment.GetEnvironmentVariable("BRISALIO_GAME") != null) return Environment.GetEnvironmentVariable("BRISALIO_GAME");
             for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
-                if (Directory.Exists(Path.Combine(d, "002_BrisaLio", "Resources"))) return Path.Combine(d, "002_BrisaLio");
-            throw new DirectoryNotFoundException("002_BrisaLio not found above " + AppContext.BaseDirectory);
+                if (Directory.Exists(Path.Combine(d, "BrisaLio", "Resources"))) return Path.Combine(d, "BrisaLio");
+            throw new DirectoryNotFoundException("BrisaLio not found above " + AppContext.BaseDirectory);
         }
 
         /// <summary>Boots the program: the start scene is MainMenu, or GSLogin2 / GM / Pressure.</summary>
