@@ -55,45 +55,38 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		bool flag = null == this.m_springpanel;
-		if (flag)
+		if (null == this.m_springpanel)
 		{
 			this.m_springpanel = this.m_baoxiangpanel.GetComponent<SpringPanel>();
 		}
-		bool flag2 = null != this.m_springpanel && this.m_springpanel.enabled;
-		if (flag2)
+		if (null != this.m_springpanel && this.m_springpanel.enabled)
 		{
 			this.m_isstart = true;
 		}
-		bool flag3 = this.m_isstart && null != this.m_springpanel && !this.m_springpanel.enabled;
-		if (flag3)
+		if (this.m_isstart && null != this.m_springpanel && !this.m_springpanel.enabled)
 		{
 			this.m_isstart = false;
 			// The scroll bar is split into five equal bands, one per chest; e.g. 0.45 selects
 			// chest 3.
-			bool flag4 = 0.2f > this.m_scrollbar.scrollValue;
-			if (flag4)
+			if (0.2f > this.m_scrollbar.scrollValue)
 			{
 				this.CheckCanLing(1);
 			}
 			else
 			{
-				bool flag5 = 0.4f > this.m_scrollbar.scrollValue;
-				if (flag5)
+				if (0.4f > this.m_scrollbar.scrollValue)
 				{
 					this.CheckCanLing(2);
 				}
 				else
 				{
-					bool flag6 = 0.6f > this.m_scrollbar.scrollValue;
-					if (flag6)
+					if (0.6f > this.m_scrollbar.scrollValue)
 					{
 						this.CheckCanLing(3);
 					}
 					else
 					{
-						bool flag7 = 0.8f > this.m_scrollbar.scrollValue;
-						if (flag7)
+						if (0.8f > this.m_scrollbar.scrollValue)
 						{
 							this.CheckCanLing(4);
 						}
@@ -121,8 +114,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		this.m_select = index - 1;
 		// Claimable means reached and not yet recorded as claimed; reached and claimed shows the
 		// greyed "claimed" label, and not reached shows a greyed claim label.
-		bool flag = this.m_canlings[this.m_select] && !Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getrewardRecord()[this.m_select];
-		if (flag)
+		if (this.m_canlings[this.m_select] && !Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getrewardRecord()[this.m_select])
 		{
 			// The button art differs only by the digit in the sprite name: "1" is active, "3" is
 			// disabled.
@@ -134,8 +126,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = this.m_canlings[this.m_select] && Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getrewardRecord()[this.m_select];
-			if (flag2)
+			if (this.m_canlings[this.m_select] && Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getrewardRecord()[this.m_select])
 			{
 				this.m_lingqu_bg.spriteName = this.m_lingqu_bg.spriteName.Replace("1", "3");
 				this.m_lingqu_label.spriteName = "wz_yilingqu";
@@ -159,16 +150,14 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		int[] array = Z_Tools.SplitStringToIntArray(gongHuiDataByLevel.getDonate_award());
 		int curContribution = Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getCurContribution();
 		string text = Z_Tools.ui_chars_get("haixuxxxdiangerengongxianzhikaiqixx");
-		bool flag3 = index == 1;
-		if (flag3)
+		if (index == 1)
 		{
 			// Arrows hide at the ends so the player cannot scroll past chest 1 or chest 5.
 			this.m_leftjiantou.SetActive(false);
 			this.m_rightjiantou.SetActive(true);
 			// Points still missing, clamped at zero once the threshold is passed.
 			int num = array[1] - curContribution;
-			bool flag4 = num < 0;
-			if (flag4)
+			if (num < 0)
 			{
 				num = 0;
 			}
@@ -178,14 +167,12 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		}
 		else
 		{
-			bool flag5 = index == 2;
-			if (flag5)
+			if (index == 2)
 			{
 				this.m_leftjiantou.SetActive(true);
 				this.m_rightjiantou.SetActive(true);
 				int num3 = array[4] - curContribution;
-				bool flag6 = num3 < 0;
-				if (flag6)
+				if (num3 < 0)
 				{
 					num3 = 0;
 				}
@@ -195,14 +182,12 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 			}
 			else
 			{
-				bool flag7 = index == 3;
-				if (flag7)
+				if (index == 3)
 				{
 					this.m_leftjiantou.SetActive(true);
 					this.m_rightjiantou.SetActive(true);
 					int num5 = array[7] - curContribution;
-					bool flag8 = num5 < 0;
-					if (flag8)
+					if (num5 < 0)
 					{
 						num5 = 0;
 					}
@@ -212,14 +197,12 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 				}
 				else
 				{
-					bool flag9 = index == 4;
-					if (flag9)
+					if (index == 4)
 					{
 						this.m_leftjiantou.SetActive(true);
 						this.m_rightjiantou.SetActive(true);
 						int num7 = array[10] - curContribution;
-						bool flag10 = num7 < 0;
-						if (flag10)
+						if (num7 < 0)
 						{
 							num7 = 0;
 						}
@@ -232,8 +215,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 						this.m_leftjiantou.SetActive(true);
 						this.m_rightjiantou.SetActive(false);
 						int num9 = array[13] - curContribution;
-						bool flag11 = num9 < 0;
-						if (flag11)
+						if (num9 < 0)
 						{
 							num9 = 0;
 						}
@@ -253,8 +235,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		this.m_touxiang.spriteName = "icon_0" + Z_Player_Manager.getInstants().getPlayeInfo().getProfession();
 		this.m_vip.show(Z_Player_Manager.getInstants().GetVIPManager().GetVipNum());
 		// Two-digit VIP numbers are wider, so the badge shifts further left.
-		bool flag = Z_Player_Manager.getInstants().GetVIPManager().GetVipNum() > 9;
-		if (flag)
+		if (Z_Player_Manager.getInstants().GetVIPManager().GetVipNum() > 9)
 		{
 			this.m_vip.transform.localPosition = new Vector3(-23f, -22.5f, -2f);
 		}
@@ -272,8 +253,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 
 	public void movenext()
 	{
-		bool flag = this.m_select == 4;
-		if (!flag)
+		if (this.m_select != 4)
 		{
 			// Each chest is 360 units wide; the next one sits at origin minus 360 times its
 			// 1-based position, e.g. from chest 1 (m_select 0) the target is -362.38.
@@ -298,8 +278,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		string text = Z_Tools.ui_chars_get("haixuxxxdiangerengongxianzhikaiqixx");
 		// Thresholds are tested in ascending order, so every chest below the first unreached
 		// threshold is marked reached; this relies on the table listing them in increasing order.
-		bool flag = curContribution < tempPoolArray[1];
-		if (flag)
+		if (curContribution < tempPoolArray[1])
 		{
 			int num = tempPoolArray[1] - curContribution;
 			int num2 = tempPoolArray[2];
@@ -308,8 +287,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = curContribution < tempPoolArray[4];
-			if (flag2)
+			if (curContribution < tempPoolArray[4])
 			{
 				this.m_canlings[0] = true;
 				int num3 = tempPoolArray[4] - curContribution;
@@ -319,8 +297,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = curContribution < tempPoolArray[7];
-				if (flag3)
+				if (curContribution < tempPoolArray[7])
 				{
 					this.m_canlings[0] = true;
 					this.m_canlings[1] = true;
@@ -331,8 +308,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 				}
 				else
 				{
-					bool flag4 = curContribution < tempPoolArray[10];
-					if (flag4)
+					if (curContribution < tempPoolArray[10])
 					{
 						this.m_canlings[0] = true;
 						this.m_canlings[1] = true;
@@ -344,8 +320,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 					}
 					else
 					{
-						bool flag5 = curContribution < tempPoolArray[13];
-						if (flag5)
+						if (curContribution < tempPoolArray[13])
 						{
 							this.m_canlings[0] = true;
 							this.m_canlings[1] = true;
@@ -386,8 +361,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 	/// </summary>
 	public void lingqu()
 	{
-		bool flag = this.m_canlings[this.m_select] && !Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getrewardRecord()[this.m_select];
-		if (flag)
+		if (this.m_canlings[this.m_select] && !Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getrewardRecord()[this.m_select])
 		{
 			GuildMessageSender.Instance().gvieReward(this.m_select);
 			C_WaiteControl.ShowDialog();

@@ -39,8 +39,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 		base.gameObject.SetActive(true);
 		// Reset to 0 so chengyuanbtn below does not return early and always opens the member tab.
 		this.m_select = 0;
-		bool flag = Gonghui_Quanxian_Data_Control.getInstance().CheckShenPi(Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getPosition());
-		if (flag)
+		if (Gonghui_Quanxian_Data_Control.getInstance().CheckShenPi(Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getPosition()))
 		{
 			this.m_shenpiobj.SetActive(true);
 		}
@@ -48,8 +47,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 		{
 			this.m_shenpiobj.SetActive(false);
 		}
-		bool flag2 = Gonghui_Quanxian_Data_Control.getInstance().CheckShenQingKaiGuan(Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getPosition());
-		if (flag2)
+		if (Gonghui_Quanxian_Data_Control.getInstance().CheckShenQingKaiGuan(Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getPosition()))
 		{
 			this.m_kaiguanobj.SetActive(true);
 		}
@@ -70,8 +68,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 	public void refreshtanhao()
 	{
 		// The alert mark needs both review permission and at least one pending request.
-		bool flag = Gonghui_Quanxian_Data_Control.getInstance().CheckShenPi(Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getPosition()) && Z_Player_Manager.getInstants().getplayerguild().GetGuild().getRequests().Count > 0;
-		if (flag)
+		if (Gonghui_Quanxian_Data_Control.getInstance().CheckShenPi(Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getPosition()) && Z_Player_Manager.getInstants().getplayerguild().GetGuild().getRequests().Count > 0)
 		{
 			this.m_tanhao.SetActive(true);
 		}
@@ -83,8 +80,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 
 	public void chengyuanbtn()
 	{
-		bool flag = this.m_select == 1;
-		if (!flag)
+		if (this.m_select != 1)
 		{
 			this.m_select = 1;
 			this.setbg(0);
@@ -95,8 +91,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 
 	public void shenpibtn()
 	{
-		bool flag = this.m_select == 2;
-		if (!flag)
+		if (this.m_select != 2)
 		{
 			this.m_select = 2;
 			this.setbg(1);
@@ -126,8 +121,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 	/// </summary>
 	public void changekaiguan()
 	{
-		bool flag = this.m_slider.sliderValue == 0f;
-		if (flag)
+		if (this.m_slider.sliderValue == 0f)
 		{
 			this.m_sliderthumb.spriteName = "icon_off";
 			this.m_jinzhilabel.enabled = true;
@@ -147,8 +141,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 
 	public void refreshkaiguan()
 	{
-		bool flag = Z_Player_Manager.getInstants().getplayerguild().GetGuild().getAloowApply() == 1;
-		if (flag)
+		if (Z_Player_Manager.getInstants().getplayerguild().GetGuild().getAloowApply() == 1)
 		{
 			this.m_slider.sliderValue = 1f;
 		}
@@ -163,8 +156,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 	/// </summary>
 	public void onBtn()
 	{
-		bool flag = this.m_slider.sliderValue == 1f;
-		if (!flag)
+		if (this.m_slider.sliderValue != 1f)
 		{
 			string text = Z_Tools.ui_chars_get("quedingyunxushenqingjiarugonghui");
 			C_AffirmManager.ShowAffirm(text, new Action(this.okchange), new Action(this.cancelchange), string.Empty, string.Empty, true);
@@ -173,8 +165,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 
 	public void offBtn()
 	{
-		bool flag = this.m_slider.sliderValue == 0f;
-		if (!flag)
+		if (this.m_slider.sliderValue != 0f)
 		{
 			string text = Z_Tools.ui_chars_get("quedingjinzhishenqinggonghui");
 			C_AffirmManager.ShowAffirm(text, new Action(this.okchange), new Action(this.cancelchange), string.Empty, string.Empty, true);
@@ -187,8 +178,7 @@ public class C_GongHuiGuanLiManager : MonoBehaviour
 	/// </summary>
 	public void okchange()
 	{
-		bool flag = Z_Player_Manager.getInstants().getplayerguild().GetGuild().getAloowApply() == 1;
-		if (flag)
+		if (Z_Player_Manager.getInstants().getplayerguild().GetGuild().getAloowApply() == 1)
 		{
 			GuildMessageSender.Instance().editApplySwitch(false);
 		}

@@ -37,8 +37,7 @@ public class C_GongHuiPack : MonoBehaviour
 		this.m_zhanli.refreshShow(this.m_showguild.getBattlePower());
 		// AloowApply 0 means the guild is closed to applications, which outranks the player's own
 		// apply state.
-		bool flag = this.m_showguild.getAloowApply() == 0;
-		if (flag)
+		if (this.m_showguild.getAloowApply() == 0)
 		{
 			this.m_shenqingobj.SetActive(false);
 			this.m_quxiaoobj.SetActive(false);
@@ -52,8 +51,7 @@ public class C_GongHuiPack : MonoBehaviour
 			{
 				// A player holds one pending application at a time: its guild shows cancel, every
 				// other open guild shows "not available".
-				bool flag2 = Z_Player_Manager.getInstants().getplayerguild().GetApplyid().Equals(this.m_showguild.getGuildId());
-				if (flag2)
+				if (Z_Player_Manager.getInstants().getplayerguild().GetApplyid().Equals(this.m_showguild.getGuildId()))
 				{
 					this.m_shenqingobj.SetActive(false);
 					this.m_quxiaoobj.SetActive(true);

@@ -26,11 +26,9 @@ public class C_GongHuiPacks : MonoBehaviour
 	{
 		for (int i = 0; i < showguilds.Count; i++)
 		{
-			bool flag = i >= this.m_showpacklist.Count;
-			if (flag)
+			if (i >= this.m_showpacklist.Count)
 			{
-				bool flag2 = null == this.m_packprefab;
-				if (flag2)
+				if (null == this.m_packprefab)
 				{
 					this.m_packprefab = Z_Tools.LoadResourcesPrefab("UI/GongHui/gonghuipack");
 				}

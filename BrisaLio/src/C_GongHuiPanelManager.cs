@@ -22,12 +22,10 @@ public class C_GongHuiPanelManager : MonoBehaviour
 
 	public static C_GongHuiPanelManager getInstance()
 	{
-		bool flag = null == C_GongHuiPanelManager.instance;
-		if (flag)
+		if (null == C_GongHuiPanelManager.instance)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/GongHuiPanel")) as GameObject;
-			bool flag2 = Z_Hall_MonoManager.Instance != null;
-			if (flag2)
+			if (Z_Hall_MonoManager.Instance != null)
 			{
 				gameObject.transform.parent = Z_Hall_MonoManager.Instance.ComMainBg_tran;
 			}
@@ -41,8 +39,7 @@ public class C_GongHuiPanelManager : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		bool flag = this == C_GongHuiPanelManager.instance;
-		if (flag)
+		if (this == C_GongHuiPanelManager.instance)
 		{
 			C_GongHuiPanelManager.instance = null;
 		}
@@ -60,8 +57,7 @@ public class C_GongHuiPanelManager : MonoBehaviour
 	{
 		// The hide callback is registered with the hall only when both level and hall managers
 		// exist, and removed under the same check in hide.
-		bool flag = null != G_LevelManager.instance && Z_Hall_MonoManager.Instance != null;
-		if (flag)
+		if (null != G_LevelManager.instance && Z_Hall_MonoManager.Instance != null)
 		{
 			Z_Hall_MonoManager.Instance.AddHideActionToList(new Action(this.hide));
 		}
@@ -83,8 +79,7 @@ public class C_GongHuiPanelManager : MonoBehaviour
 	{
 		C_CommMainbgManager.SetHide();
 		base.gameObject.SetActive(false);
-		bool flag = null != G_LevelManager.instance && Z_Hall_MonoManager.Instance != null;
-		if (flag)
+		if (null != G_LevelManager.instance && Z_Hall_MonoManager.Instance != null)
 		{
 			Z_Hall_MonoManager.Instance.ClearHideActionList(new Action(this.hide));
 		}

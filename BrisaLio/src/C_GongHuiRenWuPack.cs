@@ -32,11 +32,9 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 		int[] array = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
 		this.m_showlabel = Z_Tools.ui_chars_get("juanxianchenggong");
 		int num = 0;
-		bool flag = this.m_index == 0;
-		if (flag)
+		if (this.m_index == 0)
 		{
-			bool flag2 = Z_Player_Manager.getInstants().getPlayeInfo().getActorgold() < array[3];
-			if (flag2)
+			if (Z_Player_Manager.getInstants().getPlayeInfo().getActorgold() < array[3])
 			{
 				this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 				this.m_juanxian_label.color = Color.gray;
@@ -56,13 +54,11 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 		}
 		else
 		{
-			bool flag3 = this.m_index == 1;
-			if (flag3)
+			if (this.m_index == 1)
 			{
 				// Unlike the other options the gem button stays clickable when short, so juanxian
 				// can show the tip and open the gem shop.
-				bool flag4 = Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < array[7];
-				if (flag4)
+				if (Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < array[7])
 				{
 					this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 					this.m_juanxian_label.color = Color.gray;
@@ -82,8 +78,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 			}
 			else
 			{
-				bool flag5 = this.m_index == 2;
-				if (flag5)
+				if (this.m_index == 2)
 				{
 					int num2 = 210030;
 					string spriteName = string.Empty;
@@ -94,8 +89,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 					spriteName = array2[1];
 					this.m_ico.atlas = atlas;
 					this.m_ico.spriteName = spriteName;
-					bool flag6 = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(num2, Z_Player_Manager.getInstants()) < array[11];
-					if (flag6)
+					if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(num2, Z_Player_Manager.getInstants()) < array[11])
 					{
 						this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 						this.m_juanxian_label.color = Color.gray;
@@ -115,8 +109,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 				}
 				else
 				{
-					bool flag7 = this.m_index == 3;
-					if (flag7)
+					if (this.m_index == 3)
 					{
 						int num3 = 210031;
 						string spriteName2 = string.Empty;
@@ -127,8 +120,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 						spriteName2 = array3[1];
 						this.m_ico.atlas = atlas2;
 						this.m_ico.spriteName = spriteName2;
-						bool flag8 = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(num3, Z_Player_Manager.getInstants()) < array[15];
-						if (flag8)
+						if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(num3, Z_Player_Manager.getInstants()) < array[15])
 						{
 							this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 							this.m_juanxian_label.color = Color.gray;
@@ -152,8 +144,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 		// Remaining donations = limit minus today's count; at zero or below the button is disabled
 		// whatever the player holds.
 		int num4 = num - Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getDonateAmounts()[this.m_index];
-		bool flag9 = num4 <= 0;
-		if (flag9)
+		if (num4 <= 0)
 		{
 			num4 = 0;
 			this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
@@ -167,8 +158,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 	{
 		// Redraws the gem option once when another screen flags a gem count change, clearing the
 		// flag so it runs only once.
-		bool flag = C_RebornQueRen.isUpdateRebornDiamondNum && this.m_index == 1;
-		if (flag)
+		if (C_RebornQueRen.isUpdateRebornDiamondNum && this.m_index == 1)
 		{
 			C_RebornQueRen.isUpdateRebornDiamondNum = false;
 			this.show(this.m_index);
@@ -177,12 +167,10 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 
 	public void juanxian()
 	{
-		bool flag = this.m_index == 1;
-		if (flag)
+		if (this.m_index == 1)
 		{
 			int[] array = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
-			bool flag2 = Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < array[7];
-			if (flag2)
+			if (Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < array[7])
 			{
 				Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("notenoughxuanshi"), 0f, false);
 				G_BuyDiamondComponent.getInstance().show(G_PanelRoot.instance.promptRoot, null, false);
@@ -198,16 +186,14 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 
 	public void icoclick()
 	{
-		bool flag = this.m_index == 2;
-		if (flag)
+		if (this.m_index == 2)
 		{
 			int itemId = 210030;
 			Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId.ToString(), (itemObject)null, null);
 		}
 		else
 		{
-			bool flag2 = this.m_index == 3;
-			if (flag2)
+			if (this.m_index == 3)
 			{
 				int itemId2 = 210031;
 				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId2.ToString(), (itemObject)null, null);

@@ -748,8 +748,8 @@ public class C_MessagelistManager : MonoBehaviour
 	/// </summary>
 	public void DanBtn()
 	{
-		bool flag = G_PlayerPrefsHandler.getInstance().getdanmu();
-		if (flag)
+		bool danmuWasOn = G_PlayerPrefsHandler.getInstance().getdanmu();
+		if (danmuWasOn)
 		{
 			G_PlayerPrefsHandler.getInstance().updatedanmu("0");
 		}
@@ -759,7 +759,7 @@ public class C_MessagelistManager : MonoBehaviour
 		}
 		if (BulletCurtain.getInstance() != null)
 		{
-			BulletCurtain.getInstance().setIsReceiveChat(!flag);
+			BulletCurtain.getInstance().setIsReceiveChat(!danmuWasOn);
 		}
 		this.refreshdanmu();
 	}
@@ -770,8 +770,7 @@ public class C_MessagelistManager : MonoBehaviour
 	/// </summary>
 	public void refreshdanmu()
 	{
-		bool flag = G_PlayerPrefsHandler.getInstance().getdanmu();
-		if (flag)
+		if (G_PlayerPrefsHandler.getInstance().getdanmu())
 		{
 			this.m_dansprite.spriteName = "chat_dan_kai";
 			this.m_hidechat.gameObject.SetActive(false);

@@ -264,12 +264,12 @@ public class C_SpecialMallManager : MonoBehaviour {
     public void okgoumai()
     {
         // The "use" choice is saved per item ID and sent with the request.
-        bool flag = m_goumai.m_shiyong.isChecked;
+        bool shiyongChecked = m_goumai.m_shiyong.isChecked;
         if (m_goumai.m_tixing.isChecked)
         {
             G_PlayerPrefsHandler.getInstance().SetStoreItemNoAffirm(m_goumaidata.getItem_ID());
         }
-        if (flag)
+        if (shiyongChecked)
         {
             G_PlayerPrefsHandler.getInstance().SetStoreItemNoUse(m_goumaidata.getItem_ID());
         }
@@ -281,11 +281,11 @@ public class C_SpecialMallManager : MonoBehaviour {
         // The server-wide offer and personal goods use different requests.
         if (m_isquanfu)
         {
-            NetworkManager.getInstants().buyBlackMarketServer(m_goumaidata.getID(),flag);
+            NetworkManager.getInstants().buyBlackMarketServer(m_goumaidata.getID(),shiyongChecked);
         }
         else
         {
-            NetworkManager.getInstants().buyBlackMarketSelf(m_goumaidata.getID(), flag);
+            NetworkManager.getInstants().buyBlackMarketSelf(m_goumaidata.getID(), shiyongChecked);
         }
         C_WaiteControl.ShowDialog();
 
