@@ -107,10 +107,10 @@ public class C_BuyItemPack : MonoBehaviour
             zhekou_sp.enabled = true;
         }
 
-        string num1 = m_item_data.getFunction();
-        int[] num1Info = Z_Tools.SplitStringToIntArray(num1);
-        int itemID = num1Info[0];
-        int itemNum = num1Info[1];
+        string functionStr = m_item_data.getFunction();
+        int[] functionInfo = Z_Tools.SplitStringToIntArray(functionStr);
+        int itemID = functionInfo[0];
+        int itemNum = functionInfo[1];
 
         m_num.text = itemNum.ToString();
         m_shownum = itemNum;
@@ -286,10 +286,10 @@ public class C_BuyItemPack : MonoBehaviour
 
     public void buybtn()
     {
-        string num1 = m_item_data.getFunction();
-        int[] num1Info = Z_Tools.SplitStringToIntArray(num1);
-        int itemID = num1Info[0];
-        int itemNum = num1Info[1];
+        string functionStr = m_item_data.getFunction();
+        int[] functionInfo = Z_Tools.SplitStringToIntArray(functionStr);
+        int itemID = functionInfo[0];
+        int itemNum = functionInfo[1];
 
         int[] priceStr= Z_Tools.SplitStringToIntArray(m_item_data.getPrice());
 

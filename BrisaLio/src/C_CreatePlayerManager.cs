@@ -289,11 +289,11 @@ public class C_CreatePlayerManager : MonoBehaviour
 
 	public void CreateJueSe()
 	{
-		string text = this.m_inputlabel.text;
+		string inputText = this.m_inputlabel.text;
 		// Strips the bar, spaces, full-width spaces and line breaks before the empty check and
 		// creation, so a name of only those is refused.
-		string text2 = text.Replace("|", string.Empty).Replace(" ", string.Empty).Replace("\u3000", string.Empty).Replace(" ", string.Empty).Replace("\n", string.Empty).Replace("\r", string.Empty);
-		if (string.IsNullOrEmpty(text2))
+		string cleanedName = inputText.Replace("|", string.Empty).Replace(" ", string.Empty).Replace("\u3000", string.Empty).Replace(" ", string.Empty).Replace("\n", string.Empty).Replace("\r", string.Empty);
+		if (string.IsNullOrEmpty(cleanedName))
 		{
 			C_AffirmManager.ShowAffirm(Z_Tools.ui_chars_get("tishi_nameEmpty"), new Action(this.okHandler));
 		}
@@ -302,7 +302,7 @@ public class C_CreatePlayerManager : MonoBehaviour
 			C_WaiteControl.ShowDialog();
 			G_MusicManager.playEffectMusic("sys31", true, false, 0, 0);
 			PlayerDevID.getInstants().u_id = string.Empty;
-			LoginZoneManager.getInstants().createNewPlayer(this.m_select, text2, this.m_mainMenu.currentIndex, PlayerDevID.getInstants().zone.getId(), 1);
+			LoginZoneManager.getInstants().createNewPlayer(this.m_select, cleanedName, this.m_mainMenu.currentIndex, PlayerDevID.getInstants().zone.getId(), 1);
 		}
 	}
 

@@ -156,14 +156,14 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 			this.m_leftjiantou.SetActive(false);
 			this.m_rightjiantou.SetActive(true);
 			// Points still missing, clamped at zero once the threshold is passed.
-			int num = array[1] - curContribution;
-			if (num < 0)
+			int missing = array[1] - curContribution;
+			if (missing < 0)
 			{
-				num = 0;
+				missing = 0;
 			}
-			int num2 = array[2];
-			text = text.Replace("[XXX]", num.ToString());
-			text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num2));
+			int chestType = array[2];
+			text = text.Replace("[XXX]", missing.ToString());
+			text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 		}
 		else
 		{
@@ -171,14 +171,14 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 			{
 				this.m_leftjiantou.SetActive(true);
 				this.m_rightjiantou.SetActive(true);
-				int num3 = array[4] - curContribution;
-				if (num3 < 0)
+				int missing = array[4] - curContribution;
+				if (missing < 0)
 				{
-					num3 = 0;
+					missing = 0;
 				}
-				int num4 = array[5];
-				text = text.Replace("[XXX]", num3.ToString());
-				text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num4));
+				int chestType = array[5];
+				text = text.Replace("[XXX]", missing.ToString());
+				text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 			}
 			else
 			{
@@ -186,14 +186,14 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 				{
 					this.m_leftjiantou.SetActive(true);
 					this.m_rightjiantou.SetActive(true);
-					int num5 = array[7] - curContribution;
-					if (num5 < 0)
+					int missing = array[7] - curContribution;
+					if (missing < 0)
 					{
-						num5 = 0;
+						missing = 0;
 					}
-					int num6 = array[8];
-					text = text.Replace("[XXX]", num5.ToString());
-					text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num6));
+					int chestType = array[8];
+					text = text.Replace("[XXX]", missing.ToString());
+					text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 				}
 				else
 				{
@@ -201,27 +201,27 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 					{
 						this.m_leftjiantou.SetActive(true);
 						this.m_rightjiantou.SetActive(true);
-						int num7 = array[10] - curContribution;
-						if (num7 < 0)
+						int missing = array[10] - curContribution;
+						if (missing < 0)
 						{
-							num7 = 0;
+							missing = 0;
 						}
-						int num8 = array[11];
-						text = text.Replace("[XXX]", num7.ToString());
-						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num8));
+						int chestType = array[11];
+						text = text.Replace("[XXX]", missing.ToString());
+						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 					}
 					else
 					{
 						this.m_leftjiantou.SetActive(true);
 						this.m_rightjiantou.SetActive(false);
-						int num9 = array[13] - curContribution;
-						if (num9 < 0)
+						int missing = array[13] - curContribution;
+						if (missing < 0)
 						{
-							num9 = 0;
+							missing = 0;
 						}
-						int num10 = array[14];
-						text = text.Replace("[XXX]", num9.ToString());
-						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num10));
+						int chestType = array[14];
+						text = text.Replace("[XXX]", missing.ToString());
+						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 					}
 				}
 			}
@@ -280,20 +280,20 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		// threshold is marked reached; this relies on the table listing them in increasing order.
 		if (curContribution < tempPoolArray[1])
 		{
-			int num = tempPoolArray[1] - curContribution;
-			int num2 = tempPoolArray[2];
-			text = text.Replace("[XXX]", num.ToString());
-			text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num2));
+			int missing = tempPoolArray[1] - curContribution;
+			int chestType = tempPoolArray[2];
+			text = text.Replace("[XXX]", missing.ToString());
+			text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 		}
 		else
 		{
 			if (curContribution < tempPoolArray[4])
 			{
 				this.m_canlings[0] = true;
-				int num3 = tempPoolArray[4] - curContribution;
-				int num4 = tempPoolArray[5];
-				text = text.Replace("[XXX]", num3.ToString());
-				text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num4));
+				int missing = tempPoolArray[4] - curContribution;
+				int chestType = tempPoolArray[5];
+				text = text.Replace("[XXX]", missing.ToString());
+				text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 			}
 			else
 			{
@@ -301,10 +301,10 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 				{
 					this.m_canlings[0] = true;
 					this.m_canlings[1] = true;
-					int num5 = tempPoolArray[7] - curContribution;
-					int num6 = tempPoolArray[8];
-					text = text.Replace("[XXX]", num5.ToString());
-					text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num6));
+					int missing = tempPoolArray[7] - curContribution;
+					int chestType = tempPoolArray[8];
+					text = text.Replace("[XXX]", missing.ToString());
+					text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 				}
 				else
 				{
@@ -313,10 +313,10 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 						this.m_canlings[0] = true;
 						this.m_canlings[1] = true;
 						this.m_canlings[2] = true;
-						int num7 = tempPoolArray[10] - curContribution;
-						int num8 = tempPoolArray[11];
-						text = text.Replace("[XXX]", num7.ToString());
-						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num8));
+						int missing = tempPoolArray[10] - curContribution;
+						int chestType = tempPoolArray[11];
+						text = text.Replace("[XXX]", missing.ToString());
+						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 					}
 					else
 					{
@@ -326,10 +326,10 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 							this.m_canlings[1] = true;
 							this.m_canlings[2] = true;
 							this.m_canlings[3] = true;
-							int num9 = tempPoolArray[13] - curContribution;
-							int num10 = tempPoolArray[14];
-							text = text.Replace("[XXX]", num9.ToString());
-							text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + num10));
+							int missing = tempPoolArray[13] - curContribution;
+							int chestType = tempPoolArray[14];
+							text = text.Replace("[XXX]", missing.ToString());
+							text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 						}
 						else
 						{

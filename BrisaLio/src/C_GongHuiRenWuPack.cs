@@ -31,7 +31,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 		// count limit, 3 cost; option n uses entries 4n+1..4n+3.
 		int[] array = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
 		this.m_showlabel = Z_Tools.ui_chars_get("juanxianchenggong");
-		int num = 0;
+		int dailyLimit = 0;
 		if (this.m_index == 0)
 		{
 			if (Z_Player_Manager.getInstants().getPlayeInfo().getActorgold() < array[3])
@@ -46,7 +46,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 				this.m_juanxian_label.color = Color.white;
 				this.m_juanxian_colider.enabled = true;
 			}
-			num = array[2];
+			dailyLimit = array[2];
 			this.m_juanxian.text = array[3] + Z_Tools.ui_chars_get("tongqian");
 			this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[1].ToString());
 			this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.ui_chars_get("tongqian"));
@@ -70,7 +70,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 					this.m_juanxian_label.color = Color.white;
 					this.m_juanxian_colider.enabled = true;
 				}
-				num = array[6];
+				dailyLimit = array[6];
 				this.m_juanxian.text = array[7] + Z_Tools.ui_chars_get("xuanshi");
 				this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[5].ToString());
 				this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.ui_chars_get("xuanshi"));
@@ -80,16 +80,16 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 			{
 				if (this.m_index == 2)
 				{
-					int num2 = 210030;
+					int itemId = 210030;
 					string spriteName = string.Empty;
 					UIAtlas atlas = null;
-					string goodsResourceByID = Z_Tools.GetGoodsResourceByID(num2);
-					string[] array2 = Z_Tools.SplitStringToArray(goodsResourceByID);
-					atlas = Z_Tools.GetUIAtlasByName(array2[0]);
-					spriteName = array2[1];
+					string goodsResourceByID = Z_Tools.GetGoodsResourceByID(itemId);
+					string[] resourceParts = Z_Tools.SplitStringToArray(goodsResourceByID);
+					atlas = Z_Tools.GetUIAtlasByName(resourceParts[0]);
+					spriteName = resourceParts[1];
 					this.m_ico.atlas = atlas;
 					this.m_ico.spriteName = spriteName;
-					if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(num2, Z_Player_Manager.getInstants()) < array[11])
+					if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(itemId, Z_Player_Manager.getInstants()) < array[11])
 					{
 						this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 						this.m_juanxian_label.color = Color.gray;
@@ -101,26 +101,26 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 						this.m_juanxian_label.color = Color.white;
 						this.m_juanxian_colider.enabled = true;
 					}
-					num = array[10];
+					dailyLimit = array[10];
 					this.m_juanxian.text = Z_Tools.ui_chars_get("banghuidiaoxiangxxxge").Replace("[XXX]", array[11].ToString());
 					this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[9].ToString());
-					this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.GetGoodsNameByID(num2, true));
+					this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.GetGoodsNameByID(itemId, true));
 					this.m_showlabel = this.m_showlabel.Replace("[XX]", array[9].ToString());
 				}
 				else
 				{
 					if (this.m_index == 3)
 					{
-						int num3 = 210031;
-						string spriteName2 = string.Empty;
-						UIAtlas atlas2 = null;
-						string goodsResourceByID2 = Z_Tools.GetGoodsResourceByID(num3);
-						string[] array3 = Z_Tools.SplitStringToArray(goodsResourceByID2);
-						atlas2 = Z_Tools.GetUIAtlasByName(array3[0]);
-						spriteName2 = array3[1];
-						this.m_ico.atlas = atlas2;
-						this.m_ico.spriteName = spriteName2;
-						if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(num3, Z_Player_Manager.getInstants()) < array[15])
+						int itemId = 210031;
+						string spriteName = string.Empty;
+						UIAtlas atlas = null;
+						string goodsResourceByID = Z_Tools.GetGoodsResourceByID(itemId);
+						string[] resourceParts = Z_Tools.SplitStringToArray(goodsResourceByID);
+						atlas = Z_Tools.GetUIAtlasByName(resourceParts[0]);
+						spriteName = resourceParts[1];
+						this.m_ico.atlas = atlas;
+						this.m_ico.spriteName = spriteName;
+						if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(itemId, Z_Player_Manager.getInstants()) < array[15])
 						{
 							this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 							this.m_juanxian_label.color = Color.gray;
@@ -132,10 +132,10 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 							this.m_juanxian_label.color = Color.white;
 							this.m_juanxian_colider.enabled = true;
 						}
-						num = array[14];
+						dailyLimit = array[14];
 						this.m_juanxian.text = Z_Tools.ui_chars_get("banghuigongxianwanxxxge").Replace("[XXX]", array[15].ToString());
 						this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[13].ToString());
-						this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.GetGoodsNameByID(num3, true));
+						this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.GetGoodsNameByID(itemId, true));
 						this.m_showlabel = this.m_showlabel.Replace("[XX]", array[13].ToString());
 					}
 				}
@@ -143,15 +143,15 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 		}
 		// Remaining donations = limit minus today's count; at zero or below the button is disabled
 		// whatever the player holds.
-		int num4 = num - Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getDonateAmounts()[this.m_index];
-		if (num4 <= 0)
+		int remaining = dailyLimit - Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getDonateAmounts()[this.m_index];
+		if (remaining <= 0)
 		{
-			num4 = 0;
+			remaining = 0;
 			this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 			this.m_juanxian_label.color = Color.gray;
 			this.m_juanxian_colider.enabled = false;
 		}
-		this.m_cishu_label.text = Z_Tools.ui_chars_get("shengyuxxxci").Replace("[XXX]", num4.ToString());
+		this.m_cishu_label.text = Z_Tools.ui_chars_get("shengyuxxxci").Replace("[XXX]", remaining.ToString());
 	}
 
 	private void Update()
@@ -195,8 +195,8 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 		{
 			if (this.m_index == 3)
 			{
-				int itemId2 = 210031;
-				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId2.ToString(), (itemObject)null, null);
+				int itemId = 210031;
+				Z_Tip_Manager.getInstants().StartTipPopItemInfo(0, itemId.ToString(), (itemObject)null, null);
 			}
 		}
 	}
