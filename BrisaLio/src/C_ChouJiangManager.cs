@@ -557,7 +557,6 @@ public class C_ChouJiangManager : MonoBehaviour
     {
         // Copper cost rises one step every 10 levels. For example, a base of 1000 at level 25
         // gives 1000 × (2 + 1) = 3000.
-        int num = ClientConst.getInstants().getTianjiCosumeGold() * (Z_Player_Manager.getInstants().getPlayeInfo().getActorlv() / 10 + 1);
-        return num;
+        return ClientConst.getInstants().getTianjiCosumeGold() * (Z_Player_Manager.getInstants().getPlayeInfo().getActorlv() / 10 + 1);
     }
 }

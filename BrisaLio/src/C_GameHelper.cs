@@ -315,8 +315,7 @@ public class C_GameHelper : MonoBehaviour
 
     public List<int> GetCurrentData()
     {
-        List<int> temp = new List<int>();
-        return temp;
+        return new List<int>();
     }
 
     public void tofun()

@@ -66,8 +66,7 @@ public class C_LabelNumber : MonoBehaviour {
     public float getfinishtime()
     {
         // deltaTime cancels out, giving (end - start) / m_speed; for example 50 / 10 = 5 seconds.
-        float time = (1 / (Time.deltaTime * m_speed)) * Time.deltaTime * (m_endnum - m_startnum);
-        return time;
+        return (1 / (Time.deltaTime * m_speed)) * Time.deltaTime * (m_endnum - m_startnum);
     }
 
 }

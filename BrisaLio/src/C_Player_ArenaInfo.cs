@@ -237,7 +237,6 @@ public class C_Player_ArenaInfo
     public int getAreanLv()
     {
 
-        int level = Arena_Data_Control.getInstance().getLv(GetArenaPoint());
-        return level;
+        return Arena_Data_Control.getInstance().getLv(GetArenaPoint());
     }
 }

@@ -465,8 +465,7 @@ public class  C_Player_showInfo
 	
 	public int getAreanLv()
 	{
-		int lvforArena = Arena_Data_Control.getInstance().getLv(ArenaExp);
-		return lvforArena;
+		return Arena_Data_Control.getInstance().getLv(ArenaExp);
 	}
 	
 	//player own other's played to use methods
