@@ -98,21 +98,21 @@ public class C_CreatePlayerManager : MonoBehaviour
 	/// </summary>
 	public void CKClick()
 	{
-		if (this.m_select == 1)
+		if (this.m_select == (int)Const.PROFESSION.PF_CHIKUANG)
 		{
 			return;
 		}
-		this.m_select = 1;
+		this.m_select = (int)Const.PROFESSION.PF_CHIKUANG;
 		this.selectjuese();
 	}
 
 	public void XSSClick()
 	{
-		if (this.m_select == 2)
+		if (this.m_select == (int)Const.PROFESSION.PF_XINGSHUSHI)
 		{
 			return;
 		}
-		this.m_select = 2;
+		this.m_select = (int)Const.PROFESSION.PF_XINGSHUSHI;
 		this.selectjuese();
 	}
 
@@ -121,11 +121,11 @@ public class C_CreatePlayerManager : MonoBehaviour
 	/// </summary>
 	public void MXClick()
 	{
-		if (this.m_select == 4)
+		if (this.m_select == (int)Const.PROFESSION.PF_MOXIA)
 		{
 			return;
 		}
-		this.m_select = 4;
+		this.m_select = (int)Const.PROFESSION.PF_MOXIA;
 		this.selectjuese();
 	}
 
