@@ -320,12 +320,12 @@ public class C_ChatPacks : MonoBehaviour {
 			for(int j = 0; j < C_SendMailManager.g_dropdatas.Count; j++)
 			{
 				string pid = C_SendMailManager.g_dropdatas[j].m_PID;
-				int num = C_SendMailManager.g_dropdatanumber[j];
+				int draggedNum = C_SendMailManager.g_dropdatanumber[j];
 				if (pd.m_PID.Equals(pid))
 				{
 					// Shown count is stack size minus the dragged amount, e.g. 10 held and 4
 					// dragged shows 6; at 0 the slot is shown empty and can no longer be dragged.
-					pd.m_Number = pd.m_itemobj.num - num;
+					pd.m_Number = pd.m_itemobj.num - draggedNum;
 					if(pd.m_Number == 0)
 					{
 						C_ShowPack showpack = m_mailpackobjlist[i].GetComponent("C_ShowPack") as C_ShowPack;

@@ -52,13 +52,13 @@ public class C_ChongzhiQueRen : MonoBehaviour
 
         m_showlabel.text = showlabel; 
 
-        int num = Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond();
-        string ss = num.ToString();
+        int diamonds = Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond();
+        string ss = diamonds.ToString();
         // Balances of 1,000,000 or more are shown in units of ten thousand with the suffix,
         // rounded down; for example 1,234,567 shows 123 followed by the suffix.
-        if(num >= 1000000)
+        if(diamonds >= 1000000)
         {
-            string shu = (num/10000).ToString();
+            string shu = (diamonds/10000).ToString();
             ss = shu + Z_Tools.ui_chars_get("wan");
         }
         m_xuanshi.text = ss;

@@ -72,18 +72,18 @@ public class C_CreatePlayerManager : MonoBehaviour
 		Z_Tools.playPositionAnim(this.m_juesebtn, this.m_movespeed, this.m_juesebtn.transform.localPosition, new Vector3(0f, this.m_juesebtn.transform.localPosition.y, this.m_juesebtn.transform.localPosition.z), 0);
 		// Random.Range with ints excludes the upper bound, so the result is 1, 2 or 3; 3 falls to
 		// the else branch.
-		int num = UnityEngine.Random.Range(1, 4);
+		int pickedClass = UnityEngine.Random.Range(1, 4);
 		// On the first showing the stored g_selectindex wins over the random pick.
 		if (C_CreatePlayerManager.g_first)
 		{
 			C_CreatePlayerManager.g_first = false;
-			num = C_CreatePlayerManager.g_selectindex;
+			pickedClass = C_CreatePlayerManager.g_selectindex;
 		}
-		if (num == 1)
+		if (pickedClass == 1)
 		{
 			this.CKClick();
 		}
-		else if (num == 2)
+		else if (pickedClass == 2)
 		{
 			this.XSSClick();
 		}

@@ -36,14 +36,14 @@ public class C_Dailytaskinformanger : MonoBehaviour {
 		}
 		for(int i=0;i<m_taskdata.Reward.Reward_ID_List.Count;i++){
 			int item_id = (int)m_taskdata.Reward.Reward_ID_List[i];
-			int num=(int)m_taskdata.Reward.Reward_Num_List[i];
+			int item_num=(int)m_taskdata.Reward.Reward_Num_List[i];
 			// These ids are skipped, leaving their slot hidden; slot index follows list index, so
 			// a skipped entry leaves a gap.
 			if(item_id==0 || item_id==3 || item_id==4 || item_id==5){
 				continue;	
 			}
 			
-			m_jianglis[i].show(item_id,num);
+			m_jianglis[i].show(item_id,item_num);
 		}
 			m_taskdetail.text=m_taskdata.task_des;
 			SetTaskStast();

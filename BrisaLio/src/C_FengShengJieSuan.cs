@@ -152,34 +152,34 @@ public class C_FengShengJieSuan : MonoBehaviour {
         }
         else
         {
-            int num =0;
+            int fieldSize =0;
             // Stage 1 is the round of 128 and each later stage halves the field, down to 2 at
-            // stage 7; any other stage leaves num at 0.
+            // stage 7; any other stage leaves fieldSize at 0.
             switch (C_SettleAccountData.getInstants().m_stage)
             {
                   case 1:
-                      num= 128;
+                      fieldSize= 128;
                     break;
                   case 2:
-                      num = 64;
+                      fieldSize = 64;
                     break;
                   case 3:
-                      num = 32;
+                      fieldSize = 32;
                     break;
                   case 4:
-                      num = 16;
+                      fieldSize = 16;
                     break;
                   case 5:
-                      num = 8;
+                      fieldSize = 8;
                     break;
                   case 6:
-                      num = 4;
+                      fieldSize = 4;
                     break;
                   case 7:
-                      num = 2;
+                      fieldSize = 2;
                     break;
             }
-            m_title.text =num+Z_Tools.ui_chars_get("qiang");
+            m_title.text =fieldSize+Z_Tools.ui_chars_get("qiang");
             m_jifenobj.SetActive(false);
             m_jinjieobj.SetActive(true);
             m_win_score.spriteName = "" + C_SettleAccountData.getInstants().m_points[0];

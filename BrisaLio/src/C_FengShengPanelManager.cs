@@ -55,19 +55,19 @@ public class C_FengShengPanelManager : MonoBehaviour {
 
              // Height over width times 100, truncated; for 1080x1920 this gives 56, which takes
              // the first branch. Ratios of 57 to 60 and 64 to 70 fall through to the default else.
-             int num = (int)(((float)Screen.height/(float)Screen.width )* 100f);
+             int aspectPercent = (int)(((float)Screen.height/(float)Screen.width )* 100f);
 
-             if (num < 57)
+             if (aspectPercent < 57)
              {
                  instance.m_pos.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
                  instance.m_bg.transform.localScale = new Vector3(1100,605, 1);
              }
-             else if (num > 60 && num <= 63)
+             else if (aspectPercent > 60 && aspectPercent <= 63)
              {
                  instance.m_pos.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
                  instance.m_bg.transform.localScale = new Vector3(1100, 670, 1);
              }
-             else if (num > 70 && num <= 75)
+             else if (aspectPercent > 70 && aspectPercent <= 75)
              {
                  instance.m_pos.transform.localScale = Vector3.one ;
                  instance.m_bg.transform.localScale = new Vector3(805, 605, 1);

@@ -33,9 +33,9 @@ public class C_FindJiangePerson : MonoBehaviour {
         if (m_isstart)
         {
             m_timelabel.text = (int)m_time + "s";
-            int num = (int)m_time;
-            int num_shi = num / 10;
-            int num_ge = num % 10;
+            int seconds = (int)m_time;
+            int num_shi = seconds / 10;
+            int num_ge = seconds % 10;
             m_shi.spriteName = string.Empty + num_shi.ToString("d2") ;
             m_ge.spriteName = string.Empty + num_ge.ToString("d2") ;
             if (m_time < 0)

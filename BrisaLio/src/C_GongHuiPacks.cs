@@ -32,14 +32,14 @@ public class C_GongHuiPacks : MonoBehaviour
 				{
 					this.m_packprefab = Z_Tools.LoadResourcesPrefab("UI/GongHui/gonghuipack");
 				}
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.m_packprefab, Vector3.zero, Quaternion.identity) as GameObject;
-				gameObject.name = "gonghuipack" + i;
-				gameObject.transform.parent = this.m_table.transform;
+				GameObject packObject = UnityEngine.Object.Instantiate(this.m_packprefab, Vector3.zero, Quaternion.identity) as GameObject;
+				packObject.name = "gonghuipack" + i;
+				packObject.transform.parent = this.m_table.transform;
 				// Parked far off-screen until the table repositions it, so a new row does not
 				// flash at the origin.
-				gameObject.transform.localPosition = new Vector3(269f, -10000f, 0f);
-				gameObject.transform.localScale = Vector3.one;
-				C_GongHuiPack item = gameObject.GetComponent<C_GongHuiPack>();
+				packObject.transform.localPosition = new Vector3(269f, -10000f, 0f);
+				packObject.transform.localScale = Vector3.one;
+				C_GongHuiPack item = packObject.GetComponent<C_GongHuiPack>();
 				this.m_showpacklist.Add(item);
 			}
 			this.m_showpacklist[i].gameObject.SetActive(true);

@@ -719,8 +719,8 @@ public class C_Level_Status_Control
     {
         levelStatusList.Clear();
         int index = 0;
-        int num = dt.GetInt(index++);
-        for (int i = 0; i < num; ++i)
+        int count = dt.GetInt(index++);
+        for (int i = 0; i < count; ++i)
         {
             C_Level_Status levelStatus = new C_Level_Status();
             index = levelStatus.init(dt, index);

@@ -77,11 +77,11 @@ public class C_LuckManager : MonoBehaviour
 
     public void refreshnum()
     {
-        int num = Z_Player_Manager.getInstants().getPlayeInfo().getFanpaiNum();
+        int flipsUsed = Z_Player_Manager.getInstants().getPlayeInfo().getFanpaiNum();
         int addval = Z_Player_Manager.getInstants().GetVIPManager().getDiamond_fanpai_num(ClientConst.getInstants().getFanpaiMax());
         // Flips left today = daily max + VIP bonus − flips used. This can go negative if the flips
         // used exceed the limit.
-        int cishu =  ClientConst.getInstants().getFanpaiMax() + addval - num;
+        int cishu =  ClientConst.getInstants().getFanpaiMax() + addval - flipsUsed;
         m_choucishu.text = Z_Tools.ui_chars_get("jinrixuanshichoujiangcishuxxci").Replace("[XXX]", "[ff0000]" + cishu.ToString());
     }
 
@@ -173,9 +173,9 @@ public class C_LuckManager : MonoBehaviour
                     return;
                 }
 
-                int num = Z_Player_Manager.getInstants().getPlayeInfo().getFanpaiNum();
+                int flipsUsed = Z_Player_Manager.getInstants().getPlayeInfo().getFanpaiNum();
                 int addval = Z_Player_Manager.getInstants().GetVIPManager().getDiamond_fanpai_num(ClientConst.getInstants().getFanpaiMax());
-                if (num >= ClientConst.getInstants().getFanpaiMax() + addval)
+                if (flipsUsed >= ClientConst.getInstants().getFanpaiMax() + addval)
                 {
                     G_SettleAccountsManager.instance.acceptLuckyDrawFail(-4);
                     return;

@@ -19,14 +19,14 @@ public class C_MainMenuBgManager : MonoBehaviour
 
 	private void Awake()
 	{
-		int num = (int)((float)Screen.height / (float)Screen.width * 100f);
+		int aspectPercent = (int)((float)Screen.height / (float)Screen.width * 100f);
 		// Below 57, for example 1920x1080 at 56, the scene positions are left unchanged.
-		if (num < 57)
+		if (aspectPercent < 57)
 		{
 			return;
 		}
 		// From 61 to 63, about 1280x800 at 62.
-		if (num > 60 && num <= 63)
+		if (aspectPercent > 60 && aspectPercent <= 63)
 		{
 			this.m_taizi.localPosition = new Vector3(151f, this.m_taizi.localPosition.y, this.m_taizi.localPosition.z);
 			this.m_usercamer.localPosition = new Vector3(95f, this.m_usercamer.localPosition.y, this.m_usercamer.localPosition.z);
@@ -37,7 +37,7 @@ public class C_MainMenuBgManager : MonoBehaviour
 		}
 		// From 71 to 75, about 1024x768 at 75; any other ratio of 57 or more falls to the layout
 		// below.
-		if (num > 70 && num <= 75)
+		if (aspectPercent > 70 && aspectPercent <= 75)
 		{
 			this.m_taizi.localPosition = new Vector3(113f, this.m_taizi.localPosition.y, this.m_taizi.localPosition.z);
 			this.m_usercamer.localPosition = new Vector3(126f, this.m_usercamer.localPosition.y, this.m_usercamer.localPosition.z);

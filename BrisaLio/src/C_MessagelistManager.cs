@@ -393,16 +393,16 @@ public class C_MessagelistManager : MonoBehaviour
 				this.m_showmessages.Add(this.m_allmessages[k]);
 			}
 		}
-		int num = 0;
+		int firstShown = 0;
 		if (this.m_showmessages.Count > this.m_showcount)
 		{
-			num = this.m_showmessages.Count - this.m_showcount;
+			firstShown = this.m_showmessages.Count - this.m_showcount;
 		}
 		else
 		{
-			num = 0;
+			firstShown = 0;
 		}
-		for (int l = num; l < this.m_showmessages.Count; l++)
+		for (int l = firstShown; l < this.m_showmessages.Count; l++)
 		{
 			this.ShowMessage(this.m_showmessages[l]);
 		}
@@ -415,24 +415,24 @@ public class C_MessagelistManager : MonoBehaviour
 		{
 			this.m_messagerprefab = Z_Tools.LoadResourcesPrefab("UI/Chat/Messager_prefab");
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_messagerprefab, Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject.transform.name = "messger";
-		gameObject.transform.parent = this.m_parent.transform;
-		gameObject.transform.localScale = Vector3.one;
+		GameObject messageObject = UnityEngine.Object.Instantiate(this.m_messagerprefab, Vector3.zero, Quaternion.identity) as GameObject;
+		messageObject.transform.name = "messger";
+		messageObject.transform.parent = this.m_parent.transform;
+		messageObject.transform.localScale = Vector3.one;
 		// Starts far below the visible area. The table reposition in showcurrent or showdi then
 		// moves the row into place.
-		gameObject.transform.localPosition = new Vector3(350.001f, -10000f, 0f);
-		this.ChekAllMessage(gameObject);
-		C_OneChatshow chatShow = gameObject.GetComponent("C_OneChatshow") as C_OneChatshow;
-		int num = -1;
-		int num2 = -1;
+		messageObject.transform.localPosition = new Vector3(350.001f, -10000f, 0f);
+		this.ChekAllMessage(messageObject);
+		C_OneChatshow chatShow = messageObject.GetComponent("C_OneChatshow") as C_OneChatshow;
+		int cutEntry = -1;
+		int cutOffset = -1;
 		chatShow.SetVoiceManager(this.m_voicemanager);
 		string itemser = string.Empty;
-		// Show reports through num the index where the rendered text was cut off, and through
+		// Show reports through cutEntry the index where the rendered text was cut off, and through
 		// itemser the text that did not fit. A value of -1 means the whole message fit on one line
 		// object.
-		chatShow.Show(onechat, false, new Action(this.hyperlinkclick), out num, out num2, out itemser);
-		if (num != -1)
+		chatShow.Show(onechat, false, new Action(this.hyperlinkclick), out cutEntry, out cutOffset, out itemser);
+		if (cutEntry != -1)
 		{
 			List<string> list = new List<string>();
 			list.Add(onechat[0]);
@@ -445,9 +445,9 @@ public class C_MessagelistManager : MonoBehaviour
 			// The split copy keeps the first seven fields of the original unchanged and rebuilds
 			// the tail from the split index onward, so a message must hold at least seven fields
 			// whenever a split is reported.
-			for (int i = num; i < onechat.Count; i++)
+			for (int i = cutEntry; i < onechat.Count; i++)
 			{
-				if (i == num)
+				if (i == cutEntry)
 				{
 					// A leading '3' marks a segment whose text after the marker is
 					// comma-separated. Its first two fields are put in front of the leftover text,
@@ -456,19 +456,19 @@ public class C_MessagelistManager : MonoBehaviour
 					if (c.Equals('3'))
 					{
 						string value = onechat[i].Substring(1, onechat[i].Length - 1);
-						int num3 = value.IndexOf(",");
-						if (num3 != -1)
+						int firstComma = value.IndexOf(",");
+						if (firstComma != -1)
 						{
 							// Looks for a second comma after the first one. The field between the
 							// two commas must parse as an integer, or Convert.ToInt32 throws.
-							int num4 = value.IndexOf(",", num3 + 1, value.Length - num3 - 1);
-							string text = value.Substring(0, num3);
-							int num5 = Convert.ToInt32(value.Substring(num3 + 1, num4 - num3 - 1));
+							int secondComma = value.IndexOf(",", firstComma + 1, value.Length - firstComma - 1);
+							string itemId = value.Substring(0, firstComma);
+							int rank = Convert.ToInt32(value.Substring(firstComma + 1, secondComma - firstComma - 1));
 							itemser = string.Concat(new object[]
 							{
-								text,
+								itemId,
 								",",
-								num5,
+								rank,
 								",",
 								itemser
 							});
@@ -484,16 +484,16 @@ public class C_MessagelistManager : MonoBehaviour
 			}
 			// The overflow is drawn as a second line object with the continuation flag set, so one
 			// long message can take up two rows in the table.
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.m_messagerprefab, Vector3.zero, Quaternion.identity) as GameObject;
-			gameObject2.transform.name = "messger";
-			gameObject2.transform.parent = this.m_parent.transform;
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.transform.localPosition = new Vector3(350.001f, 0f, 0f);
-			this.ChekAllMessage(gameObject2);
-			C_OneChatshow chatShow2 = gameObject2.GetComponent("C_OneChatshow") as C_OneChatshow;
-			chatShow2.SetVoiceManager(this.m_voicemanager);
-			string text2 = string.Empty;
-			chatShow2.Show(list, true, new Action(this.hyperlinkclick), out num, out num2, out text2);
+			GameObject overflowObject = UnityEngine.Object.Instantiate(this.m_messagerprefab, Vector3.zero, Quaternion.identity) as GameObject;
+			overflowObject.transform.name = "messger";
+			overflowObject.transform.parent = this.m_parent.transform;
+			overflowObject.transform.localScale = Vector3.one;
+			overflowObject.transform.localPosition = new Vector3(350.001f, 0f, 0f);
+			this.ChekAllMessage(overflowObject);
+			C_OneChatshow overflowShow = overflowObject.GetComponent("C_OneChatshow") as C_OneChatshow;
+			overflowShow.SetVoiceManager(this.m_voicemanager);
+			string overflowRest = string.Empty;
+			overflowShow.Show(list, true, new Action(this.hyperlinkclick), out cutEntry, out cutOffset, out overflowRest);
 		}
 	}
 
@@ -503,19 +503,19 @@ public class C_MessagelistManager : MonoBehaviour
 		{
 			this.m_messagerprefab = Z_Tools.LoadResourcesPrefab("UI/Chat/Messager_prefab");
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_messagerprefab, Vector3.zero, Quaternion.identity) as GameObject;
-		gameObject.transform.name = "messger";
-		gameObject.transform.parent = this.m_parent.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = new Vector3(-10000f, -10000f, 0f);
-		C_OneChatshow c_OneChatshow = gameObject.GetComponent("C_OneChatshow") as C_OneChatshow;
-		UnityEngine.Object.Destroy(gameObject);
-		int num = -1;
-		int num2 = -1;
+		GameObject messageObject = UnityEngine.Object.Instantiate(this.m_messagerprefab, Vector3.zero, Quaternion.identity) as GameObject;
+		messageObject.transform.name = "messger";
+		messageObject.transform.parent = this.m_parent.transform;
+		messageObject.transform.localScale = Vector3.one;
+		messageObject.transform.localPosition = new Vector3(-10000f, -10000f, 0f);
+		C_OneChatshow c_OneChatshow = messageObject.GetComponent("C_OneChatshow") as C_OneChatshow;
+		UnityEngine.Object.Destroy(messageObject);
+		int cutEntry = -1;
+		int cutOffset = -1;
 		c_OneChatshow.SetVoiceManager(this.m_voicemanager);
 		string itemser = string.Empty;
-		c_OneChatshow.Show(onechat, false, new Action(this.hyperlinkclick), out num, out num2, out itemser);
-		if (num != -1)
+		c_OneChatshow.Show(onechat, false, new Action(this.hyperlinkclick), out cutEntry, out cutOffset, out itemser);
+		if (cutEntry != -1)
 		{
 			List<string> list = new List<string>();
 			list.Add(onechat[0]);
@@ -525,25 +525,25 @@ public class C_MessagelistManager : MonoBehaviour
 			list.Add(onechat[4]);
 			list.Add(onechat[5]);
 			list.Add(onechat[6]);
-			for (int i = num; i < onechat.Count; i++)
+			for (int i = cutEntry; i < onechat.Count; i++)
 			{
-				if (i == num)
+				if (i == cutEntry)
 				{
 					char c = onechat[i][0];
 					if (c.Equals('3'))
 					{
 						string value = onechat[i].Substring(1, onechat[i].Length - 1);
-						int num3 = value.IndexOf(",");
-						if (num3 != -1)
+						int firstComma = value.IndexOf(",");
+						if (firstComma != -1)
 						{
-							int num4 = value.IndexOf(",", num3 + 1, value.Length - num3 - 1);
-							string text = value.Substring(0, num3);
-							int num5 = Convert.ToInt32(value.Substring(num3 + 1, num4 - num3 - 1));
+							int secondComma = value.IndexOf(",", firstComma + 1, value.Length - firstComma - 1);
+							string itemId = value.Substring(0, firstComma);
+							int rank = Convert.ToInt32(value.Substring(firstComma + 1, secondComma - firstComma - 1));
 							itemser = string.Concat(new object[]
 							{
-								text,
+								itemId,
 								",",
-								num5,
+								rank,
 								",",
 								itemser
 							});
@@ -557,16 +557,16 @@ public class C_MessagelistManager : MonoBehaviour
 					list.Add(onechat[i]);
 				}
 			}
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.m_messagerprefab, Vector3.zero, Quaternion.identity) as GameObject;
-			gameObject2.transform.name = "messger";
-			gameObject2.transform.parent = this.m_parent.transform;
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.transform.localPosition = new Vector3(0f, 0f, 0f);
-			C_OneChatshow chatShow2 = gameObject2.GetComponent("C_OneChatshow") as C_OneChatshow;
-			chatShow2.SetVoiceManager(this.m_voicemanager);
-			string text2 = string.Empty;
-			chatShow2.Show(list, true, new Action(this.hyperlinkclick), out num, out num2, out text2);
-			UnityEngine.Object.Destroy(gameObject2);
+			GameObject overflowObject = UnityEngine.Object.Instantiate(this.m_messagerprefab, Vector3.zero, Quaternion.identity) as GameObject;
+			overflowObject.transform.name = "messger";
+			overflowObject.transform.parent = this.m_parent.transform;
+			overflowObject.transform.localScale = Vector3.one;
+			overflowObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+			C_OneChatshow overflowShow = overflowObject.GetComponent("C_OneChatshow") as C_OneChatshow;
+			overflowShow.SetVoiceManager(this.m_voicemanager);
+			string overflowRest = string.Empty;
+			overflowShow.Show(list, true, new Action(this.hyperlinkclick), out cutEntry, out cutOffset, out overflowRest);
+			UnityEngine.Object.Destroy(overflowObject);
 			this.m_hidechat.showmessage(false, onechat);
 			this.m_hidechat.showmessage(true, list);
 		}

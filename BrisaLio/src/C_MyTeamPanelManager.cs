@@ -137,7 +137,7 @@ public class C_MyTeamPanelManager : MonoBehaviour
 
             List<string> idList = new List<string>();
             List<C_Player_showInfo> tempplist = temp.listTeamPlayer;
-            int num = 1;
+            int nextSlot = 1;
 
             // The leader always fills slot 0. Other members fill slots from 1 in list order, so a
             // team larger than the slot arrays would overflow.
@@ -155,13 +155,13 @@ public class C_MyTeamPanelManager : MonoBehaviour
                 }
                 else
                 {
-                    m_teamusers[num].c_player_info = tempplay;
-                    m_teamusers[num].show(tempplay.getM_username(true), tempplay.getM_uid(), tempplay.getM_profession(), tempplay.getM_actorlv(),
+                    m_teamusers[nextSlot].c_player_info = tempplay;
+                    m_teamusers[nextSlot].show(tempplay.getM_username(true), tempplay.getM_uid(), tempplay.getM_profession(), tempplay.getM_actorlv(),
                         tempplay.inBattleZone, m_mousedown, false, tempplay.total_score);
-                    m_konguser[num].SetActive(false);
+                    m_konguser[nextSlot].SetActive(false);
                     if (Z_Player_Manager.getInstants().getU_id().Equals(tempplay.getM_uid()))
-                        m_exitbtn.transform.localPosition = new Vector3(-200 + num * 180, m_exitbtn.transform.localPosition.y, m_exitbtn.transform.localPosition.z);
-                    num++;
+                        m_exitbtn.transform.localPosition = new Vector3(-200 + nextSlot * 180, m_exitbtn.transform.localPosition.y, m_exitbtn.transform.localPosition.z);
+                    nextSlot++;
                 }
 
                 // Members other than the local player whose battle info is not yet loaded are
@@ -180,7 +180,7 @@ public class C_MyTeamPanelManager : MonoBehaviour
 
             // Empty-seat placeholders fill the slots from the member count up to the team's
             // maximum size.
-            for (int n = num; n < temp.maxNum; n++)
+            for (int n = nextSlot; n < temp.maxNum; n++)
             {
                 m_konguser[n].SetActive(true);
             }
@@ -188,7 +188,7 @@ public class C_MyTeamPanelManager : MonoBehaviour
             // The invite button is hidden before the switch and nothing re-enables it, so the
             // position cases only store a location.
             m_yaobtn.gameObject.SetActive(false);
-            switch (num)
+            switch (nextSlot)
             {
                 case 1:
                     m_yaobtn.transform.localPosition = new Vector3(-90f, 85, 1f);
@@ -214,7 +214,7 @@ public class C_MyTeamPanelManager : MonoBehaviour
         {
             Team temp = ChatManager.getInstance().m_teamCurrent;
             List<C_Player_showInfo> tempplist = temp.listTeamPlayer;
-            int num = 1;
+            int nextSlot = 1;
             for (int n = 0; n < tempplist.Count; n++)
             {
                 C_Player_showInfo tempplay = temp.listTeamPlayer[n];
@@ -237,8 +237,8 @@ public class C_MyTeamPanelManager : MonoBehaviour
                 }
                 else
                 {
-                    m_teamusers[num].refreshstatus(ss);
-                    num++;
+                    m_teamusers[nextSlot].refreshstatus(ss);
+                    nextSlot++;
                 }
             }
         }
