@@ -59,7 +59,7 @@ public class C_FangWeiPack : MonoBehaviour
             }
             if (hour > 23)
             {
-                m_time.text = Z_Tools.ChinaDate((long)m_guardrecord.getAttackTime())+Z_Tools.ui_chars_get("lueduo");
+                m_time.text = Z_Tools.ChinaDate(m_guardrecord.getAttackTime())+Z_Tools.ui_chars_get("lueduo");
                 m_isupdate = false;
             }
             else if (hour == 0 && minute == 0)

@@ -412,7 +412,7 @@ public class C_SendMessageManager : MonoBehaviour
     public void SendYuyin(string sendyuyin)
     {
         Hashtable messagehash = MiniJSON.jsonDecode(sendyuyin) as Hashtable;
-        string tyime = (string)messagehash["soundlength"].ToString();
+        string tyime = messagehash["soundlength"].ToString();
 
         // float.Parse throws if soundlength is not numeric, and nothing here catches it.
         float soundtime = float.Parse(tyime);
