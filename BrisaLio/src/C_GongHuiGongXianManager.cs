@@ -147,7 +147,7 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 		// Donate_award is read in groups of three per chest: offset 1 is the contribution
 		// threshold and offset 2 the chest type, so chest n uses entries 3n-2 and 3n-1 (chest 2
 		// uses 4 and 5).
-		int[] array = Z_Tools.SplitStringToIntArray(gongHuiDataByLevel.getDonate_award());
+		int[] donateAward = Z_Tools.SplitStringToIntArray(gongHuiDataByLevel.getDonate_award());
 		int curContribution = Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getCurContribution();
 		string text = Z_Tools.ui_chars_get("haixuxxxdiangerengongxianzhikaiqixx");
 		if (index == 1)
@@ -156,12 +156,12 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 			this.m_leftjiantou.SetActive(false);
 			this.m_rightjiantou.SetActive(true);
 			// Points still missing, clamped at zero once the threshold is passed.
-			int missing = array[1] - curContribution;
+			int missing = donateAward[1] - curContribution;
 			if (missing < 0)
 			{
 				missing = 0;
 			}
-			int chestType = array[2];
+			int chestType = donateAward[2];
 			text = text.Replace("[XXX]", missing.ToString());
 			text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 		}
@@ -171,12 +171,12 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 			{
 				this.m_leftjiantou.SetActive(true);
 				this.m_rightjiantou.SetActive(true);
-				int missing = array[4] - curContribution;
+				int missing = donateAward[4] - curContribution;
 				if (missing < 0)
 				{
 					missing = 0;
 				}
-				int chestType = array[5];
+				int chestType = donateAward[5];
 				text = text.Replace("[XXX]", missing.ToString());
 				text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 			}
@@ -186,12 +186,12 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 				{
 					this.m_leftjiantou.SetActive(true);
 					this.m_rightjiantou.SetActive(true);
-					int missing = array[7] - curContribution;
+					int missing = donateAward[7] - curContribution;
 					if (missing < 0)
 					{
 						missing = 0;
 					}
-					int chestType = array[8];
+					int chestType = donateAward[8];
 					text = text.Replace("[XXX]", missing.ToString());
 					text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 				}
@@ -201,12 +201,12 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 					{
 						this.m_leftjiantou.SetActive(true);
 						this.m_rightjiantou.SetActive(true);
-						int missing = array[10] - curContribution;
+						int missing = donateAward[10] - curContribution;
 						if (missing < 0)
 						{
 							missing = 0;
 						}
-						int chestType = array[11];
+						int chestType = donateAward[11];
 						text = text.Replace("[XXX]", missing.ToString());
 						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 					}
@@ -214,12 +214,12 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 					{
 						this.m_leftjiantou.SetActive(true);
 						this.m_rightjiantou.SetActive(false);
-						int missing = array[13] - curContribution;
+						int missing = donateAward[13] - curContribution;
 						if (missing < 0)
 						{
 							missing = 0;
 						}
-						int chestType = array[14];
+						int chestType = donateAward[14];
 						text = text.Replace("[XXX]", missing.ToString());
 						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 					}
@@ -273,61 +273,61 @@ public class C_GongHuiGongXianManager : MonoBehaviour
 			this.m_canlings[i] = false;
 		}
 		Gonghui_Data gongHuiDataByLevel = Gonghui_Data_Control.getInstance().GetGongHuiDataByLevel(Z_Player_Manager.getInstants().getplayerguild().GetGuild().getLevel());
-		int[] tempPoolArray = Z_Tools.SplitStringToIntArray(gongHuiDataByLevel.getDonate_award());
+		int[] donateAward = Z_Tools.SplitStringToIntArray(gongHuiDataByLevel.getDonate_award());
 		int curContribution = Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getCurContribution();
 		string text = Z_Tools.ui_chars_get("haixuxxxdiangerengongxianzhikaiqixx");
 		// Thresholds are tested in ascending order, so every chest below the first unreached
 		// threshold is marked reached; this relies on the table listing them in increasing order.
-		if (curContribution < tempPoolArray[1])
+		if (curContribution < donateAward[1])
 		{
-			int missing = tempPoolArray[1] - curContribution;
-			int chestType = tempPoolArray[2];
+			int missing = donateAward[1] - curContribution;
+			int chestType = donateAward[2];
 			text = text.Replace("[XXX]", missing.ToString());
 			text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 		}
 		else
 		{
-			if (curContribution < tempPoolArray[4])
+			if (curContribution < donateAward[4])
 			{
 				this.m_canlings[0] = true;
-				int missing = tempPoolArray[4] - curContribution;
-				int chestType = tempPoolArray[5];
+				int missing = donateAward[4] - curContribution;
+				int chestType = donateAward[5];
 				text = text.Replace("[XXX]", missing.ToString());
 				text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 			}
 			else
 			{
-				if (curContribution < tempPoolArray[7])
+				if (curContribution < donateAward[7])
 				{
 					this.m_canlings[0] = true;
 					this.m_canlings[1] = true;
-					int missing = tempPoolArray[7] - curContribution;
-					int chestType = tempPoolArray[8];
+					int missing = donateAward[7] - curContribution;
+					int chestType = donateAward[8];
 					text = text.Replace("[XXX]", missing.ToString());
 					text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 				}
 				else
 				{
-					if (curContribution < tempPoolArray[10])
+					if (curContribution < donateAward[10])
 					{
 						this.m_canlings[0] = true;
 						this.m_canlings[1] = true;
 						this.m_canlings[2] = true;
-						int missing = tempPoolArray[10] - curContribution;
-						int chestType = tempPoolArray[11];
+						int missing = donateAward[10] - curContribution;
+						int chestType = donateAward[11];
 						text = text.Replace("[XXX]", missing.ToString());
 						text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 					}
 					else
 					{
-						if (curContribution < tempPoolArray[13])
+						if (curContribution < donateAward[13])
 						{
 							this.m_canlings[0] = true;
 							this.m_canlings[1] = true;
 							this.m_canlings[2] = true;
 							this.m_canlings[3] = true;
-							int missing = tempPoolArray[13] - curContribution;
-							int chestType = tempPoolArray[14];
+							int missing = donateAward[13] - curContribution;
+							int chestType = donateAward[14];
 							text = text.Replace("[XXX]", missing.ToString());
 							text = text.Replace("[XX]", Z_Tools.ui_chars_get("baoxiang_" + chestType));
 						}

@@ -29,12 +29,12 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 		this.m_index = index;
 		// Guild_item is read in groups of four per option: offset 1 contribution gained, 2 daily
 		// count limit, 3 cost; option n uses entries 4n+1..4n+3.
-		int[] array = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
+		int[] guildItem = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
 		this.m_showlabel = Z_Tools.ui_chars_get("juanxianchenggong");
 		int dailyLimit = 0;
 		if (this.m_index == 0)
 		{
-			if (Z_Player_Manager.getInstants().getPlayeInfo().getActorgold() < array[3])
+			if (Z_Player_Manager.getInstants().getPlayeInfo().getActorgold() < guildItem[3])
 			{
 				this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 				this.m_juanxian_label.color = Color.gray;
@@ -46,11 +46,11 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 				this.m_juanxian_label.color = Color.white;
 				this.m_juanxian_colider.enabled = true;
 			}
-			dailyLimit = array[2];
-			this.m_juanxian.text = array[3] + Z_Tools.ui_chars_get("tongqian");
-			this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[1].ToString());
+			dailyLimit = guildItem[2];
+			this.m_juanxian.text = guildItem[3] + Z_Tools.ui_chars_get("tongqian");
+			this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", guildItem[1].ToString());
 			this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.ui_chars_get("tongqian"));
-			this.m_showlabel = this.m_showlabel.Replace("[XX]", array[1].ToString());
+			this.m_showlabel = this.m_showlabel.Replace("[XX]", guildItem[1].ToString());
 		}
 		else
 		{
@@ -58,7 +58,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 			{
 				// Unlike the other options the gem button stays clickable when short, so juanxian
 				// can show the tip and open the gem shop.
-				if (Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < array[7])
+				if (Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < guildItem[7])
 				{
 					this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 					this.m_juanxian_label.color = Color.gray;
@@ -70,11 +70,11 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 					this.m_juanxian_label.color = Color.white;
 					this.m_juanxian_colider.enabled = true;
 				}
-				dailyLimit = array[6];
-				this.m_juanxian.text = array[7] + Z_Tools.ui_chars_get("xuanshi");
-				this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[5].ToString());
+				dailyLimit = guildItem[6];
+				this.m_juanxian.text = guildItem[7] + Z_Tools.ui_chars_get("xuanshi");
+				this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", guildItem[5].ToString());
 				this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.ui_chars_get("xuanshi"));
-				this.m_showlabel = this.m_showlabel.Replace("[XX]", array[5].ToString());
+				this.m_showlabel = this.m_showlabel.Replace("[XX]", guildItem[5].ToString());
 			}
 			else
 			{
@@ -89,7 +89,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 					spriteName = resourceParts[1];
 					this.m_ico.atlas = atlas;
 					this.m_ico.spriteName = spriteName;
-					if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(itemId, Z_Player_Manager.getInstants()) < array[11])
+					if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(itemId, Z_Player_Manager.getInstants()) < guildItem[11])
 					{
 						this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 						this.m_juanxian_label.color = Color.gray;
@@ -101,11 +101,11 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 						this.m_juanxian_label.color = Color.white;
 						this.m_juanxian_colider.enabled = true;
 					}
-					dailyLimit = array[10];
-					this.m_juanxian.text = Z_Tools.ui_chars_get("banghuidiaoxiangxxxge").Replace("[XXX]", array[11].ToString());
-					this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[9].ToString());
+					dailyLimit = guildItem[10];
+					this.m_juanxian.text = Z_Tools.ui_chars_get("banghuidiaoxiangxxxge").Replace("[XXX]", guildItem[11].ToString());
+					this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", guildItem[9].ToString());
 					this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.GetGoodsNameByID(itemId, true));
-					this.m_showlabel = this.m_showlabel.Replace("[XX]", array[9].ToString());
+					this.m_showlabel = this.m_showlabel.Replace("[XX]", guildItem[9].ToString());
 				}
 				else
 				{
@@ -120,7 +120,7 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 						spriteName = resourceParts[1];
 						this.m_ico.atlas = atlas;
 						this.m_ico.spriteName = spriteName;
-						if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(itemId, Z_Player_Manager.getInstants()) < array[15])
+						if (Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(itemId, Z_Player_Manager.getInstants()) < guildItem[15])
 						{
 							this.m_juanxian_bg.spriteName = this.m_juanxian_bg.spriteName.Replace("1", "3");
 							this.m_juanxian_label.color = Color.gray;
@@ -132,11 +132,11 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 							this.m_juanxian_label.color = Color.white;
 							this.m_juanxian_colider.enabled = true;
 						}
-						dailyLimit = array[14];
-						this.m_juanxian.text = Z_Tools.ui_chars_get("banghuigongxianwanxxxge").Replace("[XXX]", array[15].ToString());
-						this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", array[13].ToString());
+						dailyLimit = guildItem[14];
+						this.m_juanxian.text = Z_Tools.ui_chars_get("banghuigongxianwanxxxge").Replace("[XXX]", guildItem[15].ToString());
+						this.m_huode.text = Z_Tools.ui_chars_get("xxxdiangongxianzhi").Replace("[XXX]", guildItem[13].ToString());
 						this.m_showlabel = this.m_showlabel.Replace("[XXX]", Z_Tools.GetGoodsNameByID(itemId, true));
-						this.m_showlabel = this.m_showlabel.Replace("[XX]", array[13].ToString());
+						this.m_showlabel = this.m_showlabel.Replace("[XX]", guildItem[13].ToString());
 					}
 				}
 			}
@@ -169,8 +169,8 @@ public class C_GongHuiRenWuPack : MonoBehaviour
 	{
 		if (this.m_index == 1)
 		{
-			int[] array = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
-			if (Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < array[7])
+			int[] guildItem = Z_Tools.SplitStringToIntArray(ClientConst.getInstants().getGuild_item());
+			if (Z_Player_Manager.getInstants().getPlayeInfo().getActordiamond() < guildItem[7])
 			{
 				Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("notenoughxuanshi"), 0f, false);
 				G_BuyDiamondComponent.getInstance().show(G_PanelRoot.instance.promptRoot, null, false);
