@@ -1437,8 +1437,8 @@ public class C_AutoFindPath : MonoBehaviour
             G_GameDataCentre.g_portalbaseinfo = pathlist[pathlist.Count - 1] as G_PortalBaseInfo;
             G_GameDataCentre.g_pathtypes.Clear();
             G_GameDataCentre.g_pathvalues.Clear();
-            if (G_GameDataCentre.g_portalbaseinfo.getType() == 110
-                || G_GameDataCentre.g_portalbaseinfo.getType() == 99998)
+            if (G_GameDataCentre.g_portalbaseinfo.getType() == Const.PORTAL_TYPE_OPEN_MAP
+                || G_GameDataCentre.g_portalbaseinfo.getType() == Const.PORTAL_TYPE_SHOW_FUTUTA)
             {
                 G_GameDataCentre.g_findpathtype = 5;
                 G_GameDataCentre.g_pathtypes.Add(6);
@@ -1471,8 +1471,8 @@ public class C_AutoFindPath : MonoBehaviour
             G_GameDataCentre.g_pathvalues.Clear();
             // For a level-entry first portal, the next element is queued as its type 6 value and
             // then removed, so the loop below does not queue it a second time.
-            if (G_GameDataCentre.g_portalbaseinfo.getType() == 110
-                || G_GameDataCentre.g_portalbaseinfo.getType() == 99998)
+            if (G_GameDataCentre.g_portalbaseinfo.getType() == Const.PORTAL_TYPE_OPEN_MAP
+                || G_GameDataCentre.g_portalbaseinfo.getType() == Const.PORTAL_TYPE_SHOW_FUTUTA)
             {
                 G_GameDataCentre.g_findpathtype = 5;
                 G_GameDataCentre.g_pathtypes.Add(6);
@@ -1484,8 +1484,8 @@ public class C_AutoFindPath : MonoBehaviour
             for (int i = pathlist.Count - 2; i > -1; i--)
             {
                 G_PortalBaseInfo portalbaseinfo = pathlist[i] as G_PortalBaseInfo;
-                if (portalbaseinfo.getType() == 110
-                    || portalbaseinfo.getType() == 99998)
+                if (portalbaseinfo.getType() == Const.PORTAL_TYPE_OPEN_MAP
+                    || portalbaseinfo.getType() == Const.PORTAL_TYPE_SHOW_FUTUTA)
                 {
                     G_GameDataCentre.g_pathtypes.Add(5);
                     G_GameDataCentre.g_pathvalues.Add(pathlist[i]);
@@ -1509,8 +1509,8 @@ public class C_AutoFindPath : MonoBehaviour
             // Element 0 is the portal closest to the target; its type decides whether the final
             // step is a level id or the caller's own step type.
             G_PortalBaseInfo portalBaseInfo = pathlist[0] as G_PortalBaseInfo;
-            if (portalBaseInfo.getType() == 110
-                || portalBaseInfo.getType() == 99998)
+            if (portalBaseInfo.getType() == Const.PORTAL_TYPE_OPEN_MAP
+                || portalBaseInfo.getType() == Const.PORTAL_TYPE_SHOW_FUTUTA)
             {
                 G_GameDataCentre.g_pathtypes.Add(6);
                 if (g_leveid == -1)

@@ -481,7 +481,7 @@ public class C_ChouJiangManager : MonoBehaviour
             {
                 tempnum = 10;
             }
-            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1045, 0, tempnum);
+            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_goldQifu, 0, tempnum);
         }
         else
         {
@@ -490,7 +490,7 @@ public class C_ChouJiangManager : MonoBehaviour
             {
                 tempnum = 10;
             }
-            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1046, 0, tempnum);
+            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_diamondQifu, 0, tempnum);
         }
     }
 

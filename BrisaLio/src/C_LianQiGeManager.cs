@@ -411,7 +411,7 @@ public class C_LianQiGeManager:MonoBehaviour {
 	/// </summary>
 	public void oklueduo(string guardId)
 	{
-		Z_Player_Manager.getInstants ().getPlayer_Activiybouns_Manager().recivedEvent(1044,0,1);
+		Z_Player_Manager.getInstants ().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_lianqige,0,1);
 
 		m_guardId = guardId;
 		m_uids.Clear ();

@@ -897,7 +897,7 @@ public class C_SkilMonolManager : MonoBehaviour
                         Z_Player_Manager.getInstants().getUseSkill().current_use_skill_ids[i] = m_tempuseids[i];
                         Z_Player_Manager.getInstants().getUseSkill().use_skill_list[i] = Z_Player_Manager.getInstants().getSkillManager().GetSkillMainByID(m_tempuseids[i]);
                     }
-                    Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1047, 0, 1);
+                    Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_levelUpSkill, 0, 1);
                     OkExit();
                     Z_Player_Manager.getInstants().getPlayer_fight_battleValue().CalculateBattleValue(Z_Player_Manager.getInstants());
                 }

@@ -245,7 +245,7 @@ public class C_StrengthenManager : MonoBehaviour
 			int itemid = 0;
 			for( int i = 0; i < 5; i++ )
 			{
-				int tempid = 620001+i;
+				int tempid = Const.Strength_Xingyun_statrid+i;
 				int count =Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum( tempid, Z_Player_Manager.getInstants() ); 
 				if( count > 0 )
 				{
@@ -425,7 +425,7 @@ public class C_StrengthenManager : MonoBehaviour
 	{
 		int itemid = 0;
 		for (int i = 0; i < 5; i++) {
-			int tempid = 299101 + i;
+			int tempid = Const.Strength_Zhufu_statrid + i;
 
 			int count = Z_Player_Manager.getInstants ().getPlayer_PackageInfo ().getItemNum (tempid, Z_Player_Manager.getInstants ()); 
 			if (count > 0 && CheckZhufu (tempid)) {
@@ -560,7 +560,7 @@ public class C_StrengthenManager : MonoBehaviour
 	/// </summary>
 	public void FinishStreagth(int type,int nowlevel)
 	{
-		Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1019,0,1);
+		Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_QiangHua,0,1);
 		Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent( 6, m_equipitem.basicID, nowlevel, 0 );
 		Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent( 15,1, 1, 0 );
 

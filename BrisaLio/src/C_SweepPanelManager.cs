@@ -243,7 +243,7 @@ public class C_SweepPanelManager : MonoBehaviour
         if (resNum >= count)
         {
             // Only checks that at least one ticket is held, not that there is one per sweep.
-            int num = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(980016, Z_Player_Manager.getInstants());
+            int num = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(Const.SAO_DANG_JUAN_ID, Z_Player_Manager.getInstants());
             if (num == 0)
             {
                 Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("dangqiansaodangjuanbuzu"));
@@ -304,7 +304,7 @@ public class C_SweepPanelManager : MonoBehaviour
     {
         // Ticket count is shown as plain text beside the button.
         m_saodangjuannuj.text = Z_Player_Manager.getInstants().getPlayer_PackageInfo()
-            .getItemNum(980016, Z_Player_Manager.getInstants()) + string.Empty;
+            .getItemNum(Const.SAO_DANG_JUAN_ID, Z_Player_Manager.getInstants()) + string.Empty;
 
         int maxNum = ClientConst.getInstants().getEveryDayCanHangUpTimes() + Z_Player_Manager.getInstants().GetVIPManager().Getsaodang_sao_num();
         int resNum = maxNum - Z_Player_Manager.getInstants().getPlayeInfo().getEveryDayHangUpTimes();
@@ -344,7 +344,7 @@ public class C_SweepPanelManager : MonoBehaviour
                 }
             }
         
-            int num = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(980016,Z_Player_Manager.getInstants());
+            int num = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(Const.SAO_DANG_JUAN_ID,Z_Player_Manager.getInstants());
             if (num == 0)
             {
                 m_cansweep = false;

@@ -251,11 +251,11 @@ public class C_TeShuSweepPanelManager : MonoBehaviour
     {
         if (m_type == 1)
         {
-            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1013, 0, num);
+            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_YunLingKuangDong, 0, num);
         }
         else if (m_type == 0)
         {
-            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1014, 0, num);
+            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_CangBaoDiGong, 0, num);
         }
     }
 
@@ -361,7 +361,7 @@ public class C_TeShuSweepPanelManager : MonoBehaviour
     private void JiexiSaodang()
     {
         m_saodangjuannuj.text = Z_Player_Manager.getInstants().getPlayer_PackageInfo()
-            .getItemNum(980016, Z_Player_Manager.getInstants()) + string.Empty;
+            .getItemNum(Const.SAO_DANG_JUAN_ID, Z_Player_Manager.getInstants()) + string.Empty;
 
         int maxNum = ClientConst.getInstants().getEveryDayCanHangUpTimes() + Z_Player_Manager.getInstants().GetVIPManager().Getsaodang_sao_num();
         int resNum = maxNum - Z_Player_Manager.getInstants().getPlayeInfo().getEveryDayHangUpTimes();
@@ -398,7 +398,7 @@ public class C_TeShuSweepPanelManager : MonoBehaviour
         }
 
         // Each sweep uses Saodang_Xiaohao tickets: 7 tickets allow 3 sweeps.
-        int count = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(980016, Z_Player_Manager.getInstants()) / Saodang_Xiaohao;
+        int count = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getItemNum(Const.SAO_DANG_JUAN_ID, Z_Player_Manager.getInstants()) / Saodang_Xiaohao;
 
         if (GetResult(1, 5, count, 5))
         {
