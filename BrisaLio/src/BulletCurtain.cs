@@ -73,12 +73,12 @@ public class BulletCurtain  : MonoBehaviour{
     /// </summary>
     public void ResetViewField()
     {
-        if (G_GameDataCentre.currentLevelType == 1)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
         {
             panel.clipping = UIDrawCall.Clipping.AlphaClip;
             panel.clipRange = new Vector4(122.9f, -43, 895, 439);
         }
-        else if (G_GameDataCentre.currentLevelType == 3 || G_GameDataCentre.currentLevelType == 2)
+        else if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_ARENA || G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT)
         {
             panel.clipping = UIDrawCall.Clipping.AlphaClip;
             panel.clipRange = new Vector4(0, 50, 1500, 508);

@@ -73,7 +73,7 @@ public class C_ChangeTouXiang : MonoBehaviour {
 	 */
 	public void weiboLoginOutSuccess(bool result) {
 
-        if (G_GameDataCentre.currentLevelType == 1) {
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY) {
             C_WaiteControl.mInstance.hide();
         }
     }
@@ -83,7 +83,7 @@ public class C_ChangeTouXiang : MonoBehaviour {
 	 */
 	public void refreshWeiBoIcon() {
 
-            if (G_GameDataCentre.currentLevelType == 1) {
+            if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY) {
                 C_WaiteControl.mInstance.show();
             }
 

@@ -105,7 +105,7 @@ public class C_ChatManager : MonoBehaviour {
 		
 		Z_Tip_InfoMonoManager.HideTipInfo = true;
 			
-		if(G_GameDataCentre.currentLevelType != 2)
+		if(G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_FIGHT)
 		{
 			Const.setGameActorControl(false);			//显示聊天窗口时，屏蔽副本下切换玩家与敌人;
 		}
@@ -116,7 +116,7 @@ public class C_ChatManager : MonoBehaviour {
 		
 		// The arena tab is not offered when currentLevelType is 1, so the common tab opens
 		// instead.
-		if(g_selectqieye == 4 && G_GameDataCentre.currentLevelType == 1)
+		if(g_selectqieye == 4 && G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
 		{
 			g_selectqieye = 1;
 		}
@@ -284,7 +284,7 @@ public class C_ChatManager : MonoBehaviour {
 		// currentLevelType is not 2.
 		Const.setGameActorControl(true);
 		m_chatdialog.SetActive(false);
-		if (G_GameDataCentre.currentLevelType == 2)
+		if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT)
 		{
 			G_GameDataCentre.showUI();
 		}

@@ -76,7 +76,7 @@ public class C_CommMainbgManager : MonoBehaviour {
 				}
 				
 				// Actor control is left untouched when currentLevelType is 2.
-				if(G_GameDataCentre.currentLevelType != 2)
+				if(G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_FIGHT)
 				{
 					Const.setGameActorControl(false);
 				}

@@ -101,16 +101,16 @@ public class C_DailyTaskManager : MonoBehaviour {
 		ArrayList Finished=new ArrayList();
 		for(int i=0;i<m_tasklist.Count;i++){
 			Z_Task tempdata=m_tasklist[i] as Z_Task;
-			if(tempdata.m_TaskState==2){
+			if(tempdata.m_TaskState==Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT){
 				//提交
 				Submitted.Add(tempdata);
-			}else if(tempdata.m_TaskState==1){
+			}else if(tempdata.m_TaskState==Const.TASK_STATE_ACCEPT_UNCOMPLETE){
 				//进行中
 				Processing.Add(tempdata);
-			}else if(tempdata.m_TaskState==0){
+			}else if(tempdata.m_TaskState==Const.TASK_STATE_UNACCEPT){
 				//未接受
 				Unaccepted.Add(tempdata);
-			}else if(tempdata.m_TaskState==3){
+			}else if(tempdata.m_TaskState==Const.TASK_STATE_ACCEPT_COMPLETE_SUBMIT){
 				//已完成
 				Finished.Add(tempdata);
 			}

@@ -298,7 +298,7 @@ public class C_MessagelistManager : MonoBehaviour
 	public void TeamBtn()
 	{
 		// Team invites are ignored in level type 3.
-		if (G_GameDataCentre.currentLevelType == 3)
+		if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_ARENA)
 		{
 			return;
 		}

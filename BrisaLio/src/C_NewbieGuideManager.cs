@@ -294,7 +294,7 @@ public class C_NewbieGuideManager : MonoBehaviour
 		//战斗中普通攻击提示手动消除
 		if (m_isshanghuafirst)
 		{
-			if (G_GameDataCentre.currentLevelType == 1 &&
+			if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY &&
 			    Z_Player_Manager.getInstants().getPlayer_GuideInfo().CheckGuideIsShow(113))
 			{
 				m_isshanghuafirst = false;
@@ -304,7 +304,7 @@ public class C_NewbieGuideManager : MonoBehaviour
 		//战斗中技能攻击提示手动消除
 		if (m_isshanghuafirst)
 		{
-			if (G_GameDataCentre.currentLevelType == 1 &&
+			if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY &&
 			    Z_Player_Manager.getInstants().getPlayer_GuideInfo().CheckGuideIsShow(114))
 			{
 				m_isshanghuafirst = false;
@@ -338,7 +338,7 @@ public class C_NewbieGuideManager : MonoBehaviour
 		{
 			if ( Const.GameActorControl && !G_GameDataCentre.Trailer_Data.IsControlingTrailer &&
 				G_GameDataCentre.needAddFiendList.Count == 0 && !G_LevelLoadingManager.isLoading &&
-				G_GameDataCentre.currentLevelType == 1)
+				G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
 			{
 				g_firstqiandao = false;
 				if (Z_Player_Manager.getInstants().getPlayer_GuideInfo().GetGuideIsFinis(21))
@@ -351,7 +351,7 @@ public class C_NewbieGuideManager : MonoBehaviour
 		{
 			if (Const.GameActorControl && !G_GameDataCentre.Trailer_Data.IsControlingTrailer &&
 				    G_GameDataCentre.needAddFiendList.Count == 0 && !G_LevelLoadingManager.isLoading &&
-				G_GameDataCentre.currentLevelType == 1)
+				G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
 			{
 				m_isworldtask = false;
 				if (Z_Player_Manager.getInstants().getPlayer_QuestInfo().CheckShiJieTiXing())
@@ -363,7 +363,7 @@ public class C_NewbieGuideManager : MonoBehaviour
 		//邀盖进入地牢
 		if (m_isyaogaifirst)
 		{
-			if (G_GameDataCentre.currentLevelType == 2 && !G_LevelLoadingManager.isLoading
+			if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && !G_LevelLoadingManager.isLoading
 			    && !Z_Player_Manager.getInstants().getPlayer_QuestInfo().IsTaskFinishByID(100001))
 			{
 				m_isyaogaifirst = false;

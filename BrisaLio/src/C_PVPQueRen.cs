@@ -112,7 +112,7 @@ public class C_PVPQueRen : MonoBehaviour {
 	public 	void OkBtn()
 	{
 		if (m_okbtn != null) {
-			if (G_GameDataCentre.currentLevelType == 1 && G_GameDataCentre.mainPlayer != null) {
+			if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY && G_GameDataCentre.mainPlayer != null) {
 				G_PlayerPrefsHandler.getInstance().updatePlayerPos(G_GameDataCentre.mainPlayer.transform.localPosition);
 			}
 			m_okbtn();		
