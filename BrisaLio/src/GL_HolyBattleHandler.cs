@@ -102,8 +102,8 @@ public class GL_HolyBattleHandler
         int index = 0;
         // Flat layout: a count comes first. Each entry is then a key followed by the fields
         // C_Player_showInfo.getData reads, and getData returns the next index to read.
-        int num2 = matchposinfo.GetInt(index++);
-        for (int i = 0; i < num2; i++)
+        int count = matchposinfo.GetInt(index++);
+        for (int i = 0; i < count; i++)
         {
             int key = matchposinfo.GetInt(index++);
             C_Player_showInfo info = new C_Player_showInfo();
@@ -163,33 +163,33 @@ public class GL_HolyBattleHandler
     /// </summary>
     private void HandleHolyBatlleSettle(ISFSObject dt)
     {
-        int index = dt.GetInt("stage");
-        string str2 = dt.GetUtfString("winUid");
-        string str3 = dt.GetUtfString("winName");
-        int num2 = dt.GetInt("winJob");
-        int num3 = dt.GetInt("winScore");
-        int num4 = dt.GetInt("winPlayerActorlv");
-        string str = dt.GetUtfString("failUid");
-        string str4 = dt.GetUtfString("failName");
-        int num5 = dt.GetInt("failJob");
-        int num6 = dt.GetInt("failScore");
-        int num7 = dt.GetInt("failPlayerActorlv");
+        int stage = dt.GetInt("stage");
+        string winUid = dt.GetUtfString("winUid");
+        string winName = dt.GetUtfString("winName");
+        int winJob = dt.GetInt("winJob");
+        int winScore = dt.GetInt("winScore");
+        int winLevel = dt.GetInt("winPlayerActorlv");
+        string failUid = dt.GetUtfString("failUid");
+        string failName = dt.GetUtfString("failName");
+        int failJob = dt.GetInt("failJob");
+        int failScore = dt.GetInt("failScore");
+        int failLevel = dt.GetInt("failPlayerActorlv");
         // Cleared first so the lists hold exactly these two entries.
         C_SettleAccountData.getInstants().ClearData();
-        C_SettleAccountData.getInstants().m_uid.Add(str2);
-        C_SettleAccountData.getInstants().m_names.Add(str3);
-        C_SettleAccountData.getInstants().m_levels.Add(num4);
-        C_SettleAccountData.getInstants().m_professions.Add(num2);
-        C_SettleAccountData.getInstants().m_points.Add(num3);
+        C_SettleAccountData.getInstants().m_uid.Add(winUid);
+        C_SettleAccountData.getInstants().m_names.Add(winName);
+        C_SettleAccountData.getInstants().m_levels.Add(winLevel);
+        C_SettleAccountData.getInstants().m_professions.Add(winJob);
+        C_SettleAccountData.getInstants().m_points.Add(winScore);
         C_SettleAccountData.getInstants().m_wins.Add(true);
-        C_SettleAccountData.getInstants().m_uid.Add(str);
-        C_SettleAccountData.getInstants().m_names.Add(str4);
-        C_SettleAccountData.getInstants().m_levels.Add(num7);
-        C_SettleAccountData.getInstants().m_professions.Add(num5);
-        C_SettleAccountData.getInstants().m_points.Add(num6);
+        C_SettleAccountData.getInstants().m_uid.Add(failUid);
+        C_SettleAccountData.getInstants().m_names.Add(failName);
+        C_SettleAccountData.getInstants().m_levels.Add(failLevel);
+        C_SettleAccountData.getInstants().m_professions.Add(failJob);
+        C_SettleAccountData.getInstants().m_points.Add(failScore);
         C_SettleAccountData.getInstants().m_wins.Add(false);
         C_SettleAccountData.getInstants().m_type = 1;
-        C_SettleAccountData.getInstants().m_stage = index;
+        C_SettleAccountData.getInstants().m_stage = stage;
         C_FengShengPanelManager.g_isfengsheng = true;
         C_FengShengJieSuan.getInstance().show();
     }
@@ -248,20 +248,20 @@ public class GL_HolyBattleHandler
         GL_HolyBattleMatch match = GL_HolyBattleManager.GetInstance().currentHolyBattle.FindHolyBattleMatcByID(groupid, matchPosition);
         if (dt.ContainsKey("attackMember"))
         {
-            ISFSArray array2 = dt.GetSFSArray("attackMember");
+            ISFSArray attackArray = dt.GetSFSArray("attackMember");
             GL_HolyBattleMember holybattleMember = new GL_HolyBattleMember();
-            holybattleMember.GetData(array2, 0);
+            holybattleMember.GetData(attackArray, 0);
             GL_HolyBattleManager.GetInstance().currentHolyBattle.ReplaceHolyBattleMemberByUID(holybattleMember);
         }
         if (dt.ContainsKey("defendMember"))
         {
-            ISFSArray array3 = dt.GetSFSArray("defendMember");
-            GL_HolyBattleMember member3 = new GL_HolyBattleMember();
-            member3.GetData(array3, 0);
-            GL_HolyBattleManager.GetInstance().currentHolyBattle.ReplaceHolyBattleMemberByUID(member3);
+            ISFSArray defendArray = dt.GetSFSArray("defendMember");
+            GL_HolyBattleMember defendMember = new GL_HolyBattleMember();
+            defendMember.GetData(defendArray, 0);
+            GL_HolyBattleManager.GetInstance().currentHolyBattle.ReplaceHolyBattleMemberByUID(defendMember);
         }
-        ISFSArray array4 = dt.GetSFSArray("match");
-        match.GetData(array4, 0);
+        ISFSArray matchArray = dt.GetSFSArray("match");
+        match.GetData(matchArray, 0);
         if (G_GameDataCentre.currentLevelType == 1)
         {
             C_FengShengPanelManager.getInstance().m_fsjinjiemanager.refreshduizhanpack(groupid, matchPosition, match);
@@ -275,25 +275,25 @@ public class GL_HolyBattleHandler
     private void HandleHolyBattleTime(ISFSObject dt)
     {
         int result = dt.GetInt("result");
-        int num2 = dt.GetInt("isJoin");
-        int num3 = dt.GetInt("stage");
-        long num4 = dt.GetLong("shengyuTime");
-        long num5 = dt.GetLong("zongTime");
-        int num6 = dt.GetInt("changci");
-        if (num5 == -1L)
+        int isJoin = dt.GetInt("isJoin");
+        int stage = dt.GetInt("stage");
+        long shengyuTime = dt.GetLong("shengyuTime");
+        long zongTime = dt.GetLong("zongTime");
+        int changci = dt.GetInt("changci");
+        if (zongTime == -1L)
         {
-            Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_zongtime = num5;
+            Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_zongtime = zongTime;
         }
         else
         {
             // Integer division truncates, so 90500 ms becomes 90.
-            Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_zongtime = num5 / 1000L;
+            Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_zongtime = zongTime / 1000L;
         }
-        Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_changci = num6;
+        Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_changci = changci;
         Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_result = result;
-        Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_isjoin = num2;
-        Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_stage = num3;
-        Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_shengyutime = num4 / 1000L;
+        Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_isjoin = isJoin;
+        Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_stage = stage;
+        Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_shengyutime = shengyuTime / 1000L;
         // A result of -1 turns the hall indicator off, and results 1 to 3 turn it on. Result 0
         // turns it on only when under 0x708 seconds remain. Result 4 changes nothing.
         if (result == -1)

@@ -19,18 +19,18 @@ public class GL_HolyBattleMatch
     /// </summary>
     public int GetData(ISFSArray array, int index1)
     {
-        ISFSArray array2 = array.GetSFSArray(index1++);
+        ISFSArray matchArray = array.GetSFSArray(index1++);
         int index = 0;
-        this.matchPosition = (HolyBattleMatchPosition)array2.GetInt(index++);
-        this.matchStutes = (HolyBattleMatchStutes)array2.GetInt(index++);
-        this.attackScore = array2.GetInt(index++);
-        this.defendScore = array2.GetInt(index++);
-        string uid = array2.GetUtfString(index++);
-        string str2 = array2.GetUtfString(index++);
+        this.matchPosition = (HolyBattleMatchPosition)matchArray.GetInt(index++);
+        this.matchStutes = (HolyBattleMatchStutes)matchArray.GetInt(index++);
+        this.attackScore = matchArray.GetInt(index++);
+        this.defendScore = matchArray.GetInt(index++);
+        string attackUid = matchArray.GetUtfString(index++);
+        string defendUid = matchArray.GetUtfString(index++);
         // Members are resolved from currentHolyBattle, so it must already hold them when this
         // runs.
-        this.attackMember = GL_HolyBattleManager.GetInstance().currentHolyBattle.FindHolyBattleMemberByUID(uid);
-        this.defendMember = GL_HolyBattleManager.GetInstance().currentHolyBattle.FindHolyBattleMemberByUID(str2);
+        this.attackMember = GL_HolyBattleManager.GetInstance().currentHolyBattle.FindHolyBattleMemberByUID(attackUid);
+        this.defendMember = GL_HolyBattleManager.GetInstance().currentHolyBattle.FindHolyBattleMemberByUID(defendUid);
         return index1;
     }
 

@@ -19,16 +19,16 @@ public class GL_HolyBattleMember
     /// </summary>
     public int GetData(ISFSArray array, int index1)
     {
-        ISFSArray array2 = array.GetSFSArray(index1++);
+        ISFSArray memberArray = array.GetSFSArray(index1++);
         int index = 0;
-        this.u_id = array2.GetUtfString(index++);
-        this.name = array2.GetUtfString(index++);
-        this.groupID = array2.GetInt(index++);
-        this.matchPosition = array2.GetInt(index++);
-        this.playerPosition = array2.GetInt(index++);
-        int battleResult = array2.GetInt(index++);
-        short ready = array2.GetShort(index++);
-        short succ = array2.GetShort(index++);
+        this.u_id = memberArray.GetUtfString(index++);
+        this.name = memberArray.GetUtfString(index++);
+        this.groupID = memberArray.GetInt(index++);
+        this.matchPosition = memberArray.GetInt(index++);
+        this.playerPosition = memberArray.GetInt(index++);
+        int battleResult = memberArray.GetInt(index++);
+        short ready = memberArray.GetShort(index++);
+        short succ = memberArray.GetShort(index++);
         this.type = this.getMemberType(battleResult, ready, succ);
         return index1;
     }

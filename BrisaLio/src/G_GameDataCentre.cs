@@ -349,7 +349,7 @@ public class G_GameDataCentre
 	public static string getLoginGongGaoMSG(string call = "")
 	{
 		string text = string.Empty;
-		string text2 = Z_Tools.ui_chars_get("cuowudaima");
+		string errorCodeText = Z_Tools.ui_chars_get("cuowudaima");
 		if (string.IsNullOrEmpty(gongGaoLoginMSG))
 		{
 			text = Z_Tools.ui_chars_get("wangluolianjieduankaiqingchongxindenglu") + ";" + call;
@@ -383,33 +383,33 @@ public class G_GameDataCentre
 	/// </summary>
 	public static void updateActivityNumberForServer(ISFSArray activityArray)
 	{
-		int num = activityArray.Size();
-		if (num % 2 != 0)
+		int size = activityArray.Size();
+		if (size % 2 != 0)
 		{
 			return;
 		}
 		// The activity button is switched on only for a non-empty update and only while the city
 		// manager exists; an empty array leaves it as it was.
-		if (num != 0 && null != G_CityManager.getInstance())
+		if (size != 0 && null != G_CityManager.getInstance())
 		{
 			Z_Hall_MonoManager.Instance.changeHuoDongButtonState(true);
 		}
-		int num2 = 0;
-		while (num2 < num)
+		int index = 0;
+		while (index < size)
 		{
-			int @int = activityArray.GetInt(num2++);
-			int int2 = activityArray.GetInt(num2++);
-			if (int2 < 0)
+			int activityID = activityArray.GetInt(index++);
+			int count = activityArray.GetInt(index++);
+			if (count < 0)
 			{
-				int2 = 0;
+				count = 0;
 			}
-			if (activityNumberTips.ContainsKey(@int))
+			if (activityNumberTips.ContainsKey(activityID))
 			{
-				activityNumberTips[@int] = int2;
+				activityNumberTips[activityID] = count;
 			}
 			else
 			{
-				activityNumberTips.Add(@int, int2);
+				activityNumberTips.Add(activityID, count);
 			}
 		}
 		refreshNumberTipsShow();
@@ -632,19 +632,19 @@ public class G_GameDataCentre
 	{
 		clearLevelMapInstance();
 		int count = instanceList.Count;
-		for (int num = count - 1; num > -1; num--)
+		for (int i = count - 1; i > -1; i--)
 		{
-			GameObject gameObject = instanceList[num];
-			instanceList[num] = null;
+			GameObject gameObject = instanceList[i];
+			instanceList[i] = null;
 			UnityEngine.Object.Destroy(gameObject);
 		}
 		instanceList.Clear();
 		count = portalList.Count;
-		for (int num2 = count - 1; num2 > -1; num2--)
+		for (int i = count - 1; i > -1; i--)
 		{
-			GameObject gameObject2 = portalList[num2];
-			portalList[num2] = null;
-			UnityEngine.Object.Destroy(gameObject2);
+			GameObject portal = portalList[i];
+			portalList[i] = null;
+			UnityEngine.Object.Destroy(portal);
 		}
 		portalList.Clear();
 		prefabTable.Clear();
@@ -692,17 +692,17 @@ public class G_GameDataCentre
 		isUseTempDistrictBorder = true;
 		tempDistrictLeftBorder = min;
 		tempDistrictRightBorder = max;
-		float num = min;
-		float num2 = max;
-		if (num < cameraBorderMinX)
+		float left = min;
+		float right = max;
+		if (left < cameraBorderMinX)
 		{
-			num = cameraBorderMinX;
+			left = cameraBorderMinX;
 		}
-		if (num2 > cameraBorderMaxX)
+		if (right > cameraBorderMaxX)
 		{
-			num2 = cameraBorderMaxX;
+			right = cameraBorderMaxX;
 		}
-		G_CameraController.instance.resetBordersInfo(cameraBorderMinX, num2);
+		G_CameraController.instance.resetBordersInfo(cameraBorderMinX, right);
 	}
 
 	/// <summary>
@@ -722,17 +722,17 @@ public class G_GameDataCentre
 		isUseTempDistrictBorder = true;
 		tempDistrictLeftBorder = min;
 		tempDistrictRightBorder = belong_actor.myTransform.localPosition.x + max;
-		float num = min;
-		float num2 = tempDistrictRightBorder;
-		if (num < cameraBorderMinX)
+		float left = min;
+		float right = tempDistrictRightBorder;
+		if (left < cameraBorderMinX)
 		{
-			num = cameraBorderMinX;
+			left = cameraBorderMinX;
 		}
-		if (num2 > cameraBorderMaxX)
+		if (right > cameraBorderMaxX)
 		{
-			num2 = cameraBorderMaxX;
+			right = cameraBorderMaxX;
 		}
-		G_CameraController.instance.resetBordersInfo(cameraBorderMinX, num2);
+		G_CameraController.instance.resetBordersInfo(cameraBorderMinX, right);
 	}
 
 	/// <summary>
@@ -916,7 +916,7 @@ public class G_GameDataCentre
 		Vector3 position = Vector3.zero;
 		position.x = 23650f;
 		position.z = 255f;
-		int num = -1;
+		int maxPriority = -1;
 		for (int i = 0; i < portalList.Count; i++)
 		{
 			GameObject gameObject = portalList[i];
@@ -925,11 +925,11 @@ public class G_GameDataCentre
 				G_ConveyManager g_ConveyManager = gameObject.GetComponent<G_ConveyManager>();
 				if (null != g_ConveyManager)
 				{
-					int num2 = g_ConveyManager.portalBaseInfo.getPriority() + g_ConveyManager.priorityIncrement;
-					if (num2 > num)
+					int priority = g_ConveyManager.portalBaseInfo.getPriority() + g_ConveyManager.priorityIncrement;
+					if (priority > maxPriority)
 					{
 						position = g_ConveyManager.portalBaseInfo.getPosition();
-						num = num2;
+						maxPriority = priority;
 					}
 				}
 			}
@@ -944,7 +944,7 @@ public class G_GameDataCentre
 	public static GameObject getTargetPortalObj()
 	{
 		GameObject result = null;
-		int num = -1;
+		int maxPriority = -1;
 		for (int i = 0; i < portalList.Count; i++)
 		{
 			GameObject gameObject = portalList[i];
@@ -953,11 +953,11 @@ public class G_GameDataCentre
 				G_ConveyManager g_ConveyManager = gameObject.GetComponent<G_ConveyManager>();
 				if (null != g_ConveyManager)
 				{
-					int num2 = g_ConveyManager.portalBaseInfo.getPriority() + g_ConveyManager.priorityIncrement;
-					if (num2 > num)
+					int priority = g_ConveyManager.portalBaseInfo.getPriority() + g_ConveyManager.priorityIncrement;
+					if (priority > maxPriority)
 					{
 						result = gameObject;
-						num = num2;
+						maxPriority = priority;
 					}
 				}
 			}

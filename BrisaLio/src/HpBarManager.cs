@@ -195,68 +195,68 @@ public class HpBarManager : MonoBehaviour
             HpBarManager.hp_logic.DrawHp02(1, 0f, 0f, 0f, 0f, 0);
             HpBarManager.hp_logic.DrawHp04(1, 0f, 0f, 0f, 0f, 0);
         }
-        int num = x + w;
-        int num2 = x;
-        int num3 = 0;
-        int num4 = 2;
+        int end = x + w;
+        int pos = x;
+        int stripe = 0;
+        int visibleStripes = 2;
         // Index of the stripe holding the right end; only that stripe and the one below it are
         // drawn.
-        int num5 = num / (int)HpBarManager.PW;
-        while (num2 <= num)
+        int topStripe = end / (int)HpBarManager.PW;
+        while (pos <= end)
         {
-            num3 = num2 / (int)HpBarManager.PW;
-            int num6 = (int)((float)num2 % HpBarManager.PW);
-            bool flag = false;
+            stripe = pos / (int)HpBarManager.PW;
+            int offset = (int)((float)pos % HpBarManager.PW);
+            bool reachesStripeEnd = false;
             // The piece reaches the end of the current stripe when at least a full stripe remains
             // or the end wraps into the next stripe.
-            if ((float)(num - num2) >= HpBarManager.PW)
+            if ((float)(end - pos) >= HpBarManager.PW)
             {
-                flag = true;
+                reachesStripeEnd = true;
             }
             else
             {
-                int num7 = (int)((float)num % HpBarManager.PW);
-                if (num7 < num6)
+                int endOffset = (int)((float)end % HpBarManager.PW);
+                if (endOffset < offset)
                 {
-                    flag = true;
+                    reachesStripeEnd = true;
                 }
             }
-            if (flag)
+            if (reachesStripeEnd)
             {
-                int num8 = (int)(HpBarManager.PW - (float)num6);
+                int pieceWidth = (int)(HpBarManager.PW - (float)offset);
                 // Pieces more than two stripes from the end are skipped, because only the top two
                 // layers are visible.
-                if ((float)(num - num2) <= (float)num4 * HpBarManager.PW)
+                if ((float)(end - pos) <= (float)visibleStripes * HpBarManager.PW)
                 {
                     if (this.cutdir == 0)
                     {
                         // cutdir 0 fills from the left; otherwise the piece is mirrored so the bar
                         // shrinks from the other side.
-                        this.drawHpPic(num3, HpBarManager.PX + (float)num6, HpBarManager.PY + (float)y, (float)num8, (float)h, ctype, p, num5);
+                        this.drawHpPic(stripe, HpBarManager.PX + (float)offset, HpBarManager.PY + (float)y, (float)pieceWidth, (float)h, ctype, p, topStripe);
                     }
                     else
                     {
-                        this.drawHpPic(num3, HpBarManager.PX + HpBarManager.PW - (float)(num6 + num8), HpBarManager.PY + (float)y, (float)num8, (float)h, ctype, p, num5);
+                        this.drawHpPic(stripe, HpBarManager.PX + HpBarManager.PW - (float)(offset + pieceWidth), HpBarManager.PY + (float)y, (float)pieceWidth, (float)h, ctype, p, topStripe);
                     }
                 }
-                num2 += num8;
+                pos += pieceWidth;
             }
             else
             {
-                int num9 = num - num2;
-                if ((float)(num - num2) <= (float)num4 * HpBarManager.PW)
+                int lastWidth = end - pos;
+                if ((float)(end - pos) <= (float)visibleStripes * HpBarManager.PW)
                 {
                     if (this.cutdir == 0)
                     {
-                        this.drawHpPic(num3, HpBarManager.PX + (float)num6, HpBarManager.PY + (float)y, (float)num9, (float)h, ctype, p, num5);
+                        this.drawHpPic(stripe, HpBarManager.PX + (float)offset, HpBarManager.PY + (float)y, (float)lastWidth, (float)h, ctype, p, topStripe);
                     }
                     else
                     {
-                        this.drawHpPic(num3, HpBarManager.PX + HpBarManager.PW - (float)(num6 + num9), HpBarManager.PY + (float)y, (float)num9, (float)h, ctype, p, num5);
+                        this.drawHpPic(stripe, HpBarManager.PX + HpBarManager.PW - (float)(offset + lastWidth), HpBarManager.PY + (float)y, (float)lastWidth, (float)h, ctype, p, topStripe);
                     }
                 }
                 // Ends the loop after the last, partial piece.
-                num2 = num + 1;
+                pos = end + 1;
             }
         }
     }
@@ -327,36 +327,36 @@ public class HpBarManager : MonoBehaviour
     {
         // Bar length over all stripes, e.g. 60000 health at 20000 per stripe is 3 × 234 = 702
         // pixels.
-        float num = HpBarManager.PW * (this.TotalHp / this.HPPERLINE);
-        float num2 = num * this.Hp / this.TotalHp;
-        this.fillHpBar(0, 0, (int)num2, (int)HpBarManager.PH, 0, null);
+        float barWidth = HpBarManager.PW * (this.TotalHp / this.HPPERLINE);
+        float hpWidth = barWidth * this.Hp / this.TotalHp;
+        this.fillHpBar(0, 0, (int)hpWidth, (int)HpBarManager.PH, 0, null);
         if (this.currentHp != this.Hp)
         {
-            float num3 = this.Hp;
+            float target = this.Hp;
             if (this.sharkHpList.Count > 0)
             {
                 // While a flash is pending, the drain stops at the flash's end and does not go
                 // down to Hp.
-                num3 = ((HpBarManager.sharkPart)this.sharkHpList[0]).end;
+                target = ((HpBarManager.sharkPart)this.sharkHpList[0]).end;
             }
-            if (this.currentHp > num3)
+            if (this.currentHp > target)
             {
                 // Drains toward the target without overshooting; if the target is above, it snaps
                 // there.
                 this.currentHp -= this.reduceSpeed;
-                if (this.currentHp <= num3)
+                if (this.currentHp <= target)
                 {
-                    this.currentHp = num3;
+                    this.currentHp = target;
                 }
             }
             else
             {
-                this.currentHp = num3;
+                this.currentHp = target;
             }
             if (G_LevelManager.instance != null && Const.Effect_Level_Fight > 1)
             {
-                float num4 = num * (this.currentHp - this.Hp) / this.TotalHp;
-                this.fillHpBar((int)(0f + num2), 0, (int)num4, (int)HpBarManager.PH, 1, null);
+                float drainWidth = barWidth * (this.currentHp - this.Hp) / this.TotalHp;
+                this.fillHpBar((int)(0f + hpWidth), 0, (int)drainWidth, (int)HpBarManager.PH, 1, null);
             }
             if (this.sharkHpList.Count > 0)
             {
@@ -366,15 +366,15 @@ public class HpBarManager : MonoBehaviour
                 foreach (object obj in this.sharkHpList)
                 {
                     HpBarManager.sharkPart sharkPart = (HpBarManager.sharkPart)obj;
-                    int num5 = sharkPart.drawShark(num, this.visable);
-                    if (num5 > 0)
+                    int finished = sharkPart.drawShark(barWidth, this.visable);
+                    if (finished > 0)
                     {
                         arrayList.Add(sharkPart);
                     }
                 }
-                foreach (object obj2 in arrayList)
+                foreach (object obj in arrayList)
                 {
-                    HpBarManager.sharkPart item = (HpBarManager.sharkPart)obj2;
+                    HpBarManager.sharkPart item = (HpBarManager.sharkPart)obj;
                     this.sharkHpList.Remove(item);
                 }
             }
@@ -382,7 +382,7 @@ public class HpBarManager : MonoBehaviour
         else
         {
             // Zero-width draining call clears the drain layer once caught up.
-            this.fillHpBar((int)(0f + num2), 0, 0, 0, 1, null);
+            this.fillHpBar((int)(0f + hpWidth), 0, 0, 0, 1, null);
         }
     }
 
@@ -452,11 +452,11 @@ public class HpBarManager : MonoBehaviour
         public int drawShark(float REAL_W, bool visable)
         {
             // Converts the health span to pixels using the full bar length REAL_W.
-            float num = REAL_W * (this.end - this.start) / this.zm.TotalHp;
-            float num2 = REAL_W * this.start / this.zm.TotalHp;
+            float width = REAL_W * (this.end - this.start) / this.zm.TotalHp;
+            float left = REAL_W * this.start / this.zm.TotalHp;
             if (visable)
             {
-                this.zm.fillHpBar((int)(0f + num2), 0, (int)num, (int)HpBarManager.PH, 2, this);
+                this.zm.fillHpBar((int)(0f + left), 0, (int)width, (int)HpBarManager.PH, 2, this);
             }
             this.tick += Time.deltaTime;
             // Each flash lasts sharkTick (0.17 s), then returns 1 so drawHpBar removes it.
