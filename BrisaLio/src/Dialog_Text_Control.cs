@@ -41,8 +41,7 @@ public class Dialog_Text_Control
         {
             dialogName.Add(sfsa.GetUtfString(index++));
 			string text = sfsa.GetUtfString(index++);
-            string text1 = text.Replace("\"",string.Empty);
-            dialogTextList.Add(text1);
+            dialogTextList.Add(text.Replace("\"",string.Empty));
         }
 		
 		return index;
