@@ -1050,17 +1050,16 @@ public class ChatManager : MonoBehaviour {
 				// Drops the tag character. The gps flag is raised when the text before the first
 				// comma is not an integer, e.g. "3abc,12" gives "abc" and sets gps = 1, while
 				// "312,34" gives "12" and leaves it at 0. An entry with no comma changes nothing.
-				string q = chatlist[i].Substring(1, chatlist[i].Length - 1);
-				string w = q;
+				string w = chatlist[i].Substring(1, chatlist[i].Length - 1);
 				int id = w.IndexOf(",");
-				bool flag = id != -1;
-				if (flag)
+				bool hasComma = id != -1;
+				if (hasComma)
 				{
-					int num4 = w.IndexOf(",", id + 1, w.Length - id - 1);
+					int secondComma = w.IndexOf(",", id + 1, w.Length - id - 1);
 					string gpsx = w.Substring(0, id);
-					int gps2 = 0;
-					bool flag2 = !int.TryParse(gpsx, out gps2);
-					if (flag2)
+					int gpsValue = 0;
+					bool notNumber = !int.TryParse(gpsx, out gpsValue);
+					if (notNumber)
 					{
 						gps = 1;
 					}

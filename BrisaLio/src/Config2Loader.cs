@@ -18,8 +18,8 @@ public class Config2Loader : MonoBehaviour
     {
         // Awake runs inside AddComponent here, so Instance is set immediately. DontDestroyOnLoad
         // keeps the loader across scene changes.
-        GameObject obj2 = new GameObject("Config2Loader", new Type[] { typeof(Config2Loader) });
-        UnityEngine.Object.DontDestroyOnLoad(obj2);
+        GameObject loaderObject = new GameObject("Config2Loader", new Type[] { typeof(Config2Loader) });
+        UnityEngine.Object.DontDestroyOnLoad(loaderObject);
     }
 
     private void Awake()

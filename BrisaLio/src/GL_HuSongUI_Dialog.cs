@@ -120,25 +120,25 @@ public class GL_HuSongUI_Dialog : MonoBehaviour
         }
         if ("0" != array[4])
         {
-            int num = int.Parse(array[4]);
+            int itemID = int.Parse(array[4]);
             // m_itemID holds one id per slot, 0 when that slot has no item.
-            this.m_itemID[0] = num;
-            string[] array2 = Z_Tools.SplitStringToArray(Z_Tools.GetGoodsResourceByID(num));
-            this.wuPinPan[0].m_ico.atlas = Z_Tools.GetUIAtlasByName(array2[0]);
-            this.wuPinPan[0].m_ico.spriteName = array2[1];
-            this.wuPinPan[0].m_ico_lv.spriteName = "itemstate_" + Z_Tools.GetGoodsRankByID(num).ToString();
-            this.wuPinPan[0].m_name.text = Z_Tools.GetGoodsNameByID(num, true);
+            this.m_itemID[0] = itemID;
+            string[] itemResource = Z_Tools.SplitStringToArray(Z_Tools.GetGoodsResourceByID(itemID));
+            this.wuPinPan[0].m_ico.atlas = Z_Tools.GetUIAtlasByName(itemResource[0]);
+            this.wuPinPan[0].m_ico.spriteName = itemResource[1];
+            this.wuPinPan[0].m_ico_lv.spriteName = "itemstate_" + Z_Tools.GetGoodsRankByID(itemID).ToString();
+            this.wuPinPan[0].m_name.text = Z_Tools.GetGoodsNameByID(itemID, true);
             this.wuPinPan[0].m_num.text = array[5];
         }
         if ("0" != array[6])
         {
-            int num2 = int.Parse(array[6]);
-            this.m_itemID[1] = num2;
-            string[] array3 = Z_Tools.SplitStringToArray(Z_Tools.GetGoodsResourceByID(num2));
-            this.wuPinPan[1].m_ico.atlas = Z_Tools.GetUIAtlasByName(array3[0]);
-            this.wuPinPan[1].m_ico.spriteName = array3[1];
-            this.wuPinPan[1].m_ico_lv.spriteName = "itemstate_" + Z_Tools.GetGoodsRankByID(num2).ToString();
-            this.wuPinPan[1].m_name.text = Z_Tools.GetGoodsNameByID(num2, true);
+            int itemID = int.Parse(array[6]);
+            this.m_itemID[1] = itemID;
+            string[] itemResource = Z_Tools.SplitStringToArray(Z_Tools.GetGoodsResourceByID(itemID));
+            this.wuPinPan[1].m_ico.atlas = Z_Tools.GetUIAtlasByName(itemResource[0]);
+            this.wuPinPan[1].m_ico.spriteName = itemResource[1];
+            this.wuPinPan[1].m_ico_lv.spriteName = "itemstate_" + Z_Tools.GetGoodsRankByID(itemID).ToString();
+            this.wuPinPan[1].m_name.text = Z_Tools.GetGoodsNameByID(itemID, true);
             this.wuPinPan[1].m_num.text = array[7];
         }
     }

@@ -89,23 +89,23 @@ public class G_BaoXiangPanelManager : MonoBehaviour
 			child.gameObject.SetActive(false);
 		}
 		int[] array = Z_Tools.SplitStringToIntArray(awardStr);
-		int num = 0;
+		int btnIndex = 0;
 		// awardStr holds triples of threshold, goods id and amount; a length that is not a
 		// multiple of 3 makes the j+1 or j+2 read fail.
 		for (int j = 0; j < array.Length; j += 3)
 		{
-			int num2 = array[j];
-			int num3 = array[j + 1];
-			int num4 = array[j + 2];
-			awardPointList.Add(num2);
+			int point = array[j];
+			int goodsID = array[j + 1];
+			int goodsNum = array[j + 2];
+			awardPointList.Add(point);
 			// Hashtable.Add throws on a repeated threshold.
-			awardGoods.Add(num2, num3);
-			awardNums.Add(num2, num4);
+			awardGoods.Add(point, goodsID);
+			awardNums.Add(point, goodsNum);
 			// maxJiaShangNum is reset at the start of each show call, so it keeps the largest
 			// threshold of the current chapter.
-			if (num2 > maxJiaShangNum)
+			if (point > maxJiaShangNum)
 			{
-				maxJiaShangNum = num2;
+				maxJiaShangNum = point;
 			}
 			// Button names use the triple's start offset (0, 3, 6…), so existing buttons are
 			// matched and reused by that name.
@@ -120,9 +120,9 @@ public class G_BaoXiangPanelManager : MonoBehaviour
 			transform.localScale = Vector3.one;
 			transform.gameObject.SetActive(false);
 			Z_BaoXiangBtn component = transform.GetComponent<Z_BaoXiangBtn>();
-			component.Init(this, num2, num3, num4, num);
+			component.Init(this, point, goodsID, goodsNum, btnIndex);
 			baoxiang_btn_list.Add(component);
-			num++;
+			btnIndex++;
 		}
 		UpdateShowBtn();
 		refreshUI();

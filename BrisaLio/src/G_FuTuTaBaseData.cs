@@ -263,10 +263,10 @@ public class G_FuTuTaBaseData
                 int id1 = 0;
                 int itemID = b.GetInt(id1++);
                 int type = b.GetInt(id1++);
-                int num1 = b.GetInt(id1++);
+                int itemNum = b.GetInt(id1++);
                 itemObject t = new itemObject();
                 t.NewItemObject(itemID);
-                t.num = num1;
+                t.num = itemNum;
                 t.type = type;
                 bounsList.Add(t);
             }

@@ -160,8 +160,8 @@ public class G_LevelLoadingManager : MonoBehaviour
         else
             list = Z_Tools.getLoadingProgressText();
 
-        foreach (var str2 in list)        
-            str += str2;
+        foreach (var progressText in list)        
+            str += progressText;
         all_loading_tips.text = str;
     }
 

@@ -68,14 +68,14 @@ public class G_LevelMapManager : MonoBehaviour
 		level_chenghao.hide();
 		// zhang_num_list holds two entries per chapter; the first of each pair is matched against
 		// the title table.
-		int num = int.Parse(zhang_num_list[current_zhang_num * 2]);
+		int chapterNum = int.Parse(zhang_num_list[current_zhang_num * 2]);
 		// The title config holds pairs of chapter number and title id; every pair that matches
 		// shows the title.
 		for (int i = 0; i < array.Length; i += 2)
 		{
-			int num2 = array[i];
+			int titleChapter = array[i];
 			int chenghao_id = array[i + 1];
-			if (num2 == num)
+			if (titleChapter == chapterNum)
 			{
 				level_chenghao.show(chenghao_id);
 			}

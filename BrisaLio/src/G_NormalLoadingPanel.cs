@@ -90,8 +90,8 @@ public class G_NormalLoadingPanel : MonoBehaviour
         }
 
         float barScale1 = progressHandler(barOneCurrentProgress);
-		int num1 = (int) (barScale1 * 100);
-		loading_num.UpdateNum( num1 );
+		int percent = (int) (barScale1 * 100);
+		loading_num.UpdateNum( percent );
         // The bar is sized by scale, so a 0.5 ratio gives an x scale of 225.
         load_bar.transform.localScale = new Vector3(bar_max_x * barScale1, load_bar.transform.localScale.y, load_bar.transform.localScale.z);
     }

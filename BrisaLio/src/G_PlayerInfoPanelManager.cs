@@ -51,31 +51,31 @@ public class G_PlayerInfoPanelManager : MonoBehaviour
             this.playerLv.gameObject.SetActive(true);
             // Professions outside 1 to 4 keep this default icon instead of leaving the sprite name
             // blank.
-            string text = this.spriteNameCK;
+            string iconSpriteName = this.spriteNameCK;
             switch (showInfo.getM_profession())
             {
                 case 1:
-                    text = this.spriteNameCK;
+                    iconSpriteName = this.spriteNameCK;
                     break;
                 case 2:
-                    text = this.spriteNameXSS;
+                    iconSpriteName = this.spriteNameXSS;
                     break;
                 case 3:
-                    text = this.spriteNameWD;
+                    iconSpriteName = this.spriteNameWD;
                     break;
                 case 4:
-                    text = this.spriteNameMX;
+                    iconSpriteName = this.spriteNameMX;
                     break;
             }
-            string text2 = showInfo.getM_username(true);
+            string displayName = showInfo.getM_username(true);
             // Names longer than five characters are cut to five plus an ellipsis, so "Abcdefg"
             // becomes "Abcde···".
-            if (text2.Length > 5)
+            if (displayName.Length > 5)
             {
-                text2 = text2.Substring(0, 5) + "···";
+                displayName = displayName.Substring(0, 5) + "···";
             }
-            this.iconPlayer.spriteName = text;
-            this.playerName.text = text2;
+            this.iconPlayer.spriteName = iconSpriteName;
+            this.playerName.text = displayName;
             this.playerLv.text = showInfo.getM_actorlv().ToString();
         }
     }
@@ -103,29 +103,29 @@ public class G_PlayerInfoPanelManager : MonoBehaviour
             this.iconPlayer.gameObject.SetActive(true);
             this.playerName.gameObject.SetActive(true);
             this.playerLv.gameObject.SetActive(true);
-            string text = this.spriteNameCK;
+            string iconSpriteName = this.spriteNameCK;
             switch (playerManager.getPlayeInfo().getProfession())
             {
                 case 1:
-                    text = this.spriteNameCK;
+                    iconSpriteName = this.spriteNameCK;
                     break;
                 case 2:
-                    text = this.spriteNameXSS;
+                    iconSpriteName = this.spriteNameXSS;
                     break;
                 case 3:
-                    text = this.spriteNameWD;
+                    iconSpriteName = this.spriteNameWD;
                     break;
                 case 4:
-                    text = this.spriteNameMX;
+                    iconSpriteName = this.spriteNameMX;
                     break;
             }
-            string text2 = playerManager.getPlayeInfo().getName(true);
-            if (text2.Length > 5)
+            string displayName = playerManager.getPlayeInfo().getName(true);
+            if (displayName.Length > 5)
             {
-                text2 = text2.Substring(0, 5) + "···";
+                displayName = displayName.Substring(0, 5) + "···";
             }
-            this.iconPlayer.spriteName = text;
-            this.playerName.text = text2;
+            this.iconPlayer.spriteName = iconSpriteName;
+            this.playerName.text = displayName;
             this.playerLv.text = playerManager.getPlayeInfo().getActorlv().ToString();
         }
     }

@@ -323,21 +323,21 @@ public class G_PlayerPanelManager : MonoBehaviour
 	/// </summary>
 	private bool hasIllegalChars(string sourceStr)
 	{
-		string empty = string.Empty;
+		string collected = string.Empty;
 		string[] array = sourceStr.Replace(" ", string.Empty).Split();
 		foreach (string text in array)
 		{
-			char[] array2 = text.ToCharArray();
-			for (int j = 0; j < array2.Length; j++)
+			char[] chars = text.ToCharArray();
+			for (int j = 0; j < chars.Length; j++)
 			{
-				char c = array2[j];
+				char c = chars[j];
 				if (!char.IsLetterOrDigit(c) && !char.IsPunctuation(c) && !char.IsWhiteSpace(c))
 				{
-					empty += c;
+					collected += c;
 				}
 			}
 		}
-		return !System.Text.RegularExpressions.Regex.IsMatch(empty, "^[一-龥]*$");
+		return !System.Text.RegularExpressions.Regex.IsMatch(collected, "^[一-龥]*$");
 	}
 
 	/// <summary>
@@ -579,11 +579,11 @@ public class G_PlayerPanelManager : MonoBehaviour
 
 	private void touchEnd(int touchDirection)
 	{
-		float num = rotationAngle * (float)currentIndex + currentRotationAngle;
+		float fromAngle = rotationAngle * (float)currentIndex + currentRotationAngle;
 		// The target angle is the next 90-degree step in the swipe direction. A direction of 0
 		// snaps back to the current step.
-		float num2 = rotationAngle * (float)currentIndex + rotationAngle * (float)touchDirection;
-		Z_Tools.playRotationAnim(stand.gameObject, 0.5f, new Vector3(0f, num, 0f), new Vector3(0f, num2, 0f), 0);
+		float toAngle = rotationAngle * (float)currentIndex + rotationAngle * (float)touchDirection;
+		Z_Tools.playRotationAnim(stand.gameObject, 0.5f, new Vector3(0f, fromAngle, 0f), new Vector3(0f, toAngle, 0f), 0);
 		// Adding totalCount keeps the result non-negative, so index 0 with direction -1 wraps to
 		// 3.
 		currentIndex = (currentIndex + touchDirection + totalCount) % totalCount;

@@ -725,19 +725,19 @@ public class G_RankListPanelManager : MonoBehaviour
                         this.myPageTabel.Add((object) this.currentRankType, (object) key);
                     }
                 }
-                int num1 = data.GetInt("sumPage");
-                if (num1 == 0)
-                    num1 = 1;
-                this.currentTotalPageNum = num1;
+                int sumPage = data.GetInt("sumPage");
+                if (sumPage == 0)
+                    sumPage = 1;
+                this.currentTotalPageNum = sumPage;
                 if (this.totalPageNumTabel.ContainsKey((object) this.currentRankType))
-                    this.totalPageNumTabel[(object) this.currentRankType] = (object) num1;
+                    this.totalPageNumTabel[(object) this.currentRankType] = (object) sumPage;
                 else
-                    this.totalPageNumTabel.Add((object) this.currentRankType, (object) num1);
-                int num2 = data.GetInt("responsePage");
+                    this.totalPageNumTabel.Add((object) this.currentRankType, (object) sumPage);
+                int responsePage = data.GetInt("responsePage");
                 ISFSArray sfsArray1 = data.GetSFSArray("responseData");
                 // currentPageNum follows the server's "responsePage", which can differ from the
                 // page that was asked for.
-                this.currentPageNum = num2;
+                this.currentPageNum = responsePage;
                 ArrayList paihangList = PaiHangManager.getInstance().getPaihangList(sfsArray1, 0);
                 if (this.currentRankList.ContainsKey((object) this.currentPageNum))
                     this.currentRankList[(object) this.currentPageNum] = (object) paihangList;
@@ -747,9 +747,9 @@ public class G_RankListPanelManager : MonoBehaviour
             }
             else
             {
-                int num1 = data.GetInt("responsePage");
+                int responsePage = data.GetInt("responsePage");
                 ISFSArray sfsArray1 = data.GetSFSArray("responseData");
-                this.currentPageNum = num1;
+                this.currentPageNum = responsePage;
                 ArrayList paihangList = PaiHangManager.getInstance().getPaihangList(sfsArray1, 0);
                 if (this.currentRankList.ContainsKey((object) this.currentPageNum))
                     this.currentRankList[(object) this.currentPageNum] = (object) paihangList;
@@ -1067,43 +1067,43 @@ public class G_RankListPanelManager : MonoBehaviour
         {
             int getTotalPkWinNum = player_manager.getPlayerinfoCount().GetTotalPKWinNum();
             int totalPkNum = player_manager.getPlayerinfoCount().GetTotalPKNum();
-            int num = totalPkNum - getTotalPkWinNum;
+            int failNum = totalPkNum - getTotalPkWinNum;
             string tools1 = Z_Tools.ui_chars_get("myrolepkinfo");
             // The win rate is shown only from 10 duels up, cut down to a whole percent, e.g. 7
             // wins of 12 is 58%. Below that, "--" is shown.
             if (totalPkNum >= 10)
             {
-                float num1 = (float) getTotalPkWinNum / (float) totalPkNum;
-                string tools2 = tools1.Replace("XX", (int) (num1 * 100f) + "%");
+                float winRate = (float) getTotalPkWinNum / (float) totalPkNum;
+                string tools2 = tools1.Replace("XX", (int) (winRate * 100f) + "%");
                 string tools3 = tools2.Replace("YY", getTotalPkWinNum + string.Empty);
-                tools1 = tools3.Replace("ZZ", num + string.Empty);
+                tools1 = tools3.Replace("ZZ", failNum + string.Empty);
             }
             else
             {
                 string tools2 = tools1.Replace("XX", "--");
                 string tools3 = tools2.Replace("YY", getTotalPkWinNum + string.Empty);
-                tools1 = tools3.Replace("ZZ", num + string.Empty);
+                tools1 = tools3.Replace("ZZ", failNum + string.Empty);
             }
             this.pk_info_label.text = tools1;
         }
         else
         {
             int pkWinNum = player_manager.getPlayeInfo().other_pk_win_num;
-            int num1 = player_manager.getPlayeInfo().other_pk_fail_num;
-            int num2 = pkWinNum + num1;
+            int failNum = player_manager.getPlayeInfo().other_pk_fail_num;
+            int totalPkNum = pkWinNum + failNum;
             string tools1 = Z_Tools.ui_chars_get("myrolepkinfo");
-            if (num2 >= 10)
+            if (totalPkNum >= 10)
             {
-                float num3 = (float) pkWinNum / (float) num2;
-                string tools2 = tools1.Replace("XX", (int) (num3 * 100f) + "%");
+                float winRate = (float) pkWinNum / (float) totalPkNum;
+                string tools2 = tools1.Replace("XX", (int) (winRate * 100f) + "%");
                 string tools3 = tools2.Replace("YY", pkWinNum + string.Empty);
-                tools1 = tools3.Replace("ZZ", num1 + string.Empty);
+                tools1 = tools3.Replace("ZZ", failNum + string.Empty);
             }
             else
             {
                 string tools2 = tools1.Replace("XX", "--");
                 string tools3 = tools2.Replace("YY", pkWinNum + string.Empty);
-                tools1 = tools3.Replace("ZZ", num1 + string.Empty);
+                tools1 = tools3.Replace("ZZ", failNum + string.Empty);
             }
             this.pk_info_label.text = tools1;
         }

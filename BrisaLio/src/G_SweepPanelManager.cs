@@ -132,22 +132,22 @@ public class G_SweepPanelManager : MonoBehaviour
         int power = (int)Z_Player_Manager.getInstants().getPlayeInfo().getPower();
         // Integer division: with 55 stamina and 10 per run this gives 5 runs.
         this.canSweepTotalCount = power / this.levelStatus.getExpendPower();
-        int num = this.canSweepTotalCount;
+        int sweepCount = this.canSweepTotalCount;
         this.maxEnterCount = this.levelStatus.getLevelEntries();
         int enterCountByLevelID = ZhenHunManager.getInstance().getEnterCountByLevelID(this.levelStatus.getLevelID());
         int everyDayCanHangUpTimes = ClientConst.getInstants().getEveryDayCanHangUpTimes() + Z_Player_Manager.getInstants().GetVIPManager().Getsaodang_sao_num();
-        int num2 = everyDayCanHangUpTimes - Z_Player_Manager.getInstants().getPlayeInfo().getEveryDayHangUpTimes();
-        if (num2 == 0)
+        int leftHangUpTimes = everyDayCanHangUpTimes - Z_Player_Manager.getInstants().getPlayeInfo().getEveryDayHangUpTimes();
+        if (leftHangUpTimes == 0)
         {
-            this.labelHasSweepNum.text = "[ff0000]" + num2 + "/" + everyDayCanHangUpTimes;
+            this.labelHasSweepNum.text = "[ff0000]" + leftHangUpTimes + "/" + everyDayCanHangUpTimes;
         }
         else
         {
-            this.labelHasSweepNum.text = num2 + "/" + everyDayCanHangUpTimes;
+            this.labelHasSweepNum.text = leftHangUpTimes + "/" + everyDayCanHangUpTimes;
         }
-        if (num > num2)
+        if (sweepCount > leftHangUpTimes)
         {
-            num = num2;
+            sweepCount = leftHangUpTimes;
         }
         // A maxEnterCount of 0 means unlimited entries, so only stamina and the daily allowance
         // cap the count.
@@ -178,12 +178,12 @@ public class G_SweepPanelManager : MonoBehaviour
                     });
             }
             this.labelHasEnterCount.text = text;
-            if (num > this.maxEnterCount - enterCountByLevelID)
+            if (sweepCount > this.maxEnterCount - enterCountByLevelID)
             {
-                num = this.maxEnterCount - enterCountByLevelID;
+                sweepCount = this.maxEnterCount - enterCountByLevelID;
             }
         }
-        this.refreshBySelectNum(num);
+        this.refreshBySelectNum(sweepCount);
         this.changeLableInfo();
         this.currentItemInfo.gameObject.SetActive(false);
         G_LevelInfoPanelManager.getInstance().refreshEnterCount();
@@ -216,10 +216,10 @@ public class G_SweepPanelManager : MonoBehaviour
         }
         // Total time is runs times seconds per run, shown as hh:mm:ss; 3 runs of 1250 s give 3750
         // s, shown as "01:02:30".
-        int num = this.selectSweepNum * this.sweepTimeForOne;
-        this.hour = num / 3600;
-        this.minute = num % 3600 / 60;
-        this.second = num % 60;
+        int totalSeconds = this.selectSweepNum * this.sweepTimeForOne;
+        this.hour = totalSeconds / 3600;
+        this.minute = totalSeconds % 3600 / 60;
+        this.second = totalSeconds % 60;
         this.labelSweepTime.text = string.Concat(new string[]
             {
                 (this.hour <= 9) ? ("0" + this.hour) : (string.Empty + this.hour),
@@ -230,10 +230,10 @@ public class G_SweepPanelManager : MonoBehaviour
             });
         this.labelExpendPowerForTotal.text = this.selectSweepNum * this.levelStatus.getExpendPower() + string.Empty;
         // The VIP saving is shown the same way, with a leading minus sign.
-        int num2 = this.selectSweepNum * this.vipResidueNumForOne;
-        this.hour = num2 / 3600;
-        this.minute = num2 % 3600 / 60;
-        this.second = num2 % 60;
+        int reduceSeconds = this.selectSweepNum * this.vipResidueNumForOne;
+        this.hour = reduceSeconds / 3600;
+        this.minute = reduceSeconds % 3600 / 60;
+        this.second = reduceSeconds % 60;
         this.labelVipReduceTime.text = "-" + ((this.hour <= 9) ? ("0" + this.hour) : (string.Empty + this.hour)) + ":" + ((this.minute <= 9) ? ("0" + this.minute) : (string.Empty + this.minute)) + ":" + ((this.second <= 9) ? ("0" + this.second) : (string.Empty + this.second));
         this.labelSelectSweepNum.text = this.selectSweepNum.ToString();
         this.labelInput.text = this.selectSweepNum.ToString();

@@ -184,25 +184,25 @@ public class G_ZhenHunManager : MonoBehaviour
 		// matching team row lower down.
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject gameObject = Object.Instantiate(awardItemPrefab) as GameObject;
-			Transform transform = gameObject.transform;
-			transform.parent = levelAwardPanel;
-			transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-			transform.localPosition = new Vector3(awardItemFirstPosX + awardItemIncrement * (float)i, singleAwardItemPosY, awardItemPosZ);
-			G_ItemAwardManager component = gameObject.GetComponent<G_ItemAwardManager>();
-			gameObject.SetActive(false);
-			singleAwardItemList.Add(component);
+			GameObject itemObject = Object.Instantiate(awardItemPrefab) as GameObject;
+			Transform itemTransform = itemObject.transform;
+			itemTransform.parent = levelAwardPanel;
+			itemTransform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+			itemTransform.localPosition = new Vector3(awardItemFirstPosX + awardItemIncrement * (float)i, singleAwardItemPosY, awardItemPosZ);
+			G_ItemAwardManager awardItem = itemObject.GetComponent<G_ItemAwardManager>();
+			itemObject.SetActive(false);
+			singleAwardItemList.Add(awardItem);
 		}
 		for (int j = 0; j < 5; j++)
 		{
-			GameObject gameObject2 = Object.Instantiate(awardItemPrefab) as GameObject;
-			Transform transform2 = gameObject2.transform;
-			transform2.parent = levelAwardPanel;
-			transform2.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-			transform2.localPosition = new Vector3(awardItemFirstPosX + awardItemIncrement * (float)j, teamAwardItemPosY, awardItemPosZ);
-			G_ItemAwardManager component2 = gameObject2.GetComponent<G_ItemAwardManager>();
-			gameObject2.SetActive(false);
-			teamAwardItemList.Add(component2);
+			GameObject itemObject = Object.Instantiate(awardItemPrefab) as GameObject;
+			Transform itemTransform = itemObject.transform;
+			itemTransform.parent = levelAwardPanel;
+			itemTransform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+			itemTransform.localPosition = new Vector3(awardItemFirstPosX + awardItemIncrement * (float)j, teamAwardItemPosY, awardItemPosZ);
+			G_ItemAwardManager awardItem = itemObject.GetComponent<G_ItemAwardManager>();
+			itemObject.SetActive(false);
+			teamAwardItemList.Add(awardItem);
 		}
 	}
 
@@ -240,8 +240,8 @@ public class G_ZhenHunManager : MonoBehaviour
 			ArrayList awardList = g_ZhenHunItemManager.getAwardList();
 			for (int i = 0; i < 5; i++)
 			{
-				int num = int.Parse(awardList[i].ToString());
-				if (num == 0)
+				int awardID = int.Parse(awardList[i].ToString());
+				if (awardID == 0)
 				{
 					singleAwardItemList[i].gameObject.SetActive(false);
 				}
@@ -249,12 +249,12 @@ public class G_ZhenHunManager : MonoBehaviour
 				{
 					singleAwardItemList[i].gameObject.SetActive(true);
 				}
-				singleAwardItemList[i].refresh(num.ToString(), 1, isSmall: false, 2, autoSize: true);
+				singleAwardItemList[i].refresh(awardID.ToString(), 1, isSmall: false, 2, autoSize: true);
 			}
 			for (int j = 5; j < 10; j++)
 			{
-				int num2 = int.Parse(awardList[j].ToString());
-				if (num2 == 0)
+				int awardID = int.Parse(awardList[j].ToString());
+				if (awardID == 0)
 				{
 					teamAwardItemList[j - 5].gameObject.SetActive(false);
 				}
@@ -262,7 +262,7 @@ public class G_ZhenHunManager : MonoBehaviour
 				{
 					teamAwardItemList[j - 5].gameObject.SetActive(true);
 				}
-				teamAwardItemList[j - 5].refresh(num2.ToString(), 1, isSmall: false, 2, autoSize: true);
+				teamAwardItemList[j - 5].refresh(awardID.ToString(), 1, isSmall: false, 2, autoSize: true);
 			}
 			g_ZhenHunItemManager.changeSelectState(isSelect: true);
 		}

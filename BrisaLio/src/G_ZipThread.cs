@@ -69,8 +69,8 @@ public class G_ZipThread
 		}
 		// Progress grows by a shrinking step: 2.8, then 2.6, and so on down to a floor of 0.4 per
 		// entry, so it is not a true percentage and can exceed 100 before the final set.
-		float num = 3f;
-		float num2 = 0f;
+		float step = 3f;
+		float progress = 0f;
 		// Resolved root with a trailing separator, so a sibling folder like "out2" does not pass
 		// the prefix test for "out".
 		string rootFolder = Path.GetFullPath(outputFolder + "//");
@@ -84,38 +84,38 @@ public class G_ZipThread
 			string fileName = Path.GetFileName(nextEntry.Name);
 			if (!string.IsNullOrEmpty(fileName) && nextEntry.Name.IndexOf(".ini") < 0)
 			{
-				string text = outputFolder + "//" + nextEntry.Name;
-				text = text.Replace("// ", "//");
+				string entryPath = outputFolder + "//" + nextEntry.Name;
+				entryPath = entryPath.Replace("// ", "//");
 				// Entries whose full path resolves outside the output folder, for example through
 				// "..", are not written.
-				if (IsUnderFolder(rootFolder, text))
+				if (IsUnderFolder(rootFolder, entryPath))
 				{
-					string directoryName = Path.GetDirectoryName(text);
+					string directoryName = Path.GetDirectoryName(entryPath);
 					if (!Directory.Exists(directoryName))
 					{
 						Directory.CreateDirectory(directoryName);
 					}
-					FileStream fileStream = File.Create(text);
-					int num3 = 2048;
-					byte[] array = new byte[2048];
+					FileStream fileStream = File.Create(entryPath);
+					int bytesRead = 2048;
+					byte[] buffer = new byte[2048];
 					while (true)
 					{
-						num3 = zipInputStream.Read(array, 0, array.Length);
-						if (num3 <= 0)
+						bytesRead = zipInputStream.Read(buffer, 0, buffer.Length);
+						if (bytesRead <= 0)
 						{
 							break;
 						}
-						fileStream.Write(array, 0, num3);
+						fileStream.Write(buffer, 0, bytesRead);
 					}
 					fileStream.Close();
 				}
 			}
-			if (num > 0.5f)
+			if (step > 0.5f)
 			{
-				num -= 0.2f;
+				step -= 0.2f;
 			}
-			num2 += num;
-			decompressHandler.setProgress(num2);
+			progress += step;
+			decompressHandler.setProgress(progress);
 		}
 		// Progress is forced to 100 once every entry is read, whatever the running total reached.
 		decompressHandler.setProgress(100f);
