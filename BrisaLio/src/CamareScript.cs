@@ -107,7 +107,7 @@ public class CamareScript : MonoBehaviour {
 
             // Thread.Sleep blocks the main thread for 200 ms on every loop, so each capture stalls
             // the whole game that long.
-            Thread.Sleep((int)200);
+            Thread.Sleep(200);
         }
               
     }

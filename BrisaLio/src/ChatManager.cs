@@ -662,10 +662,10 @@ public class ChatManager : MonoBehaviour {
 			C_Player_ArenaInfo m_playerArenaInfo = new C_Player_ArenaInfo();
 			m_playerArenaInfo.getData(playerInfo,0);
 			Z_Player_Manager.getInstants().setPlayer_ArenaInfo(m_playerArenaInfo);
-			Z_Player_Manager.getInstants().getPlayer_ArenaInfo().m_model1num = (int)dt.GetInt("practiseArena");
-			Z_Player_Manager.getInstants().getPlayer_ArenaInfo().m_model2num = (int)dt.GetInt("basicArena");
-			Z_Player_Manager.getInstants().getPlayer_ArenaInfo().m_model3num = (int)dt.GetInt("intermediateArean");
-			Z_Player_Manager.getInstants().getPlayer_ArenaInfo().m_model4num = (int)dt.GetInt("professionArean");
+			Z_Player_Manager.getInstants().getPlayer_ArenaInfo().m_model1num = dt.GetInt("practiseArena");
+			Z_Player_Manager.getInstants().getPlayer_ArenaInfo().m_model2num = dt.GetInt("basicArena");
+			Z_Player_Manager.getInstants().getPlayer_ArenaInfo().m_model3num = dt.GetInt("intermediateArean");
+			Z_Player_Manager.getInstants().getPlayer_ArenaInfo().m_model4num = dt.GetInt("professionArean");
 			Z_Hall_MonoManager.g_recivearena = true;
 			C_ZhenwuInfo.g_refreshinfo = true;
 		}
@@ -1226,7 +1226,7 @@ public class ChatManager : MonoBehaviour {
 			int reslut = dt.GetInt("reslut");
 			if (reslut ==1)
 			{
-				G_GameDataCentre.fastTeamLevelID = (int)dt.GetInt("levelID");
+				G_GameDataCentre.fastTeamLevelID = dt.GetInt("levelID");
 				G_FastTeamHandler.createFastTeam();
 			}
 		}else 
@@ -1296,7 +1296,7 @@ public class ChatManager : MonoBehaviour {
 				{
 					// Type 1 also leaves the normal team. Otherwise only non-leaders close the
 					// level views.
-					int type = (int)dt.GetInt("type");
+					int type = dt.GetInt("type");
 					if(type == 1)
 					{
 						C_TeamPanelManager.g_leaveUserName = string.Empty;
@@ -2169,7 +2169,7 @@ public class ChatManager : MonoBehaviour {
 					int districtID = dt.GetInt("districtID");
 					string opponentID = dt.GetUtfString("opponentID");
 
-					int team_id = (int)dt.GetInt("team_id");
+					int team_id = dt.GetInt("team_id");
 
 					m_pkZone = new Team ();
 					m_pkZone.m_strTeamName = roomName;
@@ -2468,12 +2468,12 @@ public class ChatManager : MonoBehaviour {
 			// This opponent object is reused by the 65547 branch as the second battle player, so
 			// 65541 must arrive first.
 			C_JianGeMonomanager.g_arenainfo = new C_Player_showInfo();
-			C_JianGeMonomanager.g_arenainfo.m_uid = (string)dt.GetUtfString("enemyUid");
-			C_JianGeMonomanager.g_arenainfo.m_username = (string)dt.GetUtfString("enemyName");
-			C_JianGeMonomanager.g_arenainfo.m_profession = (int)dt.GetInt("enemyJob");
-			C_JianGeMonomanager.g_arenainfo.m_actorlv = (int)dt.GetInt("enemyLevel");
-			C_JianGeMonomanager.g_arenainfo.ArenaExp =  (int)dt.GetInt("enemyTitle");
-			C_JianGeMonomanager.g_arenainfo.total_score = (int)dt.GetInt("enemyTotal_score");
+			C_JianGeMonomanager.g_arenainfo.m_uid = dt.GetUtfString("enemyUid");
+			C_JianGeMonomanager.g_arenainfo.m_username = dt.GetUtfString("enemyName");
+			C_JianGeMonomanager.g_arenainfo.m_profession = dt.GetInt("enemyJob");
+			C_JianGeMonomanager.g_arenainfo.m_actorlv = dt.GetInt("enemyLevel");
+			C_JianGeMonomanager.g_arenainfo.ArenaExp =  dt.GetInt("enemyTitle");
+			C_JianGeMonomanager.g_arenainfo.total_score = dt.GetInt("enemyTotal_score");
 			C_JianGeMonomanager.g_result = true;
 			C_JianGeMonomanager.g_xunzhao = true;
 			LogSender.getInstants().sendLog("jiange;pipeidao");
@@ -2599,7 +2599,7 @@ public class ChatManager : MonoBehaviour {
 			// The key is read as "lvelID", spelled as here, and must match what the server sends.
 			int levelID = dt.GetInt("lvelID");
 			int districtID = dt.GetInt("districtID");
-			int team_id = (int)dt.GetInt("team_id");
+			int team_id = dt.GetInt("team_id");
 
 			m_pkZone = new Team ();
 			m_pkZone.m_strTeamName = roomName;
@@ -2628,8 +2628,8 @@ public class ChatManager : MonoBehaviour {
 			long statetime = dt.GetLong("LeftTime");
 			int prizeid = dt.GetInt("awardItemCode");
 			bool canreceive = dt.GetBool("isCanAward");
-			int myrank = (int)dt.GetInt("playerRank");
-			int myjifen = (int)dt.GetInt("playerMark");
+			int myrank = dt.GetInt("playerRank");
+			int myjifen = dt.GetInt("playerMark");
 			Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_iscanaward = canreceive;
 			Z_Player_Manager.getInstants().getPlayer_JiangeInfo().m_prize = prizeid;
 			if(statetime == -1)

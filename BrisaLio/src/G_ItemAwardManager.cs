@@ -255,7 +255,7 @@ public class G_ItemAwardManager : MonoBehaviour {
 			labelNum.text = "" + num;
 			if(num > 99999)
 			{
-				labelNum.text = "" + (int)((int)num / 10000) + Z_Tools.ui_chars_get("wan");
+				labelNum.text = "" + num / 10000 + Z_Tools.ui_chars_get("wan");
 			}
 		}
 		else

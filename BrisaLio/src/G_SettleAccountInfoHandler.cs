@@ -837,7 +837,7 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
 		// The previous step had no bonus, so the label is set straight to full size and the step
 		// resolves in the same frame.
 		if(m_shownextanim == 0f) {
-			((GameObject)labelVIPAward.gameObject).transform.localScale = new Vector3(20f, 20f, 20f);
+			labelVIPAward.gameObject.transform.localScale = new Vector3(20f, 20f, 20f);
 			showVIPAnimFinish();
 		}
 		else {
@@ -901,7 +901,7 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
 	private void showFriendAnim() {
 		currentAnimStep = 8;
 		if(m_shownextanim == 0f) {
-			((GameObject)labelFriendAward.gameObject).transform.localScale = new Vector3(20f, 20f, 20f);
+			labelFriendAward.gameObject.transform.localScale = new Vector3(20f, 20f, 20f);
 			showFriendAnimFinish();
 		}
 		else {
@@ -936,7 +936,7 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
 	private void showEquipAnim() {
 		currentAnimStep = 9;
 		if(m_shownextanim == 0f) {
-			((GameObject)labelEquipAward.gameObject).transform.localScale = new Vector3(20f, 20f, 20f);
+			labelEquipAward.gameObject.transform.localScale = new Vector3(20f, 20f, 20f);
 			showEquipAnimFinish();
 		}
 		else {

@@ -180,7 +180,7 @@ public class G_ZhenHunBalance : MonoBehaviour
                 m_toend = false ;
             }
 
-            float start = (float)m_starterergy / (float)m_max_energy;
+            float start = m_starterergy / (float)m_max_energy;
             m_zhenqi_value.fillAmount = start;
         }
     }

@@ -33,7 +33,7 @@ public class Guild
 	public int GetData(ISFSArray sfsa, int index)
 	{
 		//解释表单装载列表
-		int memsize = (int)sfsa.GetInt(index++);
+		int memsize = sfsa.GetInt(index++);
 		for (int i = 0; i < memsize; i++)
 		{
 			GuildMember cmb = new GuildMember();
@@ -43,7 +43,7 @@ public class Guild
 			members.Add(cmb);
 		}
 		
-		int requestssize = (int)sfsa.GetInt(index++);
+		int requestssize = sfsa.GetInt(index++);
 		for (int i = 0; i < requestssize; i++)
 		{
 			GuildEnterRequest cmb = new GuildEnterRequest();
@@ -51,21 +51,21 @@ public class Guild
 			requests.Add(cmb);
 		}
 		
-		zoneId = (string)sfsa.GetUtfString(index++);
-		guildId = (string)sfsa.GetUtfString(index++);
-		guildName = (string)sfsa.GetUtfString(index++);
-		createTime = (long)sfsa.GetLong(index++);
-		presidentId = (string)sfsa.GetUtfString(index++);
-		presidentName = (string)sfsa.GetUtfString(index++);
-		rankIndex = (int)sfsa.GetInt(index++);
-		desc = (string)sfsa.GetUtfString(index++);
-		aloowApply = (int)sfsa.GetInt(index++);
-		battlePower = (int)sfsa.GetInt(index++);
-		level = (int)sfsa.GetInt(index++);
-		maxNumber = (int)sfsa.GetInt(index++);
-		guildCode = (string)sfsa.GetUtfString(index++);
-		currentExp = (int)sfsa.GetInt(index++);
-		phaseExp = (int)sfsa.GetInt(index++);
+		zoneId = sfsa.GetUtfString(index++);
+		guildId = sfsa.GetUtfString(index++);
+		guildName = sfsa.GetUtfString(index++);
+		createTime = sfsa.GetLong(index++);
+		presidentId = sfsa.GetUtfString(index++);
+		presidentName = sfsa.GetUtfString(index++);
+		rankIndex = sfsa.GetInt(index++);
+		desc = sfsa.GetUtfString(index++);
+		aloowApply = sfsa.GetInt(index++);
+		battlePower = sfsa.GetInt(index++);
+		level = sfsa.GetInt(index++);
+		maxNumber = sfsa.GetInt(index++);
+		guildCode = sfsa.GetUtfString(index++);
+		currentExp = sfsa.GetInt(index++);
+		phaseExp = sfsa.GetInt(index++);
 		return index;
 	}
 	

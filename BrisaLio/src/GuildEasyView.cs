@@ -31,22 +31,22 @@ public class GuildEasyView
 	/// </summary>
 	public int GetData(ISFSArray array,int index1)
 	{	
-		ISFSArray basic = (ISFSArray)array.GetSFSArray(index1++);
+		ISFSArray basic = array.GetSFSArray(index1++);
 		int index2 = 0;
-		zoneId = (string)basic.GetUtfString(index2++);
-		guildId = (string)basic.GetUtfString(index2++);
-		guildName = (string)basic.GetUtfString(index2++);
-		createTime =(long)basic.GetLong(index2++);
-		presidentId = (string)basic.GetUtfString(index2++);
-		presidentName = (string)basic.GetUtfString(index2++);
-		rankIndex = (int)basic.GetInt(index2++);
-		desc = (string)basic.GetUtfString(index2++);
-		aloowApply = (int)basic.GetInt(index2++);
-		battlePower = (int)basic.GetInt(index2++);
-		level = (int)basic.GetInt(index2++);
-		maxNumber = (int)basic.GetInt(index2++);
-		isHaveReuqest = (bool)basic.GetBool(index2++);
-		currentPeopleNum = (int)basic.GetInt(index2++);	
+		zoneId = basic.GetUtfString(index2++);
+		guildId = basic.GetUtfString(index2++);
+		guildName = basic.GetUtfString(index2++);
+		createTime =basic.GetLong(index2++);
+		presidentId = basic.GetUtfString(index2++);
+		presidentName = basic.GetUtfString(index2++);
+		rankIndex = basic.GetInt(index2++);
+		desc = basic.GetUtfString(index2++);
+		aloowApply = basic.GetInt(index2++);
+		battlePower = basic.GetInt(index2++);
+		level = basic.GetInt(index2++);
+		maxNumber = basic.GetInt(index2++);
+		isHaveReuqest = basic.GetBool(index2++);
+		currentPeopleNum = basic.GetInt(index2++);	
 		return index1;
 	}
 	

@@ -24,16 +24,16 @@ public class GuildEnterRequest
 	/// </summary>
 	public int GetData(ISFSArray requestsArray,int index)
 	{
-		ISFSArray basic = (ISFSArray)requestsArray.GetSFSArray(index++);
+		ISFSArray basic = requestsArray.GetSFSArray(index++);
 		int index2 = 0;
-		playerId = (string)basic.GetUtfString(index2++);
-		playerName = (string)basic.GetUtfString(index2++);
-		level = (int)basic.GetInt(index2++);
-		vipLevel = (int)basic.GetInt(index2++);
-		rqTime = (long)basic.GetLong(index2++);
-		totalScore = (int)basic.GetInt(index2++);
-		isOnline = (int)basic.GetInt(index2++);
-		job = (int)basic.GetInt(index2++);	
+		playerId = basic.GetUtfString(index2++);
+		playerName = basic.GetUtfString(index2++);
+		level = basic.GetInt(index2++);
+		vipLevel = basic.GetInt(index2++);
+		rqTime = basic.GetLong(index2++);
+		totalScore = basic.GetInt(index2++);
+		isOnline = basic.GetInt(index2++);
+		job = basic.GetInt(index2++);	
 		return index;
 	}
 	
