@@ -2219,16 +2219,16 @@ public class ChatManager : MonoBehaviour {
 		int opponentprofession = dt.GetInt("Profession");
 		// Unknown profession values fall back to "kchikuang".
 		string profession = "kchikuang";
-		if(opponentprofession == 1)
+		if(opponentprofession == Const.PLAYER_KIND_CK)
 		{
 			profession = "kchikuang";
-		}else if(opponentprofession ==2)
+		}else if(opponentprofession == Const.PLAYER_KIND_XSS)
 		{
 			profession = "kxingshushi";
-		}else if(opponentprofession ==3)
+		}else if(opponentprofession == Const.PLAYER_KIND_WD)
 		{
 			profession = "kwudao";
-		}else if(opponentprofession ==4)
+		}else if(opponentprofession == Const.PLAYER_KIND_MX)
 		{
 			profession = "kmoxia";
 		}

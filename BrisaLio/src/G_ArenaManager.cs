@@ -132,19 +132,19 @@ public class G_ArenaManager : G_LevelManager {
         if(G_GameDataCentre.isFirstDistrict || null == G_GameDataCentre.mainPlayer) {
             G_GameDataCentre.mainPlayer = null;
             switch(Const.PLAYER_KIND) {
-            case 2:
+            case Const.PLAYER_KIND_XSS:
                 G_GameDataCentre.mainPlayer = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as UnityEngine.GameObject;
                 G_GameDataCentre.mainPlayer.transform.parent = transform;
                 break;
-            case 1:
+            case Const.PLAYER_KIND_CK:
                 G_GameDataCentre.mainPlayer = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as UnityEngine.GameObject;
                 G_GameDataCentre.mainPlayer.transform.parent = transform;
                 break;
-            case 3:
+            case Const.PLAYER_KIND_WD:
                 G_GameDataCentre.mainPlayer = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as UnityEngine.GameObject;
                 G_GameDataCentre.mainPlayer.transform.parent = transform;
                 break;
-            case 4:
+            case Const.PLAYER_KIND_MX:
                 G_GameDataCentre.mainPlayer = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as UnityEngine.GameObject;
                 G_GameDataCentre.mainPlayer.transform.parent = transform;
                 break;

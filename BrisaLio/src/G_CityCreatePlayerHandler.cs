@@ -99,13 +99,13 @@ public class G_CityCreatePlayerHandler : MonoBehaviour
 		
 		ResourceRequest request = null;
 		// Professions 1 to 4 choose a prefab; any other value leaves request null.
-		if(profession == 1){
+		if(profession == Const.PLAYER_KIND_CK){
 			request = Z_Tools.LoadResourcePrefabAysn("Actor/Players/Chikuang");
-		}else if(profession == 2){
+		}else if(profession == Const.PLAYER_KIND_XSS){
 			request = Z_Tools.LoadResourcePrefabAysn("Actor/Players/Xingshushi");
-		}else if(profession == 3){
+		}else if(profession == Const.PLAYER_KIND_WD){
 			request = Z_Tools.LoadResourcePrefabAysn("Actor/Players/Wudao");
-		}else if(profession == 4){
+		}else if(profession == Const.PLAYER_KIND_MX){
 			request = Z_Tools.LoadResourcePrefabAysn("Actor/Players/Moxia");
 		}
 		
@@ -183,13 +183,13 @@ public class G_CityCreatePlayerHandler : MonoBehaviour
 		GameObject prefabGo = null;
 		
 		ResourceRequest request = null;
-		if(profession == 1){
+		if(profession == Const.PLAYER_KIND_CK){
 			request = Z_Tools.LoadResourcePrefabAysn("Actor/Players/Chikuang");
-		}else if(profession == 2){
+		}else if(profession == Const.PLAYER_KIND_XSS){
 			request = Z_Tools.LoadResourcePrefabAysn("Actor/Players/Xingshushi");
-		}else if(profession == 3){
+		}else if(profession == Const.PLAYER_KIND_WD){
 			request = Z_Tools.LoadResourcePrefabAysn("Actor/Players/Wudao");
-		}else if(profession == 4){
+		}else if(profession == Const.PLAYER_KIND_MX){
 			request = Z_Tools.LoadResourcePrefabAysn("Actor/Players/Moxia");
 		}
 		

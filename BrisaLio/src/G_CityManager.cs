@@ -741,22 +741,22 @@ public class G_CityManager : G_LevelManager
             // other code creates no statue.
             switch (m_other_player.getPlayeInfo().getProfession())
             {
-                case 2:
+                case Const.PLAYER_KIND_XSS:
                     xss_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject;
                     model_go = xss_model;
                     model_go.transform.name = "other_xss_model323505";
                     break;
-                case 1:
+                case Const.PLAYER_KIND_CK:
                     ck_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
                     model_go = ck_model;
                     model_go.transform.name = "other_ck_model323505";
                     break;
-                case 4:
+                case Const.PLAYER_KIND_MX:
                     mx_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
                     model_go = mx_model;
                     model_go.transform.name = "other_mx_model323505";
                     break;
-                case 3:
+                case Const.PLAYER_KIND_WD:
                     wd_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
                     model_go = wd_model;
                     model_go.transform.name = "other_wd_model323505";

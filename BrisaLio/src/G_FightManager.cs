@@ -402,16 +402,16 @@ public class G_FightManager : G_LevelManager
 				GameObject pre_go = null;
 				// Only professions 1 to 4 map to a prefab. Any other value leaves pre_go null.
 				switch (tempPlayer.getPlayeInfo().getProfession ()) {
-				case 2:
+				case Const.PLAYER_KIND_XSS:
 					pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Xingshushi");
 					break;
-				case 1:
+				case Const.PLAYER_KIND_CK:
 					pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Chikuang");
 					break;
-				case 3:
+				case Const.PLAYER_KIND_WD:
 					pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Wudao");
 					break;
-				case 4:
+				case Const.PLAYER_KIND_MX:
 					pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Moxia");
 					break;
 				}
@@ -480,16 +480,16 @@ public class G_FightManager : G_LevelManager
 			GameObject tempObj = null;
 			GameObject pre_go = null;
 			switch (tempPlayer.getPlayeInfo().getProfession ()) {
-			case 2:
+			case Const.PLAYER_KIND_XSS:
 				pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Xingshushi");
 				break;
-			case 1:
+			case Const.PLAYER_KIND_CK:
 				pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Chikuang");
 				break;
-			case 3:
+			case Const.PLAYER_KIND_WD:
 				pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Wudao");
 				break;
-			case 4:
+			case Const.PLAYER_KIND_MX:
 				pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Moxia");
 				break;
 			}
@@ -542,16 +542,16 @@ public class G_FightManager : G_LevelManager
 		int profession = playerManager.getPlayeInfo().getProfession ();
 
 		switch (profession) {
-		case 2:
+		case Const.PLAYER_KIND_XSS:
 			pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Xingshushi");
 			break;
-		case 1:
+		case Const.PLAYER_KIND_CK:
 			pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Chikuang");
 			break;
-		case 3:
+		case Const.PLAYER_KIND_WD:
 			pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Wudao");
 			break;
-		case 4:
+		case Const.PLAYER_KIND_MX:
 			pre_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Moxia");
 			break;
 		}
@@ -673,16 +673,16 @@ public class G_FightManager : G_LevelManager
 			G_GameDataCentre.mainPlayer = null;
 			GameObject p_go = null;
 			switch (Const.PLAYER_KIND) {
-			case 2:
+			case Const.PLAYER_KIND_XSS:
 				p_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Xingshushi");
 				break;
-			case 1:
+			case Const.PLAYER_KIND_CK:
 				p_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Chikuang");
 				break;
-			case 3:
+			case Const.PLAYER_KIND_WD:
 				p_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Wudao");
 				break;
-			case 4:
+			case Const.PLAYER_KIND_MX:
 				p_go = Z_Tools.LoadResourcesPrefab ("Actor/Players/Moxia");
 				break;
 			}

@@ -34,24 +34,24 @@ public class G_PlayerEffectPanelManager : MonoBehaviour
         this.hideAll();
         switch (playerKind)
         {
-            case 1:
+            case Const.PLAYER_KIND_CK:
                 ckEffect.SetActive(true);
                 effectMusic = "CK01";
                 effectMusicIndex = G_MusicManager.playEffectMusic(effectMusic, true, true, 0, 0);
                 break;
 
-            case 2:
+            case Const.PLAYER_KIND_XSS:
                 xssEffect.SetActive(true);
                 effectMusic = "XSS01";
                 effectMusicIndex = G_MusicManager.playEffectMusic(effectMusic, true, true, 0, 0);
                 break;
 
-            case 3:
+            case Const.PLAYER_KIND_WD:
                 // Kind 3 has a visual effect but no sound, so the index stays -1.
                 wdEffect.SetActive(true);
                 break;
 
-            case 4:
+            case Const.PLAYER_KIND_MX:
                 mxEffect.SetActive(true);
                 effectMusic = "MX01";
                 effectMusicIndex = G_MusicManager.playEffectMusic(effectMusic, true, true, 0, 0);

@@ -54,16 +54,16 @@ public class G_PlayerInfoPanelManager : MonoBehaviour
             string iconSpriteName = this.spriteNameCK;
             switch (showInfo.getM_profession())
             {
-                case 1:
+                case Const.PLAYER_KIND_CK:
                     iconSpriteName = this.spriteNameCK;
                     break;
-                case 2:
+                case Const.PLAYER_KIND_XSS:
                     iconSpriteName = this.spriteNameXSS;
                     break;
-                case 3:
+                case Const.PLAYER_KIND_WD:
                     iconSpriteName = this.spriteNameWD;
                     break;
-                case 4:
+                case Const.PLAYER_KIND_MX:
                     iconSpriteName = this.spriteNameMX;
                     break;
             }
@@ -106,16 +106,16 @@ public class G_PlayerInfoPanelManager : MonoBehaviour
             string iconSpriteName = this.spriteNameCK;
             switch (playerManager.getPlayeInfo().getProfession())
             {
-                case 1:
+                case Const.PLAYER_KIND_CK:
                     iconSpriteName = this.spriteNameCK;
                     break;
-                case 2:
+                case Const.PLAYER_KIND_XSS:
                     iconSpriteName = this.spriteNameXSS;
                     break;
-                case 3:
+                case Const.PLAYER_KIND_WD:
                     iconSpriteName = this.spriteNameWD;
                     break;
-                case 4:
+                case Const.PLAYER_KIND_MX:
                     iconSpriteName = this.spriteNameMX;
                     break;
             }

@@ -119,10 +119,10 @@ public class G_PlayerPanelManager : MonoBehaviour
 
 	private int[] playerKinds = new int[4]
 	{
-		2,
-		1,
-		3,
-		4
+		Const.PLAYER_KIND_XSS,
+		Const.PLAYER_KIND_CK,
+		Const.PLAYER_KIND_WD,
+		Const.PLAYER_KIND_MX
 	};
 
 	private int totalCount = 4;
@@ -429,9 +429,9 @@ public class G_PlayerPanelManager : MonoBehaviour
 		// The create button is disabled even when the info view cannot open. For kind 3 it stays
 		// disabled after the notice.
 		createBtnCollider.enabled = false;
-		int num = playerKinds[currentIndex];
+		int kind = playerKinds[currentIndex];
 		// Kind 3 cannot open its info view. It only shows the not-yet-open notice.
-		if (num != 3)
+		if (kind != Const.PLAYER_KIND_WD)
 		{
 			if (isShowPlayerInfo)
 			{
@@ -465,7 +465,7 @@ public class G_PlayerPanelManager : MonoBehaviour
 		input.text = defaultText;
 		switch (playerKinds[currentIndex])
 		{
-		case 1:
+		case Const.PLAYER_KIND_CK:
 			ckShowAnim();
 			if (null != ckController)
 			{
@@ -475,7 +475,7 @@ public class G_PlayerPanelManager : MonoBehaviour
 			menuOpenPanel.SetActive(true);
 			menuUnOpen.SetActive(false);
 			break;
-		case 2:
+		case Const.PLAYER_KIND_XSS:
 			xsShowAnim();
 			if (null != xssController)
 			{
@@ -485,7 +485,7 @@ public class G_PlayerPanelManager : MonoBehaviour
 			menuOpenPanel.SetActive(true);
 			menuUnOpen.SetActive(false);
 			break;
-		case 3:
+		case Const.PLAYER_KIND_WD:
 			wdShowAnim();
 			if (null != wdController)
 			{
@@ -495,7 +495,7 @@ public class G_PlayerPanelManager : MonoBehaviour
 			menuOpenPanel.SetActive(false);
 			menuUnOpen.SetActive(true);
 			break;
-		case 4:
+		case Const.PLAYER_KIND_MX:
 			mxShowAnim();
 			if (null != mxController)
 			{
@@ -527,16 +527,16 @@ public class G_PlayerPanelManager : MonoBehaviour
 		cancelButtonFull.enabled = false;
 		switch (playerKinds[currentIndex])
 		{
-		case 1:
+		case Const.PLAYER_KIND_CK:
 			ckHideAnim();
 			break;
-		case 2:
+		case Const.PLAYER_KIND_XSS:
 			xsHideAnim();
 			break;
-		case 3:
+		case Const.PLAYER_KIND_WD:
 			wdHideAnim();
 			break;
-		case 4:
+		case Const.PLAYER_KIND_MX:
 			mxHideAnim();
 			break;
 		}

@@ -83,16 +83,16 @@ public class G_RankItemManager : MonoBehaviour {
 		this.levelLabel.text = data.getRank()+"";
 		// Profession codes 1-4 pick the class icon. Other codes keep the previous sprite.
 		switch(data.getProfession()){
-		case 1:
+		case Const.PLAYER_KIND_CK:
 			this.typeIcon.spriteName = G_RankListPanelManager.PLAYER_TYPE_CK_ICON;
 			break;
-		case 2:
+		case Const.PLAYER_KIND_XSS:
 			this.typeIcon.spriteName = G_RankListPanelManager.PLAYER_TYPE_XSS_ICON;
 			break;
-		case 3:
+		case Const.PLAYER_KIND_WD:
 			this.typeIcon.spriteName = G_RankListPanelManager.PLAYER_TYPE_WD_ICON;
 			break;
-		case 4:
+		case Const.PLAYER_KIND_MX:
 			this.typeIcon.spriteName = G_RankListPanelManager.PLAYER_TYPE_MX_ICON;
 			break;
 		}

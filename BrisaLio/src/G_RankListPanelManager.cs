@@ -1017,25 +1017,25 @@ public class G_RankListPanelManager : MonoBehaviour
         {
             switch (this.other_player.getPlayeInfo().getProfession())
             {
-                case 1:
+                case Const.PLAYER_KIND_CK:
                     if ((UnityEngine.Object) this.ck_model == (UnityEngine.Object) null)
                         this.ck_model = Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
                     this.other_model = this.ck_model;
                     this.other_model.transform.name = "other_ck_model";
                     break;
-                case 2:
+                case Const.PLAYER_KIND_XSS:
                     if ((UnityEngine.Object) this.xss_model == (UnityEngine.Object) null)
                         this.xss_model = Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject;
                     this.other_model = this.xss_model;
                     this.other_model.transform.name = "other_xss_model";
                     break;
-                case 3:
+                case Const.PLAYER_KIND_WD:
                     if ((UnityEngine.Object) this.wd_model == (UnityEngine.Object) null)
                         this.wd_model = Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
                     this.other_model = this.wd_model;
                     this.other_model.transform.name = "other_wd_model";
                     break;
-                case 4:
+                case Const.PLAYER_KIND_MX:
                     if ((UnityEngine.Object) this.mx_model == (UnityEngine.Object) null)
                         this.mx_model = Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
                     this.other_model = this.mx_model;
