@@ -60,11 +60,11 @@ public class GL_HuSongUI_LaoHuJi : MonoBehaviour
         for (; ; )
         {
             // Speed ramps linearly from 0 to m_speed over 1 s.
-            float speed = Mathf.Lerp(fStart, this.m_speed, startTime / 1f);
+            float speed = Mathf.Lerp(fStart, this.m_speed, startTime / GL_HuSongUI_LaoHuJi.start_time);
             this.UpdateZhuanLun(speed);
             startTime += Time.deltaTime;
             yield return new WaitForSeconds(Time.deltaTime);
-            if (1f <= startTime)
+            if (GL_HuSongUI_LaoHuJi.start_time <= startTime)
             {
                 break;
             }
@@ -83,7 +83,7 @@ public class GL_HuSongUI_LaoHuJi : MonoBehaviour
             this.UpdateZhuanLun(this.m_speed);
             startTime += Time.deltaTime;
             yield return new WaitForSeconds(Time.deltaTime);
-            if (1.5f <= startTime)
+            if (GL_HuSongUI_LaoHuJi.doing_time <= startTime)
             {
                 break;
             }
