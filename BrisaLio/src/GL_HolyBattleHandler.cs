@@ -262,7 +262,7 @@ public class GL_HolyBattleHandler
         }
         ISFSArray matchArray = dt.GetSFSArray("match");
         match.GetData(matchArray, 0);
-        if (G_GameDataCentre.currentLevelType == 1)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
         {
             C_FengShengPanelManager.getInstance().m_fsjinjiemanager.refreshduizhanpack(groupid, matchPosition, match);
         }
@@ -335,7 +335,7 @@ public class GL_HolyBattleHandler
         else if (result == 4)
         {
         }
-        if (G_GameDataCentre.currentLevelType == 1)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
         {
             C_FengShengPanelManager.getInstance().refreshtime();
         }

@@ -874,7 +874,7 @@ public class G_AssetManager : MonoBehaviour {
 	
 	public void downloadAssetUpdate() {
 		// Downloads only advance while the current level type is 1.
-		if(G_GameDataCentre.currentLevelType != 1) {
+		if(G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY) {
 			return;
 		}
 		

@@ -59,7 +59,7 @@ public class G_BuyDiamondComponent : MonoBehaviour {
 
 		// When currentLevelType is 2, the promotion checks are skipped and the pack list is always
 		// shown.
-		if(G_GameDataCentre.currentLevelType == 2){
+		if(G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT){
 			//大场景，强制钻石购买
 			show_type = 0;
 		}else{
@@ -95,7 +95,7 @@ public class G_BuyDiamondComponent : MonoBehaviour {
 		//正常购买钻石
 		if(show_type == 0){
 			//大场景死亡后显示复活，否则点击重置后会正常显示
-			if (G_GameDataCentre.currentLevelType == 2 && Z_Player_Manager.getInstants().actor_control.isDead()) 
+			if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && Z_Player_Manager.getInstants().actor_control.isDead()) 
 			{
 				Z_Player_Manager.getInstants().actor_control.actor_control_ui.ShowReborn();
 			}
@@ -171,7 +171,7 @@ public class G_BuyDiamondComponent : MonoBehaviour {
 	public static bool g_otherbuyenddiamond=false;
 	public void onBackBtnClick() {
 		//大场景死亡后显示复活，否则点击重置后会正常显示
-		if (G_GameDataCentre.currentLevelType == 2 && 
+		if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && 
 			Z_Player_Manager.getInstants().actor_control.isDead()) 
 		{
 			Z_Player_Manager.getInstants().actor_control.actor_control_ui.ShowReborn();

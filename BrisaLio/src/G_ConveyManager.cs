@@ -55,7 +55,7 @@ public class G_ConveyManager : MonoBehaviour
         }
         priorityIncrement = 0;
         // The quest highlight is reset above and only turned on again for type 2 levels.
-        if (G_GameDataCentre.currentLevelType == 2)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT)
         {
             List<G_PortalBaseInfo> list = Z_Player_Manager.getInstants().getPlayer_QuestInfo().GetTaskScene(G_GameDataCentre.currentLevelID, G_GameDataCentre.currentDifficulty);
             for (int i = 0; i < list.Count; i++)
@@ -102,7 +102,7 @@ public class G_ConveyManager : MonoBehaviour
     private void OnClick()
     {
 		// Click-to-walk applies only in type 1 levels and only while the portal is shown.
-		if(G_GameDataCentre.currentLevelType == 1 && mainBody.activeInHierarchy)
+		if(G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY && mainBody.activeInHierarchy)
         {
 			if( null == player_touch_controller)
             {
@@ -204,7 +204,7 @@ public class G_ConveyManager : MonoBehaviour
 
         if (portalBaseInfo != null)
         {
-            if (G_GameDataCentre.currentLevelType == 2)
+            if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT)
             {
                 checkPlayerIn();
             }
@@ -244,7 +244,7 @@ public class G_ConveyManager : MonoBehaviour
         // compared.
         minPox = boudCollider.bounds.min * 100f;
         maxPox = boudCollider.bounds.max * 100f;
-        if (G_GameDataCentre.currentLevelType != 2)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_FIGHT)
         {
             if (playerAtCollider())
             {
@@ -495,7 +495,7 @@ public class G_ConveyManager : MonoBehaviour
     /** 玩家离开出传送门 */
     private void playerLeavePortal()
     {
-        if (G_GameDataCentre.currentLevelType == 2)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT)
         {
             G_FightManager.getInstance().hidePortalCountDown();
         }
@@ -609,7 +609,7 @@ public class G_ConveyManager : MonoBehaviour
 
         // In type 2 levels showing the portal updates guide progress and, in the tower mode,
         // starts the auto-enter countdown.
-        if (G_GameDataCentre.currentLevelType == 2)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT)
         {
             Z_Player_Manager.getInstants().getPlayer_GuideInfo().UpdateGuideShowEvent("10", "canchuansong");
 

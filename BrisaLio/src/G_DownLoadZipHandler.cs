@@ -135,7 +135,7 @@ public class G_DownLoadZipHandler
             www.Dispose();
 
             // 小于关卡派对不下载任何资源，等到了关卡派对无差别播放下载资源的动画
-            while (this.isBackground && G_GameDataCentre.currentLevelType != 1)
+            while (this.isBackground && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY)
             {
                 yield return 0;
             }

@@ -370,7 +370,7 @@ public class G_GameDataCentre
 	/// </summary>
 	public static void taskFinish(int taskID)
 	{
-		if (currentLevelType == 2 && !finishTaskAtFight.Contains(taskID))
+		if (currentLevelType == Const.LEVEL_TYPE_FIGHT && !finishTaskAtFight.Contains(taskID))
 		{
 			finishTaskAtFight.Add(taskID);
 		}

@@ -423,7 +423,7 @@ public class G_IncidentTools
                     GameObject.Instantiate(Resources.Load(resPath));
                     break;
                 case G_IncidentConst.FUNCTION_TRAILER:
-                    if (G_GameDataCentre.currentLevelType == 1 || (G_GameDataCentre.currentLevelType == 2 && BattleZoneManager.getInstants().isServerMode == 0))
+                    if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY || (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && BattleZoneManager.getInstants().isServerMode == 0))
                     {
                         G_LevelManager.instance.startTrailer(parameter[0]);
                         trailerFinish = false;

@@ -57,7 +57,7 @@ public class G_LevelStateData
         this.levelEvaluate = levelEvaluate;
         if (levelID == 2010701 && levelState == 5)
         {
-            if (G_GameDataCentre.currentLevelType == 1)
+            if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
             {
                 G_AssetManager.getInstance().showDownLoadUI();
             }

@@ -82,7 +82,7 @@ public class G_MusicManager
         // any other type uses "Music03".
         if (null == clip && !string.IsNullOrEmpty(name) && !isEff)
         {
-            if (G_GameDataCentre.currentLevelType == 2)
+            if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT)
             {
                 clip = Resources.Load(musicPath + "Music1003") as AudioClip;
             }

@@ -13,7 +13,7 @@ public class G_SceneManager
                           
 	public static void reLoadLevel()
 	{
-		if(G_GameDataCentre.currentLevelType==1&&G_GameDataCentre.currentLevelID != 0)
+		if(G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_CITY&&G_GameDataCentre.currentLevelID != 0)
 		{
 			isReLoadLevel = true;
 			NetworkManager.getInstants().leaveMainCityRoom(G_GameDataCentre.currentLevelID,true,false);
@@ -42,7 +42,7 @@ public class G_SceneManager
 		{
 		case 1:
 			G_GameDataCentre.isFututa = false;
-			if(G_GameDataCentre.currentLevelType==1||G_GameDataCentre.currentLevelType==3)
+			if(G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_CITY||G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_ARENA)
 			{
 				
 				if(G_GameDataCentre.currentLevelID != 0)
@@ -357,7 +357,7 @@ public class G_SceneManager
 	public static void changeScene(int levelID,int districtID,int enterPortalID)
 	{
 		// The city position is saved before leaving, so that returning to the city can restore it.
-		if(G_GameDataCentre.currentLevelType==1&& null != G_GameDataCentre.mainPlayer)
+		if(G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_CITY&& null != G_GameDataCentre.mainPlayer)
 		{
 			G_PlayerPrefsHandler.getInstance().updatePlayerPos(G_GameDataCentre.mainPlayer.transform.localPosition);
 		}
@@ -381,7 +381,7 @@ public class G_SceneManager
 			districtID = G_GameDataCentre.defaultCityDistrictID;
 		}
 		
-		if(G_GameDataCentre.currentLevelType==1 && G_GameDataCentre.currentLevelID != 0)
+		if(G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelID != 0)
 		{
 			Z_Player_basicInfo playerBasicInfo=Z_Player_Manager.getInstants().getPlayeInfo();
 			playerBasicInfo.setCityId(G_GameDataCentre.currentLevelID);
@@ -431,9 +431,9 @@ public class G_SceneManager
 			
 			// These flags must be computed before currentLevelType is overwritten below, because
 			// they compare the old type with the new one.
-			G_GameDataCentre.isArenaToFight = G_GameDataCentre.currentLevelType==3&&type==2;
-			G_GameDataCentre.isFightToCity =G_GameDataCentre.currentLevelType==2 &&type==1;
-			if(G_GameDataCentre.currentLevelType==2)
+			G_GameDataCentre.isArenaToFight = G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_ARENA&&type==Const.LEVEL_TYPE_FIGHT;
+			G_GameDataCentre.isFightToCity =G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_FIGHT &&type==Const.LEVEL_TYPE_CITY;
+			if(G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_FIGHT)
 			{
 				Z_Player_Manager.getInstants().SetAI(false);
 				Const.SetAiControl(false);
@@ -616,7 +616,7 @@ public class G_SceneManager
 	/// </summary>
 	public static void zhenHunLevelOpenCheck()
 	{
-		if(G_GameDataCentre.currentLevelType!= 1)
+		if(G_GameDataCentre.currentLevelType!= Const.LEVEL_TYPE_CITY)
 		{
 			return;
 		}
@@ -840,7 +840,7 @@ public class G_SceneManager
 		{
 			ChatManager.getInstance().someoneLeave(0);
 		}
-		if(G_GameDataCentre.currentLevelType==1)
+		if(G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_CITY)
 		{
 			loadLevel(ClientConst.getInstants().getDefaultArenaID(),ClientConst.getInstants().getDefaultArenaDistrictID(),0);
 		}else
@@ -872,7 +872,7 @@ public class G_SceneManager
 	public static void toMainMenu()
 	{
 		LocalApi.startSwitchAcc = true;
-		if(G_GameDataCentre.currentLevelType == 1)
+		if(G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
 		{
 			G_GameDataCentre.leaveCityID = G_GameDataCentre.currentLevelID;
 		}
@@ -892,7 +892,7 @@ public class G_SceneManager
 	public static void toMainMenuSwitchSdk()
 	{
 		LocalApi.startSwitchAcc = true;
-		if(G_GameDataCentre.currentLevelType == 1)
+		if(G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
 		{
 			G_GameDataCentre.leaveCityID = G_GameDataCentre.currentLevelID;
 		}

@@ -153,7 +153,7 @@ public class G_Timer
 
 
         // isShowZero makes the final zero display and setTimerShowZero happen only once per run.
-        if (!isShowZero && visible && (G_GameDataCentre.currentLevelType == 2) && (null != G_LevelManager.instance) && (Z_FightUI_Manager.instance != null))
+        if (!isShowZero && visible && (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT) && (null != G_LevelManager.instance) && (Z_FightUI_Manager.instance != null))
         {
             if (isCountDown)
             {

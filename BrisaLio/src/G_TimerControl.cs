@@ -183,7 +183,7 @@ public class G_TimerControl : MonoBehaviour
     {
         // Pausing and resuming affect all timers, and only in level type 2 when isServerMode is 0;
         // otherwise nothing is changed.
-        if (G_GameDataCentre.currentLevelType == 2 && BattleZoneManager.getInstants().isServerMode == 0)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && BattleZoneManager.getInstants().isServerMode == 0)
         {
             int i;
             int count;
@@ -205,7 +205,7 @@ public class G_TimerControl : MonoBehaviour
     /// </summary>
     public void continueAll()
     {
-        if (G_GameDataCentre.currentLevelType == 2 && BattleZoneManager.getInstants().isServerMode == 0)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && BattleZoneManager.getInstants().isServerMode == 0)
         {
             int i;
             int count;
