@@ -25,9 +25,9 @@ public class C_ZuPacks : MonoBehaviour
 
     public void show()
     {
-        int num = GL_HolyBattleManager.GetInstance().currentHolyBattle.GetGrops().Count;
+        int groupCount = GL_HolyBattleManager.GetInstance().currentHolyBattle.GetGrops().Count;
 
-        for (int i = 0; i < num; ++i)
+        for (int i = 0; i < groupCount; ++i)
         {
             if (i >= m_showpacklist.Count)
             {
@@ -50,7 +50,7 @@ public class C_ZuPacks : MonoBehaviour
         }
 
         // Extra tabs are only hidden, never destroyed, so they can be reused later.
-        for (int i = num; i < m_showpacklist.Count; ++i)
+        for (int i = groupCount; i < m_showpacklist.Count; ++i)
         {
             m_showpacklist[i].hide();
         }

@@ -42,9 +42,9 @@ public class Channel_Data_Control
     public void reciveFormServer(ISFSArray dp)
     {
         int index = 0;
-        int num = dp.GetInt(index++);
+        int count = dp.GetInt(index++);
         this.acupointData_list.Clear();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             Channel_Data data = new Channel_Data();
             index =  data.Init(dp,index);

@@ -176,9 +176,9 @@ public class ChenghaoDataControl
 		
 		//2.再添加数据
 		//2.1获取列表数量
-		int num = sfsa.GetInt(index++);
+		int count = sfsa.GetInt(index++);
         //2.2根据列表数量，逐一进行添加
-		for(int i = 0;i<num ;i++)
+		for(int i = 0;i<count ;i++)
 		{
 			ChenghaoData chd = new ChenghaoData();
 			index = chd.getData(sfsa,index);

@@ -85,8 +85,8 @@ public class DoushiControl
         doushiList.Clear();
 
         // The array holds a record count followed by that many Doushi records laid end to end.
-        int num = sfsa.GetInt(index++);
-        for (int i = 0; i < num; i++)
+        int count = sfsa.GetInt(index++);
+        for (int i = 0; i < count; i++)
         {
             Doushi doushi = new Doushi();
 

@@ -19,11 +19,11 @@ public class Fengsheng_Data_Control
 
     public void getData(ISFSArray dt, int index)
     {
-        int num = dt.GetInt(index++);
+        int count = dt.GetInt(index++);
         // A new list is made for each load, so earlier callers holding the old list keep the old
         // rows.
         fengsheng_data_list = new List<Fengsheng_Data>();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             Fengsheng_Data fg = new Fengsheng_Data();
             index = fg.getData(dt, index);

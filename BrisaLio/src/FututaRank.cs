@@ -134,8 +134,8 @@ public class FututaRank
     public static List<FututaRank> getDataList(ISFSArray sfsa, int index)
     {
         List<FututaRank> futuLevelDatas = new List<FututaRank>();
-        int num = sfsa.GetInt(index++);
-        for (int i = 0; i < num; i++)
+        int count = sfsa.GetInt(index++);
+        for (int i = 0; i < count; i++)
         {
             FututaRank futuLevel = new FututaRank();
             index = futuLevel.getData(sfsa, index);

@@ -21,10 +21,10 @@ public class Fututa_OutPut_Data_Control
 
     public int getData(ISFSArray sfsa, int index)
     {
-        int num = sfsa.GetInt(index++);
+        int count = sfsa.GetInt(index++);
         // Replaced rather than cleared, so a list obtained before a reload keeps the old rows.
         Fututa_OutPut_Data_List = new List<Fututa_OutPut_Data>();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             Fututa_OutPut_Data fd = new Fututa_OutPut_Data();
             index = fd.getData(sfsa,index);

@@ -133,8 +133,8 @@ public class GL_HolyBattleHandler
     /// </summary>
     private void HandleHolyBattleInfo(ISFSObject dt)
     {
-        int num = dt.GetInt("result");
-        if (num == -1)
+        int result = dt.GetInt("result");
+        if (result == -1)
         {
             C_WaiteControl.HideDialog();
         }
@@ -347,17 +347,17 @@ public class GL_HolyBattleHandler
     /// </summary>
     private void HandleHolyBattleZhunbei(ISFSObject dt)
     {
-        int num = dt.GetInt("result");
-        if (num == 0)
+        int result = dt.GetInt("result");
+        if (result == 0)
         {
             GL_HolyBattleManager.GetInstance().currentHolyBattle.SetGroupId(0);
             GL_HolyBattleManager.GetInstance().currentHolyBattle.SetUserStatus(Z_Player_Manager.getInstants().getU_id(), GL_HolyBattleMember.MemberType.NO_READY);
         }
-        else if (num == 1)
+        else if (result == 1)
         {
             GL_HolyBattleManager.GetInstance().currentHolyBattle.SetUserStatus(Z_Player_Manager.getInstants().getU_id(), GL_HolyBattleMember.MemberType.YES_READY);
         }
-        else if (num == 2)
+        else if (result == 2)
         {
             GL_HolyBattleManager.GetInstance().currentHolyBattle.SetUserStatus(Z_Player_Manager.getInstants().getU_id(), GL_HolyBattleMember.MemberType.YES_READY);
         }

@@ -281,14 +281,14 @@ public class G_ConveyManager : MonoBehaviour
         {
 
             ArrayList v_list = RENLETEC_WorldManager.getInstance().GetPlayerList();
-            int num = v_list.Count;
+            int count = v_list.Count;
 
             //已经死亡的玩家不应该计入在内
-            if (num > 0)
+            if (count > 0)
             {
                 int amount = 0;
                 int deadPlayerAmount = 0;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < count; i++)
                 {
                     RENLETEC_ActorControl v_control = (RENLETEC_ActorControl)v_list[i];
 
@@ -316,7 +316,7 @@ public class G_ConveyManager : MonoBehaviour
 					// Fires when at least half of all listed players, rounded up, are inside, or
 					// when every living player is inside. Example: 5 listed, 1 dead, 3 inside
 					// fires.
-					if (amount >= (num + 1) / 2 || (amount == num-deadPlayerAmount))
+					if (amount >= (count + 1) / 2 || (amount == count-deadPlayerAmount))
                     {
 
                         switch (state)

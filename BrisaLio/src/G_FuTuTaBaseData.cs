@@ -255,8 +255,8 @@ public class G_FuTuTaBaseData
 
             data = Fututa_OutPut_Data_Control.getInstance().getFututaDataById(id);
             bounsList.Clear();
-            int num = sfsa.GetInt(index++);
-            for (int i = 0; i < num; i++)
+            int count = sfsa.GetInt(index++);
+            for (int i = 0; i < count; i++)
             {
                 // Each reward entry is a nested array of item id, type and count.
                 ISFSArray b = sfsa.GetSFSArray(index++);

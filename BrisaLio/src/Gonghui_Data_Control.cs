@@ -27,10 +27,10 @@ public class Gonghui_Data_Control
     {
      
 
-        int num = dt.GetInt(index++);
+        int count = dt.GetInt(index++);
      
         gongui_Data_list.Clear();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             Gonghui_Data gh = new Gonghui_Data();
             index = gh.getData(dt, index);
