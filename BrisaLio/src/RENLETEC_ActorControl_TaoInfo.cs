@@ -26,20 +26,20 @@ public class RENLETEC_ActorControl_TaoInfo
 		Z_Equip_TaoInfo z_Equip_TaoInfo = this.actor_control.battleInfo.battleValue.equip_tao_info;
 		ArrayList taoInfosByType = z_Equip_TaoInfo.GetTaoInfosByType(8);
 		int count = taoInfosByType.Count;
-		int num = 0;
+		int addLevel = 0;
 		if (count > 0)
 		{
 			for (int i = 0; i < count; i++)
 			{
 				TaoInfo taoInfo = (TaoInfo)taoInfosByType[i];
-				int num2 = (int)taoInfo.getValue1();
-				if (num2 == skill_Acteditor)
+				int skillId = (int)taoInfo.getValue1();
+				if (skillId == skill_Acteditor)
 				{
-					num += (int)taoInfo.getValue2();
+					addLevel += (int)taoInfo.getValue2();
 				}
 			}
 		}
-		return num;
+		return addLevel;
 	}
 	/// <summary>
 	/// Rolls type 2 (self buff) and type 5 (hp, sp or projectile) entries when this actor is hit.
@@ -63,17 +63,16 @@ public class RENLETEC_ActorControl_TaoInfo
 				TaoInfo taoInfo = (TaoInfo)taoInfosByType[i];
 				// Chance is value1 times 100 against a roll cast to int from 0 to 100, so a value1
 				// of 0.25 fires on rolls 0 to 24.
-				int num = (int)Z_Tools.getRandomATOB(0f, 100f);
-				float num2 = taoInfo.getValue1() * 100f;
-				float num3 = num2;
-				int num4 = (int)taoInfo.getValue2();
-				int num5 = (int)taoInfo.getValue3();
+				int roll = (int)Z_Tools.getRandomATOB(0f, 100f);
+				float chance = taoInfo.getValue1() * 100f;
+				int buffId = (int)taoInfo.getValue2();
+				int buffLv = (int)taoInfo.getValue3();
 				// Both the roll and a cooldown at or below zero are needed; firing resets the
 				// cooldown to max_tao_cd.
-				if (num3 > (float)num && taoInfo.tao_cd <= 0f)
+				if (chance > roll && taoInfo.tao_cd <= 0f)
 				{
 					taoInfo.tao_cd = taoInfo.max_tao_cd;
-					this.actor_control.buffManager.recivebuf(this.actor_control, num4, num5, 0f, false);
+					this.actor_control.buffManager.recivebuf(this.actor_control, buffId, buffLv, 0f, false);
 				}
 			}
 		}
@@ -83,42 +82,41 @@ public class RENLETEC_ActorControl_TaoInfo
 		{
 			for (int j = 0; j < count; j++)
 			{
-				TaoInfo taoInfo2 = (TaoInfo)taoInfosByType[j];
-				int num6 = (int)Z_Tools.getRandomATOB(0f, 100f);
+				TaoInfo taoInfo = (TaoInfo)taoInfosByType[j];
+				int roll = (int)Z_Tools.getRandomATOB(0f, 100f);
 				// A roll carried in send_info replaces the local one, so the same hit gives the
 				// same outcome wherever it is resolved.
 				if (send_info != null)
 				{
-					num6 = send_info.HittedByEnemyTao_Random;
+					roll = send_info.HittedByEnemyTao_Random;
 				}
-				float num7 = taoInfo2.getValue1() * 100f;
-				float num8 = num7;
-				int num9 = (int)taoInfo2.getValue2();
-				int num10 = (int)taoInfo2.getValue3();
-				if (num8 > (float)num6 && taoInfo2.tao_cd <= 0f)
+				float chance = taoInfo.getValue1() * 100f;
+				int effectType = (int)taoInfo.getValue2();
+				int effectValue = (int)taoInfo.getValue3();
+				if (chance > roll && taoInfo.tao_cd <= 0f)
 				{
-					taoInfo2.tao_cd = taoInfo2.max_tao_cd;
+					taoInfo.tao_cd = taoInfo.max_tao_cd;
 					// value2 picks the effect: 1 restores hp, 2 restores sp, 3 launches a
 					// projectile. value3 is the amount or the bullet id.
-					if (num9 == 1)
+					if (effectType == 1)
 					{
 						// Under server mode 3 or sub states 15, 16 and 17 the amount comes from
 						// value4 instead of value3.
 						if (BattleZoneManager.getInstants().isServerMode == 3 || BattleZoneManager.getInstants().subState == 16 || BattleZoneManager.getInstants().subState == 15 || BattleZoneManager.getInstants().subState == 17)
 						{
-							num10 = (int)taoInfo2.getValue4();
+							effectValue = (int)taoInfo.getValue4();
 						}
-						this.actor_control.battleInfo.battleValue.AddCurrentHp(num10, 3, player_manager, true, this.actor_control, null);
+						this.actor_control.battleInfo.battleValue.AddCurrentHp(effectValue, 3, player_manager, true, this.actor_control, null);
 					}
-					else if (num9 == 2)
+					else if (effectType == 2)
 					{
 						if (BattleZoneManager.getInstants().isServerMode == 3 || BattleZoneManager.getInstants().subState == 16 || BattleZoneManager.getInstants().subState == 15 || BattleZoneManager.getInstants().subState == 17)
 						{
-							num10 = (int)taoInfo2.getValue4();
+							effectValue = (int)taoInfo.getValue4();
 						}
-						this.actor_control.battleInfo.battleValue.AddCurrentSp(num10, player_manager, true);
+						this.actor_control.battleInfo.battleValue.AddCurrentSp(effectValue, player_manager, true);
 					}
-					else if (num9 == 3)
+					else if (effectType == 3)
 					{
 						// This skips the projectile in the paoku level type, but the cooldown was
 						// already reset above.
@@ -135,7 +133,7 @@ public class RENLETEC_ActorControl_TaoInfo
 						// the bullet is not created twice.
 						if (RENLETEC_WorldManager.getInstance() != null && isSelf)
 						{
-							RENLETEC_BulletControl renleTec_BulletControl = RENLETEC_WorldManager.getInstance().CreatBullet(num10, 1, this.actor_control, false, arrayList, false, string.Empty, null);
+							RENLETEC_BulletControl renleTec_BulletControl = RENLETEC_WorldManager.getInstance().CreatBullet(effectValue, 1, this.actor_control, false, arrayList, false, string.Empty, null);
 							if (renleTec_BulletControl != null)
 							{
 								renleTec_BulletControl.bullet_type = RENLETEC_BulletControl.BULLET_TYPE.BULLET_AOYI;
@@ -164,15 +162,14 @@ public class RENLETEC_ActorControl_TaoInfo
 			for (int i = 0; i < count; i++)
 			{
 				TaoInfo taoInfo = (TaoInfo)taoInfosByType[i];
-				int num = (int)Z_Tools.getRandomATOB(0f, 100f);
-				float num2 = taoInfo.getValue1() * 100f;
-				float num3 = num2;
-				int num4 = (int)taoInfo.getValue2();
-				int num5 = (int)taoInfo.getValue3();
-				if (num3 > (float)num && taoInfo.tao_cd <= 0f)
+				int roll = (int)Z_Tools.getRandomATOB(0f, 100f);
+				float chance = taoInfo.getValue1() * 100f;
+				int buffId = (int)taoInfo.getValue2();
+				int buffLv = (int)taoInfo.getValue3();
+				if (chance > roll && taoInfo.tao_cd <= 0f)
 				{
 					taoInfo.tao_cd = taoInfo.max_tao_cd;
-					this.actor_control.buffManager.recivebuf(this.actor_control, num4, num5, 0f, false);
+					this.actor_control.buffManager.recivebuf(this.actor_control, buffId, buffLv, 0f, false);
 				}
 			}
 		}
@@ -182,36 +179,35 @@ public class RENLETEC_ActorControl_TaoInfo
 		{
 			for (int j = 0; j < count; j++)
 			{
-				TaoInfo taoInfo2 = (TaoInfo)taoInfosByType[j];
-				int num6 = (int)Z_Tools.getRandomATOB(0f, 100f);
+				TaoInfo taoInfo = (TaoInfo)taoInfosByType[j];
+				int roll = (int)Z_Tools.getRandomATOB(0f, 100f);
 				if (send_info != null)
 				{
-					num6 = send_info.AttackEnemyTao_Randoom;
+					roll = send_info.AttackEnemyTao_Randoom;
 				}
-				float num7 = taoInfo2.getValue1() * 100f;
-				float num8 = num7;
-				int num9 = (int)taoInfo2.getValue2();
-				int num10 = (int)taoInfo2.getValue3();
-				if (num8 > (float)num6 && taoInfo2.tao_cd <= 0f)
+				float chance = taoInfo.getValue1() * 100f;
+				int effectType = (int)taoInfo.getValue2();
+				int effectValue = (int)taoInfo.getValue3();
+				if (chance > roll && taoInfo.tao_cd <= 0f)
 				{
-					taoInfo2.tao_cd = taoInfo2.max_tao_cd;
-					if (num9 == 1)
+					taoInfo.tao_cd = taoInfo.max_tao_cd;
+					if (effectType == 1)
 					{
 						if (BattleZoneManager.getInstants().isServerMode == 3 || BattleZoneManager.getInstants().subState == 16 || BattleZoneManager.getInstants().subState == 15 || BattleZoneManager.getInstants().subState == 17)
 						{
-							num10 = (int)taoInfo2.getValue4();
+							effectValue = (int)taoInfo.getValue4();
 						}
-						this.actor_control.battleInfo.battleValue.AddCurrentHp(num10, 3, player_manager, true, this.actor_control, null);
+						this.actor_control.battleInfo.battleValue.AddCurrentHp(effectValue, 3, player_manager, true, this.actor_control, null);
 					}
-					else if (num9 == 2)
+					else if (effectType == 2)
 					{
 						if (BattleZoneManager.getInstants().isServerMode == 3 || BattleZoneManager.getInstants().subState == 16 || BattleZoneManager.getInstants().subState == 15 || BattleZoneManager.getInstants().subState == 17)
 						{
-							num10 = (int)taoInfo2.getValue4();
+							effectValue = (int)taoInfo.getValue4();
 						}
-						this.actor_control.battleInfo.battleValue.AddCurrentSp(num10, player_manager, true);
+						this.actor_control.battleInfo.battleValue.AddCurrentSp(effectValue, player_manager, true);
 					}
-					else if (num9 == 3)
+					else if (effectType == 3)
 					{
 						if (Const.LEVEL_STATUS_TYPE_PAOKU == G_GameDataCentre.currentStatusLevelType)
 						{
@@ -222,7 +218,7 @@ public class RENLETEC_ActorControl_TaoInfo
 						arrayList.Add(0f);
 						if (RENLETEC_WorldManager.getInstance() != null)
 						{
-							RENLETEC_BulletControl renleTec_BulletControl = RENLETEC_WorldManager.getInstance().CreatBullet(num10, 1, this.actor_control, false, arrayList, false, string.Empty, null);
+							RENLETEC_BulletControl renleTec_BulletControl = RENLETEC_WorldManager.getInstance().CreatBullet(effectValue, 1, this.actor_control, false, arrayList, false, string.Empty, null);
 							if (renleTec_BulletControl != null)
 							{
 								renleTec_BulletControl.bullet_type = RENLETEC_BulletControl.BULLET_TYPE.BULLET_AOYI;
@@ -252,21 +248,20 @@ public class RENLETEC_ActorControl_TaoInfo
 			for (int i = 0; i < count; i++)
 			{
 				TaoInfo taoInfo = (TaoInfo)taoInfosByType[i];
-				int num = (int)Z_Tools.getRandomATOB(0f, 100f);
-				float num2 = taoInfo.getValue1() * 100f;
-				float num3 = num2;
-				int num4 = (int)taoInfo.getValue2();
-				int num5 = (int)taoInfo.getValue3();
-				if (num3 > (float)num && taoInfo.tao_cd <= 0f)
+				int roll = (int)Z_Tools.getRandomATOB(0f, 100f);
+				float chance = taoInfo.getValue1() * 100f;
+				int buffId = (int)taoInfo.getValue2();
+				int buffLv = (int)taoInfo.getValue3();
+				if (chance > roll && taoInfo.tao_cd <= 0f)
 				{
 					taoInfo.tao_cd = taoInfo.max_tao_cd;
 					ArrayList arrayList = new ArrayList();
 					Z_Skill_Act z_Skill_Act = new Z_Skill_Act();
-					z_Skill_Act.current_skill_lv = num5;
+					z_Skill_Act.current_skill_lv = buffLv;
 					z_Skill_Act.frame_params_list = new ArrayList();
 					z_Skill_Act.frame_params_list.Add(1);
-					z_Skill_Act.frame_params_list.Add(num4);
-					z_Skill_Act.frame_params_list.Add(num2);
+					z_Skill_Act.frame_params_list.Add(buffId);
+					z_Skill_Act.frame_params_list.Add(chance);
 					arrayList.Add(z_Skill_Act);
 					this.actor_control.setHitEffectInfo(arrayList);
 				}

@@ -350,18 +350,18 @@ public class RENLETEC_BuffManager
         }
         else if (state_info.data.getKind2() == 0x25)
         {
-            int num = 0;
+            int maxHpBonus = 0;
             // Types 0 and 2 give a flat amount and other types a fraction, which is scaled by max
             // HP.
             if ((state_info.GetAddAttrubuitType() == 0) || (state_info.GetAddAttrubuitType() == 2))
             {
-                num = (int) state_info.GetAddAttrubuit();
+                maxHpBonus = (int) state_info.GetAddAttrubuit();
             }
             else
             {
-                num = (int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * state_info.GetAddAttrubuit());
+                maxHpBonus = (int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * state_info.GetAddAttrubuit());
             }
-            this.actor_basic.battleInfo.battleValue.AddMaxHp(num, this.actor_basic.getPlayerManager());
+            this.actor_basic.battleInfo.battleValue.AddMaxHp(maxHpBonus, this.actor_basic.getPlayerManager());
         }
         else if (state_info.data.getKind2() == 0x29)
         {
@@ -412,21 +412,19 @@ public class RENLETEC_BuffManager
                     if (this.state_parent_01_tran != null)
                     {
                         this.state_parent_01_tran.gameObject.SetActive(true);
-                        Transform transform = this.state_parent_01_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
-                        if (transform == null)
+                        Transform effect = this.state_parent_01_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
+                        if (effect == null)
                         {
-                            GameObject obj3 = UnityEngine.Object.Instantiate(present) as GameObject;
-                            transform = obj3.transform;
+                            effect = (UnityEngine.Object.Instantiate(present) as GameObject).transform;
                         }
-                        transform.gameObject.SetActive(true);
-                        transform.parent = this.state_parent_01_tran;
-                        transform.name = "State_tx_" + buff.data.getStatetexiao();
+                        effect.gameObject.SetActive(true);
+                        effect.parent = this.state_parent_01_tran;
+                        effect.name = "State_tx_" + buff.data.getStatetexiao();
                         // Only the priority 1 slot is raised by 35 units. The other slots stay at
                         // their own origin.
-                        transform.localPosition = new Vector3(0f, 35f, 0f);
-                        transform.localScale = Vector3.one;
-                        Z_StateTx component = transform.GetComponent<Z_StateTx>();
-                        component.Init(this.actor_basic, this.actor_basic.myTransform, this.actor_basic.direction, buff.data.getStatetexiao());
+                        effect.localPosition = new Vector3(0f, 35f, 0f);
+                        effect.localScale = Vector3.one;
+                        effect.GetComponent<Z_StateTx>().Init(this.actor_basic, this.actor_basic.myTransform, this.actor_basic.direction, buff.data.getStatetexiao());
                     }
                 }
                 else if (buff.data.getPriority() == 2)
@@ -434,19 +432,17 @@ public class RENLETEC_BuffManager
                     if (this.state_parent_02_tran != null)
                     {
                         this.state_parent_02_tran.gameObject.SetActive(true);
-                        Transform tran2 = this.state_parent_02_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
-                        if (tran2 == null)
+                        Transform effect = this.state_parent_02_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
+                        if (effect == null)
                         {
-                            GameObject obj4 = UnityEngine.Object.Instantiate(present) as GameObject;
-                            tran2 = obj4.transform;
+                            effect = (UnityEngine.Object.Instantiate(present) as GameObject).transform;
                         }
-                        tran2.gameObject.SetActive(true);
-                        tran2.parent = this.state_parent_02_tran;
-                        tran2.name = "State_tx_" + buff.data.getStatetexiao();
-                        tran2.localPosition = Vector3.zero;
-                        tran2.localScale = Vector3.one;
-                        Z_StateTx tx2 = tran2.GetComponent<Z_StateTx>();
-                        tx2.Init(this.actor_basic, this.actor_basic.myTransform, this.actor_basic.direction, buff.data.getStatetexiao());
+                        effect.gameObject.SetActive(true);
+                        effect.parent = this.state_parent_02_tran;
+                        effect.name = "State_tx_" + buff.data.getStatetexiao();
+                        effect.localPosition = Vector3.zero;
+                        effect.localScale = Vector3.one;
+                        effect.GetComponent<Z_StateTx>().Init(this.actor_basic, this.actor_basic.myTransform, this.actor_basic.direction, buff.data.getStatetexiao());
                     }
                 }
                 else if (buff.data.getPriority() == 3)
@@ -454,37 +450,33 @@ public class RENLETEC_BuffManager
                     if (this.state_parent_03_tran != null)
                     {
                         this.state_parent_03_tran.gameObject.SetActive(true);
-                        Transform transform3 = this.state_parent_03_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
-                        if (transform3 == null)
+                        Transform effect = this.state_parent_03_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
+                        if (effect == null)
                         {
-                            GameObject obj5 = UnityEngine.Object.Instantiate(present) as GameObject;
-                            transform3 = obj5.transform;
+                            effect = (UnityEngine.Object.Instantiate(present) as GameObject).transform;
                         }
-                        transform3.gameObject.SetActive(true);
-                        transform3.parent = this.state_parent_03_tran;
-                        transform3.name = "State_tx_" + buff.data.getStatetexiao();
-                        transform3.localPosition = Vector3.zero;
-                        transform3.localScale = Vector3.one;
-                        Z_StateTx tx3 = transform3.GetComponent<Z_StateTx>();
-                        tx3.Init(this.actor_basic, this.actor_basic.myTransform, this.actor_basic.direction, buff.data.getStatetexiao());
+                        effect.gameObject.SetActive(true);
+                        effect.parent = this.state_parent_03_tran;
+                        effect.name = "State_tx_" + buff.data.getStatetexiao();
+                        effect.localPosition = Vector3.zero;
+                        effect.localScale = Vector3.one;
+                        effect.GetComponent<Z_StateTx>().Init(this.actor_basic, this.actor_basic.myTransform, this.actor_basic.direction, buff.data.getStatetexiao());
                     }
                 }
                 else if ((buff.data.getPriority() == 4) && (this.state_parent_04_tran != null))
                 {
                     this.state_parent_04_tran.gameObject.SetActive(true);
-                    Transform transform4 = this.state_parent_04_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
-                    if (transform4 == null)
+                    Transform effect = this.state_parent_04_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
+                    if (effect == null)
                     {
-                        GameObject obj6 = UnityEngine.Object.Instantiate(present) as GameObject;
-                        transform4 = obj6.transform;
+                        effect = (UnityEngine.Object.Instantiate(present) as GameObject).transform;
                     }
-                    transform4.gameObject.SetActive(true);
-                    transform4.parent = this.state_parent_04_tran;
-                    transform4.name = "State_tx_" + buff.data.getStatetexiao();
-                    transform4.localPosition = Vector3.zero;
-                    transform4.localScale = Vector3.one;
-                    Z_StateTx tx4 = transform4.GetComponent<Z_StateTx>();
-                    tx4.Init(this.actor_basic, this.actor_basic.myTransform, this.actor_basic.direction, buff.data.getStatetexiao());
+                    effect.gameObject.SetActive(true);
+                    effect.parent = this.state_parent_04_tran;
+                    effect.name = "State_tx_" + buff.data.getStatetexiao();
+                    effect.localPosition = Vector3.zero;
+                    effect.localScale = Vector3.one;
+                    effect.GetComponent<Z_StateTx>().Init(this.actor_basic, this.actor_basic.myTransform, this.actor_basic.direction, buff.data.getStatetexiao());
                 }
                 if (buff.data.getKind1() == 2)
                 {
@@ -608,10 +600,10 @@ public class RENLETEC_BuffManager
             if (this.state_parent_01_tran != null)
             {
                 this.state_parent_01_tran.gameObject.SetActive(true);
-                Transform transform = this.state_parent_01_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
-                if (transform != null)
+                Transform effect = this.state_parent_01_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
+                if (effect != null)
                 {
-                    transform.gameObject.SetActive(false);
+                    effect.gameObject.SetActive(false);
                 }
             }
         }
@@ -620,10 +612,10 @@ public class RENLETEC_BuffManager
             if (this.state_parent_02_tran != null)
             {
                 this.state_parent_02_tran.gameObject.SetActive(true);
-                Transform transform2 = this.state_parent_02_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
-                if (transform2 != null)
+                Transform effect = this.state_parent_02_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
+                if (effect != null)
                 {
-                    transform2.gameObject.SetActive(false);
+                    effect.gameObject.SetActive(false);
                 }
             }
         }
@@ -632,52 +624,52 @@ public class RENLETEC_BuffManager
             if (this.state_parent_03_tran != null)
             {
                 this.state_parent_03_tran.gameObject.SetActive(true);
-                Transform transform3 = this.state_parent_03_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
-                if (transform3 != null)
+                Transform effect = this.state_parent_03_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
+                if (effect != null)
                 {
-                    transform3.gameObject.SetActive(false);
+                    effect.gameObject.SetActive(false);
                 }
             }
         }
         else if ((buff.data.getPriority() == 4) && (this.state_parent_04_tran != null))
         {
             this.state_parent_04_tran.gameObject.SetActive(true);
-            Transform transform4 = this.state_parent_04_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
-            if (transform4 != null)
+            Transform effect = this.state_parent_04_tran.FindChild("State_tx_" + buff.data.getStatetexiao());
+            if (effect != null)
             {
-                transform4.gameObject.SetActive(false);
+                effect.gameObject.SetActive(false);
             }
         }
     }
 
     /// <summary>
-    /// Only the 0x100 bit is mapped, to the kind 0x29 visual in slot 4. Other bits leave num2 at 0
+    /// Only the 0x100 bit is mapped, to the kind 0x29 visual in slot 4. Other bits leave priority at 0
     /// and nothing is hidden.
     /// </summary>
     public void clearBuffEffectByState(long state)
     {
-        int num = 0;
-        int num2 = 0;
+        int texiao = 0;
+        int priority = 0;
         if ((state & 0x100L) != 0L)
         {
-            num = 0x29;
-            num2 = 4;
+            texiao = 0x29;
+            priority = 4;
         }
-        if (((num2 == 1) && (this.state_parent_01_tran != null)) && (this.state_parent_01_tran.FindChild("State_tx_" + num) != null))
+        if (((priority == 1) && (this.state_parent_01_tran != null)) && (this.state_parent_01_tran.FindChild("State_tx_" + texiao) != null))
         {
-            this.state_parent_01_tran.FindChild("State_tx_" + num).gameObject.SetActive(false);
+            this.state_parent_01_tran.FindChild("State_tx_" + texiao).gameObject.SetActive(false);
         }
-        if (((num2 == 2) && (this.state_parent_02_tran != null)) && (this.state_parent_02_tran.FindChild("State_tx_" + num) != null))
+        if (((priority == 2) && (this.state_parent_02_tran != null)) && (this.state_parent_02_tran.FindChild("State_tx_" + texiao) != null))
         {
-            this.state_parent_02_tran.FindChild("State_tx_" + num).gameObject.SetActive(false);
+            this.state_parent_02_tran.FindChild("State_tx_" + texiao).gameObject.SetActive(false);
         }
-        if (((num2 == 3) && (this.state_parent_03_tran != null)) && (this.state_parent_03_tran.FindChild("State_tx_" + num) != null))
+        if (((priority == 3) && (this.state_parent_03_tran != null)) && (this.state_parent_03_tran.FindChild("State_tx_" + texiao) != null))
         {
-            this.state_parent_03_tran.FindChild("State_tx_" + num).gameObject.SetActive(false);
+            this.state_parent_03_tran.FindChild("State_tx_" + texiao).gameObject.SetActive(false);
         }
-        if (((num2 == 4) && (this.state_parent_04_tran != null)) && (this.state_parent_04_tran.FindChild("State_tx_" + num) != null))
+        if (((priority == 4) && (this.state_parent_04_tran != null)) && (this.state_parent_04_tran.FindChild("State_tx_" + texiao) != null))
         {
-            this.state_parent_04_tran.FindChild("State_tx_" + num).gameObject.SetActive(false);
+            this.state_parent_04_tran.FindChild("State_tx_" + texiao).gameObject.SetActive(false);
         }
     }
 
@@ -705,19 +697,19 @@ public class RENLETEC_BuffManager
                         if (buff.rate_time >= buff.data.getRate())
                         {
                             buff.rate_time -= buff.data.getRate();
-                            int num2 = 0;
+                            int hpChange = 0;
                             if ((buff.GetAddAttrubuitType() == 0) || (buff.GetAddAttrubuitType() == 2))
                             {
                                 // Flat amounts are negated so the tick does damage. Type 1 uses a
                                 // fraction of max HP, for example 0.05 × 2000 gives −100.
-                                num2 = -((int) buff.GetAddAttrubuit());
+                                hpChange = -((int) buff.GetAddAttrubuit());
                             }
                             else
                             {
-                                num2 = -((int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * buff.GetAddAttrubuit()));
+                                hpChange = -((int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * buff.GetAddAttrubuit()));
                             }
-                            this.actor_basic.actor_control_ui.HPLogic(null, num2, 2, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
-                            this.actor_basic.battleInfo.battleValue.AddCurrentHp(num2, 14, null, false, (RENLETEC_ActorControl) this.actor_basic, buff.attacker);
+                            this.actor_basic.actor_control_ui.HPLogic(null, hpChange, 2, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
+                            this.actor_basic.battleInfo.battleValue.AddCurrentHp(hpChange, 14, null, false, (RENLETEC_ActorControl) this.actor_basic, buff.attacker);
                         }
                         break;
                     }
@@ -727,17 +719,17 @@ public class RENLETEC_BuffManager
                         if (buff.rate_time >= buff.data.getRate())
                         {
                             buff.rate_time -= buff.data.getRate();
-                            int num3 = 0;
+                            int hpChange = 0;
                             if ((buff.GetAddAttrubuitType() == 0) || (buff.GetAddAttrubuitType() == 2))
                             {
-                                num3 = -((int) buff.GetAddAttrubuit());
+                                hpChange = -((int) buff.GetAddAttrubuit());
                             }
                             else
                             {
-                                num3 = -((int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * buff.GetAddAttrubuit()));
+                                hpChange = -((int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * buff.GetAddAttrubuit()));
                             }
-                            this.actor_basic.actor_control_ui.HPLogic(null, num3, 3, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
-                            this.actor_basic.battleInfo.battleValue.AddCurrentHp(num3, 12, null, false, (RENLETEC_ActorControl) this.actor_basic, buff.attacker);
+                            this.actor_basic.actor_control_ui.HPLogic(null, hpChange, 3, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
+                            this.actor_basic.battleInfo.battleValue.AddCurrentHp(hpChange, 12, null, false, (RENLETEC_ActorControl) this.actor_basic, buff.attacker);
                         }
                         break;
                     }
@@ -747,17 +739,17 @@ public class RENLETEC_BuffManager
                         if (buff.rate_time >= buff.data.getRate())
                         {
                             buff.rate_time -= buff.data.getRate();
-                            int num6 = 0;
+                            int hpChange = 0;
                             if ((buff.GetAddAttrubuitType() == 0) || (buff.GetAddAttrubuitType() == 2))
                             {
-                                num6 = -((int) buff.GetAddAttrubuit());
+                                hpChange = -((int) buff.GetAddAttrubuit());
                             }
                             else
                             {
-                                num6 = -((int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * buff.GetAddAttrubuit()));
+                                hpChange = -((int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * buff.GetAddAttrubuit()));
                             }
-                            this.actor_basic.actor_control_ui.HPLogic(null, num6, 4, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
-                            this.actor_basic.battleInfo.battleValue.AddCurrentHp(num6, 15, null, false, (RENLETEC_ActorControl) this.actor_basic, buff.attacker);
+                            this.actor_basic.actor_control_ui.HPLogic(null, hpChange, 4, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
+                            this.actor_basic.battleInfo.battleValue.AddCurrentHp(hpChange, 15, null, false, (RENLETEC_ActorControl) this.actor_basic, buff.attacker);
                         }
                         break;
                     }
@@ -767,17 +759,17 @@ public class RENLETEC_BuffManager
                         if (buff.rate_time >= buff.data.getRate())
                         {
                             buff.rate_time -= buff.data.getRate();
-                            int num4 = 0;
+                            int hpChange = 0;
                             if ((buff.GetAddAttrubuitType() == 0) || (buff.GetAddAttrubuitType() == 2))
                             {
-                                num4 = (int) buff.GetAddAttrubuit();
+                                hpChange = (int) buff.GetAddAttrubuit();
                             }
                             else
                             {
-                                num4 = (int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * buff.GetAddAttrubuit());
+                                hpChange = (int) (this.actor_basic.battleInfo.battleValue.getActormax_hp() * buff.GetAddAttrubuit());
                             }
-                            this.actor_basic.actor_control_ui.HPLogic(null, num4, 5, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
-                            this.actor_basic.battleInfo.battleValue.AddCurrentHp(num4, 2, null, false, (RENLETEC_ActorControl) this.actor_basic, buff.attacker);
+                            this.actor_basic.actor_control_ui.HPLogic(null, hpChange, 5, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
+                            this.actor_basic.battleInfo.battleValue.AddCurrentHp(hpChange, 2, null, false, (RENLETEC_ActorControl) this.actor_basic, buff.attacker);
                         }
                         break;
                     }
@@ -787,19 +779,19 @@ public class RENLETEC_BuffManager
                         if (buff.rate_time >= buff.data.getRate())
                         {
                             buff.rate_time -= buff.data.getRate();
-                            int num5 = 0;
+                            int spChange = 0;
                             if ((buff.GetAddAttrubuitType() == 0) || (buff.GetAddAttrubuitType() == 2))
                             {
-                                num5 = (int) buff.GetAddAttrubuit();
+                                spChange = (int) buff.GetAddAttrubuit();
                             }
                             else
                             {
                                 // Energy regeneration as a percentage scales with max SP, not max
                                 // HP.
-                                num5 = (int) (this.actor_basic.battleInfo.battleValue.getActormax_sp() * buff.GetAddAttrubuit());
+                                spChange = (int) (this.actor_basic.battleInfo.battleValue.getActormax_sp() * buff.GetAddAttrubuit());
                             }
-                            this.actor_basic.actor_control_ui.HPLogic(null, num5, 6, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
-                            this.actor_basic.battleInfo.battleValue.AddCurrentSp(num5, null, false);
+                            this.actor_basic.actor_control_ui.HPLogic(null, spChange, 6, -((RENLETEC_ActorControl) this.actor_basic).direction, -1, false);
+                            this.actor_basic.battleInfo.battleValue.AddCurrentSp(spChange, null, false);
                         }
                         break;
                     }

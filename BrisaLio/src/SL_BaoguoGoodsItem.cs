@@ -189,17 +189,17 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 			// frame.
 			if (flag)
 			{
-				Z_OnlyItem_TaoZhuangEff component2 = this.taozhuang_eff_go.GetComponent<Z_OnlyItem_TaoZhuangEff>();
-				bool flag2 = this.m_packMessage.m_itemobj.isAoYiJiHuo();
-				if (component2 != null)
+				Z_OnlyItem_TaoZhuangEff taoZhuangEff = this.taozhuang_eff_go.GetComponent<Z_OnlyItem_TaoZhuangEff>();
+				bool aoYiJiHuo = this.m_packMessage.m_itemobj.isAoYiJiHuo();
+				if (taoZhuangEff != null)
 				{
-					if (flag2)
+					if (aoYiJiHuo)
 					{
-						component2.Init(Const.equip_aoyi_jihuo_color);
+						taoZhuangEff.Init(Const.equip_aoyi_jihuo_color);
 					}
 					else
 					{
-						component2.Init(Const.equip_aoyi_color);
+						taoZhuangEff.Init(Const.equip_aoyi_color);
 					}
 				}
 				this.taozhuang_eff_go.SetActive(true);
@@ -212,8 +212,7 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 			{
 				this.taozhuang_eff_go.SetActive(false);
 			}
-			bool flag3 = this.m_packMessage.m_itemobj.isMoTie();
-			if (flag3)
+			if (this.m_packMessage.m_itemobj.isMoTie())
 			{
 				if (this.equip_up_jiantou)
 				{
@@ -372,19 +371,19 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 				SL_BaoguoGoodsItem.s_objIconClone.transform.parent = base.transform.parent.parent.FindChild("Drag");
 				SL_DragItemSprite component = SL_BaoguoGoodsItem.s_objIconClone.GetComponent<SL_DragItemSprite>();
 				component.SetIcon(this.m_packMessage.m_itemobj);
-				UISprite component2 = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/iconlv").GetComponent<UISprite>();
-				UISprite component3 = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/icon").GetComponent<UISprite>();
-				UISprite component4 = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/iconcursor").GetComponent<UISprite>();
-				UISprite component5 = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/iconbg").GetComponent<UISprite>();
-				component2.atlas = this.m_icolv.atlas;
-				component2.spriteName = this.m_icolv.spriteName;
-				component3.atlas = transform.GetComponent<UISprite>().atlas;
-				component3.spriteName = transform.GetComponent<UISprite>().spriteName;
-				component4.atlas = component5.atlas;
-				component4.spriteName = component5.spriteName;
+				UISprite iconLv = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/iconlv").GetComponent<UISprite>();
+				UISprite icon = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/icon").GetComponent<UISprite>();
+				UISprite iconCursor = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/iconcursor").GetComponent<UISprite>();
+				UISprite iconBg = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/iconbg").GetComponent<UISprite>();
+				iconLv.atlas = this.m_icolv.atlas;
+				iconLv.spriteName = this.m_icolv.spriteName;
+				icon.atlas = transform.GetComponent<UISprite>().atlas;
+				icon.spriteName = transform.GetComponent<UISprite>().spriteName;
+				iconCursor.atlas = iconBg.atlas;
+				iconCursor.spriteName = iconBg.spriteName;
 				// The cursor sprite is scaled to zero, so it stays invisible. It is kept only
 				// because the UICursor added to it tracks the pointer.
-				component4.transform.localScale = Vector3.zero;
+				iconCursor.transform.localScale = Vector3.zero;
 				UICursor uicursor = SL_BaoguoGoodsItem.s_objIconClone.transform.FindChild("Other/iconcursor").gameObject.AddComponent<UICursor>();
 				// Each host panel has its own camera and depth. ROLE uses the root UI camera,
 				// while STATEDIAGRAM uses the camera five parents up.
@@ -415,23 +414,23 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 					this.m_cRightPanelManager.my_role_manager.ShowEquipPage(1);
 					this.m_cRightPanelManager.ChangeEquipPage(SL_RightPanelManager.ROLEEQUIPPAGE.SHIZHUANG);
 				}
-				Transform transform2 = null;
+				Transform equipPage = null;
 				if (SL_RightPanelManager.s_enumCurEquipPage == SL_RightPanelManager.ROLEEQUIPPAGE.BASEEQUIP)
 				{
-					transform2 = this.m_tranRightPanel.FindChild("PlayerAndEquip/BaseEquip");
+					equipPage = this.m_tranRightPanel.FindChild("PlayerAndEquip/BaseEquip");
 				}
 				else if (SL_RightPanelManager.s_enumCurEquipPage == SL_RightPanelManager.ROLEEQUIPPAGE.SHIZHUANG)
 				{
-					transform2 = this.m_tranRightPanel.FindChild("PlayerAndEquip/ShiZhuangEquip");
+					equipPage = this.m_tranRightPanel.FindChild("PlayerAndEquip/ShiZhuangEquip");
 				}
-				Transform rightPanelEquipTransform = this.GetRightPanelEquipTransform(transform2);
+				Transform rightPanelEquipTransform = this.GetRightPanelEquipTransform(equipPage);
 				// The target slot's effect is moved into view and tinted by item rank only when
 				// the profession fits. OnPress moves it back out on release.
 				if (this.IsEquipmentMatchedProfession())
 				{
-					Transform transform3 = rightPanelEquipTransform.FindChild("Pos/Effect");
-					transform3.localPosition = new Vector3(0f, 0f, -2f);
-					transform3.FindChild("Sprite").GetComponent<UISprite>().color = (Color)Const.item_effect_rank_colors[this.m_packMessage.m_itemobj.Rank];
+					Transform effect = rightPanelEquipTransform.FindChild("Pos/Effect");
+					effect.localPosition = new Vector3(0f, 0f, -2f);
+					effect.FindChild("Sprite").GetComponent<UISprite>().color = (Color)Const.item_effect_rank_colors[this.m_packMessage.m_itemobj.Rank];
 				}
 			}
 		}
@@ -491,17 +490,17 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 			// Each click toggles the quick-sell pick. Price and count are read per item type, and
 			// the sell string is built when the pick is made.
 			this.isFastSelected = !this.isFastSelected;
-			int num = this.m_packMessage.m_itemobj.num;
-			int num2 = 0;
+			int count = this.m_packMessage.m_itemobj.num;
+			int price = 0;
 			if (this.m_packMessage.m_Type == 3)
 			{
 				hunshuxing_Data hunshuxing_Data = (hunshuxing_Data)this.m_packMessage.m_itemobj.Data;
-				num2 = hunshuxing_Data.getPrice();
+				price = hunshuxing_Data.getPrice();
 			}
 			else if (this.m_packMessage.m_Type == 1)
 			{
 				Z_Equip_data z_Equip_data = (Z_Equip_data)this.m_packMessage.m_itemobj.Data;
-				num2 = z_Equip_data.getPrice();
+				price = z_Equip_data.getPrice();
 			}
 			else
 			{
@@ -514,20 +513,20 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 					Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("ciwupinwufachushou"), 0f, false);
 					this.isFastSelected = false;
 				}
-				num2 = z_Item_data.getPrice();
+				price = z_Item_data.getPrice();
 			}
 			if (this.isFastSelected)
 			{
 				// A stack of more than one opens a number picker, which calls SetSellStr back. A
 				// single item is picked at once.
-				if (num > 1)
+				if (count > 1)
 				{
 					Z_PackSelectNumber.ShowPackSelectNumber(this.m_packMessage.m_itemobj, this);
 				}
-				else if (num == 1)
+				else if (count == 1)
 				{
 					// The format is "propID;count;unitPrice", for example "abc;1;300".
-					this.sell_str = this.m_packMessage.m_itemobj.propID + ";" + num + ";" + num2;
+					this.sell_str = this.m_packMessage.m_itemobj.propID + ";" + count + ";" + price;
 					if (this.m_packMessage.m_itemobj.type == 1)
 					{
 						Z_Equip z_Equip = (Z_Equip)this.m_packMessage.m_itemobj.Item;
@@ -681,10 +680,10 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 						{
 							Transform child = transform.GetChild(i);
 							Z_Equip_data z_Equip_data = (Z_Equip_data)this.m_packMessage.m_itemobj.Data;
-							Transform transform2 = child.FindChild("Pos/Effect");
-							if (transform2 != null)
+							Transform effect = child.FindChild("Pos/Effect");
+							if (effect != null)
 							{
-								transform2.localPosition = new Vector3(100000f, 100000f, 0f);
+								effect.localPosition = new Vector3(100000f, 100000f, 0f);
 							}
 							if (this.getDropItem(SL_BaoguoGoodsItem.s_objIconClone.transform, child) && this.isInMatchPart(child) && this.IsEquipmentMatchedProfession() && Z_Player_Manager.getInstants().getPlayeInfo().getActorlv() >= z_Equip_data.getLevel())
 							{
@@ -1060,24 +1059,24 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 		}
 		this.locked_time = m_locked_time;
 		this.total_locked_time = Z_Player_Manager.getInstants().getPlayer_PackageInfo().getCurrentTimeUnlockedPackageNeeTime();
-		int num = (int)this.locked_time;
-		int num2 = (int)this.locked_time / 60;
-		int num3 = num2 / 60;
-		if (num2 < 1)
+		int seconds = (int)this.locked_time;
+		int minutes = (int)this.locked_time / 60;
+		int hours = minutes / 60;
+		if (minutes < 1)
 		{
 			this.locked_time_label.text = string.Concat(new object[]
 			{
-				num,
+				seconds,
 				Z_Tools.ui_chars_get("miao"),
 				"\n",
 				Z_Tools.ui_chars_get("houjiesuo")
 			});
 		}
-		else if (num2 < 61)
+		else if (minutes < 61)
 		{
 			this.locked_time_label.text = string.Concat(new object[]
 			{
-				num2,
+				minutes,
 				Z_Tools.ui_chars_get("fenzhong"),
 				"\n",
 				Z_Tools.ui_chars_get("houjiesuo")
@@ -1087,7 +1086,7 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 		{
 			this.locked_time_label.text = string.Concat(new object[]
 			{
-				num3,
+				hours,
 				Z_Tools.ui_chars_get("xiaoshi"),
 				"\n",
 				Z_Tools.ui_chars_get("houjiesuo")
