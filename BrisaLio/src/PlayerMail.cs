@@ -154,16 +154,16 @@ public class PlayerMail
 		byte[] bytes = byteArray.ReadBytes(byteArray.BytesAvailable);
 		this.setContent(Encoding.UTF8.GetString(bytes));
 		this.setMoney(sFSArray.GetInt(num++));
-		ISFSArray sFSArray2 = sFSArray.GetSFSArray(num++);
-		int num2 = 0;
+		ISFSArray itemArray = sFSArray.GetSFSArray(num++);
+		int itemPos = 0;
 		// The first int of the item array is the item count; each itemObject.GetData returns the
 		// next position to read.
-		int num3 = sFSArray2.GetInt(num2++);
+		int itemCount = itemArray.GetInt(itemPos++);
 		this.getItemList().Clear();
-		for (int i = 0; i < num3; i++)
+		for (int i = 0; i < itemCount; i++)
 		{
 			itemObject itemObject = new itemObject();
-			num2 = itemObject.GetData(sFSArray2, num2);
+			itemPos = itemObject.GetData(itemArray, itemPos);
 			this.getItemList().Add(itemObject);
 		}
 		this.setCost(sFSArray.GetInt(num++));
@@ -326,69 +326,69 @@ public class PlayerMail
 	public string getMailPassedTime()
 	{
 		// Throws if showCreateTime is not a whole number, including the empty default.
-		long num = long.Parse(this.getShowCreateTime());
+		long age = long.Parse(this.getShowCreateTime());
 		// Ticks are 100 ns, so dividing by 10,000,000 gives whole seconds.
-		long num2 = (DateTime.Now.Ticks - this.refreshTime) / 10000000L;
-		num += num2;
-		long num3 = 60L;
-		long num4 = 60L * num3;
-		long num5 = 24L * num4;
-		long num6 = 30L * num5;
-		long num7 = 12L * num6;
+		long elapsed = (DateTime.Now.Ticks - this.refreshTime) / 10000000L;
+		age += elapsed;
+		long minute = 60L;
+		long hour = 60L * minute;
+		long day = 24L * hour;
+		long month = 30L * day;
+		long year = 12L * month;
 		// "--" is kept only when the age is negative, since the unit ranges cover every value from
 		// zero upward.
 		string result = "--";
-		if (num < num3)
+		if (age < minute)
 		{
 			result = string.Concat(new object[]
 			{
-				num,
+				age,
 				Z_Tools.ui_chars_get("miao"),
 				Z_Tools.ui_chars_get("qian")
 			});
 		}
-		else if (num >= num3 && num < num4)
+		else if (age >= minute && age < hour)
 		{
 			result = string.Concat(new object[]
 			{
-				num / num3,
+				age / minute,
 				Z_Tools.ui_chars_get("fenzhong"),
 				Z_Tools.ui_chars_get("qian")
 			});
 		}
-		else if (num >= num4 && num < num5)
+		else if (age >= hour && age < day)
 		{
 			result = string.Concat(new object[]
 			{
-				num / num4,
+				age / hour,
 				Z_Tools.ui_chars_get("xiaoshi"),
 				Z_Tools.ui_chars_get("qian")
 			});
 		}
-		else if (num >= num5 && num < num6)
+		else if (age >= day && age < month)
 		{
 			result = string.Concat(new object[]
 			{
-				num / num5,
+				age / day,
 				Z_Tools.ui_chars_get("tian"),
 				Z_Tools.ui_chars_get("qian")
 			});
 		}
-		else if (num >= num6 && num < num7)
+		else if (age >= month && age < year)
 		{
 			result = string.Concat(new object[]
 			{
-				num / num6,
+				age / month,
 				Z_Tools.ui_chars_get("ge"),
 				Z_Tools.ui_chars_get("yue"),
 				Z_Tools.ui_chars_get("qian")
 			});
 		}
-		else if (num >= num7)
+		else if (age >= year)
 		{
 			result = string.Concat(new object[]
 			{
-				num / num7,
+				age / year,
 				Z_Tools.ui_chars_get("nian"),
 				Z_Tools.ui_chars_get("qian")
 			});

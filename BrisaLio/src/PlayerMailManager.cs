@@ -177,9 +177,9 @@ public class PlayerMailManager
 		{
 			return false;
 		}
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
+		int gold = 0;
+		int diamond = 0;
+		int exp = 0;
 		foreach (itemObject itemObject in ilist)
 		{
 			// Entries with no basicID are currencies chosen by type: 10 diamonds, 8 gold, 7
@@ -189,17 +189,17 @@ public class PlayerMailManager
 				if (itemObject.type == 10)
 				{
 					player.getPlayeInfo().AddActorDiamond(itemObject.num);
-					num3 = itemObject.num;
+					diamond = itemObject.num;
 				}
 				else if (itemObject.type == 8)
 				{
 					player.getPlayeInfo().AddActorGold(itemObject.num);
-					num2 = itemObject.num;
+					gold = itemObject.num;
 				}
 				else if (itemObject.type == 7)
 				{
 					player.getPlayeInfo().AddExp(itemObject.num);
-					num4 = itemObject.num;
+					exp = itemObject.num;
 				}
 			}
 			else
@@ -208,7 +208,7 @@ public class PlayerMailManager
 			}
 		}
 		// Mail money is added to the shown gold total here and credited at the end.
-		num2 += playerMail.getMoney();
+		gold += playerMail.getMoney();
 		if (playerMail.getTotalCharge() > 0)
 		{
 			Z_Player_Manager.getInstants().GetVIPManager().UpdateVip(playerMail.getTotalCharge(), Z_Player_Manager.getInstants().getPlayeInfo().getTotalChargeRMB(), Z_Player_Manager.getInstants().getPlayeInfo().getVipExp());
@@ -217,17 +217,17 @@ public class PlayerMailManager
 		string text = string.Empty;
 		// Each later currency replaces the text rather than appending, so only the last present
 		// one is shown.
-		if (0 < num2)
+		if (0 < gold)
 		{
-			text = Z_Tools.ui_chars_get("jinbi") + "x" + num2;
+			text = Z_Tools.ui_chars_get("jinbi") + "x" + gold;
 		}
-		if (0 < num3)
+		if (0 < diamond)
 		{
-			text = Z_Tools.ui_chars_get("xuanshi") + "x" + num3;
+			text = Z_Tools.ui_chars_get("xuanshi") + "x" + diamond;
 		}
-		if (0 < num4)
+		if (0 < exp)
 		{
-			text = Z_Tools.ui_chars_get("jingyan") + "x" + num4;
+			text = Z_Tools.ui_chars_get("jingyan") + "x" + exp;
 		}
 		ISFSObject iSFSObject = new SFSObject();
 		ArrayList arrayList2 = new ArrayList();
@@ -236,10 +236,9 @@ public class PlayerMailManager
 			itemObject itemObject2 = playerMail.getItemList()[i] as itemObject;
 			if (itemObject2.basicID > 0)
 			{
-				string text2 = text;
 				text = string.Concat(new object[]
 				{
-					text2,
+					text,
 					Z_Tools.GetGoodsNameByID(itemObject2.basicID, true),
 					"x",
 					itemObject2.num
@@ -250,7 +249,7 @@ public class PlayerMailManager
 		}
 		text = Z_Tools.ui_chars_get("youjianhuodexxx") + "  " + text;
 		MessageManager.getInstants().AddSystemMessage(text, 1);
-		Z_BaoHeTip.ShowBaoHeTip(Z_Tools.ui_chars_get("huode"), arrayList2, iSFSObject, num2, 0, num3, num4, 0, 0, true);
+		Z_BaoHeTip.ShowBaoHeTip(Z_Tools.ui_chars_get("huode"), arrayList2, iSFSObject, gold, 0, diamond, exp, 0, 0, true);
 		// Clears money, items and sets the read flag so the same mail cannot be collected again.
 		player.getPlayeInfo().AddActorGold(playerMail.getMoney());
 		playerMail.setMoney(0);

@@ -149,44 +149,44 @@ public class RENLETECImage : MonoBehaviour
     /// </summary>
     private uint[] BuildRle8bFrm(int size, int alphaValue = -1, bool grayPic = false)
 	{
-		int num = 0;
-		uint[] array = new uint[this.m_width * this.m_height];
-		uint[] array2 = null;
+		int pixel = 0;
+		uint[] pixels = new uint[this.m_width * this.m_height];
+		uint[] palette = null;
 		// m_palCurrent starts at -1, so SetPalette must be called before building.
-		array2 = this.m_pal[this.m_palCurrent];
-		int num2 = 0;
-		while (num < size)
+		palette = this.m_pal[this.m_palCurrent];
+		int dataIndex = 0;
+		while (pixel < size)
 		{
-			uint num3;
-			if ((ulong)this.m_bData[num2] >= (ulong)((long)array2.Length))
+			uint color;
+			if ((ulong)this.m_bData[dataIndex] >= (ulong)((long)palette.Length))
 			{
-				num2++;
-				num3 = 0U;
+				dataIndex++;
+				color = 0U;
 			}
 			else
 			{
-				num3 = 0U;
+				color = 0U;
 				try
 				{
-					num3 = array2[(int)this.m_bData[num2]];
+					color = palette[(int)this.m_bData[dataIndex]];
 				}
 				catch (Exception ex)
 				{
 					Z_Tools.DebugLogError(string.Empty + ex.Message + ">>>" + ex.StackTrace, null);
 					LogSender.getInstants().sendLogError("Excption", "RENLETECImanager: " + ex.Message + " >>> " + ex.StackTrace);
 				}
-				num2++;
+				dataIndex++;
 			}
 			if (grayPic)
 			{
-				array[num++] = RENLETECImage.getGrayRGB(num3);
+				pixels[pixel++] = RENLETECImage.getGrayRGB(color);
 			}
 			else
 			{
-				array[num++] = num3;
+				pixels[pixel++] = color;
 			}
 		}
-		return array;
+		return pixels;
 	}
 
     public static uint max(uint a, uint b)
@@ -232,23 +232,20 @@ public class RENLETECImage : MonoBehaviour
             this.m_width = dis.ReadInt32();
             this.m_height = dis.ReadInt32();
             this.m_dataSize = dis.ReadInt32();
-            int num4 = (int)dis.ReadByte();
-            uint num23 = dis.ReadUInt32();
-            this.m_pal = new uint[num4][];
-            string text = string.Empty;
-             uint num5;
-            for (int i = 0; i < num4; i++)
+            int paletteCount = dis.ReadByte();
+            uint paletteLength = dis.ReadUInt32();
+            this.m_pal = new uint[paletteCount][];
+            for (int i = 0; i < paletteCount; i++)
             {
-                this.m_pal[i] = new uint[num23];
-                for (int k = 0; k < (int)num23; k++)
+                this.m_pal[i] = new uint[paletteLength];
+                for (int k = 0; k < (int)paletteLength; k++)
                 {
-                    num5 = dis.ReadUInt32();
-                    this.m_pal[i][k] = num5;
+                    this.m_pal[i][k] = dis.ReadUInt32();
                 }
             }
             // Index width follows palette size: over 65535 entries 4 bytes, over 255 entries 2
             // bytes, else 1 byte.
-            if (num23 > 65535U)
+            if (paletteLength > 65535U)
             {
                 this.m_bData = new uint[this.m_dataSize];
                 for (int j = 0; j < this.m_dataSize; j++)
@@ -256,7 +253,7 @@ public class RENLETECImage : MonoBehaviour
                     this.m_bData[j] = dis.ReadUInt32();
                 }
             }
-            else if (num23 > 255U)
+            else if (paletteLength > 255U)
             {
                 this.m_bData = new uint[this.m_dataSize];
                 for (int l = 0; l < this.m_dataSize; l++)
@@ -271,8 +268,7 @@ public class RENLETECImage : MonoBehaviour
                 this.m_bData = new uint[this.m_dataSize];
                 for (int n = 0; n < this.m_dataSize; n++)
                 {
-                    byte b = dis.ReadByte();
-                    this.m_bData[n] = (uint)b;
+                    this.m_bData[n] = dis.ReadByte();
                 }
             }
         }

@@ -75,11 +75,11 @@ public class RENLETEC_Buff
                     float skillDrops = (float) attacker.current_skill_main_s1s2[1];
                     attacker_damage = attacker.battleInfo.battleValue.CalculateSkillDamage(skillRatio, skillDrops, null);
                 }
-                float num5 = actor_basic.battleInfo.battleValue.getMdefXX();
+                float mdef = actor_basic.battleInfo.battleValue.getMdefXX();
                 // For kinds 1 and 2 with type 0, the tick amount comes from damage and magic
                 // defence. For example, (30 + 600) / 3 × (1 − 0.2) = 168. A negative result
                 // becomes 1.
-                this.attrubuit = ((this.attrubuit + attacker_damage) / 3f) * (1f - num5);
+                this.attrubuit = ((this.attrubuit + attacker_damage) / 3f) * (1f - mdef);
                 if (this.attrubuit < 0f)
                 {
                     this.attrubuit = 1f;

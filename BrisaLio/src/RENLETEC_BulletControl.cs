@@ -131,19 +131,19 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 		{
 			// Kind 4 needs six more entries, read as min/max pairs for x, y and z speed; fewer
 			// entries throw.
-			float num = (int)arrayList[1];
-			float num2 = (int)arrayList[2];
-			float num3 = (int)arrayList[3];
-			float num4 = (int)arrayList[4];
-			float num5 = (int)arrayList[5];
-			float num6 = (int)arrayList[6];
+			float minX = (int)arrayList[1];
+			float maxX = (int)arrayList[2];
+			float minY = (int)arrayList[3];
+			float maxY = (int)arrayList[4];
+			float minZ = (int)arrayList[5];
+			float maxZ = (int)arrayList[6];
 			// Outside server mode 0 the random values come from the owner's getRandom, so the same
 			// velocity can be rebuilt from a shared random list rather than local Random.
 			if (BattleZoneManager.getInstants().isServerMode == 0)
 			{
-				float x = UnityEngine.Random.Range(num, num2);
-				float y = UnityEngine.Random.Range(num3, num4);
-				float z = UnityEngine.Random.Range(num5, num6);
+				float x = UnityEngine.Random.Range(minX, maxX);
+				float y = UnityEngine.Random.Range(minY, maxY);
+				float z = UnityEngine.Random.Range(minZ, maxZ);
 				if (direction == 0)
 				{
 					random_speed_kind4 = new Vector3(x, y, z);
@@ -157,9 +157,9 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 			}
 			else
 			{
-				float x2 = num + (num2 - num) * father_actor_basic.getRandom();
-				float y2 = num3 + (num4 - num3) * father_actor_basic.getRandom();
-				float z2 = num5 + (num6 - num5) * father_actor_basic.getRandom();
+				float x2 = minX + (maxX - minX) * father_actor_basic.getRandom();
+				float y2 = minY + (maxY - minY) * father_actor_basic.getRandom();
+				float z2 = minZ + (maxZ - minZ) * father_actor_basic.getRandom();
 				if (direction == 0)
 				{
 					random_speed_kind4 = new Vector3(x2, y2, z2);
@@ -208,13 +208,13 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 			ArrayList arrayList2 = Z_Tools.createIntListFromString(data.getBulletsize());
 			// Index 6 of the size list is a random spread. Random.Range on ints excludes the max,
 			// so a spread of 3 gives -3..2.
-			int num7 = (int)arrayList2[6];
-			if (num7 > 0)
+			int spread = (int)arrayList2[6];
+			if (spread > 0)
 			{
-				int num8 = UnityEngine.Random.Range(-num7, num7);
-				int num9 = 0;
-				int num10 = UnityEngine.Random.Range(-num7, num7);
-				myTransform.localPosition = new Vector3(myTransform.localPosition.x + (float)num8, myTransform.localPosition.y + (float)num9, myTransform.localPosition.z + (float)num10);
+				int offsetX = UnityEngine.Random.Range(-spread, spread);
+				int offsetY = 0;
+				int offsetZ = UnityEngine.Random.Range(-spread, spread);
+				myTransform.localPosition = new Vector3(myTransform.localPosition.x + offsetX, myTransform.localPosition.y + offsetY, myTransform.localPosition.z + offsetZ);
 			}
 			UpdateDirection();
 			pss = myTransform.GetComponentsInChildren<ParticleSystem>();
@@ -233,24 +233,23 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 			{
 				myTransform.gameObject.SetActive(true);
 			}
-			int num11 = data.getBulletmove1();
+			int moveId = data.getBulletmove1();
 			// The movement parameters that follow (0, true, empty id, false) are passed unchanged.
-			my_force_manager.setForceMove(num11, direction, 0f, true, string.Empty, false);
+			my_force_manager.setForceMove(moveId, direction, 0f, true, string.Empty, false);
 			ArrayList arrayList3 = Z_Tools.createIntListFromString(data.getDamage());
-			int num12 = (int)arrayList3[0];
-			int num13 = (int)arrayList3[1];
+			int firstDamage = (int)arrayList3[0];
+			int secondDamage = (int)arrayList3[1];
 			if (BattleZoneManager.getInstants().isServerMode == 3 && (data.getID() == 880023 || data.getID() == 880033 || data.getID() == 880043 || data.getID() == 880022 || data.getID() == 880032 || data.getID() == 880042 || data.getID() == 880021 || data.getID() == 880031 || data.getID() == 880041))
 			{
 				// In server mode 3 these nine ids get one third of the second damage value, using
-				// integer division, so 10 becomes 3. num13 is not used after this point.
-				num13 /= 3;
+				// integer division, so 10 becomes 3. secondDamage is not used after this point.
+				secondDamage /= 3;
 			}
 			colliderBox.SetTempSpa2((int)arrayList3[2]);
-			string[] array2 = Z_Tools.SplitStringToArray(data.getBulletname());
-			if (array2.Length > 1)
+			string[] nameParts = Z_Tools.SplitStringToArray(data.getBulletname());
+			if (nameParts.Length > 1)
 			{
-				string text = array2[1];
-				if (text.Equals("noattack"))
+				if (nameParts[1].Equals("noattack"))
 				{
 					bullet_no_attack_damage = true;
 				}
@@ -292,20 +291,20 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 	{
 		ArrayList arrayList = Z_Tools.createIntListFromString(data.getBulletdebuff());
 		ArrayList arrayList2 = Z_Tools.createIntListFromString(data.getBulletaibuff());
-		int num = 0;
+		int stateId = 0;
 		ArrayList arrayList3 = new ArrayList();
 		if (arrayList.Count > 1)
 		{
 			for (int i = 0; i < arrayList.Count; i += 2)
 			{
-				num = (int)arrayList[i];
-				int num2 = (int)arrayList[i + 1];
+				stateId = (int)arrayList[i];
+				int stateValue = (int)arrayList[i + 1];
 				Z_Skill_Act z_Skill_Act = new Z_Skill_Act();
 				z_Skill_Act.current_skill_lv = current_skill_lv;
 				z_Skill_Act.frame_params_list = new ArrayList();
 				z_Skill_Act.frame_params_list.Add(1);
-				z_Skill_Act.frame_params_list.Add(num);
-				z_Skill_Act.frame_params_list.Add(num2);
+				z_Skill_Act.frame_params_list.Add(stateId);
+				z_Skill_Act.frame_params_list.Add(stateValue);
 				arrayList3.Add(z_Skill_Act);
 			}
 		}
@@ -313,14 +312,14 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 		{
 			for (int j = 0; j < arrayList2.Count; j += 2)
 			{
-				num = (int)arrayList2[j];
-				int num3 = (int)arrayList2[j + 1];
+				stateId = (int)arrayList2[j];
+				int stateValue = (int)arrayList2[j + 1];
 				Z_Skill_Act z_Skill_Act2 = new Z_Skill_Act();
 				z_Skill_Act2.current_skill_lv = current_skill_lv;
 				z_Skill_Act2.frame_params_list = new ArrayList();
 				z_Skill_Act2.frame_params_list.Add(2);
-				z_Skill_Act2.frame_params_list.Add(num);
-				z_Skill_Act2.frame_params_list.Add(num3);
+				z_Skill_Act2.frame_params_list.Add(stateId);
+				z_Skill_Act2.frame_params_list.Add(stateValue);
 				arrayList3.Add(z_Skill_Act2);
 			}
 		}

@@ -48,19 +48,19 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 		if (netWorkChangeStateList.Count > 0)
 		{
 			string msg = (string)netWorkChangeStateList[0];
-			int num = (int)netWorkTostateList[0];
-			int num2 = (int)netWorkDir[0];
+			int toState = (int)netWorkTostateList[0];
+			int netDir = (int)netWorkDir[0];
 			if (currentState != 110)
 			{
 				buffManager.clearbufByKind2(41);
 			}
-			direction = num2;
-			changeState(msg, num);
+			direction = netDir;
+			changeState(msg, toState);
 			// Remove takes the first equal value, which is index 0 when values repeat. For the int
 			// lists this works because index 0 was the value just read.
 			netWorkChangeStateList.Remove(msg);
-			netWorkTostateList.Remove(num);
-			netWorkDir.Remove(num2);
+			netWorkTostateList.Remove(toState);
+			netWorkDir.Remove(netDir);
 			if (netWorkChangeStateList.Count != netWorkTostateList.Count || netWorkTostateList.Count != netWorkDir.Count)
 			{
 				Debug.LogError("!!!network date miss!!!!");
@@ -224,7 +224,7 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 					currentState = 0;
 					buffManager.clearbufByKind2(24);
 				}
-				bool flag2 = false;
+				bool shakeInPlace = false;
 				hitEffect(info);
 				if (info.bullet_no_attack_damage)
 				{
@@ -242,10 +242,10 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 				// set.
 				if (info.hit_anim_type == 97 && myTransform.localPosition.y == 0f)
 				{
-					flag2 = true;
+					shakeInPlace = true;
 					actor_control_ui.SetShakeBody(1);
 				}
-				if (flag2 && !info.is8TI)
+				if (shakeInPlace && !info.is8TI)
 				{
 					if (controlMode == 2 || controlMode == 5)
 					{
@@ -258,7 +258,7 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 						animaControll.setAnimPause(9999f);
 					}
 				}
-				if (!info.is8TI && !flag2)
+				if (!info.is8TI && !shakeInPlace)
 				{
 					string m_attacker_pid = ((info.attacker != null) ? info.attacker.p_id : string.Empty);
 					my_force_manager.setForceMove(info.hitMovid, info.attacker_direction, 0f, false, m_attacker_pid, false, info.attacker_point, info.hurter_point, info.attackBox.Realposition, info.liveTime, info.attacker);
@@ -271,7 +271,7 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 				{
 					info.is8TI = false;
 				}
-				if (!info.is8TI && !flag2)
+				if (!info.is8TI && !shakeInPlace)
 				{
 					lyingTime = info.lyingTime;
 					bool forceLySmoke = true;
@@ -352,8 +352,8 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 		for (int i = 0; i < buff_list.Count; i++)
 		{
 			int[] obj = (int[])buff_list[i];
-			int num = obj[0];
-			int num2 = obj[1];
+			int targetKind = obj[0];
+			int buffId = obj[1];
 			int num3 = obj[2];
 			int num4 = obj[3];
 			int buff_time_bak = obj[4];
@@ -366,14 +366,14 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 			{
 				flag = false;
 			}
-			switch (num)
+			switch (targetKind)
 			{
 			case 0:
 				continue;
 			case 1:
 				if (flag && !info.isStone)
 				{
-					buffManager.recivebuf(info.attacker, num2, buff_time_bak, 1f, info.is8TI);
+					buffManager.recivebuf(info.attacker, buffId, buff_time_bak, 1f, info.is8TI);
 					result = 1;
 				}
 				break;
@@ -381,7 +381,7 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 			{
 				if (info.attacker != null)
 				{
-					info.attacker.buffManager.recivebuf(info.attacker, num2, buff_time_bak, 1f, info.is8TI);
+					info.attacker.buffManager.recivebuf(info.attacker, buffId, buff_time_bak, 1f, info.is8TI);
 				}
 				result = 1;
 				break;

@@ -257,10 +257,10 @@ public class SL_UITradeLine_ShangJiaManager : MonoBehaviour
         }
         else if (level >= 10)
         {
-            int num1 = level / 10;
-            int num2 = level % 10;
-            spriteNumber1.spriteName = "Enhanced_" + num1;
-            spriteNumber2.spriteName = "Enhanced_" + num2;
+            int tens = level / 10;
+            int ones = level % 10;
+            spriteNumber1.spriteName = "Enhanced_" + tens;
+            spriteNumber2.spriteName = "Enhanced_" + ones;
         }
     }
 

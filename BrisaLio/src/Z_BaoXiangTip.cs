@@ -106,17 +106,16 @@ public class Z_BaoXiangTip : MonoBehaviour
     public static void ShowBaoXiangTip(Z_BaoXiangBtn baoxiang_btn, Action okbtn, int jineng_point_num, bool isCanLingQu)
     {
         Transform transform = G_PanelRoot.instance.promptRoot;
-        Transform transform2 = transform.FindChild("baoXiangTip");
-        if (transform2 == null)
+        Transform tip = transform.FindChild("baoXiangTip");
+        if (tip == null)
         {
             GameObject gameObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/SelecFightSceneBigmap/baoXiangTip")) as GameObject;
-            transform2 = gameObject.transform;
-            transform2.name = "baoXiangTip";
-            transform2.parent = transform;
-            transform2.localScale = Vector3.one;
-            transform2.localPosition = new Vector3(0f, 0f, -1500f);
+            tip = gameObject.transform;
+            tip.name = "baoXiangTip";
+            tip.parent = transform;
+            tip.localScale = Vector3.one;
+            tip.localPosition = new Vector3(0f, 0f, -1500f);
         }
-        Z_BaoXiangTip component = transform2.GetComponent<Z_BaoXiangTip>();
-        component.show(baoxiang_btn, okbtn, jineng_point_num, isCanLingQu);
+        tip.GetComponent<Z_BaoXiangTip>().show(baoxiang_btn, okbtn, jineng_point_num, isCanLingQu);
     }
 }

@@ -102,16 +102,16 @@ public class Z_BaseTip01 : MonoBehaviour
 	public static void ShowBaseTip01(Action okbtn, Action cancelbtn, string des, string title_str = null, UIWidget.Pivot des_pivot = UIWidget.Pivot.Center)
 	{
 		Transform transform = G_PanelRoot.instance.promptRoot.FindChild("BaseTip01");
-		Transform transform2 = null;
-		if (null == transform2)
+		Transform parent = null;
+		if (null == parent)
 		{
 			if (BattleZoneManager.getInstants().state != 6)
 			{
-				transform2 = G_PanelRoot.instance.promptRoot;
+				parent = G_PanelRoot.instance.promptRoot;
 			}
 			else
 			{
-				transform2 = G_PanelRoot.instance.promptRoot;
+				parent = G_PanelRoot.instance.promptRoot;
 			}
 		}
 		if (transform == null)
@@ -119,7 +119,7 @@ public class Z_BaseTip01 : MonoBehaviour
 			GameObject gameObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/Base/BaseTip01")) as GameObject;
 			transform = gameObject.transform;
 			transform.name = "BaseTip01";
-			transform.parent = transform2;
+			transform.parent = parent;
 			transform.localScale = Vector3.one;
 			// Negative z places the dialog in front of other widgets under the same root.
 			transform.localPosition = new Vector3(0f, 0f, -1500f);
@@ -133,16 +133,16 @@ public class Z_BaseTip01 : MonoBehaviour
 	public static void ShowBaseTipOnlyOKBtn(Action okbtn, string des, string title_str = null)
 	{
 		Transform transform = G_PanelRoot.instance.promptRoot.FindChild("BaseTip01");
-		Transform transform2 = null;
-		if (null == transform2)
+		Transform parent = null;
+		if (null == parent)
 		{
 			if (BattleZoneManager.getInstants().state != 6)
 			{
-				transform2 = G_PanelRoot.instance.promptRoot;
+				parent = G_PanelRoot.instance.promptRoot;
 			}
 			else
 			{
-				transform2 = G_PanelRoot.instance.promptRoot;
+				parent = G_PanelRoot.instance.promptRoot;
 			}
 		}
 		if (transform == null)
@@ -150,7 +150,7 @@ public class Z_BaseTip01 : MonoBehaviour
 			GameObject gameObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/Base/BaseTip01")) as GameObject;
 			transform = gameObject.transform;
 			transform.name = "BaseTip01";
-			transform.parent = transform2;
+			transform.parent = parent;
 			transform.localScale = Vector3.one;
 			transform.localPosition = new Vector3(0f, 0f, -1500f);
 		}

@@ -244,24 +244,24 @@ public class Z_CangBao_Tip : MonoBehaviour
 		this.zengjiaTexiao.SetActive(!this.m_bJinru);
 		if (this.m_bJinru)
 		{
-			// num counts the purchased attempts already used. Below zero there are still free
+			// boughtTimes counts the purchased attempts already used. Below zero there are still free
 			// attempts left, so no cost is shown.
-			int num = this.current_gointo_times - ClientConst.getInstants().getCangbao_game_max_times();
-			if (0 <= num)
+			int boughtTimes = this.current_gointo_times - ClientConst.getInstants().getCangbao_game_max_times();
+			if (0 <= boughtTimes)
 			{
-				string[] array = Z_Tools.SplitStringToArray(ClientConst.getInstants().getLevel_cangbao_buy_diamond());
-				int num2 = array.Length;
+				string[] prices = Z_Tools.SplitStringToArray(ClientConst.getInstants().getLevel_cangbao_buy_diamond());
+				int priceCount = prices.Length;
 				int number = 0;
 				// The cost list is indexed by how many purchases have been made; past its end, the
 				// last price is used again. E.g. with prices "10,20,50" and 5 purchases the cost
 				// stays 50.
-				if (num < num2)
+				if (boughtTimes < priceCount)
 				{
-					number = int.Parse(array[num]);
+					number = int.Parse(prices[boughtTimes]);
 				}
 				else
 				{
-					number = int.Parse(array[num2 - 1]);
+					number = int.Parse(prices[priceCount - 1]);
 				}
 				this.xiaohao.text = number.ToString();
 				this.xiaohaoObj[0].SetActive(false);

@@ -1108,8 +1108,7 @@ public class Z_PlayerInfoCount
 		{
 			num=ic.getValue1();
 		}
-		int cur = num;
-		return cur;
+		return num;
 	}
 	
 	//获取龙雪获得的金币
@@ -1121,8 +1120,7 @@ public class Z_PlayerInfoCount
 		{
 			num=ic.getValue1();
 		}
-		int cur = num;
-		return cur;
+		return num;
 	}
 	
 	//获取击杀主世纪的累计数
@@ -1134,8 +1132,7 @@ public class Z_PlayerInfoCount
 		{
 			num=ic.getValue1();
 		}
-		int cur = num;
-		return cur;
+		return num;
 	}
 	
 	public int GetZhenwuWinNum()
@@ -1146,8 +1143,7 @@ public class Z_PlayerInfoCount
 		{
 			num=ic.getValue1();
 		}
-		int cur = num;
-		return cur;
+		return num;
 	}
 	
   	public int GetJianGeWinNum()
@@ -1158,8 +1154,7 @@ public class Z_PlayerInfoCount
 		{
 			num=ic.getValue1();
 		}
-		int cur = num;
-		return cur;
+		return num;
 	}
 	
 	public int GetZhenwuWinPercent()
@@ -1208,8 +1203,7 @@ public class Z_PlayerInfoCount
 			num1=ic1.getValue1();
 		}
 		
-		int total=num+num1;
-		return total;
+		return num+num1;
 	}
 	
 	public int GetJianGeTotalNum()
@@ -1228,20 +1222,17 @@ public class Z_PlayerInfoCount
 			num1=ic1.getValue1();
 		}
 		
-		int total=num+num1;
-		return total;
+		return num+num1;
 	}
 	
 	public int GetTotalPKNum()
 	{
-		int num=GetZhenwuTotalNum()+GetJianGeTotalNum();
-		return num;
+		return GetZhenwuTotalNum()+GetJianGeTotalNum();
 	}
 	
 	public int GetTotalPKWinNum()
 	{
-		int num=GetZhenwuWinNum()+GetJianGeWinNum();
-		return num;
+		return GetZhenwuWinNum()+GetJianGeWinNum();
 	}
 	
 	public int GetTradeTotalNum()
@@ -1259,8 +1250,7 @@ public class Z_PlayerInfoCount
 		{
 			num1=ic1.getValue1();
 		}
-		int total=num+num1;
-		return total;
+		return num+num1;
 	}
 	
     public void UpdateInfoCountChengjiu()

@@ -136,13 +136,13 @@ namespace RENLETEC
                 string[] strArray = this.FinishCondition.Split(separator, StringSplitOptions.RemoveEmptyEntries);
                 if (strArray.Length > 0)
                 {
-                    foreach (string str2 in strArray)
+                    foreach (string part in strArray)
                     {
-                        if (str2.StartsWith("RandTime"))
+                        if (part.StartsWith("RandTime"))
                         {
                             // This skips the keyword and one separator character. For example,
                             // "RandTime:2,5" gives "2,5", so the time is drawn between 2 and 5.
-                            string s = str2.Substring("RandTime".Length + 1);
+                            string s = part.Substring("RandTime".Length + 1);
                             float minTime = float.Parse(s.Split(new char[] { ',' })[0]);
                             float maxTime = float.Parse(s.Split(new char[] { ',' })[1]);
                             this.randomTime = Z_Tools.getRandomATOB(minTime, maxTime);
@@ -153,7 +153,7 @@ namespace RENLETEC
             if (this.FinishCondition.Contains("chance"))
             {
                 // This gives a roll in the range 0 to 1. For example, a draw of 37 becomes 0.37.
-                this.randomSeed = Z_Tools.getRandomATOB((float) 0f, (float) 100f) / 100f;
+                this.randomSeed = Z_Tools.getRandomATOB(0f, 100f) / 100f;
             }
             if (this.FinishCondition2 != null)
             {
@@ -163,11 +163,11 @@ namespace RENLETEC
                     string[] strArray2 = this.FinishCondition2.Split(chArray2, StringSplitOptions.RemoveEmptyEntries);
                     if (strArray2.Length > 0)
                     {
-                        foreach (string str2 in strArray2)
+                        foreach (string part in strArray2)
                         {
-                            if (str2.StartsWith("RandTime"))
+                            if (part.StartsWith("RandTime"))
                             {
-                                string s = str2.Substring("RandTime".Length + 1);
+                                string s = part.Substring("RandTime".Length + 1);
                                 float minTime = float.Parse(s.Split(new char[] { ',' })[0]);
                                 float maxTime = float.Parse(s.Split(new char[] { ',' })[1]);
                                 this.randomTime = Z_Tools.getRandomATOB(minTime, maxTime);
@@ -177,7 +177,7 @@ namespace RENLETEC
                 }
                 if (this.FinishCondition2.Contains("chance"))
                 {
-                    this.randomSeed = Z_Tools.getRandomATOB((float) 0f, (float) 100f) / 100f;
+                    this.randomSeed = Z_Tools.getRandomATOB(0f, 100f) / 100f;
                 }
             }
         }
@@ -206,24 +206,23 @@ namespace RENLETEC
                     this.Status = this.Status.Substring("Teleport".Length + 1);
                     isTeleport = true;
                 }
-                Vector3 vector4 = targetPoint;
                 if (isTeleport)
                 {
-                    Aimodel.aicontrol.actor_basic.startTeleport(vector4, 1f);
+                    Aimodel.aicontrol.actor_basic.startTeleport(targetPoint, 1f);
                 }
                 else
                 {
                     // Direction 1 is used when the target is at or left of the actor, and 0 when
                     // it is to the right.
-                    if (vector4.x <= Aimodel.aicontrol.manager.getMyTransform().localPosition.x)
+                    if (targetPoint.x <= Aimodel.aicontrol.manager.getMyTransform().localPosition.x)
                     {
                         Aimodel.aicontrol.manager.setDirction(1);
                     }
-                    else if (vector4.x > Aimodel.aicontrol.manager.getMyTransform().localPosition.x)
+                    else if (targetPoint.x > Aimodel.aicontrol.manager.getMyTransform().localPosition.x)
                     {
                         Aimodel.aicontrol.manager.setDirction(0);
                     }
-                    Aimodel.aicontrol.manager.setMoveEndPos(vector4);
+                    Aimodel.aicontrol.manager.setMoveEndPos(targetPoint);
                 }
                 Aimodel.aicontrol.manager.setBase_move_speed(Aimodel.getSpeed(this.Anim));
             }
@@ -507,10 +506,10 @@ namespace RENLETEC
             RENLETEC_ActorBasic target = null;
             for (int i = 0; i < RENLETEC_WorldManager.getInstance().ActorList.Count; i++)
             {
-                RENLETEC_ActorBasic obj2 = RENLETEC_WorldManager.getInstance().ActorList[i] as RENLETEC_ActorBasic;
-                if (obj2.team_id != model.aicontrol.actor_basic.team_id)
+                RENLETEC_ActorBasic actor = RENLETEC_WorldManager.getInstance().ActorList[i] as RENLETEC_ActorBasic;
+                if (actor.team_id != model.aicontrol.actor_basic.team_id)
                 {
-                    target = obj2;
+                    target = actor;
                     break;
                 }
             }
@@ -678,10 +677,8 @@ namespace RENLETEC
             ArrayList list = new ArrayList();
             for (int i = 0; i < statePara.i_valueArray.Length; i++)
             {
-                int num2 = statePara.i_valueArray[i].GetValue(model);
-                int num3 = 1;
-                list.Add(num2);
-                list.Add(num3);
+                list.Add(statePara.i_valueArray[i].GetValue(model));
+                list.Add(1);
             }
             string p_id = model.aicontrol.manager.getActorBasic().p_id;
         }

@@ -21,8 +21,7 @@ namespace RENLETEC
                 string[] strArray = this.Value.Split(new char[] { ',' });
                 float a = float.Parse(strArray[0]);
                 float b = float.Parse(strArray[1]);
-                float num3 = Z_Tools.getRandomATOB(a, b);
-                this.realValue = string.Empty + num3;
+                this.realValue = string.Empty + Z_Tools.getRandomATOB(a, b);
             }
         }
     }

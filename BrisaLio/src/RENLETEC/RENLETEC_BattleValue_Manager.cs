@@ -2784,9 +2784,9 @@ a表示闪避几率，b代表0-10000随机生成的一个随机数。
 		//技能战力
 		int skill_score = CountSkillScore(player_manager);
 		//一级属性战力
-		int str1 = (str+intt+min+vit)*(int)Const.fight_damage_xishuSiwei;
+		int attr_score = (str+intt+min+vit)*(int)Const.fight_damage_xishuSiwei;
 		total_score = hp_score + sp_score + avoid_score +damage_score+
-			speed_score +skill_score +str1;
+			speed_score +skill_score +attr_score;
 		//加上奥义的光环作用加成
 		add_per = 1+(basicValue.aoyi_ren_scoreP+basicValue.aoyi_di_scoreP + basicValue.aoyi_tian_scoreP)/100f;
 		// The set aura bonus is read from basicValue, where AddAoYiInfo ran, not from this
