@@ -329,7 +329,7 @@ public class NetworkManager : MonoBehaviour {
 		
 		// The cast is redundant, since ToString already returns a string. The code throws if the
 		// event has no "errorCode" entry.
-		string errstring = (string) evt.Params ["errorCode"].ToString();
+		string errstring = evt.Params ["errorCode"].ToString();
 		if(errstring.Equals("5")){
 			C_AffirmManager.ShowAffirm(Z_Tools.ui_chars_get("fuwuqiyimanqingchongshi"), okHandler);
 		}
@@ -819,7 +819,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("method", "RequestItem");
 		sfso.PutUtfString("propid", propid);
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("setPlayerPackage", sfso);
 		} else {
    			ServerSendList.getInstants().addANewMessage("setPlayerPackage" , sfso);
@@ -938,7 +938,7 @@ public class NetworkManager : MonoBehaviour {
 		}
 		sfso.PutSFSArray("itemArray", sfsa);
 		if(BattleZoneManager.getInstants().state == 6){
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("ShopEvent", sfso);
 		}
 		else
@@ -1556,7 +1556,7 @@ public class NetworkManager : MonoBehaviour {
    		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		sfso.PutUtfString("openIcon", openIcon);
 		if(BattleZoneManager.getInstants().state == 6){
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("playerOpenIcon" , sfso);
 		}
 		else
@@ -1598,7 +1598,7 @@ public class NetworkManager : MonoBehaviour {
    		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		sfso.PutUtfString("propID", propID);
 		sfso.PutInt("num", num);
-		sfso.PutInt("type", (int)0);
+		sfso.PutInt("type", 0);
 		if (BattleZoneManager.getInstants().state == 6) {
 			BattleZoneManager.getInstants().sendMessage("playerUseItem", sfso);
 		} else {
@@ -1615,9 +1615,9 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("propID", pid);
 		sfso.PutInt("num", num);
 		sfso.PutInt("recoverNum", recoverNum);
-		sfso.PutInt("type", (int)1);
+		sfso.PutInt("type", 1);
 		if(BattleZoneManager.getInstants().state == 6){
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("playerUseItem" , sfso);
 		}
 		else
@@ -1632,7 +1632,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		sfso.PutInt("para1", para1);
 		if(BattleZoneManager.getInstants().state == 6) {	
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("userInfoSendHandler" ,sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage(4 , "userInfoSendHandler" ,sfso);
@@ -1950,7 +1950,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("selectName",selectname);
         sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -1964,7 +1964,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("method", "arenaGetAwark");
         sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso); 
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -1978,7 +1978,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("method", "buyArenaTimes");
         sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -1993,7 +1993,7 @@ public class NetworkManager : MonoBehaviour {
         sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		sfso.PutInt("npcID", npcid);
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -2010,7 +2010,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("method", "unlockPacageWithDiamond");
 		sfso.PutInt("num", num);
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -2025,7 +2025,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutInt("currentUnLockCount", currentUnlockCount);
         sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -2037,7 +2037,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutInt("vipUnlockedPackageCount", vip_unlocked_packageCount);
         sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -2050,7 +2050,7 @@ public class NetworkManager : MonoBehaviour {
 		SFSObject sfso = new SFSObject();
 		sfso.PutUtfString("method", "playerZhuanZhi");
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -2062,7 +2062,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("method", "playerZhuanZhiTiaoJianOK");
 		sfso.PutInt("value", value);
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -2114,7 +2114,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		sfso.PutInt("value1", value1);
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("updataPlayerInfo" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("updataPlayerInfo" ,sfso);
@@ -2127,7 +2127,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("method", "getAwardDataByType");
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("playerGetAward" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("playerGetAward" ,sfso);
@@ -2140,7 +2140,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		sfso.PutInt("type", lingid);
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("playerGetAward" , sfso);
 		} else {
 			ServerSendList.getInstants().addANewMessage("playerGetAward" ,sfso);
@@ -2169,7 +2169,7 @@ public class NetworkManager : MonoBehaviour {
    		sfso.PutUtfString("method", "initArenaTaskInfo");
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("everyDayTask" , sfso);
 		} else {
    			ServerSendList.getInstants().addANewMessage("everyDayTask" , sfso);
@@ -2181,7 +2181,7 @@ public class NetworkManager : MonoBehaviour {
    		sfso.PutUtfString("method", "getArenaTaskAward");
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("everyDayTask" , sfso);
 		} else {
    			ServerSendList.getInstants().addANewMessage("everyDayTask" , sfso);
@@ -2195,7 +2195,7 @@ public class NetworkManager : MonoBehaviour {
    		sfso.PutUtfString("method", "initHuanTaskInfo");
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("everyDayTask" , sfso);
 		} else {
    			ServerSendList.getInstants().addANewMessage("everyDayTask" , sfso);
@@ -2207,7 +2207,7 @@ public class NetworkManager : MonoBehaviour {
    		sfso.PutUtfString("method", "getHuanAward");
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("everyDayTask" , sfso);
 		} else {
    			ServerSendList.getInstants().addANewMessage("everyDayTask" , sfso);
@@ -2219,7 +2219,7 @@ public class NetworkManager : MonoBehaviour {
    		sfso.PutUtfString("method", "getLunAward");
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("everyDayTask" , sfso);
 		} else {
    			ServerSendList.getInstants().addANewMessage("everyDayTask" , sfso);
@@ -2232,7 +2232,7 @@ public class NetworkManager : MonoBehaviour {
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		sfso.PutInt("huanType", huntype);
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("everyDayTask" , sfso);
 		} else {
    			ServerSendList.getInstants().addANewMessage("everyDayTask" , sfso);
@@ -2244,7 +2244,7 @@ public class NetworkManager : MonoBehaviour {
    		sfso.PutUtfString("method", "refreshHuan");
 		sfso.PutUtfString("u_id", Z_Player_Manager.getInstants().getU_id());
 		if(BattleZoneManager.getInstants().state == 6) {
-			sfso.PutInt("sendMessageID", (int)0);
+			sfso.PutInt("sendMessageID", 0);
 			BattleZoneManager.getInstants().sendMessage("everyDayTask" , sfso);
 		} else {
    			ServerSendList.getInstants().addANewMessage("everyDayTask" , sfso);

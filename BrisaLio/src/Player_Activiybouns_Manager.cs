@@ -153,7 +153,7 @@ public class Player_Activiybouns_Manager {
 				// more than once if several events touch it.
 				if(a!=0)
 				{//代表若发生改变时，需要发送多重刷新
-					typemm.Add((int)at.data.getID());
+					typemm.Add(at.data.getID());
 					changeTypemm.Add(at.state);
 					valuemm.Add(at.condValue);
 				}

@@ -196,7 +196,7 @@ public class RENLETEC_ColliderInfo_manager
 			this.my_xixue = this.actor_basic.battleInfo.battleValue.getXixue();
 			// Lifesteal has diminishing returns: xixue 400 on a 1000 hp hit gives 1000 * 400 / 800
 			// = 500 hp.
-			int xixueHp = (int)((float)this.target_cut_hp * (my_xixue / (my_xixue + 400f)));
+			int xixueHp = (int)(this.target_cut_hp * (my_xixue / (my_xixue + 400f)));
 			if (xixueHp > 0)
 			{
 				if (actorControl.actor_control_ui != null)

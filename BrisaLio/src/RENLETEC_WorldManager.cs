@@ -791,7 +791,7 @@ public class RENLETEC_WorldManager
         // plus the random part.
         float attack_force = base_at * (float)s1s2[0];
         float s = attack_force / 10000.0f;
-        float sc_ = (float)s1s2[1] + (int)rand_ac;
+        float sc_ = (float)s1s2[1] + rand_ac;
         if (actor_basic == null || actor_basic.battleInfo == null || actor_basic.battleInfo.battleValue == null)
         {
             return null;

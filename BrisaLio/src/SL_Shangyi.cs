@@ -134,7 +134,7 @@ public class SL_Shangyi : MonoBehaviour {
 			// Drop position is the icon offset plus its parent offset; x above 300 counts as
 			// dropped over the backpack.
 			Vector3 dragItemPos = m_sprGoodsItem.transform.localPosition + m_sprGoodsItem.transform.parent.localPosition;
-			Vector4 dragItemPosScale = new Vector4((float)dragItemPos.x, (float)dragItemPos.y, m_sprGoodsItem.transform.localScale.x, m_sprGoodsItem.transform.localScale.y);
+			Vector4 dragItemPosScale = new Vector4(dragItemPos.x, dragItemPos.y, m_sprGoodsItem.transform.localScale.x, m_sprGoodsItem.transform.localScale.y);
 
 			// Full backpack: a tip is shown and the item stays equipped.
 			if(Z_Player_Manager.getInstants().getPlayer_PackageInfo().getEmptyBoxNum()==0 

@@ -112,7 +112,7 @@ public class SL_ShiZhuang_Jiezhi : MonoBehaviour
 		    UIPanel dragPanel = m_objBaoguoPanel.transform.FindChild("DragPanel").GetComponent<UIPanel>();
 
 		    Vector3 dragItemPos = m_sprGoodsItem.transform.localPosition + m_sprGoodsItem.transform.parent.localPosition;
-		    Vector4 dragItemPosScale = new Vector4((float) dragItemPos.x, (float) dragItemPos.y, m_sprGoodsItem.transform.localScale.x, m_sprGoodsItem.transform.localScale.y);
+		    Vector4 dragItemPosScale = new Vector4(dragItemPos.x, dragItemPos.y, m_sprGoodsItem.transform.localScale.x, m_sprGoodsItem.transform.localScale.y);
 
 			// A full backpack drops silently here with no tip shown.
 			if(Z_Player_Manager.getInstants().getPlayer_PackageInfo().getEmptyBoxNum() > 0){

@@ -799,7 +799,7 @@ public class SL_UITradeLine_MyTradeManager : MonoBehaviour {
 	{
 		for (int i = 0; i < m_listMyTradeInfoUI.Count; ) 
 		{
-			GameObject cGoodsObj		= (GameObject)m_listMyTradeInfoUI[i];
+			GameObject cGoodsObj		= m_listMyTradeInfoUI[i];
 			m_listMyTradeInfoUI.Remove(cGoodsObj);		
 			GameObject.Destroy(cGoodsObj);
 			cGoodsObj					= null;

@@ -49,7 +49,7 @@ public class SceneCoillderInfo {
 	public Vector3 doPhy(Vector3 position, Vector3 speed){//碰撞环境检测
 		Vector3 next = position+speed;
 		for(int i=0;i<objectList.Count;i++){
-			SceneColliderObject sco = (SceneColliderObject)objectList[i];
+			SceneColliderObject sco = objectList[i];
 			// A standing object already inside a box is pushed out along the axis whose nearest
 			// edge is closer, e.g. box X 0..10, Z 0..4 at (2,_,1): xx=-2, yy=-1, so z becomes 0.
 			if(sco.insertBox(position) && speed.x==0 && speed.z==0){//当对象处于障碍物中，且没有移动时

@@ -217,14 +217,14 @@ public partial class T_ForceMove_Manager
                 // A sideways dash splits the forward speed onto X and Z at 45 degrees. For
                 // example, 100 becomes about 70.7 on each axis. Left sends Z positive and right
                 // sends it negative.
-                tmpMoveSpeedVector3.z = tmp_Speed * Mathf.Sin((float)Mathf.PI / 4f);
-                tmpMoveSpeedVector3.x = tmp_Speed * Mathf.Sin((float)Mathf.PI / 4f);
+                tmpMoveSpeedVector3.z = tmp_Speed * Mathf.Sin(Mathf.PI / 4f);
+                tmpMoveSpeedVector3.x = tmp_Speed * Mathf.Sin(Mathf.PI / 4f);
             }
             else if ((key & (int)KeyboardState.KS_Right) != 0)
             {
                 float tmp_Speed = tmpMoveSpeedVector3.x;
-                tmpMoveSpeedVector3.z = -tmp_Speed * Mathf.Sin((float)Mathf.PI / 4f);
-                tmpMoveSpeedVector3.x = tmp_Speed * Mathf.Sin((float)Mathf.PI / 4f);
+                tmpMoveSpeedVector3.z = -tmp_Speed * Mathf.Sin(Mathf.PI / 4f);
+                tmpMoveSpeedVector3.x = tmp_Speed * Mathf.Sin(Mathf.PI / 4f);
             }
         }
         else if (move_data != null && move_data.getMovekind() == (int)moveType.MT_DashInSitu)

@@ -80,7 +80,7 @@ public class WeiBoSDK : MonoBehaviour {
         {
             Hashtable table = MiniJSON.jsonDecode(reslut) as Hashtable;
             weiboUserInfo = table;
-            string name = ((Hashtable)table)["name"] as string;
+            string name = table["name"] as string;
             NetworkManager.getInstants().updataWeiBoInfo(weibo_current_request, table);
 
         }

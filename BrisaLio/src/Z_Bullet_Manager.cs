@@ -435,7 +435,7 @@ public class Z_Bullet_Manager
         {
             random_remote = (float)server_random_list[0];
         }
-        random_list.Add((float)random_remote);
+        random_list.Add(random_remote);
         float attacker_attack = 0;
         float attacker_nu = 0;
         float attacker_wsdef = 0;
@@ -470,7 +470,7 @@ public class Z_Bullet_Manager
                 damage_plus = player.player_manager.getPlayer_fight_battleValue().getCrt1() * Const.fight_damage_xishu02;
                 attacker_attack = attacker_attack * (1 + damage_plus);
             }
-            random_list.Add((float)random_melee);
+            random_list.Add(random_melee);
             isHurt = true;
         }
         else if (attacker_collider_manager.obj_type == Z_Collider_Manager.Collider_Obj_Type.Collider_Obj_Type_Bullet)

@@ -432,7 +432,7 @@ public partial class Z_Clothes : MonoBehaviour
 					}
 
 					sr.materials [1].shader 	= Shader.Find ("Custom/new01");
-					mat 				= (Material)sr.materials [1];
+					mat 				= sr.materials [1];
 					mat.name 			= "qh_effect";
 					mat.mainTexture 	= tex;
 					mat.SetColor("_MainColor", c);

@@ -603,7 +603,7 @@ namespace RENLETEC
 		public void UpdateMyHatredList()
 		{
 			listcompare my_hatred_Compare = new listcompare ();
-			hatred_list.Sort((IComparer)my_hatred_Compare);
+			hatred_list.Sort(my_hatred_Compare);
 		}
 		//hurt_state 1:闪烁晃动   2：向后移 
 		public void hurtStart(int hurtState,string stateName = null)

@@ -378,8 +378,8 @@ namespace RENLETEC
                 // it is within tolerance, it stays where it is.
                 if (!RENLETEC_Common.rongCuo(localPosition, position, 0x15e, 200))
                 {
-                    targetConveyPosition.x = localPosition.x + ((Z_Tools.getRandomATOB((float) 200f, (float) 700f) - 350f) * 1f);
-                    targetConveyPosition.z = localPosition.z + ((Z_Tools.getRandomATOB((float) 100f, (float) 400f) - 200f) * 1f);
+                    targetConveyPosition.x = localPosition.x + ((Z_Tools.getRandomATOB(200f, 700f) - 350f) * 1f);
+                    targetConveyPosition.z = localPosition.z + ((Z_Tools.getRandomATOB(100f, 400f) - 200f) * 1f);
                     return targetConveyPosition;
                 }
                 return position;

@@ -942,8 +942,8 @@ a表示闪避几率，b代表0-10000随机生成的一个随机数。
 		this.mdef = basicInfo.data.getMdef();
 		this.def = basicInfo.data.getDef();
 		this.defdamage = (int)basicInfo.data.getDefdamage();
-		this.turedamage = (int)basicInfo.data.getJdsh();
-		this.turedef = (int)basicInfo.data.getJdfy();
+		this.turedamage = basicInfo.data.getJdsh();
+		this.turedef = basicInfo.data.getJdfy();
 		this.xixue = basicInfo.data.getXixue();
 		this.fantan = basicInfo.data.getFantan();
 		this.jydk = basicInfo.data.getJydk();
