@@ -2629,15 +2629,15 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
                     if (this.arena_suc_eff_tran == null)
                     {
                         string res_url = string.Empty;
-                        if (getPlayerManager().getPlayeInfo().getProfession() == 1)
+                        if (getPlayerManager().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
                         {
                             res_url = "CK_shengli";
                         }
-                        else if (getPlayerManager().getPlayeInfo().getProfession() == 2)
+                        else if (getPlayerManager().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
                         {
                             res_url = "XSS_shengli";
                         }
-                        else if (getPlayerManager().getPlayeInfo().getProfession() == 4)
+                        else if (getPlayerManager().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
                         {
                             res_url = "MX_shengli";
                         }

@@ -382,7 +382,7 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 			{
 				dead_tran.gameObject.SetActive(true);
 				sprite_tran.gameObject.SetActive(false);
-				currentState = 510;
+				currentState = BULLET_STATE.BULLET_STATE_OUTDATE;
 				wait_time_to_destory = 1f;
 				myTransform.localPosition = new Vector3(myTransform.localPosition.x, 0f, myTransform.localPosition.z);
 				return;
@@ -392,7 +392,7 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 			// Expiry does not return early, so the bullet still moves and hits for this one frame.
 			if (live_time <= aliveTime)
 			{
-				currentState = 510;
+				currentState = BULLET_STATE.BULLET_STATE_OUTDATE;
 				wait_time_to_destory = 0f;
 			}
 			// A move 99999 bullet positions its collider from the owner, not from itself.
@@ -415,7 +415,7 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 			}
 			StateContinueTime += Time.deltaTime;
 		}
-		else if (currentState == 510)
+		else if (currentState == BULLET_STATE.BULLET_STATE_OUTDATE)
 		{
 			// The force move is stepped once more before cleanup so its state is consumed. The
 			// resources then go back to the skill cache and the attack box is dropped.

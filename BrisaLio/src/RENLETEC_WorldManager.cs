@@ -14,7 +14,7 @@ public class RENLETEC_WorldManager
     /// </summary>
     private int serverEvent = 0;
     private bool doubleDropItem= false;
-    public int state = 0;
+    public int state = STATE_BATTLE;
 
     private ArrayList _actorList = new ArrayList();
     private ArrayList _bullutList = new ArrayList();
