@@ -527,16 +527,16 @@ public class RENLETEC_WorldManager
         GameObject prefab_go = null;
         switch (kind)
         {
-            case 2:
+            case Const.PLAYER_KIND_XSS:
                 prefab_go = Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi");
                 break;
-            case 1:
+            case Const.PLAYER_KIND_CK:
                 prefab_go = Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang");
                 break;
-            case 3:
+            case Const.PLAYER_KIND_WD:
                 prefab_go = Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao");
                 break;
-            case 4:
+            case Const.PLAYER_KIND_MX:
                 prefab_go = Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia");
                 break;
             default:

@@ -203,16 +203,16 @@ public class SL_RightPanelManager : MonoBehaviour {
 	{
 	 	switch (Const.PLAYER_KIND) 
 	 	{
-			case 2:
+			case Const.PLAYER_KIND_XSS:
 			    player_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject;
 			break;
-			case 1:
+			case Const.PLAYER_KIND_CK:
 			    player_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
 			break;
-			case 4:
+			case Const.PLAYER_KIND_MX:
 			    player_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
 			break;
-			case 3:
+			case Const.PLAYER_KIND_WD:
 			    player_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
 			break;
 	 	}

@@ -62,13 +62,13 @@ public class TeamManager : MonoBehaviour
 	public GameObject createPlayerPerferb (int kind)
 	{
 		GameObject g = null;
-		if (kind == 1) {
+		if (kind == Const.PLAYER_KIND_CK) {
 			g = UnityEngine.Object.Instantiate (Z_Tools.LoadResourcesPrefab ("Actor/Players/Chikuang")) as GameObject;
-		} else if (kind == 2) {
+		} else if (kind == Const.PLAYER_KIND_XSS) {
 			g = UnityEngine.Object.Instantiate (Z_Tools.LoadResourcesPrefab ("Actor/Players/Xingshushi")) as GameObject;
-		} else if (kind == 4) {
+		} else if (kind == Const.PLAYER_KIND_MX) {
 			g = UnityEngine.Object.Instantiate (Z_Tools.LoadResourcesPrefab ("Actor/Players/Moxia")) as GameObject;
-		} else if (kind == 3) {
+		} else if (kind == Const.PLAYER_KIND_WD) {
 			g = UnityEngine.Object.Instantiate (Z_Tools.LoadResourcesPrefab ("Actor/Players/Wudao")) as GameObject;
 		}
 		// Kinds other than 1 to 4 leave g null, and this line then throws when a level manager
