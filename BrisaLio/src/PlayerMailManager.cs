@@ -230,26 +230,26 @@ public class PlayerMailManager
 			text = Z_Tools.ui_chars_get("jingyan") + "x" + exp;
 		}
 		ISFSObject iSFSObject = new SFSObject();
-		ArrayList arrayList2 = new ArrayList();
+		ArrayList goods = new ArrayList();
 		for (int i = 0; i < playerMail.getItemList().Count; i++)
 		{
-			itemObject itemObject2 = playerMail.getItemList()[i] as itemObject;
-			if (itemObject2.basicID > 0)
+			itemObject item = playerMail.getItemList()[i] as itemObject;
+			if (item.basicID > 0)
 			{
 				text = string.Concat(new object[]
 				{
 					text,
-					Z_Tools.GetGoodsNameByID(itemObject2.basicID, true),
+					Z_Tools.GetGoodsNameByID(item.basicID, true),
 					"x",
-					itemObject2.num
+					item.num
 				});
-				iSFSObject.PutInt(string.Empty + itemObject2.basicID, itemObject2.num);
-				arrayList2.Add(itemObject2);
+				iSFSObject.PutInt(string.Empty + item.basicID, item.num);
+				goods.Add(item);
 			}
 		}
 		text = Z_Tools.ui_chars_get("youjianhuodexxx") + "  " + text;
 		MessageManager.getInstants().AddSystemMessage(text, 1);
-		Z_BaoHeTip.ShowBaoHeTip(Z_Tools.ui_chars_get("huode"), arrayList2, iSFSObject, gold, 0, diamond, exp, 0, 0, true);
+		Z_BaoHeTip.ShowBaoHeTip(Z_Tools.ui_chars_get("huode"), goods, iSFSObject, gold, 0, diamond, exp, 0, 0, true);
 		// Clears money, items and sets the read flag so the same mail cannot be collected again.
 		player.getPlayeInfo().AddActorGold(playerMail.getMoney());
 		playerMail.setMoney(0);

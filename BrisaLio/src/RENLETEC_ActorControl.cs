@@ -612,33 +612,33 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
         else if (this.currentState == 200)
         {
             int jumpState = this.my_force_manager.getJumpState();
-            string stateName2 = this.updataJumpState(jumpState);
+            string jumpStateName = this.updataJumpState(jumpState);
 
-            if (!string.IsNullOrEmpty(stateName2))
+            if (!string.IsNullOrEmpty(jumpStateName))
             {
                 if (this.currentStateName.Equals("AerialUp")
                     || this.currentStateName.Equals("AerialDown")
                     || this.currentStateName.Equals("AerialUpHit")
                     || this.currentStateName.Equals("AerialDownHit"))
                 {
-                    if (stateName2.Equals("AerialUp")
-                        || stateName2.Equals("AerialDown")
-                        || stateName2.Equals("AerialUpHit")
-                        || stateName2.Equals("AerialDownHit"))
+                    if (jumpStateName.Equals("AerialUp")
+                        || jumpStateName.Equals("AerialDown")
+                        || jumpStateName.Equals("AerialUpHit")
+                        || jumpStateName.Equals("AerialDownHit"))
                     {
                         if (this.animaControll.isAnimationPlayOver())
                         {
-                            this.changeState(stateName2);
+                            this.changeState(jumpStateName);
                         }
                     }
                     else
                     {
-                        this.changeState(stateName2);
+                        this.changeState(jumpStateName);
                     }
                 }
                 else
                 {
-                    this.changeState(stateName2);
+                    this.changeState(jumpStateName);
                 }
             }
             else
@@ -708,30 +708,30 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
         else if (this.currentState == 500)
         {
             int jumpState = this.my_force_manager.getJumpState();
-            string stateName2 = this.updataJumpState(jumpState);
+            string jumpStateName = this.updataJumpState(jumpState);
 
-            if (!string.IsNullOrEmpty(stateName2))
+            if (!string.IsNullOrEmpty(jumpStateName))
             {
                 if (this.currentStateName.Equals("AerialUp")
                     || this.currentStateName.Equals("AerialDown")
                     || this.currentStateName.Equals("AerialUpHit")
                     || this.currentStateName.Equals("AerialDownHit"))
                 {
-                    if (stateName2.Equals("AerialUp") || stateName2.Equals("AerialDown") || stateName2.Equals("AerialUpHit") || stateName2.Equals("AerialDownHit"))
+                    if (jumpStateName.Equals("AerialUp") || jumpStateName.Equals("AerialDown") || jumpStateName.Equals("AerialUpHit") || jumpStateName.Equals("AerialDownHit"))
                     {
                         if (this.animaControll.isAnimationPlayOver())
                         {
-                            this.changeState(stateName2, 500);
+                            this.changeState(jumpStateName, 500);
                         }
                     }
                     else
                     {
-                        this.changeState(stateName2, 500);
+                        this.changeState(jumpStateName, 500);
                     }
                 }
                 else
                 {
-                    this.changeState(stateName2, 500);
+                    this.changeState(jumpStateName, 500);
                 }
             }
             else
@@ -955,11 +955,11 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
             if (this.myTransform.localPosition.y > 0.001f)
             {
                 int jumpState = this.my_force_manager.getJumpState();
-                string stateName2 = this.updataJumpState(jumpState);
+                string jumpStateName = this.updataJumpState(jumpState);
 
-                if (!string.IsNullOrEmpty(stateName2))
+                if (!string.IsNullOrEmpty(jumpStateName))
                 {
-                    this.changeState(stateName2, 200);
+                    this.changeState(jumpStateName, 200);
                 }
             }
         }
@@ -980,33 +980,33 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
         else if (this.currentState == 200)
         {
             int jumpState = this.my_force_manager.getJumpState();
-            string stateName2 = this.updataJumpState(jumpState);
+            string jumpStateName = this.updataJumpState(jumpState);
 
-            if (!string.IsNullOrEmpty(stateName2))
+            if (!string.IsNullOrEmpty(jumpStateName))
             {
                 if (this.currentStateName.Equals("AerialUp")
                     || this.currentStateName.Equals("AerialDown")
                     || this.currentStateName.Equals("AerialUpHit")
                     || this.currentStateName.Equals("AerialDownHit"))
                 {
-                    if (stateName2.Equals("AerialUp")
-                        || stateName2.Equals("AerialDown")
-                        || stateName2.Equals("AerialUpHit")
-                        || stateName2.Equals("AerialDownHit"))
+                    if (jumpStateName.Equals("AerialUp")
+                        || jumpStateName.Equals("AerialDown")
+                        || jumpStateName.Equals("AerialUpHit")
+                        || jumpStateName.Equals("AerialDownHit"))
                     {
                         if (this.animaControll.isAnimationPlayOver())
                         {
-                            this.changeState(stateName2);
+                            this.changeState(jumpStateName);
                         }
                     }
                     else
                     {
-                        this.changeState(stateName2);
+                        this.changeState(jumpStateName);
                     }
                 }
                 else
                 {
-                    this.changeState(stateName2);
+                    this.changeState(jumpStateName);
                 }
             }
             else
@@ -1053,33 +1053,33 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
             }
 
             int jumpState = this.my_force_manager.getJumpState();
-            string stateName2 = this.updataJumpState(jumpState);
+            string jumpStateName = this.updataJumpState(jumpState);
 
-            if (!string.IsNullOrEmpty(stateName2))
+            if (!string.IsNullOrEmpty(jumpStateName))
             {
                 if (currentStateName.Equals("AerialUp")
                     || currentStateName.Equals("AerialDown")
                     || currentStateName.Equals("AerialUpHit")
                     || currentStateName.Equals("AerialDownHit"))
                 {
-                    if (stateName2.Equals("AerialUp")
-                        || stateName2.Equals("AerialDown")
-                        || stateName2.Equals("AerialUpHit")
-                        || stateName2.Equals("AerialDownHit"))
+                    if (jumpStateName.Equals("AerialUp")
+                        || jumpStateName.Equals("AerialDown")
+                        || jumpStateName.Equals("AerialUpHit")
+                        || jumpStateName.Equals("AerialDownHit"))
                     {
                         if (this.animaControll.isAnimationPlayOver())
                         {
-                            this.changeState(stateName2, 500);
+                            this.changeState(jumpStateName, 500);
                         }
                     }
                     else
                     {
-                        this.changeState(stateName2, 500);
+                        this.changeState(jumpStateName, 500);
                     }
                 }
                 else
                 {
-                    this.changeState(stateName2, 500);
+                    this.changeState(jumpStateName, 500);
                 }
             }
             else
@@ -1666,17 +1666,17 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
         {
             if (this.currentState == 210)
             {
-                string stateName2 = "AerialUpHit";
+                string jumpStateName = "AerialUpHit";
 
                 if (this.controlMode == 2 || this.controlMode == 5)
                 {
-                    this.Aicontrol.hurtStart(10, stateName2);
+                    this.Aicontrol.hurtStart(10, jumpStateName);
                 }
                 else
                 {
-                    if (!string.IsNullOrEmpty(stateName2))
+                    if (!string.IsNullOrEmpty(jumpStateName))
                     {
-                        this.changeState(stateName2);
+                        this.changeState(jumpStateName);
                     }
                 }
             }
@@ -1697,22 +1697,22 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
             else
             {
                 int jumpState = this.my_force_manager.getJumpState();
-                string stateName2 = this.updataJumpState(jumpState, true);
+                string jumpStateName = this.updataJumpState(jumpState, true);
 
-                if (string.IsNullOrEmpty(stateName2))
+                if (string.IsNullOrEmpty(jumpStateName))
                 {
-                    stateName2 = "AerialUp";
+                    jumpStateName = "AerialUp";
                 }
 
                 if (this.controlMode == 2 || this.controlMode == 5)
                 {
-                    this.Aicontrol.hurtStart(10, stateName2);
+                    this.Aicontrol.hurtStart(10, jumpStateName);
                 }
                 else
                 {
-                    if (!string.IsNullOrEmpty(stateName2))
+                    if (!string.IsNullOrEmpty(jumpStateName))
                     {
-                        this.changeState(stateName2);
+                        this.changeState(jumpStateName);
                     }
                 }
             }

@@ -205,10 +205,10 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 			colliderBox.SetHitAnimType(i);
 			float y3 = m_offset_pos.y * start_size.y;
 			myTransform.localPosition = new Vector3(myTransform.localPosition.x, y3, myTransform.localPosition.z);
-			ArrayList arrayList2 = Z_Tools.createIntListFromString(data.getBulletsize());
+			ArrayList sizeList = Z_Tools.createIntListFromString(data.getBulletsize());
 			// Index 6 of the size list is a random spread. Random.Range on ints excludes the max,
 			// so a spread of 3 gives -3..2.
-			int spread = (int)arrayList2[6];
+			int spread = (int)sizeList[6];
 			if (spread > 0)
 			{
 				int offsetX = UnityEngine.Random.Range(-spread, spread);
@@ -236,16 +236,16 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 			int moveId = data.getBulletmove1();
 			// The movement parameters that follow (0, true, empty id, false) are passed unchanged.
 			my_force_manager.setForceMove(moveId, direction, 0f, true, string.Empty, false);
-			ArrayList arrayList3 = Z_Tools.createIntListFromString(data.getDamage());
-			int firstDamage = (int)arrayList3[0];
-			int secondDamage = (int)arrayList3[1];
+			ArrayList damageList = Z_Tools.createIntListFromString(data.getDamage());
+			int firstDamage = (int)damageList[0];
+			int secondDamage = (int)damageList[1];
 			if (BattleZoneManager.getInstants().isServerMode == 3 && (data.getID() == 880023 || data.getID() == 880033 || data.getID() == 880043 || data.getID() == 880022 || data.getID() == 880032 || data.getID() == 880042 || data.getID() == 880021 || data.getID() == 880031 || data.getID() == 880041))
 			{
 				// In server mode 3 these nine ids get one third of the second damage value, using
 				// integer division, so 10 becomes 3. secondDamage is not used after this point.
 				secondDamage /= 3;
 			}
-			colliderBox.SetTempSpa2((int)arrayList3[2]);
+			colliderBox.SetTempSpa2((int)damageList[2]);
 			string[] nameParts = Z_Tools.SplitStringToArray(data.getBulletname());
 			if (nameParts.Length > 1)
 			{
@@ -289,41 +289,41 @@ public class RENLETEC_BulletControl : RENLETEC_ActorBasic
 	/// </summary>
 	public void SetTempStateInfo(Z_Skill_bullet_data_Info data, int current_skill_lv)
 	{
-		ArrayList arrayList = Z_Tools.createIntListFromString(data.getBulletdebuff());
-		ArrayList arrayList2 = Z_Tools.createIntListFromString(data.getBulletaibuff());
+		ArrayList debuffList = Z_Tools.createIntListFromString(data.getBulletdebuff());
+		ArrayList aiBuffList = Z_Tools.createIntListFromString(data.getBulletaibuff());
 		int stateId = 0;
-		ArrayList arrayList3 = new ArrayList();
-		if (arrayList.Count > 1)
+		ArrayList hitEffects = new ArrayList();
+		if (debuffList.Count > 1)
 		{
-			for (int i = 0; i < arrayList.Count; i += 2)
+			for (int i = 0; i < debuffList.Count; i += 2)
 			{
-				stateId = (int)arrayList[i];
-				int stateValue = (int)arrayList[i + 1];
+				stateId = (int)debuffList[i];
+				int stateValue = (int)debuffList[i + 1];
 				Z_Skill_Act z_Skill_Act = new Z_Skill_Act();
 				z_Skill_Act.current_skill_lv = current_skill_lv;
 				z_Skill_Act.frame_params_list = new ArrayList();
 				z_Skill_Act.frame_params_list.Add(1);
 				z_Skill_Act.frame_params_list.Add(stateId);
 				z_Skill_Act.frame_params_list.Add(stateValue);
-				arrayList3.Add(z_Skill_Act);
+				hitEffects.Add(z_Skill_Act);
 			}
 		}
-		if (arrayList2.Count > 1)
+		if (aiBuffList.Count > 1)
 		{
-			for (int j = 0; j < arrayList2.Count; j += 2)
+			for (int j = 0; j < aiBuffList.Count; j += 2)
 			{
-				stateId = (int)arrayList2[j];
-				int stateValue = (int)arrayList2[j + 1];
-				Z_Skill_Act z_Skill_Act2 = new Z_Skill_Act();
-				z_Skill_Act2.current_skill_lv = current_skill_lv;
-				z_Skill_Act2.frame_params_list = new ArrayList();
-				z_Skill_Act2.frame_params_list.Add(2);
-				z_Skill_Act2.frame_params_list.Add(stateId);
-				z_Skill_Act2.frame_params_list.Add(stateValue);
-				arrayList3.Add(z_Skill_Act2);
+				stateId = (int)aiBuffList[j];
+				int stateValue = (int)aiBuffList[j + 1];
+				Z_Skill_Act z_Skill_Act = new Z_Skill_Act();
+				z_Skill_Act.current_skill_lv = current_skill_lv;
+				z_Skill_Act.frame_params_list = new ArrayList();
+				z_Skill_Act.frame_params_list.Add(2);
+				z_Skill_Act.frame_params_list.Add(stateId);
+				z_Skill_Act.frame_params_list.Add(stateValue);
+				hitEffects.Add(z_Skill_Act);
 			}
 		}
-		setHitEffectInfo(arrayList3);
+		setHitEffectInfo(hitEffects);
 	}
 
 	/// <summary>

@@ -401,8 +401,8 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 		if (changedVars.Contains("changeState"))
 		{
 			string stringValue = user.GetVariable("changeState").GetStringValue();
-			int intValue2 = user.GetVariable("Tostate").GetIntValue();
-			int intValue3 = user.GetVariable("direction").GetIntValue();
+			int toState = user.GetVariable("Tostate").GetIntValue();
+			int netDir = user.GetVariable("direction").GetIntValue();
 			// The random list is replaced only with a state change, so state logic uses the values
 			// sent alongside it.
 			randomlist.Clear();
@@ -415,8 +415,8 @@ public class RENLETEC_NetWorkActor : RENLETEC_ActorControl
 				}
 			}
 			netWorkChangeStateList.Add(stringValue);
-			netWorkTostateList.Add(intValue2);
-			netWorkDir.Add(intValue3);
+			netWorkTostateList.Add(toState);
+			netWorkDir.Add(netDir);
 		}
 		if (changedVars.Contains("x"))
 		{

@@ -260,8 +260,8 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 				this.bangding_sp.enabled = true;
 			}
 			int profession = Z_Player_Manager.getInstants().getPlayeInfo().getProfession();
-			int profession2 = z_Equip_data.getProfession();
-			if (profession != profession2 && profession2 != 0)
+			int equipProfession = z_Equip_data.getProfession();
+			if (profession != equipProfession && equipProfession != 0)
 			{
 				this.no_enough_lv_sp.enabled = false;
 			}
@@ -870,8 +870,8 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 						int num = VipControl.getInstance().VipPackNeedVipNum(Z_Player_Manager.getInstants().GetVIPManager().GetVipNum());
 						if (num != 0)
 						{
-							string p_context2 = Z_Tools.ui_chars_get("vipopenbox").Replace("X", num.ToString());
-							Z_Tip_SellSecond.ShowVipBox(new Action(this.GotoStoreChongZhi), new Action(this.GotoStoreChongZhiCnacel), p_context2);
+							string vipTip = Z_Tools.ui_chars_get("vipopenbox").Replace("X", num.ToString());
+							Z_Tip_SellSecond.ShowVipBox(new Action(this.GotoStoreChongZhi), new Action(this.GotoStoreChongZhiCnacel), vipTip);
 							return;
 						}
 						SL_BaoguoGoodsItem.isShowUnLockPack = false;
@@ -888,11 +888,11 @@ public class SL_BaoguoGoodsItem : MonoBehaviour
 				{
 					if (this.m_packMessage.m_Type == 2)
 					{
-						Z_Item_data z_Item_data2 = (Z_Item_data)this.m_packMessage.m_itemobj.Data;
-						ArrayList arrayList2 = Z_Tools.createIntListFromString(z_Item_data2.getEffect());
-						this.item_effect_type = (int)arrayList2[0];
-						this.item_effect_num = (int)arrayList2[1];
-						if (this.item_effect_type > 0 && z_Item_data2.getItem_type() == 0)
+						Z_Item_data z_Item_data = (Z_Item_data)this.m_packMessage.m_itemobj.Data;
+						ArrayList arrayList = Z_Tools.createIntListFromString(z_Item_data.getEffect());
+						this.item_effect_type = (int)arrayList[0];
+						this.item_effect_num = (int)arrayList[1];
+						if (this.item_effect_type > 0 && z_Item_data.getItem_type() == 0)
 						{
 							Z_Tip_Manager.getInstants().StartTipUsePopItemInfo(this.m_packMessage.m_itemobj.basicID.ToString(), new Action(this.ItemUseButton), base.transform.parent.parent.parent.parent.parent, null, this.m_packMessage.m_PID);
 						}

@@ -66,8 +66,8 @@ public class SendColliderInfo
 	/// </summary>
 	public void getData(ISFSArray sfsa, int index)
 	{
-		string utfString = sfsa.GetUtfString(index++);
-		string utfString2 = sfsa.GetUtfString(index++);
+		string hurterPid = sfsa.GetUtfString(index++);
+		string attackerPid = sfsa.GetUtfString(index++);
 		controlMode = sfsa.GetInt(index++);
 		// Control mode 5 sends an animation id instead of a state name in the same slot.
 		if (controlMode == 5)
@@ -120,7 +120,7 @@ public class SendColliderInfo
 		// pid leaves attacker null.
 		if (attakIsBullet)
 		{
-			attacker = RENLETEC_WorldManager.getInstance().getBulletByPid(utfString2);
+			attacker = RENLETEC_WorldManager.getInstance().getBulletByPid(attackerPid);
 			if (attacker != null)
 			{
 				(attacker as RENLETEC_BulletControl).attack_enemy_Time++;
@@ -128,9 +128,9 @@ public class SendColliderInfo
 		}
 		else
 		{
-			attacker = RENLETEC_WorldManager.getInstance().getActorByPid(utfString2);
+			attacker = RENLETEC_WorldManager.getInstance().getActorByPid(attackerPid);
 		}
-		hurter = RENLETEC_WorldManager.getInstance().getActorByPid(utfString);
+		hurter = RENLETEC_WorldManager.getInstance().getActorByPid(hurterPid);
 		x = sfsa.GetFloat(index++);
 		y = sfsa.GetFloat(index++);
 		z = sfsa.GetFloat(index++);
