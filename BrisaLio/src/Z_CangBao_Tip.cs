@@ -139,7 +139,7 @@ public class Z_CangBao_Tip : MonoBehaviour
 			this.jiangli_label[0].SetActive(true);
 			this.jiangli_label[1].SetActive(false);
 			this.current_gointo_times = Z_Player_Manager.getInstants().getPlayeInfo().getCangbao02_times();
-			int actorlv2 = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
+			int actorlv = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
 			this.select_btn_index = 0;
 			for (int k = 0; k < this.lv_s.Length; k++)
 			{
@@ -160,7 +160,7 @@ public class Z_CangBao_Tip : MonoBehaviour
 				Z_CangBao_TipBtn component = transform.GetComponent<Z_CangBao_TipBtn>();
 				component.Init(this, k, num);
 				// This tracks the highest tier already unlocked, to select it once the loop ends.
-				if (num <= actorlv2)
+				if (num <= actorlv)
 				{
 					this.select_btn_index = k;
 				}
@@ -435,8 +435,8 @@ public class Z_CangBao_Tip : MonoBehaviour
 			Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("zuduibunengsaodang"), 0f, false);
 			return;
 		}
-		C_Level_Status levelStatusForID2 = C_Level_Status_Control.getInstance().getLevelStatusForID(this.m_iLevelID);
-		C_TeShuSweepPanelManager.getInstance().show(levelStatusForID2, 1, (int)this.cangbao_game.game_type);
+		C_Level_Status levelStatus = C_Level_Status_Control.getInstance().getLevelStatusForID(this.m_iLevelID);
+		C_TeShuSweepPanelManager.getInstance().show(levelStatus, 1, (int)this.cangbao_game.game_type);
 	}
 
 	public void ShuaxinBtn()
