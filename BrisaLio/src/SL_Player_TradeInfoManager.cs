@@ -258,12 +258,12 @@ public class SL_Player_TradeInfoManager
             {
                 //逻辑重置，将 从玩家背包里移除的物品 重新放回背包
 
-                int num = dt.GetInt("itemcount");
+                int itemCount = dt.GetInt("itemcount");
                 ISFSArray itemobjects = dt.GetSFSArray("removeitemobjects");
                 int index = 0;
                 // Items are read one after another from one array, each GetData returning where
                 // the next item starts.
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < itemCount; i++)
                 {
                     itemObject io = new itemObject();
                     index = io.GetData(itemobjects, index);
@@ -412,12 +412,12 @@ public class SL_Player_TradeInfoManager
         int deposit = dt.GetInt("Deposit");
         
         //物品从包件中移除出去的
-        int num = dt.GetInt("itemcount");
+        int itemCount = dt.GetInt("itemcount");
         ISFSArray itemobjects = dt.GetSFSArray("removeitemobjects");
         int index = 0;
         // Listing reply: the removed items are passed to the package, the deposit is subtracted
         // from gold, and the own sale list is refreshed before the notice is built.
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < itemCount; i++)
         {
             itemObject io = new itemObject();
             index = io.GetData(itemobjects, index);
@@ -526,10 +526,10 @@ public class SL_Player_TradeInfoManager
         ISFSArray items = dt.GetSFSArray("itemobjects");
         int index = 0;
         // The first value in "findtradeinfo" is the trade count. Trade records follow in sequence.
-        int num = sfsa.GetInt(index++);
+        int tradeCount = sfsa.GetInt(index++);
         m_nCurrentTime = dt.GetInt("currenttime");
         List<string> gs_propid_list = new List<string>();
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < tradeCount; i++)
         {
             SL_TradeInfo ti = new SL_TradeInfo();
             index = ti.GetData(sfsa, index);
@@ -626,12 +626,12 @@ public class SL_Player_TradeInfoManager
         // Trades and item objects come in two separate arrays, each with its own running index.
         // The i-th item belongs to the i-th trade.
         int index = 0, itemindex = 0;
-        int num = sfsa.GetInt(index++);
+        int tradeCount = sfsa.GetInt(index++);
         m_nCurrentTime = dt.GetInt("currenttime");
 
         List<string> gs_propid_list = new List<string>();
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < tradeCount; i++)
         {
             SL_SaleTradeInfo sti = new SL_SaleTradeInfo();
             itemObject io = new itemObject();
@@ -698,12 +698,12 @@ public class SL_Player_TradeInfoManager
         // uses.
         ISFSArray items = dt.GetSFSArray("ownsaleitemobject");
         int index = 0, itemindex = 0;
-        int num = sfsa.GetInt(index++);
+        int tradeCount = sfsa.GetInt(index++);
         m_nCurrentTime = dt.GetInt("currenttime");
 
         List<string> gs_propid_list = new List<string>();
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < tradeCount; i++)
         {
             SL_BuyTradeInfo bti = new SL_BuyTradeInfo();
             itemObject io = new itemObject();
