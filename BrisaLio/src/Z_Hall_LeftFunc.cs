@@ -97,16 +97,16 @@ public class Z_Hall_LeftFunc : MonoBehaviour {
         page02_nums[1] = 0;
         page02_nums[2] = 0;
         page02_nums[3] = 0;
-        int num0 = 0;
-		int i1 = 0;
+        int pendingCount = 0;
+		int pendingIndex = 0;
         for (int i = 0; i < page01_nums.Length; i++)
         {
             page01_btns[i].Init(this, page01_nums[i], 1, i, false, "");
             if (page01_nums[i] > 0)
             {
-                num0++;
-				// i1 keeps the last nonzero slot, which is the only one when num0 is 1.
-				i1 = i;
+                pendingCount++;
+				// pendingIndex keeps the last nonzero slot, which is the only one when pendingCount is 1.
+				pendingIndex = i;
             }
         }
         for (int i = 0; i < page02_nums.Length; i++)
@@ -114,7 +114,7 @@ public class Z_Hall_LeftFunc : MonoBehaviour {
             page02_btns[i].Init(this, page02_nums[i], 2, i, false, "");
         }
 		// isMoveOut is left unchanged when nothing is pending.
-		if (num0 == 1)
+		if (pendingCount == 1)
 		{
 			isMoveOut = false;
 			OutBtn_tran.gameObject.SetActive(true);
@@ -122,9 +122,9 @@ public class Z_Hall_LeftFunc : MonoBehaviour {
 			{
 				OutBrn_PageBtn = OutBtn_tran.GetComponent<Z_Hall_LeftFunc_PageBtn>();
 			}
-			OutBrn_PageBtn.Init(this, page01_nums[i1], 1, i1, true, page01_btns[i1].icon.spriteName);
+			OutBrn_PageBtn.Init(this, page01_nums[pendingIndex], 1, pendingIndex, true, page01_btns[pendingIndex].icon.spriteName);
 		}
-		else if (num0 > 1)
+		else if (pendingCount > 1)
 		{
 			isMoveOut = true;
 			OutBtn_tran.gameObject.SetActive(false);
@@ -133,36 +133,36 @@ public class Z_Hall_LeftFunc : MonoBehaviour {
 		{
 			OutBtn_tran.gameObject.SetActive(false);
 		}
-        string str1 = "";
+        string hintText = "";
         string color = "[ff00ff]";
 
         // The hint line shows the first pending type in slot order, or the level goals when
         // nothing is pending.
         if (page01_nums[0] > 0)
         {
-            str1 = color + Z_Tools.ui_chars_get("qianglizhuangbei") + "[-]";
+            hintText = color + Z_Tools.ui_chars_get("qianglizhuangbei") + "[-]";
         }
         else if (page01_nums[1] > 0)
         {
-            str1 = color + Z_Tools.ui_chars_get("hunpuweishi") + "[-]";
+            hintText = color + Z_Tools.ui_chars_get("hunpuweishi") + "[-]";
         }
         else if (page01_nums[2] > 0)
         {
-            str1 = color + Z_Tools.ui_chars_get("xinyoujian") + "[-]";
+            hintText = color + Z_Tools.ui_chars_get("xinyoujian") + "[-]";
         }
         else if (page01_nums[3] > 0)
         {
-            str1 = color + Z_Tools.ui_chars_get("haoyoushenqing") + "[-]";
+            hintText = color + Z_Tools.ui_chars_get("haoyoushenqing") + "[-]";
         }
         else
         {
             Z_Actorlv_data data = Z_Actorlv_data_Control.getInstants().getActorlvDataByLv(Z_Player_Manager.getInstants().getPlayeInfo().getActorlv());
             string chars1 = data.getGoal1();
             string chars2 = data.getGoal2();
-            str1 = chars1 + color + chars2 + "[-]";
+            hintText = chars1 + color + chars2 + "[-]";
         }
 
-        UpInfo_label.text = str1;
+        UpInfo_label.text = hintText;
     }
 
     /// <summary>

@@ -136,7 +136,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		// battle speed factor, truncating to an integer each time. Factors of 1.2 and 1.1 give 600
 		// and then 660.
 		this.player_manager.base_move_speed = (int)(500f * Z_Player_Manager.getInstants().getPlayeInfo().getSpeed1());
-		this.player_manager.setMoveSpeed((int)((float)this.player_manager.base_move_speed * this.player_manager.getPlayer_fight_battleValue().getSpeed1()));
+		this.player_manager.setMoveSpeed((int)(this.player_manager.base_move_speed * this.player_manager.getPlayer_fight_battleValue().getSpeed1()));
 		this.touch_go = Z_Tools.LoadResourcesPrefab("UI/Hall/Touch");
 		if (Const.Effect_Level_Fight == 3)
 		{
@@ -268,21 +268,21 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 			// Existing scene objects are reused by name before a new prefab is loaded.
 			if (this.eff_sj_tran == null)
 			{
-				GameObject gameObject = GameObject.Find("Eff_SJ");
-				GameObject gameObject2 = GameObject.Find("Eff_SJ_wz");
-				if (gameObject != null)
+				GameObject effSjObject = GameObject.Find("Eff_SJ");
+				GameObject effSjWzObject = GameObject.Find("Eff_SJ_wz");
+				if (effSjObject != null)
 				{
-					this.eff_sj_tran = gameObject.transform;
+					this.eff_sj_tran = effSjObject.transform;
 				}
-				if (gameObject2 != null)
+				if (effSjWzObject != null)
 				{
-					this.eff_sj_wz_tran = gameObject2.transform;
+					this.eff_sj_wz_tran = effSjWzObject.transform;
 				}
 			}
 			if (this.eff_sj_tran == null)
 			{
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_SJ")) as GameObject;
-				this.eff_sj_tran = gameObject3.transform;
+				GameObject effSjObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_SJ")) as GameObject;
+				this.eff_sj_tran = effSjObject.transform;
 			}
 			this.eff_sj_tran.transform.name = "Eff_SJ";
 			this.eff_sj_tran.transform.parent = base.transform;
@@ -299,21 +299,21 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 				this.eff_sj_tran.transform.localScale = Vector3.one;
 				this.eff_sj_tran.transform.localEulerAngles = Vector3.zero;
 			}
-			Z_Eff_SJ component = this.eff_sj_tran.GetComponent<Z_Eff_SJ>();
-			component.ResetAni(this.player_manager.getPlayeInfo().is_showEff_sj, Const.isShowEff_RW, this.player_manager.getPlayeInfo().is_showEff_reborn);
+			Z_Eff_SJ sjEff = this.eff_sj_tran.GetComponent<Z_Eff_SJ>();
+			sjEff.ResetAni(this.player_manager.getPlayeInfo().is_showEff_sj, Const.isShowEff_RW, this.player_manager.getPlayeInfo().is_showEff_reborn);
 			if (this.player_manager.getPlayeInfo().is_showEff_sj_wz)
 			{
 				if (this.eff_sj_wz_tran == null)
 				{
-					GameObject gameObject4 = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/Tip/Tip_lv_up")) as GameObject;
-					this.eff_sj_wz_tran = gameObject4.transform;
+					GameObject lvUpWzObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/Tip/Tip_lv_up")) as GameObject;
+					this.eff_sj_wz_tran = lvUpWzObject.transform;
 				}
 				this.eff_sj_wz_tran.transform.parent = this.collider_manager.myTransform.parent;
 				this.eff_sj_wz_tran.transform.localPosition = new Vector3(this.collider_manager.myTransform.localPosition.x, this.collider_manager.myTransform.localPosition.y, this.collider_manager.myTransform.localPosition.z - 100f);
 				this.eff_sj_wz_tran.transform.localEulerAngles = Vector3.zero;
 				this.eff_sj_wz_tran.transform.localScale = Vector3.one;
-				Z_Tip_LvUpWz component2 = this.eff_sj_wz_tran.GetComponent<Z_Tip_LvUpWz>();
-				component2.Show(this.player_manager.getPlayeInfo().up_score);
+				Z_Tip_LvUpWz lvUpTip = this.eff_sj_wz_tran.GetComponent<Z_Tip_LvUpWz>();
+				lvUpTip.Show(this.player_manager.getPlayeInfo().up_score);
 				// The score is reset after it is shown so the next level-up starts from zero.
 				this.player_manager.getPlayeInfo().up_score = 0;
 				G_MusicManager.playEffectMusic("sys01", true, false, 0, 0);
@@ -332,8 +332,8 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		{
 			if (this.eff_rw_wz_tran == null)
 			{
-				GameObject gameObject5 = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_RW")) as GameObject;
-				this.eff_rw_wz_tran = gameObject5.transform;
+				GameObject effRwObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_RW")) as GameObject;
+				this.eff_rw_wz_tran = effRwObject.transform;
 				this.eff_rw_wz_tran.parent = G_PanelRoot.instance.promptRoot;
 				this.eff_rw_wz_tran.localPosition = new Vector3(0f, 0f, -2000f);
 				this.eff_rw_wz_tran.localScale = Vector3.one;
@@ -351,8 +351,8 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		{
 			if (this.eff_cj_wz_tran == null)
 			{
-				GameObject gameObject6 = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_CJ")) as GameObject;
-				this.eff_cj_wz_tran = gameObject6.transform;
+				GameObject effCjObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_CJ")) as GameObject;
+				this.eff_cj_wz_tran = effCjObject.transform;
 				this.eff_cj_wz_tran.parent = G_PanelRoot.instance.promptRoot;
 				this.eff_cj_wz_tran.localPosition = new Vector3(0f, 0f, -2000f);
 				this.eff_cj_wz_tran.localScale = Vector3.one;
@@ -370,8 +370,8 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		{
 			if (this.eff_ch_wz_tran == null)
 			{
-				GameObject gameObject7 = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_CH")) as GameObject;
-				this.eff_ch_wz_tran = gameObject7.transform;
+				GameObject effChObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Effect/SJ/Eff_CH")) as GameObject;
+				this.eff_ch_wz_tran = effChObject.transform;
 				this.eff_ch_wz_tran.parent = G_PanelRoot.instance.promptRoot;
 				this.eff_ch_wz_tran.localPosition = new Vector3(0f, 0f, -2000f);
 				this.eff_ch_wz_tran.localScale = Vector3.one;
@@ -395,16 +395,16 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 	/// </summary>
 	public void UpdateTouchStick()
 	{
-		float num = Const.TouchJoyStick_x;
-		float num2 = Const.TouchJoyStick_y;
+		float stickX = Const.TouchJoyStick_x;
+		float stickY = Const.TouchJoyStick_y;
 		this.isStickMove = 0;
-		float num3 = 0.01f;
+		float deadZone = 0.01f;
 		this.angle = 0f;
-		if (num != 0f || num2 != 0f)
+		if (stickX != 0f || stickY != 0f)
 		{
 			// Converts atan2 radians to degrees, giving a range of -180 to 180. A stick at (1, 1)
 			// gives 45, which falls in the right-plus-up sector and produces mask 9.
-			this.angle = Mathf.Atan2(num2, num) / 3.14159274f * 180f;
+			this.angle = Mathf.Atan2(stickY, stickX) / Mathf.PI * 180f;
 			if (this.angle > -22.5f && this.angle < 22.5f)
 			{
 				this.isStickMove |= 8;
@@ -486,7 +486,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		}
 		// Inside the 0.01 dead zone the walk loop is stopped only when no tap-to-move is running,
 		// so a tap walk keeps its sound while the stick is released.
-		if (num > -num3 && num < num3 && num2 > -num3 && num2 < num3)
+		if (stickX > -deadZone && stickX < deadZone && stickY > -deadZone && stickY < deadZone)
 		{
 			if (!this.isTouchToPos && this.walk_sound_index >= 0)
 			{
@@ -537,8 +537,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 				this.walk_sound_index = G_MusicManager.playEffectMusic("fightmon06", true, true, 0, 2);
 			}
 		}
-		Vector3 vector = this.calculatePlayerTouchMoveSpeed(directionFlag, (float)this.player_manager.getMoveSpeed());
-		this.positionAddTo(vector * Time.deltaTime);
+		this.positionAddTo(this.calculatePlayerTouchMoveSpeed(directionFlag, this.player_manager.getMoveSpeed()) * Time.deltaTime);
 		this.player_manager.playerState = 1;
 	}
 
@@ -601,7 +600,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		this.new_end_pos = new Vector3(position.x, 0f, position.z);
 		this.direction_pos = this.Touch_movePosition;
 		this.Touch_movePosition = TeamManager.getInstants().telportToPosition(this.Touch_movePosition, this.Touch_movePosition, false);
-		this.Current_moveSpeed = this.calculatePlayerTouchMoveSpeed(this.Touch_movePosition, (float)this.player_manager.getMoveSpeed());
+		this.Current_moveSpeed = this.calculatePlayerTouchMoveSpeed(this.Touch_movePosition, this.player_manager.getMoveSpeed());
 		// `touchTime` advances only on calls to this method. The hall touch position is published
 		// once the accumulated time passes 0.1 s, and then the counter resets.
 		this.touchTime += Time.deltaTime;
@@ -625,11 +624,10 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 	{
 		Vector3 localPosition = base.transform.localPosition;
 		movePosition -= localPosition;
-		float num = Mathf.Atan2(movePosition.z, movePosition.x);
-		float x = speed * Mathf.Cos(num);
-		float z = speed * Mathf.Sin(num) * 1f;
-		Vector3 vector = new Vector3(x, 0f, z);
-		return vector;
+		float radians = Mathf.Atan2(movePosition.z, movePosition.x);
+		float x = speed * Mathf.Cos(radians);
+		float z = speed * Mathf.Sin(radians) * 1f;
+		return new Vector3(x, 0f, z);
 	}
 
 	/// <summary>
@@ -641,47 +639,46 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 	{
 		// Keeps only the four direction bits, so higher bits in the flag cannot change the result.
 		dir &= 15;
-		float num = 0f;
-		float num2 = 0f;
+		float moveX = 0f;
+		float moveZ = 0f;
 		if (dir == 4)
 		{
-			num = -speed;
+			moveX = -speed;
 		}
 		else if (dir == 8)
 		{
-			num = speed;
+			moveX = speed;
 		}
 		else if (dir == 1)
 		{
-			num2 = speed;
+			moveZ = speed;
 		}
 		else if (dir == 2)
 		{
-			num2 = -speed;
+			moveZ = -speed;
 		}
 		else if (dir == 9)
 		{
-			num2 = speed * sin45;
-			num = speed * sin45;
+			moveZ = speed * sin45;
+			moveX = speed * sin45;
 		}
 		else if (dir == 10)
 		{
-			num2 = -speed * sin45;
-			num = speed * sin45;
+			moveZ = -speed * sin45;
+			moveX = speed * sin45;
 		}
 		else if (dir == 5)
 		{
-			num2 = speed * sin45;
-			num = -speed * sin45;
+			moveZ = speed * sin45;
+			moveX = -speed * sin45;
 		}
 		else if (dir == 6)
 		{
-			num2 = -speed * sin45;
-			num = -speed * sin45;
+			moveZ = -speed * sin45;
+			moveX = -speed * sin45;
 		}
-		num2 *= 1f;
-		Vector3 vector = new Vector3(num, 0f, num2);
-		return vector;
+		moveZ *= 1f;
+		return new Vector3(moveX, 0f, moveZ);
 	}
 
 	/// <summary>
@@ -720,8 +717,8 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 	/// </summary>
 	public bool IsFinish(Vector3 destionposition)
 	{
-		float num = Vector3.Distance(base.transform.localPosition, destionposition);
-		if (num > 5f)
+		float distance = Vector3.Distance(base.transform.localPosition, destionposition);
+		if (distance > 5f)
 		{
 			return false;
 		}
@@ -799,8 +796,8 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 				}
 				// Speed is recomputed every frame during a tap walk, so changes to the battle
 				// speed apply mid-walk.
-				this.player_manager.setMoveSpeed((int)((float)this.player_manager.base_move_speed * this.player_manager.getPlayer_fight_battleValue().getSpeed1()));
-				this.player_Nav.SetSpeed((float)this.player_manager.getMoveSpeed());
+				this.player_manager.setMoveSpeed((int)(this.player_manager.base_move_speed * this.player_manager.getPlayer_fight_battleValue().getSpeed1()));
+				this.player_Nav.SetSpeed(this.player_manager.getMoveSpeed());
 				this.SetDirection(0);
 				this.SetMainBoneDirection(this.player_Nav.m_iDir, this.player_Nav.m_fAngle);
 				// The position is sent before the NPC event fires, so the server holds the arrival

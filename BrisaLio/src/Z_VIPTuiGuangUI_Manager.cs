@@ -129,17 +129,17 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 			Z_Player_Manager.getInstants().getPlayer_fight_battleValue().CalculateBattleValue(Z_Player_Manager.getInstants(), 0, null);
 			int total_score = Z_Player_Manager.getInstants().getPlayer_fight_battleValue().total_score;
 			int vipNum = Z_Player_Manager.getInstants().GetVIPManager().GetVipNum();
-			int num = 2;
-			Z_Player_Manager.getInstants().GetVIPManager().vip_num = num;
+			int trialVipNum = 2;
+			Z_Player_Manager.getInstants().GetVIPManager().vip_num = trialVipNum;
 			Z_Player_Manager.getInstants().getPlayer_fight_battleValue().CalculateBattleValue(Z_Player_Manager.getInstants(), 0, null);
 			int total_score2 = Z_Player_Manager.getInstants().getPlayer_fight_battleValue().total_score;
 			Z_Player_Manager.getInstants().GetVIPManager().vip_num = vipNum;
 			Z_Player_Manager.getInstants().getPlayer_fight_battleValue().CalculateBattleValue(Z_Player_Manager.getInstants(), 0, null);
 			// Only a positive difference is reported, for example 1500 minus 1320 gives 180.
-			int num2 = total_score2 - total_score;
-			if (num2 > 0)
+			int scoreGain = total_score2 - total_score;
+			if (scoreGain > 0)
 			{
-				Z_Hall_MonoManager.SetDownScore(num2);
+				Z_Hall_MonoManager.SetDownScore(scoreGain);
 			}
 		}
 	}
@@ -160,7 +160,7 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 
 	public void UpdateZhanDouLi()
 	{
-		int num = 0;
+		int scoreGain = 0;
 		if (Z_Player_Manager.getInstants().press_controller != null)
 		{
 			Z_Player_Manager.getInstants().press_controller.isSkillScene = false;
@@ -178,7 +178,7 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 			int total_score2 = Z_Player_Manager.getInstants().getPlayer_fight_battleValue().total_score;
 			Z_Player_Manager.getInstants().GetVIPManager().vip_num = vipNum;
 			Z_Player_Manager.getInstants().getPlayer_fight_battleValue().CalculateBattleValue(Z_Player_Manager.getInstants(), 0, null);
-			num = total_score2 - total_score;
+			scoreGain = total_score2 - total_score;
 		}
 		else if (this.ui_type == 1)
 		{
@@ -193,35 +193,35 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 			// The real item in that equipment slot is saved and restored after the temporary
 			// calculation. The slot must be restored before the final recalculation, or the player
 			// would keep the preview outfit's stats.
-			string text = Z_Player_Manager.getInstants().getPlayeInfo().equip[equipDataByID.getPart()];
+			string savedEquipId = Z_Player_Manager.getInstants().getPlayeInfo().equip[equipDataByID.getPart()];
 			Z_Player_Manager.getInstants().getPlayeInfo().equip[equipDataByID.getPart()] = obj.propID;
 			Player_BattleValue_Manager player_temp_battleValue = Z_Player_Manager.getInstants().getPlayer_temp_battleValue();
 			player_temp_battleValue.CalculateBattleValue(Z_Player_Manager.getInstants(), 0, obj);
-			Z_Player_Manager.getInstants().getPlayeInfo().equip[equipDataByID.getPart()] = text;
+			Z_Player_Manager.getInstants().getPlayeInfo().equip[equipDataByID.getPart()] = savedEquipId;
 			Z_Player_Manager.getInstants().getPlayer_fight_battleValue().CalculateBattleValue(Z_Player_Manager.getInstants(), 0, null);
-			num = player_temp_battleValue.total_score - player_fight_battleValue.total_score;
+			scoreGain = player_temp_battleValue.total_score - player_fight_battleValue.total_score;
 		}
 		else if (this.ui_type == 2)
 		{
-			num = Z_Player_Manager.getInstants().GetChengHaoManager().GetUpScore(Z_VIPTuiGuangUI_Manager.ch_data.getID(), Z_Player_Manager.getInstants());
+			scoreGain = Z_Player_Manager.getInstants().GetChengHaoManager().GetUpScore(Z_VIPTuiGuangUI_Manager.ch_data.getID(), Z_Player_Manager.getInstants());
 		}
-		if (num <= 0)
+		if (scoreGain <= 0)
 		{
-			num = 0;
+			scoreGain = 0;
 		}
-		string text2 = num.ToString();
+		string scoreText = scoreGain.ToString();
 		// Shifts the "+" sprite right by 18 units per digit. For example, "180" has 3 digits, so x
 		// = -64 + 54 = -10.
-		float x = (float)(-64 + text2.Length * 18);
+		float x = (float)(-64 + scoreText.Length * 18);
 		this.zhandouli_add_sp.transform.localPosition = new Vector3(x, this.zhandouli_add_sp.transform.localPosition.y, this.zhandouli_add_sp.transform.localPosition.z);
-		this.zhandouli.Init(text2);
+		this.zhandouli.Init(scoreText);
 	}
 
 	public void UpdateInfo()
 	{
 		ArrayList arrayList = new ArrayList();
-		// Perk labels are laid out in num columns: two per row by default, one per row for titles.
-		int num = 2;
+		// Perk labels are laid out in `columnCount` columns: two per row by default, one per row for titles.
+		int columnCount = 2;
 		// Cleared again by SetClothesID for outfits. For other types, the next Update restores the
 		// model's own clothes.
 		this.isResetClothes = true;
@@ -232,40 +232,40 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 			// even-length list would read past the end at i + 1.
 			for (int i = 1; i < array.Length; i += 2)
 			{
-				int num2 = array[i];
-				int num3 = array[i + 1];
-				string baseStr = this.GetBaseStr(num2, num3);
+				int perkKind = array[i];
+				int perkValue = array[i + 1];
+				string baseStr = this.GetBaseStr(perkKind, perkValue);
 				arrayList.Add(baseStr);
 			}
 		}
 		else if (this.ui_type == 1)
 		{
-			int[] array2 = Z_Tools.SplitStringToIntArray(this.next_vip_data.getXiangou());
-			int id = array2[0];
+			int[] xiangouIds = Z_Tools.SplitStringToIntArray(this.next_vip_data.getXiangou());
+			int id = xiangouIds[0];
 			Z_Equip_data equipDataByID = Z_Equip_data_Control.getInstants().getEquipDataByID(id);
 			Hashtable siweiPerporty = this.GetSiweiPerporty(equipDataByID);
 			foreach (int key in siweiPerporty.Keys)
 			{
-				string text = siweiPerporty[key].ToString();
-				string text2 = "[ffffff]";
-				string str = Const.equipchars_text[key].ToString();
-				string item = text2 + str + Const.ui_chars[":"].ToString() + "[-]" + text;
+				string valueText = siweiPerporty[key].ToString();
+				string color = "[ffffff]";
+				string statName = Const.equipchars_text[key].ToString();
+				string item = color + statName + Const.ui_chars[":"].ToString() + "[-]" + valueText;
 				arrayList.Add(item);
 			}
 			siweiPerporty = this.GetVisablePerporty(equipDataByID);
 			foreach (int key2 in siweiPerporty.Keys)
 			{
-				string text3 = siweiPerporty[key2].ToString();
-				string text4 = "[ffffff]";
-				string str2 = Const.equipchars_text[key2].ToString();
-				string item2 = text4 + str2 + Const.ui_chars[":"].ToString() + "[-]" + text3;
+				string valueText = siweiPerporty[key2].ToString();
+				string color = "[ffffff]";
+				string statName = Const.equipchars_text[key2].ToString();
+				string item2 = color + statName + Const.ui_chars[":"].ToString() + "[-]" + valueText;
 				arrayList.Add(item2);
 			}
 			this.SetClothesID(id);
 		}
 		else if (this.ui_type == 2)
 		{
-			num = 1;
+			columnCount = 1;
 			string item3 = Z_Tools.ui_chars_get("shoujishuxing") + ":" + this.GetInfoStr(Z_VIPTuiGuangUI_Manager.ch_data.getSouji());
 			string item4 = Z_Tools.ui_chars_get("zhuangbeishuxing") + ":" + this.GetInfoStr(Z_VIPTuiGuangUI_Manager.ch_data.getZhuangbei());
 			arrayList.Add(item3);
@@ -279,24 +279,24 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 		}
 		for (int k = 0; k < arrayList.Count; k++)
 		{
-			Transform transform = this.info_table_tran.FindChild("info_label" + k);
-			if (transform == null)
+			Transform labelTran = this.info_table_tran.FindChild("info_label" + k);
+			if (labelTran == null)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/VIPTuiGuang/Info_label")) as GameObject;
-				transform = gameObject.transform;
+				GameObject labelObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/VIPTuiGuang/Info_label")) as GameObject;
+				labelTran = labelObject.transform;
 			}
-			transform.name = "info_label" + k;
-			transform.parent = this.info_table_tran;
+			labelTran.name = "info_label" + k;
+			labelTran.parent = this.info_table_tran;
 			// Grid placement, with columns 160 apart and rows 24 apart. With two columns, k = 3
 			// gives x = 180 and y = -27.
-			float x = 20f + (float)(160 * (k % num));
-			float y = (float)(-3 - 24 * (k / num));
-			transform.localPosition = new Vector3(x, y, 0f);
-			transform.localScale = Vector3.one;
-			transform.gameObject.SetActive(true);
-			Z_VipTuiGuangUI_InfoLabel component = transform.GetComponent<Z_VipTuiGuangUI_InfoLabel>();
+			float x = 20f + (float)(160 * (k % columnCount));
+			float y = (float)(-3 - 24 * (k / columnCount));
+			labelTran.localPosition = new Vector3(x, y, 0f);
+			labelTran.localScale = Vector3.one;
+			labelTran.gameObject.SetActive(true);
+			Z_VipTuiGuangUI_InfoLabel infoLabel = labelTran.GetComponent<Z_VipTuiGuangUI_InfoLabel>();
 			string richText = (string)arrayList[k];
-			component.Init(richText);
+			infoLabel.Init(richText);
 		}
 	}
 
@@ -313,27 +313,27 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 		{
 			for (int i = 0; i < array.Length; i += 2)
 			{
-				int num = array[i];
-				int num2 = array[i + 1];
-				if (num < 1000)
+				int attrId = array[i];
+				int attrValue = array[i + 1];
+				if (attrId < 1000)
 				{
 					if (i > 0)
 					{
 						text += " ";
 					}
-					text = text + Const.equipchars_text[num % 900] + "+";
-					if (num > 900)
+					text = text + Const.equipchars_text[attrId % 900] + "+";
+					if (attrId > 900)
 					{
-						text = text + num2 + "%";
+						text = text + attrValue + "%";
 					}
 					else
 					{
-						text = text + num2 + string.Empty;
+						text = text + attrValue + string.Empty;
 					}
 				}
-				else if (num == 1001)
+				else if (attrId == 1001)
 				{
-					text = Z_Tools.ui_chars_get("chenghao17").Replace("XX", num2.ToString());
+					text = Z_Tools.ui_chars_get("chenghao17").Replace("XX", attrValue.ToString());
 				}
 			}
 		}
@@ -622,20 +622,20 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 
 	public void UpdatePlayer()
 	{
-		bool flag = true;
+		bool showChengHao = true;
 		if (this.ui_type == 0)
 		{
-			flag = false;
+			showChengHao = false;
 		}
 		else if (this.ui_type == 1)
 		{
-			flag = false;
+			showChengHao = false;
 		}
 		else if (this.ui_type == 2)
 		{
-			flag = true;
+			showChengHao = true;
 		}
-		if (flag)
+		if (showChengHao)
 		{
 			this.chenghao_sp.spriteName = "chenghao_id_" + Z_VIPTuiGuangUI_Manager.ch_data.getIconID();
 			this.chenghao_go.SetActive(true);
@@ -644,22 +644,22 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 		{
 			this.chenghao_go.SetActive(false);
 		}
-		bool flag2 = true;
+		bool showVipGuangHuan = true;
 		if (this.ui_type == 0)
 		{
-			flag2 = true;
+			showVipGuangHuan = true;
 		}
 		else if (this.ui_type == 1)
 		{
-			flag2 = false;
+			showVipGuangHuan = false;
 		}
 		else if (this.ui_type == 2)
 		{
-			flag2 = false;
+			showVipGuangHuan = false;
 		}
 		if (this.collider_manager != null)
 		{
-			if (flag2)
+			if (showVipGuangHuan)
 			{
 				this.collider_manager.ShowVipGuangHuan(this.next_vip_data.getViplv());
 			}
@@ -670,12 +670,12 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 		}
 		// Height/width ratio ×100 selects the camera distance. For example, 1080/1920 gives 56,
 		// which falls to the default position.
-		int num = (int)((float)Screen.height / (float)Screen.width * 100f);
-		if (num > 70 && num <= 75)
+		int aspectPercent = (int)((float)Screen.height / (float)Screen.width * 100f);
+		if (aspectPercent > 70 && aspectPercent <= 75)
 		{
 			this.player_camera.transform.localPosition = new Vector3(72f, 342f, -930f);
 		}
-		else if (num > 58 && num <= 70)
+		else if (aspectPercent > 58 && aspectPercent <= 70)
 		{
 			this.player_camera.transform.localPosition = new Vector3(72f, 325f, -821f);
 		}
@@ -694,104 +694,104 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 	/// Maps configured perk kinds 1 to 24 onto equipchars_text indexes. The mapping is not in
 	/// order. Unknown kinds produce an empty label.
 	/// </summary>
-	public string GetBaseStr(int value1, int value2)
+	public string GetBaseStr(int perkKind, int perkValue)
 	{
 		string text = string.Empty;
-		if (value1 == 1)
+		if (perkKind == 1)
 		{
-			text = Const.equipchars_text[0] + "+" + value2;
+			text = Const.equipchars_text[0] + "+" + perkValue;
 		}
-		else if (value1 == 2)
+		else if (perkKind == 2)
 		{
-			text = Const.equipchars_text[2] + "+" + value2;
+			text = Const.equipchars_text[2] + "+" + perkValue;
 		}
-		else if (value1 == 3)
+		else if (perkKind == 3)
 		{
-			text = Const.equipchars_text[3] + "+" + value2;
+			text = Const.equipchars_text[3] + "+" + perkValue;
 		}
-		else if (value1 == 4)
+		else if (perkKind == 4)
 		{
-			text = Const.equipchars_text[4] + "+" + value2;
+			text = Const.equipchars_text[4] + "+" + perkValue;
 		}
-		else if (value1 == 5)
+		else if (perkKind == 5)
 		{
-			text = Const.equipchars_text[7] + "+" + value2;
+			text = Const.equipchars_text[7] + "+" + perkValue;
 		}
-		else if (value1 == 6)
+		else if (perkKind == 6)
 		{
-			text = Const.equipchars_text[8] + "+" + value2;
+			text = Const.equipchars_text[8] + "+" + perkValue;
 		}
-		else if (value1 == 7)
+		else if (perkKind == 7)
 		{
-			text = Const.equipchars_text[9] + "+" + value2;
+			text = Const.equipchars_text[9] + "+" + perkValue;
 		}
-		else if (value1 == 8)
+		else if (perkKind == 8)
 		{
-			text = Const.equipchars_text[10] + "+" + value2;
+			text = Const.equipchars_text[10] + "+" + perkValue;
 		}
-		else if (value1 == 9)
+		else if (perkKind == 9)
 		{
-			text = Const.equipchars_text[11] + "+" + value2;
+			text = Const.equipchars_text[11] + "+" + perkValue;
 		}
-		else if (value1 == 10)
+		else if (perkKind == 10)
 		{
-			text = Const.equipchars_text[12] + "+" + value2;
+			text = Const.equipchars_text[12] + "+" + perkValue;
 		}
-		else if (value1 == 11)
+		else if (perkKind == 11)
 		{
-			text = Const.equipchars_text[13] + "+" + value2;
+			text = Const.equipchars_text[13] + "+" + perkValue;
 		}
-		else if (value1 == 12)
+		else if (perkKind == 12)
 		{
-			text = Const.equipchars_text[15] + "+" + value2;
+			text = Const.equipchars_text[15] + "+" + perkValue;
 		}
-		else if (value1 == 13)
+		else if (perkKind == 13)
 		{
-			text = Const.equipchars_text[16] + "+" + value2;
+			text = Const.equipchars_text[16] + "+" + perkValue;
 		}
-		else if (value1 == 14)
+		else if (perkKind == 14)
 		{
-			text = Const.equipchars_text[17] + "+" + value2;
+			text = Const.equipchars_text[17] + "+" + perkValue;
 		}
-		else if (value1 == 15)
+		else if (perkKind == 15)
 		{
-			text = Const.equipchars_text[18] + "+" + value2;
+			text = Const.equipchars_text[18] + "+" + perkValue;
 		}
-		else if (value1 == 16)
+		else if (perkKind == 16)
 		{
-			text = Const.equipchars_text[20] + "+" + value2;
+			text = Const.equipchars_text[20] + "+" + perkValue;
 		}
-		else if (value1 == 17)
+		else if (perkKind == 17)
 		{
-			text = Const.equipchars_text[21] + "+" + value2;
+			text = Const.equipchars_text[21] + "+" + perkValue;
 		}
-		else if (value1 == 18)
+		else if (perkKind == 18)
 		{
-			text = Const.equipchars_text[1] + "+" + value2;
+			text = Const.equipchars_text[1] + "+" + perkValue;
 		}
-		else if (value1 == 19)
+		else if (perkKind == 19)
 		{
-			text = Const.equipchars_text[22] + "+" + value2;
+			text = Const.equipchars_text[22] + "+" + perkValue;
 		}
-		else if (value1 == 20)
+		else if (perkKind == 20)
 		{
-			text = Const.equipchars_text[6] + "+" + value2;
+			text = Const.equipchars_text[6] + "+" + perkValue;
 		}
-		else if (value1 == 21)
+		else if (perkKind == 21)
 		{
-			text = Const.equipchars_text[5] + "+" + value2;
+			text = Const.equipchars_text[5] + "+" + perkValue;
 		}
-		else if (value1 == 22)
+		else if (perkKind == 22)
 		{
-			text = Const.equipchars_text[23] + "+" + value2;
+			text = Const.equipchars_text[23] + "+" + perkValue;
 		}
-		else if (value1 == 23)
+		else if (perkKind == 23)
 		{
-			text = Const.equipchars_text[24] + "+" + value2;
+			text = Const.equipchars_text[24] + "+" + perkValue;
 		}
-		else if (value1 == 24)
+		else if (perkKind == 24)
 		{
-			text = Const.equipchars_text[14] + "+" + value2;
+			text = Const.equipchars_text[14] + "+" + perkValue;
 		}
 		return text;
 	}
@@ -808,9 +808,9 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 				// temporary-tier request. Any other effect does nothing.
 				if (array[0] == 20)
 				{
-					int num = array[1];
+					int vipLevel = array[1];
 					int time = array[2];
-					NetworkManager.getInstants().AddTempVip(num, time, 1);
+					NetworkManager.getInstants().AddTempVip(vipLevel, time, 1);
 				}
 			}
 		}
