@@ -317,7 +317,7 @@ public class Z_DuanZao_MT_AY : MonoBehaviour
         //如果是奥义
         else if(duanzao_manager.dz_type == Z_DuanZaoNew_Manager.DUANZAO_TYPE.AO_YI)
         {
-            string str1 = string.Empty; //套装暗投效果
+            string aoyiTip = string.Empty; //套装暗投效果
             int ci_level = 0;
             float tips_tx = 0f;
 
@@ -344,10 +344,10 @@ public class Z_DuanZao_MT_AY : MonoBehaviour
                 tips_tx = ci_level * 100f * Const.fight_damage_xishu03;
             }
 
-            str1 = Z_Tools.ui_chars_get("aoyiaddnudestip").Replace("XX", ci_level.ToString());
-            str1 = str1.Replace("YY", tips_tx.ToString("f1"));
+            aoyiTip = Z_Tools.ui_chars_get("aoyiaddnudestip").Replace("XX", ci_level.ToString());
+            aoyiTip = aoyiTip.Replace("YY", tips_tx.ToString("f1"));
 
-            middle_infoLabel_str_list.Add(str1);
+            middle_infoLabel_str_list.Add(aoyiTip);
             middle_infoLabel_str_list.Add(Z_Tools.ui_chars_get("aoyijiaogongdes"));
         }
 

@@ -111,8 +111,8 @@ public class Z_FightUI_Item : MonoBehaviour {
 		enemy_p_id = m_enemy_p_id;
 		io = m_io;
 		item_drop_pid = io.pid;
-		string str01 = string.Empty;
-		string str02 = string.Empty;
+		string atlasName = string.Empty;
+		string spriteName = string.Empty;
 		string item_name = string.Empty;
 		item_basic_id = 0;
 		gold_dui_price = 0;
@@ -205,12 +205,12 @@ public class Z_FightUI_Item : MonoBehaviour {
 		// The resource string is split into atlas name and sprite name; it needs at least two
 		// entries.
 		ArrayList res_list = Z_Tools.createStringListFromString(Z_Tools.GetGoodsResourceByID(item_basic_id));
-		str01 = res_list[0].ToString();
-		str02 = res_list[1].ToString();
+		atlasName = res_list[0].ToString();
+		spriteName = res_list[1].ToString();
 
-		UIAtlas u_atlas = Z_Tools.GetUIAtlasByName(str01);
+		UIAtlas u_atlas = Z_Tools.GetUIAtlasByName(atlasName);
 		icon_sp.atlas = u_atlas;
-		icon_sp.spriteName = str02;
+		icon_sp.spriteName = spriteName;
 
 		// Souls use the soul atlas frame instead of the goods sprite chosen above.
 		if(io.getItemType() == 3) {

@@ -73,11 +73,11 @@ public class Z_JiaNianHua_UIZhuiZhong : MonoBehaviour {
             }
         }
 
-        string str1 = Z_Tools.ui_chars_get("jianiahuazhuizhongtip02").Replace("XX",percent.ToString());
+        string progressText = Z_Tools.ui_chars_get("jianiahuazhuizhongtip02").Replace("XX",percent.ToString());
 
-        str1 = str1.Replace("YY",jihuo_jiangli_num.ToString());
+        progressText = progressText.Replace("YY",jihuo_jiangli_num.ToString());
 
-        jindu_per_label.text = str1;
+        jindu_per_label.text = progressText;
 
         UpdateJiangLiItems();
 

@@ -126,7 +126,7 @@ public static string[][] Load(string resname)
     public static void useLocalData()
     {
 		Debug.LogError("XXX  useLocalData  ");
-			ArrayList list1 = new ArrayList ();
+			ArrayList records = new ArrayList ();
 
         string[][] info = Load("skillact");
         for (int i = 0; i < info.Length; i++)
@@ -145,15 +145,15 @@ public static string[][] Load(string resname)
             sk.setFrame_id(data[2]);
             sk.setFrame_action(data[3]);
             sk.setFrame_params(data[4]);
-            list1.Add(sk);
+            records.Add(sk);
         }
-        Z_Skill_act_data_control.getInstants().useLocalData(list1);
+        Z_Skill_act_data_control.getInstants().useLocalData(records);
 
 
 
 		 // A fresh list is required; reusing the first would pass skill rows into the movement
 		 // control.
-		 list1 = new ArrayList ();
+		 records = new ArrayList ();
 
         info = Load("moving");
         for (int i = 0; i < info.Length; i++)
@@ -181,9 +181,9 @@ public static string[][] Load(string resname)
 			 sk.setPowerz(data[9]);
            
            
-            list1.Add(sk);
+            records.Add(sk);
         }
-        Z_Moveing_data_control.getInstants().useLocalData(list1);
+        Z_Moveing_data_control.getInstants().useLocalData(records);
 
 
 

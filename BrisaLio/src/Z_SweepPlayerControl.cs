@@ -115,31 +115,31 @@ public class Z_SweepPlayerControl : MonoBehaviour
 		{
 			s = ClientConst.getInstants().getSweep_enemy_id_str();
 		}
-		int[] array = Z_Tools.SplitStringToIntArray(s);
-		int num = Random.Range(0, array.Length);
-		int num2 = array[num];
-		Monster_Info_Data dataByID = Monster_Info_Data_control.getInstants().GetDataByID(num2);
+		int[] enemyIds = Z_Tools.SplitStringToIntArray(s);
+		int index = Random.Range(0, enemyIds.Length);
+		int monsterId = enemyIds[index];
+		Monster_Info_Data dataByID = Monster_Info_Data_control.getInstants().GetDataByID(monsterId);
 		enumerator = G_CreateEnemyTools.getInstance().getEnemyPrefab(dataByID);
 		// The enumerator is run to the end here in one frame, and its last yielded value is taken
 		// as the prefab.
 		while (enumerator.MoveNext())
 		{
 		}
-		GameObject gameObject = enumerator.Current as GameObject;
-		if (gameObject != null)
+		GameObject enemyObject = enumerator.Current as GameObject;
+		if (enemyObject != null)
 		{
-			gameObject = (GameObject)Object.Instantiate(gameObject);
-			gameObject.transform.parent = enemy_parent_tran;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.name = "enemy";
+			enemyObject = (GameObject)Object.Instantiate(enemyObject);
+			enemyObject.transform.parent = enemy_parent_tran;
+			enemyObject.transform.localPosition = Vector3.zero;
+			enemyObject.transform.localScale = Vector3.one;
+			enemyObject.transform.name = "enemy";
 			int initial_camp = dataByID.getInitial_camp();
-			enemy_control = RENLETEC_WorldManager.getInstance().createActor(gameObject, 1, dataByID.getenemy_kind(), "stand1", 0, "temp", 6, G_GameDataCentre.animationAssetList[dataByID.getRelated_animation()] as RuntimeAnimatorController, 0);
+			enemy_control = RENLETEC_WorldManager.getInstance().createActor(enemyObject, 1, dataByID.getenemy_kind(), "stand1", 0, "temp", 6, G_GameDataCentre.animationAssetList[dataByID.getRelated_animation()] as RuntimeAnimatorController, 0);
 			enemy_control.direction = 1;
 			enemy_control.initEnemyControl(dataByID);
-			enemy_control.collider_manager = gameObject.GetComponent<Z_Collider_Manager>();
+			enemy_control.collider_manager = enemyObject.GetComponent<Z_Collider_Manager>();
 			enemy_control.collider_manager.Init_RENLETEC(enemy_control);
-			gameObject.SetActive(true);
+			enemyObject.SetActive(true);
 		}
 	}
 

@@ -209,26 +209,26 @@ public class Z_Task
                 for (int i = 0; i < stringList.Count; ++i)
                 {
                     string str = stringList[i].ToString();
-                    int aa;
+                    int param;
                     // An entry that fails to parse still adds 0, because TryParse sets the out
                     // value to 0. This keeps positions such as [0] and [1] in place.
-                    if (int.TryParse(str, out aa))
+                    if (int.TryParse(str, out param))
                     {
                     }
 
-                    temp.Process_dialog_List.Add(aa);
+                    temp.Process_dialog_List.Add(param);
                 }
             }
             else
             {
                 // Here the column holds dialog keys. "0" entries are dropped, so positions in this
                 // list do not match the column positions.
-                foreach (string str1 in stringList)
+                foreach (string dialogKey in stringList)
                 {
-                    if (!str1.Equals("0"))
+                    if (!dialogKey.Equals("0"))
                     {
                         Z_Dialogs daialog = new Z_Dialogs();
-                        daialog.init(Z_Tools.dialog_text_get(str1));
+                        daialog.init(Z_Tools.dialog_text_get(dialogKey));
                         temp.Process_dialog_List.Add(daialog);
                     }
                 }
@@ -249,22 +249,22 @@ public class Z_Task
                 for (int i = 0; i < stringList.Count; ++i)
                 {
                     string str = stringList[i].ToString();
-                    int aa;
-                    if (int.TryParse(str, out aa))
+                    int param;
+                    if (int.TryParse(str, out param))
                     {
                     }
 
-                    temp.Process_dialog_List.Add(aa);
+                    temp.Process_dialog_List.Add(param);
                 }
             }
             else
             {
-                foreach (string str1 in stringList)
+                foreach (string dialogKey in stringList)
                 {
-                    if (!str1.Equals("0"))
+                    if (!dialogKey.Equals("0"))
                     {
                         Z_Dialogs daialog = new Z_Dialogs();
-                        daialog.init(Z_Tools.dialog_text_get(str1));
+                        daialog.init(Z_Tools.dialog_text_get(dialogKey));
                         temp.Process_dialog_List.Add(daialog);
                     }
                 }
@@ -285,22 +285,22 @@ public class Z_Task
                 for (int i = 0; i < stringList.Count; ++i)
                 {
                     string str = stringList[i].ToString();
-                    int aa;
-                    if (int.TryParse(str, out aa))
+                    int param;
+                    if (int.TryParse(str, out param))
                     {
                     }
 
-                    temp.Process_dialog_List.Add(aa);
+                    temp.Process_dialog_List.Add(param);
                 }
             }
             else
             {
-                foreach (string str1 in stringList)
+                foreach (string dialogKey in stringList)
                 {
-                    if (!str1.Equals("0"))
+                    if (!dialogKey.Equals("0"))
                     {
                         Z_Dialogs daialog = new Z_Dialogs();
-                        daialog.init(Z_Tools.dialog_text_get(str1));
+                        daialog.init(Z_Tools.dialog_text_get(dialogKey));
                         temp.Process_dialog_List.Add(daialog);
                     }
                 }
@@ -551,81 +551,81 @@ public class Z_Task
     public static string GetTaskAccept(Z_Task showtask)
     {
 
-        string str22 = string.Empty;
+        string tipText = string.Empty;
         // "XXX" is the name slot in the UI strings. If no branch finds a name, the placeholder
         // text stays as is.
-        string str33 = "XXX";
+        string targetName = "XXX";
         if (showtask.task_data.getObtain_sort() == (int)MaintaskObtainSortType.UseItem)
         {
-            str22 = Z_Tools.ui_chars_get("shiyongdaojujieshourenwu");
+            tipText = Z_Tools.ui_chars_get("shiyongdaojujieshourenwu");
 
             Z_Item_data id = Z_Item_data_Control.getInstants().getItemDataByID(showtask.task_data.getObtain_sort_par());
             // There is no null check here, unlike the npc branches, so an unknown item id throws.
-            str33 = id.getName(true);
+            targetName = id.getName(true);
         }
         else if (showtask.task_data.getObtain_sort() == (int)MaintaskObtainSortType.EnterTheLevelStart)
         {
-            str22 = Z_Tools.ui_chars_get("jinruchangjingjieshourenwu");
+            tipText = Z_Tools.ui_chars_get("jinruchangjingjieshourenwu");
 
-            str33 = C_Level_Status_Control.getInstance().GetLevelNameByLevelID(showtask.task_data.getObtain_sort_par());
+            targetName = C_Level_Status_Control.getInstance().GetLevelNameByLevelID(showtask.task_data.getObtain_sort_par());
         }
         else if (showtask.task_data.getObtain_sort() == (int)MaintaskObtainSortType.Talk2Npc)
         {
-            str22 = Z_Tools.ui_chars_get("yunpcduihuajieshourenwu");
+            tipText = Z_Tools.ui_chars_get("yunpcduihuajieshourenwu");
 
             Z_Npc_data nd = Z_Npc_control.getInstants().getNpcDataForID(showtask.task_data.getObtain_sort_par());
             if (nd != null)
             {
-                str33 = Z_Tools.dialog_text_get(nd.Npc_name);
+                targetName = Z_Tools.dialog_text_get(nd.Npc_name);
             }
         }
         else if (showtask.task_data.getObtain_sort() == (int)MaintaskObtainSortType.Extendevent1)
         {
-            str22 = Z_Tools.ui_chars_get("houxurenwujieshourenwu");
-            int id1 = showtask.task_data.getObtain_sort_par();
+            tipText = Z_Tools.ui_chars_get("houxurenwujieshourenwu");
+            int earlierTaskId = showtask.task_data.getObtain_sort_par();
             // The follow-up trigger names the npc where the earlier quest is handed in, found
             // through that quest's complete parameter.
-            Z_Task_Data td = Z_Task_Control.getInstants().getTaskDataByID(id1);
+            Z_Task_Data td = Z_Task_Control.getInstants().getTaskDataByID(earlierTaskId);
             if (td != null)
             {
                 Z_Npc_data nd = Z_Npc_control.getInstants().getNpcDataForID(td.getComplete_par());
                 // The npc lookup result is used without a null check here.
-                str33 = Z_Tools.dialog_text_get(nd.Npc_name);
+                targetName = Z_Tools.dialog_text_get(nd.Npc_name);
             }
 
         }
-        str22 = str22.Replace("XXX", str33);
-        return str22;
+        tipText = tipText.Replace("XXX", targetName);
+        return tipText;
     }
 
     public static string GetTaskComplete(Z_Task showtask)
     {
-        string str22 = string.Empty;
-        string str33 = "XXX";
+        string tipText = string.Empty;
+        string targetName = "XXX";
         if (showtask.task_data.getComplete_sort() == (int)CompleteSortType.Talk2Npc)
         {
-            str22 = Z_Tools.ui_chars_get("henpcduihuatijiaorenwu");
+            tipText = Z_Tools.ui_chars_get("henpcduihuatijiaorenwu");
             Z_Npc_data nd = Z_Npc_control.getInstants().getNpcDataForID(showtask.task_data.getComplete_par());
             if (nd != null)
             {
-                str33 = Z_Tools.dialog_text_get(nd.Npc_name);
+                targetName = Z_Tools.dialog_text_get(nd.Npc_name);
             }
         }
         else if (showtask.task_data.getComplete_sort() == 0)
         {
-            str22 = Z_Tools.ui_chars_get("renwujiemiantijiaorenwu");
+            tipText = Z_Tools.ui_chars_get("renwujiemiantijiaorenwu");
         }
         else
         {
-            str22 = Z_Tools.ui_chars_get("shiyongdaojutijiaorenwu");
+            tipText = Z_Tools.ui_chars_get("shiyongdaojutijiaorenwu");
             Z_Item_data id = Z_Item_data_Control.getInstants().getItemDataByID(showtask.task_data.getComplete_par());
             if (id != null)
             {
-                str33 = id.getName(true);
+                targetName = id.getName(true);
             }
         }
-        str22 = str22.Replace("XXX", str33);
-        return str22;
+        tipText = tipText.Replace("XXX", targetName);
+        return tipText;
     }
 
     /// <summary>
