@@ -2938,8 +2938,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 		float moveX = speed * Mathf.Cos(angle);
 		float moveZ = speed * Mathf.Sin (angle) * 1f;
 
-		Vector3 result = new Vector3(moveX,0,moveZ);
-		return result;
+		return new Vector3(moveX,0,moveZ);
     }
 
 	/**
@@ -2993,8 +2992,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 		}
 
 		moveZ *= 1;
-		Vector3 result = new Vector3(moveX,0,moveZ);
-		return result;
+		return new Vector3(moveX,0,moveZ);
 	}
 
 	/**

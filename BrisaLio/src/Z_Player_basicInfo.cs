@@ -493,8 +493,7 @@ public class Z_Player_basicInfo
 	public int getCurrentZhenHunChallengeNum(Z_Player_Manager player_manager)
 	{
 		int daily_limit = ClientConst.getInstants().getEveryDayZhenHunEnterTimes() + player_manager.GetVIPManager().Getzhenhun_da_num();
-		int num = daily_limit - Z_Player_Manager.getInstants().getPlayeInfo().getEveryDayZhenHunTimes();
-		return num;
+		return daily_limit - Z_Player_Manager.getInstants().getPlayeInfo().getEveryDayZhenHunTimes();
 	}
 	
 	/// <summary>
@@ -827,8 +826,7 @@ public class Z_Player_basicInfo
 		int yjsd_num = 0;
 		
 		int daily_limit = ClientConst.getInstants().getEveryDayZhenHunEnterTimes() + Z_Player_Manager.getInstants().GetVIPManager().Getzhenhun_da_num();
-		int num = daily_limit - Z_Player_Manager.getInstants().getPlayeInfo().getEveryDayZhenHunTimes();
-		int zhenhun_num = num;
+		int zhenhun_num = daily_limit - Z_Player_Manager.getInstants().getPlayeInfo().getEveryDayZhenHunTimes();
 		
 		// Index 13 of function_other_open gates this activity. When it is closed, its remaining
 		// attempts are not counted.
@@ -2859,7 +2857,7 @@ public class Z_Player_basicInfo
 	{
 		int vip_num = player_manager.GetVIPManager().GetVipNum();
 		
-		int num = 0;
+		int unclaimedCount = 0;
 		
 		for(int i = vip_num ; i > 0 ; i--)
 		{
@@ -2867,11 +2865,11 @@ public class Z_Player_basicInfo
 			
 			if(!isGot)
 			{
-				num++;
+				unclaimedCount++;
 			}
 		}
 		
-		return num;
+		return unclaimedCount;
 	}
 	
 	/// <summary>

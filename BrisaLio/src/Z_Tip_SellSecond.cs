@@ -87,12 +87,10 @@ public class Z_Tip_SellSecond : MonoBehaviour {
 		m_okbtn = okbtn;
 		m_cancelbtn = cancelbtn;
 
-		string str = title;
-
 		isUpdateTime = false;
 		time_label.enabled = false;
 		
-		des_label.text = str;
+		des_label.text = title;
 		
 		price_label.text = sell_price.ToString();
 		
@@ -112,12 +110,10 @@ public class Z_Tip_SellSecond : MonoBehaviour {
         m_okbtn = okbtn;
         m_cancelbtn = cancelbtn;
 
-        string str = title;
-
         isUpdateTime = false;
         time_label.enabled = false;
 
-        des_label.text = str;
+        des_label.text = title;
 
         // The price row is hidden here, so the label is emptied and not disabled; showLabel
         // disables it instead, and no later show re-enables it.
@@ -140,12 +136,10 @@ public class Z_Tip_SellSecond : MonoBehaviour {
         m_okbtn = okbtn;
         m_cancelbtn = cancelbtn;
         
-        string str = title;
-        
         isUpdateTime = false;
         time_label.enabled = false;
         
-        des_label.text = str;
+        des_label.text = title;
 
         // Nothing re-enables price_label, so a node reused after this call keeps its price hidden.
         price_label.enabled = false;
@@ -165,12 +159,10 @@ public class Z_Tip_SellSecond : MonoBehaviour {
 		m_okbtn = okbtn;
 		m_cancelbtn = cancelbtn;
 		
-		string str = title;
-		
 		isUpdateTime = false;
 		time_label.enabled = false;
 		
-		des_label.text = str;
+		des_label.text = title;
 		
 		price_label.text = sell_price.ToString();
 
@@ -206,12 +198,10 @@ public class Z_Tip_SellSecond : MonoBehaviour {
 		m_okbtn = okbtn;
 		m_cancelbtn = cancelbtn;
 		
-		string str = title;
-		
 		isUpdateTime = false;
 		time_label.enabled = false;
 		
-		des_label.text = str;
+		des_label.text = title;
 		
 		item_sell_go.SetActive(false);
 
@@ -227,12 +217,10 @@ public class Z_Tip_SellSecond : MonoBehaviour {
 		m_okbtn = okbtn;
 		m_cancelbtn = cancelbtn;
 		
-		string str = title;
-		
 		isUpdateTime = false;
 		time_label.enabled = false;
 		
-		des_label.text = str;
+		des_label.text = title;
 		
 		item_sell_go.SetActive(false);
 		
@@ -248,12 +236,10 @@ public class Z_Tip_SellSecond : MonoBehaviour {
 		m_okbtn = okbtn;
 		m_cancelbtn = cancelbtn;
 		
-		string str = title;
-		
 		isUpdateTime = false;
 		time_label.enabled = false;
 		
-		des_label.text = str;
+		des_label.text = title;
 		
 		item_sell_go.SetActive(false);
 		
@@ -271,15 +257,13 @@ public class Z_Tip_SellSecond : MonoBehaviour {
 		m_okbtn = okbtn;
 		m_cancelbtn = cancelbtn;
 		
-		string str = des;
-		
 		// Seconds remaining; Update counts it down every frame.
 		t_time = time;
 		isUpdateTime = true;
 		time_label.enabled = true;
 		ex_time_str = Z_Tools.ui_chars_get("shengyuzaixianshijian");
 		
-		des_label.text = str;
+		des_label.text = des;
 		
 		item_sell_go.SetActive(false);
 		vip_go.SetActive(false);

@@ -1100,12 +1100,11 @@ public class Z_Tools
     /// <returns></returns>
     public static string randomLoadingPrompt(int random_num)
     {
-        int num = random_num;
         string prompt = string.Empty;
         int count = 0;
         foreach (string str in Const.loading_prompt.Values)
         {
-            if (count == num)
+            if (count == random_num)
             {
                 prompt = str;
             }
@@ -1208,10 +1207,10 @@ public class Z_Tools
     public static string randomName()
     {
         string firstName = string.Empty;
-        int num = UnityEngine.Random.Range(2, 4);
+        int partCount = UnityEngine.Random.Range(2, 4);
         ArrayList list = Const.name_chars["firstName"] as ArrayList;
         firstName += list[UnityEngine.Random.Range(0, list.Count)].ToString();
-        if (num == 3)
+        if (partCount == 3)
         {
             list = Const.name_chars["middleName"] as ArrayList;
             firstName += list[UnityEngine.Random.Range(0, list.Count)].ToString();
