@@ -121,7 +121,7 @@ public class Z_DuanZao_Doing : MonoBehaviour
         if (tip_tran == null)
         {
             GameObject tip_go = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("UI/Base/Doing")) as GameObject;
-            tip_tran = tip_go.transform as Transform;
+            tip_tran = tip_go.transform;
             tip_tran.name = "Doing";
             tip_tran.parent = prompt_root;
             tip_tran.localScale = Vector3.one;

@@ -91,22 +91,22 @@ public class Z_DuiBiInfoManager : MonoBehaviour {
 			Z_DuiBiBase tempbase5 = new Z_DuiBiBase(Const.equipchars_text[11]+string.Empty,my_mdef,other_mdef);
 			info_list.Add(tempbase5);
 
-			int my_str = (int)my_pbm.getStr();
+			int my_str = my_pbm.getStr();
 			int other_str = SL_MyRoleManager.level_aver_attri.getStr();
 			Z_DuiBiBase tempbase6 = new Z_DuiBiBase(Const.equipchars_text[7]+string.Empty,my_str,other_str);
 			info_list.Add(tempbase6);
 
-			int my_min = (int)my_pbm.getMin();
+			int my_min = my_pbm.getMin();
 			int other_min = SL_MyRoleManager.level_aver_attri.getMin();
 			Z_DuiBiBase tempbase7 = new Z_DuiBiBase(Const.equipchars_text[9]+string.Empty,my_min,other_min);
 			info_list.Add(tempbase7);
 
-			int my_intt = (int)my_pbm.getIntt();
+			int my_intt = my_pbm.getIntt();
 			int other_intt = SL_MyRoleManager.level_aver_attri.GetIntt();
 			Z_DuiBiBase tempbase8 = new Z_DuiBiBase(Const.equipchars_text[8]+string.Empty,my_intt,other_intt);
 			info_list.Add(tempbase8);
 
-			int my_vit = (int)my_pbm.getVit();
+			int my_vit = my_pbm.getVit();
 			int other_vit = SL_MyRoleManager.level_aver_attri.getVit();
 			Z_DuiBiBase tempbase9 = new Z_DuiBiBase(Const.equipchars_text[10]+string.Empty,my_vit,other_vit);
 			info_list.Add(tempbase9);
@@ -121,7 +121,7 @@ public class Z_DuiBiInfoManager : MonoBehaviour {
 			Z_DuiBiBase tempbase2 = new Z_DuiBiBase(Const.equipchars_text[24]+string.Empty,my_flee,other_flee);
 			info_list.Add(tempbase2);
 
-			int my_ws_def = (int)my_pbm.getWsdef();
+			int my_ws_def = my_pbm.getWsdef();
 			int other_ws_def = SL_MyRoleManager.level_aver_attri.getWsdef();
 			Z_DuiBiBase tempbase3 = new Z_DuiBiBase(Const.equipchars_text[18]+string.Empty,my_ws_def,other_ws_def);
 			info_list.Add(tempbase3);
@@ -131,7 +131,7 @@ public class Z_DuiBiInfoManager : MonoBehaviour {
 			Z_DuiBiBase tempbase4 = new Z_DuiBiBase(Const.equipchars_text[17]+string.Empty,my_defdamage,other_defdamage);
 			info_list.Add(tempbase4);
 
-			int my_tureDamage = (int)my_pbm.getTuredamage();
+			int my_tureDamage = my_pbm.getTuredamage();
 			int other_tureDamage = SL_MyRoleManager.level_aver_attri.getTuredamage();
 			Z_DuiBiBase tempbase5 = new Z_DuiBiBase(Const.equipchars_text[16]+string.Empty,my_tureDamage,other_tureDamage);
 			info_list.Add(tempbase5);

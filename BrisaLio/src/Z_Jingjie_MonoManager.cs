@@ -400,7 +400,7 @@ public class Z_Jingjie_MonoManager : MonoBehaviour {
 				hun_to_exp_center_one = false;
 			} else if (hun_to_exp_center_all) {
 				for(int a=0;a<jingjie_manager.m_feilist.Count;a++){
-					int id = (int)jingjie_manager.m_feilist[a];
+					int id = jingjie_manager.m_feilist[a];
 					Play_Ani_Star_Start (HunOutPosition [id], new Vector3(ExpCenterPosition.x, ExpCenterPosition.y-(temp_current_jingyuans_num [id]-1)*cha, ExpCenterPosition.z), temp_current_jingyuans_num [id]);
 					temp_current_jingyuans_num[id]=-1;
 				}

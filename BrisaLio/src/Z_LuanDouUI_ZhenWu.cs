@@ -456,7 +456,7 @@ public class Z_LuanDouUI_ZhenWu : MonoBehaviour {
 	        des02_label.text = Z_Tools.ui_chars_get("luandouguizedes02").Replace("XX",need_point_str);
 			// Shifts the trailing label 9 units for each extra digit. For example, "25" moves it
 			// by 9 and "125" moves it by 18.
-			int hou_pos = (int)((need_point_str.Length - 1) * 9);
+			int hou_pos = (need_point_str.Length - 1) * 9;
 			hou_pos_tran.localPosition = new Vector3(hou_pos,hou_pos_tran.localPosition.y,hou_pos_tran.localPosition.z);
 			des02_go.SetActive(true);
 			end_des_go.SetActive(false);

@@ -132,7 +132,7 @@ public class Z_MiniGameSettleAccount : MonoBehaviour {
         // shows 1.
         float f_time = Time.time - G_GameDataCentre.startTime;
         int i_time = (int)f_time;
-        int realM = (int)i_time / 60;
+        int realM = i_time / 60;
         if (realM == 0)
         {
             realM = 1;

@@ -147,39 +147,39 @@ public class Z_Player_Model_Nav : MonoBehaviour
 		// matches none and leaves m_iMove at 0.
 		if (m_fAngle > -22.5f && m_fAngle < 22.5f)
 		{
-			m_iMove |= (int)Z_Direction.KeyLeft;
+			m_iMove |= Z_Direction.KeyLeft;
 		}
         else if (m_fAngle > 22.5f && m_fAngle < 67.5f)
 		{
-			m_iMove |= (int)Z_Direction.KeyLeft;
-			m_iMove |= (int)Z_Direction.KeyDown;
+			m_iMove |= Z_Direction.KeyLeft;
+			m_iMove |= Z_Direction.KeyDown;
         }
         else if (m_fAngle > 67.5f && m_fAngle < 112.5f)
 		{
-			m_iMove |= (int)Z_Direction.KeyDown;
+			m_iMove |= Z_Direction.KeyDown;
         }
         else if (m_fAngle > 112.5f && m_fAngle < 157.5f)
 		{
-			m_iMove |= (int)Z_Direction.KeyRight;
-			m_iMove |= (int)Z_Direction.KeyDown;
+			m_iMove |= Z_Direction.KeyRight;
+			m_iMove |= Z_Direction.KeyDown;
 		}
         else if (m_fAngle > 157.5f && m_fAngle < 180.5f || m_fAngle > -180f && m_fAngle < -157.5f)
 		{
-			m_iMove |= (int)Z_Direction.KeyRight;
+			m_iMove |= Z_Direction.KeyRight;
 		}
         else if (m_fAngle > -157.5f && m_fAngle < -112.5f)
 		{
-			m_iMove |= (int)Z_Direction.KeyRight;
-			m_iMove |= (int)Z_Direction.KeyUp;
+			m_iMove |= Z_Direction.KeyRight;
+			m_iMove |= Z_Direction.KeyUp;
 		}
         else if (m_fAngle > -112.5f && m_fAngle < -67.5f)
 		{
-			m_iMove |= (int)Z_Direction.KeyUp;
+			m_iMove |= Z_Direction.KeyUp;
 		}
        else if (m_fAngle > -67.5f && m_fAngle < -22.5f)
 		{
-			m_iMove |= (int)Z_Direction.KeyLeft;
-			m_iMove |= (int)Z_Direction.KeyUp;
+			m_iMove |= Z_Direction.KeyLeft;
+			m_iMove |= Z_Direction.KeyUp;
 		}
 	}
 

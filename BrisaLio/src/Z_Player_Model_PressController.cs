@@ -450,7 +450,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 				{
 					player_keymanager.press_up_time_count_key_a = 0;
 
-					normal_attack_index = (int)flag;
+					normal_attack_index = flag;
 					animator_controller.SetPlayerAnimState(state, normal_attack_index);
 					
 					
@@ -798,7 +798,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 					int ffpt = ClientConst.getInstants().getFukong_protect_time();
 					if (flyTime > ffpt)
 					{
-						collider_manager.AddTeamStateInfo((int)Z_Buff_Type.TEAM_BUFF_STATE_29);
+						collider_manager.AddTeamStateInfo(Z_Buff_Type.TEAM_BUFF_STATE_29);
 						flyTime = -ffpt / 2;
 					}
 				}
@@ -2688,7 +2688,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 		string create_parent = bullet.getParent_res();
 		
 		GameObject bullet_create_obj = null;
-		bullet_create_obj = (GameObject)T_ResCache.getPlayerSkillResInstants().
+		bullet_create_obj = T_ResCache.getPlayerSkillResInstants().
 										getRes("Effect/Bullet/" + bullets_pre);
 		
 		if (bullet_manager == null)

@@ -1227,7 +1227,7 @@ public class Z_Player_QuestInfo
                     // the pending slot and the NPC refresh are all skipped.
                     return;
                 }
-                Z_Task_Conditions conditiontask = changetask.m_TaskConditionsList[0] as Z_Task_Conditions;
+                Z_Task_Conditions conditiontask = changetask.m_TaskConditionsList[0];
                 listHunTask[0].setCurrentLunCurrentHuanTaskJinDu(conditiontask.finish_value);
             }
 
@@ -1717,7 +1717,7 @@ public class Z_Player_QuestInfo
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
-                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i] as Z_Task_Conditions;
+                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i];
                     if (condtask.Process_sort == 13)
                     {//如果是地牢闯关任务，则把地牢层次返回
                         list.Add((int)condtask.Process_sort_par_List[0]);
@@ -1740,7 +1740,7 @@ public class Z_Player_QuestInfo
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
-                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i] as Z_Task_Conditions;
+                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i];
                     if (condtask.Process_sort == 13)
                     {//如果是地牢闯关任务，则把地牢层次返回
                         list.Add((int)condtask.Process_sort_par_List[0]);
@@ -1763,7 +1763,7 @@ public class Z_Player_QuestInfo
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
-                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i] as Z_Task_Conditions;
+                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i];
                     if (condtask.Process_sort == 13)
                     {//如果是地牢闯关任务，则把地牢层次返回
                         list.Add((int)condtask.Process_sort_par_List[0]);
@@ -1786,7 +1786,7 @@ public class Z_Player_QuestInfo
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
-                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i] as Z_Task_Conditions;
+                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i];
                     if (condtask.Process_sort == 13)
                     {//如果是地牢闯关任务，则把地牢层次返回
                         list.Add((int)condtask.Process_sort_par_List[0]);
@@ -1809,7 +1809,7 @@ public class Z_Player_QuestInfo
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
-                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i] as Z_Task_Conditions;
+                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i];
                     if (condtask.Process_sort == 13)
                     {//如果是地牢闯关任务，则把地牢层次返回
                         list.Add((int)condtask.Process_sort_par_List[0]);
@@ -1832,7 +1832,7 @@ public class Z_Player_QuestInfo
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
-                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i] as Z_Task_Conditions;
+                    Z_Task_Conditions condtask = task.m_TaskConditionsList[i];
                     if (condtask.Process_sort == 13)
                     {//如果是地牢闯关任务，则把地牢层次返回
                         list.Add((int)condtask.Process_sort_par_List[0]);
@@ -1861,7 +1861,7 @@ public class Z_Player_QuestInfo
                 {
                     for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                     {
-                        Z_Task_Conditions condtask = task.m_TaskConditionsList[i] as Z_Task_Conditions;
+                        Z_Task_Conditions condtask = task.m_TaskConditionsList[i];
                         if (condtask.Process_sort == 13)
                         {//如果是地牢闯关任务，则把地牢层次返回
                             list.Add((int)condtask.Process_sort_par_List[0]);
@@ -1991,7 +1991,7 @@ public class Z_Player_QuestInfo
                         // already marked here are not sent.
                         return;
                     }
-                    Z_Task_Conditions conditiontask = task.m_TaskConditionsList[0] as Z_Task_Conditions;
+                    Z_Task_Conditions conditiontask = task.m_TaskConditionsList[0];
                     listHunTask[0].setCurrentLunCurrentHuanTaskJinDu(conditiontask.finish_value);
                 }
 				

@@ -80,7 +80,7 @@ public class Z_Store_VIP_Item : MonoBehaviour {
 			// Type 3 shows a soul icon in place of the normal icon: tinted by kind1, with a kind
 			// badge only when kind is above 1.
 			if( item_type == 3 ) {
-				hunshuxing_Data hun_data = (hunshuxing_Data)hunshuxing_Data_Control.getInstants().getHunshuxingDataByID(basic_id);
+				hunshuxing_Data hun_data = hunshuxing_Data_Control.getInstants().getHunshuxingDataByID(basic_id);
 				//启用魂书刑类型
 				item_icon_soul_kind.enabled = true;
 				item_icon_soul_kind.depth = 1;
@@ -148,7 +148,7 @@ public class Z_Store_VIP_Item : MonoBehaviour {
 		if( item_type == 1 ) {
 			Z_Tip_Manager.getInstants().StartTipPopEquipInfo( 0, basic_id.ToString(), G_PanelRoot.instance.promptRoot, false, true );
 		}else if( item_type == 3 ) {
-			hunshuxing_Data hun_data = (hunshuxing_Data)hunshuxing_Data_Control.getInstants().getHunshuxingDataByID(basic_id);
+			hunshuxing_Data hun_data = hunshuxing_Data_Control.getInstants().getHunshuxingDataByID(basic_id);
 			itemObject itemObject_1 = Z_Tools.createItemObject(basic_id,1,hun_data.getRank());
 			Z_Tip_Manager.getInstants().StartTipPopItemInfo( 0, basic_id.ToString(), G_PanelRoot.instance.promptRoot, itemObject_1, null );
 		}else {

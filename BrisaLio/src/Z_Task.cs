@@ -63,7 +63,7 @@ public class Z_Task
         // unused slots. Missing values would make GetInt read past the end.
         for (int i = 0; i < this.m_TaskConditionsList.Count; ++i)
         {
-            Z_Task_Conditions condition = m_TaskConditionsList[i] as Z_Task_Conditions;
+            Z_Task_Conditions condition = m_TaskConditionsList[i];
             condition.SetCurentValue(sfsa.GetInt(index++));
         }
 
@@ -511,7 +511,7 @@ public class Z_Task
 
         if (task_overview.Contains("&1"))
         {
-            Z_Task_Conditions task = (showtask.m_TaskConditionsList[0] as Z_Task_Conditions);
+            Z_Task_Conditions task = showtask.m_TaskConditionsList[0];
             int value = task.GetCurentValue();
             if (task.Process_sort == 12)
             {
@@ -524,7 +524,7 @@ public class Z_Task
 
         if (task_overview.Contains("&2"))
         {
-            Z_Task_Conditions task = (showtask.m_TaskConditionsList[1] as Z_Task_Conditions);
+            Z_Task_Conditions task = showtask.m_TaskConditionsList[1];
             int value = task.GetCurentValue();
             if (task.Process_sort == 12)
             {
@@ -536,7 +536,7 @@ public class Z_Task
 
         if (task_overview.Contains("&3"))
         {
-            Z_Task_Conditions task = (showtask.m_TaskConditionsList[2] as Z_Task_Conditions);
+            Z_Task_Conditions task = showtask.m_TaskConditionsList[2];
             int value = task.GetCurentValue();
             if (task.Process_sort == 12)
             {
@@ -637,7 +637,7 @@ public class Z_Task
     {
         for (int i = 0; i < this.m_TaskConditionsList.Count; i++)
         {
-            Z_Task_Conditions taskcondition = this.m_TaskConditionsList[i] as Z_Task_Conditions;
+            Z_Task_Conditions taskcondition = this.m_TaskConditionsList[i];
             if (taskcondition.Process_sort == 4 || taskcondition.Process_sort == 11 || taskcondition.Process_sort == 12)
             {
                 if (levelid == (int)taskcondition.Process_sort_par_List[0])
@@ -712,7 +712,7 @@ public class Z_Task
     {
         for (int i = 0; i < this.m_TaskConditionsList.Count; i++)
         {
-            Z_Task_Conditions taskcondition = this.m_TaskConditionsList[i] as Z_Task_Conditions;
+            Z_Task_Conditions taskcondition = this.m_TaskConditionsList[i];
             if (taskcondition.Process_sort == 4 || taskcondition.Process_sort == 11 || taskcondition.Process_sort == 12)
             {
                 if (levelid == (int)taskcondition.Process_sort_par_List[0])
@@ -789,7 +789,7 @@ public class Z_Task
     {
         for (int i = 0; i < this.m_TaskConditionsList.Count; i++)
         {
-            Z_Task_Conditions taskcondition = this.m_TaskConditionsList[i] as Z_Task_Conditions;
+            Z_Task_Conditions taskcondition = this.m_TaskConditionsList[i];
             taskcondition.SetCurentValue(taskcondition.finish_value);
         }
     }
@@ -844,7 +844,7 @@ public class Z_Task
     {
         for (int i = 0; i < this.m_TaskConditionsList.Count; i++)
         {
-            Z_Task_Conditions taskcondition = this.m_TaskConditionsList[i] as Z_Task_Conditions;
+            Z_Task_Conditions taskcondition = this.m_TaskConditionsList[i];
             if (taskcondition.Process_sort == 4 || taskcondition.Process_sort == 11 || taskcondition.Process_sort == 12)
             {
                 return (int)taskcondition.Process_sort_par_List[0];

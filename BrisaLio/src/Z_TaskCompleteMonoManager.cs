@@ -602,7 +602,7 @@ public class Z_TaskCompleteMonoManager:MonoBehaviour
 	{
 		if (currtask.m_TaskState == 1) { //接取任务之前检查对话
 			for (int i = 0; i < currtask.m_TaskConditionsList.Count; i++) {
-				Z_Task_Conditions conditon = currtask.m_TaskConditionsList [i] as Z_Task_Conditions;
+				Z_Task_Conditions conditon = currtask.m_TaskConditionsList [i];
 				int complete = conditon.detectedCond ();
 				if (complete == 1) {
 					continue;

@@ -41,7 +41,7 @@ public class Z_Temp_StateInfo
 			int[] attrubuit_temp = Z_Tools.SplitStringToIntArray (data.getAttrubuit ());
 			attrubuit_type = attrubuit_temp [0];
 			if (attrubuit_temp.Length == 2) {
-				attrubuit = (int)attrubuit_temp [1];
+				attrubuit = attrubuit_temp [1];
 			}
 		}
 

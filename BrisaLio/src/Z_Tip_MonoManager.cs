@@ -214,7 +214,7 @@ public class Z_Tip_MonoManager : MonoBehaviour
             // GetTipLabelGo.
             if (go.transform.localPosition.y > 50f)
             {
-                UILabel label = go.GetComponentInChildren<UILabel>() as UILabel;
+                UILabel label = go.GetComponentInChildren<UILabel>();
                 label.color = new Color(1, 1, 1, 0);
             }
         }
@@ -225,7 +225,7 @@ public class Z_Tip_MonoManager : MonoBehaviour
         for (int i = 0; i < TipLabelGoList.Count; i++)
         {
             GameObject go = TipLabelGoList[i] as GameObject;
-            UILabel label = go.GetComponentInChildren<UILabel>() as UILabel;
+            UILabel label = go.GetComponentInChildren<UILabel>();
             if (label.color.a <= 0)
             {
                 return go;

@@ -1797,7 +1797,7 @@ public class Z_Tools
     /// <returns></returns>
     public static string ChinaDate(long createtime)
     {
-        if (createtime != ((long)0))
+        if (createtime != 0)
         {
             DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0, 0));
             dtStart = dtStart.AddSeconds(createtime);
@@ -1812,7 +1812,7 @@ public class Z_Tools
 
     public static string getCurrentTimeByFormat(long timetick, string format)
     {
-        if (timetick != ((long)0))
+        if (timetick != 0)
         {
             DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0, 0));
             dtStart = dtStart.AddSeconds(timetick);

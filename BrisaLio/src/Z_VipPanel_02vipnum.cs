@@ -34,7 +34,7 @@ public class Z_VipPanel_02vipnum : MonoBehaviour
             if (num >= 10)
             {
                 int gewei = num % 10;
-                int shiwei = (int)(num / 10);
+                int shiwei = num / 10;
                 vip_sp_01.spriteName = "vip_new_wz_" + shiwei;
                 vip_sp_02.enabled = true;
                 vip_sp_02.spriteName = "vip_new_wz_" + gewei;

@@ -69,7 +69,7 @@ public class Z_Item_data_Control
 	public void reciveFormServer (ISFSArray dt)
 	{
 		int index = 0;
-		int length = (int)dt.GetInt (index++);
+		int length = dt.GetInt (index++);
 		item_data_list = new ArrayList ();
 		for (int i = 0; i < length; i++) {
 			Z_Item_data pc = new Z_Item_data ();

@@ -44,7 +44,7 @@ public class jingjielv_Data_Control
 			Z_Tools.DebugLog("not shou dao bao");
 			return;
 		}
-		length = (int)dt.GetInt (index++);
+		length = dt.GetInt (index++);
 		// A fresh list replaces the old one, so references to the old list keep the stale rows.
 		jingjielv_Data_list = new ArrayList ();
 		for (int i = 0; i < length; i++) {

@@ -39,7 +39,7 @@ public class jingyuanexp_Data_Control
 	{
 		int index = 0;
 		int length = 0;
-		length = (int)dt.GetInt (index++);
+		length = dt.GetInt (index++);
 		jingyuanexp_Data_list.Clear ();
 		for(int i=0;i<length;i++){
 			jingyuanexp_Data data=new jingyuanexp_Data();

@@ -40,7 +40,7 @@ public class jingyuanshengcheng_Data_Control
 	{
 		int index = 0;
 		int length = 0;
-		length = (int)dt.GetInt (index++);
+		length = dt.GetInt (index++);
 		jingyuanshengcheng_Data_list.Clear ();
 		for(int i=0;i<length;i++){
 			jingyuanshengcheng_Data data=new jingyuanshengcheng_Data();
