@@ -68,19 +68,19 @@ public class Z_MyRole_Controller : MonoBehaviour {
         RuntimeAnimatorController body_anim = null;
         // Professions 1 to 4 each load their own chooser controller; any other value keeps the
         // Animator's existing controller.
-        if (player_manager.getPlayeInfo().getProfession() == 1)
+        if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
         {
             body_anim = Resources.Load("Prefabs/Actor/AnimatorController/CK_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == 2)
+        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
         {
             body_anim = Resources.Load("Prefabs/Actor/AnimatorController/XSS_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == 3)
+        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_WUDAO)
         {
             body_anim = Resources.Load("Prefabs/Actor/AnimatorController/WD_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == 4)
+        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
         {
             body_anim = Resources.Load("Prefabs/Actor/AnimatorController/MX_ChoseController") as RuntimeAnimatorController;
         }
@@ -113,7 +113,7 @@ public class Z_MyRole_Controller : MonoBehaviour {
         // The model only plays animations here, so its rigidbody is removed.
         Destroy(this.rigidbody);
 
-        if (player_manager.getPlayeInfo().getProfession() == 1)
+        if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
         {
             name_start_x = 17;
         }

@@ -101,19 +101,19 @@ public class Z_OtherRole_Controller : MonoBehaviour {
         // Professions 1-4 load a matching controller; any other value keeps the controller already
         // on the prefab.
         RuntimeAnimatorController rac = null;
-        if (player_manager.getPlayeInfo().getProfession() == 1)
+        if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
         {
             rac = Resources.Load("Prefabs/Actor/AnimatorController/CK_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == 2)
+        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
         {
             rac = Resources.Load("Prefabs/Actor/AnimatorController/XSS_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == 3)
+        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_WUDAO)
         {
             rac = Resources.Load("Prefabs/Actor/AnimatorController/WD_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == 4)
+        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
         {
             rac = Resources.Load("Prefabs/Actor/AnimatorController/MX_ChoseController") as RuntimeAnimatorController;
         }
@@ -135,7 +135,7 @@ public class Z_OtherRole_Controller : MonoBehaviour {
         Body_Animator.SetInteger("state", 999);
 
         int level = pm.getPlayeInfo().getCurrent_jingmai();
-        if (player_manager.getPlayeInfo().getProfession() == 1)
+        if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
         {
             // Profession 1 starts the name at X 17 instead of the default 33.
             name_start_x = 17;

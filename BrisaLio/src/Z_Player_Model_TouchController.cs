@@ -107,7 +107,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		this.networkTransformSender = base.transform.GetComponent<NetworkTransformSender>();
 		this.MainBone = base.transform.FindChild("MainBone");
 		this.animator_controller = this.MainBone.GetComponent<Animator>();
-		if (this.player_manager.getPlayeInfo().getProfession() == 1)
+		if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
 		{
 			this.animator_controller.speed = 1f;
 		}
@@ -147,15 +147,15 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 			this.collider_manager.SetMyShadow(false);
 		}
 		RuntimeAnimatorController runtimeAnimatorController = null;
-		if (this.player_manager.getPlayeInfo().getProfession() == 1)
+		if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
 		{
 			runtimeAnimatorController = (Resources.Load("Prefabs/Actor/AnimatorController/City_CK_Controller") as RuntimeAnimatorController);
 		}
-		else if (this.player_manager.getPlayeInfo().getProfession() == 2)
+		else if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
 		{
 			runtimeAnimatorController = (Resources.Load("Prefabs/Actor/AnimatorController/City_XSS_Controller") as RuntimeAnimatorController);
 		}
-		else if (this.player_manager.getPlayeInfo().getProfession() == 4)
+		else if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
 		{
 			runtimeAnimatorController = (Resources.Load("Prefabs/Actor/AnimatorController/City_MX_Controller") as RuntimeAnimatorController);
 		}
@@ -407,39 +407,39 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 			this.angle = Mathf.Atan2(stickY, stickX) / Mathf.PI * 180f;
 			if (this.angle > -22.5f && this.angle < 22.5f)
 			{
-				this.isStickMove |= 8;
+				this.isStickMove |= Const.CONTROL_STATE_KEYRIGHT;
 			}
 			else if (this.angle > 22.5f && this.angle < 67.5f)
 			{
-				this.isStickMove |= 8;
-				this.isStickMove |= 1;
+				this.isStickMove |= Const.CONTROL_STATE_KEYRIGHT;
+				this.isStickMove |= Const.CONTROL_STATE_KEYUP;
 			}
 			else if (this.angle > 67.5f && this.angle < 112.5f)
 			{
-				this.isStickMove |= 1;
+				this.isStickMove |= Const.CONTROL_STATE_KEYUP;
 			}
 			else if (this.angle > 112.5f && this.angle < 157.5f)
 			{
-				this.isStickMove |= 4;
-				this.isStickMove |= 1;
+				this.isStickMove |= Const.CONTROL_STATE_KEYLEFT;
+				this.isStickMove |= Const.CONTROL_STATE_KEYUP;
 			}
 			else if ((this.angle > 157.5f && this.angle < 180.5f) || (this.angle > -180f && this.angle < -157.5f))
 			{
-				this.isStickMove |= 4;
+				this.isStickMove |= Const.CONTROL_STATE_KEYLEFT;
 			}
 			else if (this.angle > -157.5f && this.angle < -112.5f)
 			{
-				this.isStickMove |= 4;
-				this.isStickMove |= 2;
+				this.isStickMove |= Const.CONTROL_STATE_KEYLEFT;
+				this.isStickMove |= Const.CONTROL_STATE_KEYDOWN;
 			}
 			else if (this.angle > -112.5f && this.angle < -67.5f)
 			{
-				this.isStickMove |= 2;
+				this.isStickMove |= Const.CONTROL_STATE_KEYDOWN;
 			}
 			else if (this.angle > -67.5f && this.angle < -22.5f)
 			{
-				this.isStickMove |= 8;
-				this.isStickMove |= 2;
+				this.isStickMove |= Const.CONTROL_STATE_KEYRIGHT;
+				this.isStickMove |= Const.CONTROL_STATE_KEYDOWN;
 			}
 			Const.Count_Touch_Stick = 0f;
 			this.isTouchToPos = false;
@@ -447,7 +447,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		}
 		if (Input.GetKey(KeyCode.A))
 		{
-			this.isStickMove |= 4;
+			this.isStickMove |= Const.CONTROL_STATE_KEYLEFT;
 			Const.Count_Touch_Stick = 0f;
 			this.isTouchToPos = false;
 			Z_Tip_InfoMonoManager.HideTipInfo = true;
@@ -455,7 +455,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		}
 		else if (Input.GetKey(KeyCode.D))
 		{
-			this.isStickMove |= 8;
+			this.isStickMove |= Const.CONTROL_STATE_KEYRIGHT;
 			Const.Count_Touch_Stick = 0f;
 			this.isTouchToPos = false;
 			Z_Tip_InfoMonoManager.HideTipInfo = true;
@@ -463,7 +463,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		}
 		if (Input.GetKey(KeyCode.S))
 		{
-			this.isStickMove |= 2;
+			this.isStickMove |= Const.CONTROL_STATE_KEYDOWN;
 			Const.Count_Touch_Stick = 0f;
 			this.isTouchToPos = false;
 			Z_Tip_InfoMonoManager.HideTipInfo = true;
@@ -471,7 +471,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		}
 		else if (Input.GetKey(KeyCode.W))
 		{
-			this.isStickMove |= 1;
+			this.isStickMove |= Const.CONTROL_STATE_KEYUP;
 			Const.Count_Touch_Stick = 0f;
 			this.isTouchToPos = false;
 			Z_Tip_InfoMonoManager.HideTipInfo = true;
@@ -528,7 +528,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		this.SetMainBoneDirection(0, this.angle);
 		if (this.walk_sound_index < 0)
 		{
-			if (this.player_manager.getPlayeInfo().getProfession() == 1)
+			if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
 			{
 				this.walk_sound_index = G_MusicManager.playEffectMusic("fightmon04", true, true, 0, 2);
 			}
@@ -781,7 +781,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 			{
 				if (this.walk_sound_index < 0)
 				{
-					if (this.player_manager.getPlayeInfo().getProfession() == 1)
+					if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
 					{
 						this.walk_sound_index = G_MusicManager.playEffectMusic("fightmon04", true, true, 0, 2);
 					}

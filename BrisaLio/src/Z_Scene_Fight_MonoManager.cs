@@ -12,13 +12,13 @@ public class Z_Scene_Fight_MonoManager : MonoBehaviour {
     {
         GameObject go = null;
 
-            if (Const.PLAYER_KIND == 2)
+            if (Const.PLAYER_KIND == (int)Const.PROFESSION.PF_XINGSHUSHI)
             {
                 go = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Player_XS")) as GameObject;
                 go.AddComponent("NetworkTransformSender");
                 go.SendMessage("StartSendTransform");
             }
-            else if (Const.PLAYER_KIND == 1)
+            else if (Const.PLAYER_KIND == (int)Const.PROFESSION.PF_CHIKUANG)
             {
                 go = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Player_Model_CK")) as GameObject;
                 go.AddComponent("NetworkTransformSender");

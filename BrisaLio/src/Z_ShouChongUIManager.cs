@@ -116,13 +116,13 @@ public class Z_ShouChongUIManager : MonoBehaviour {
 			go.SetActive(false);
 		}
 		
-		if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==1){
+		if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==(int)Const.PROFESSION.PF_CHIKUANG){
 			weapon_gos[0].SetActive(true);
 		}
-		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==2){
+		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==(int)Const.PROFESSION.PF_XINGSHUSHI){
 			weapon_gos[1].SetActive(true);
 		}
-		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==4){
+		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==(int)Const.PROFESSION.PF_MOXIA){
 			weapon_gos[2].SetActive(true);
 		}
 		

@@ -53,19 +53,19 @@ public class Z_StoreNew_ShowPlayer : MonoBehaviour
 
         switch ( Const.PLAYER_KIND )
         {
-            case 2:
+            case (int)Const.PROFESSION.PF_XINGSHUSHI:
                 player_model = Instantiate(
                     Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject;
                 break;
-            case 1:
+            case (int)Const.PROFESSION.PF_CHIKUANG:
                 player_model = Instantiate(
                     Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
                 break;
-            case 4:
+            case (int)Const.PROFESSION.PF_MOXIA:
                 player_model = Instantiate(
                     Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
                 break;
-            case 3:
+            case (int)Const.PROFESSION.PF_WUDAO:
                 player_model = Instantiate(
                     Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
                 break;

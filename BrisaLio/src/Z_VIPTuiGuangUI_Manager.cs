@@ -560,16 +560,16 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 		}
 		switch (Const.PLAYER_KIND)
 		{
-		case 1:
+		case (int)Const.PROFESSION.PF_CHIKUANG:
 			this.player_model = (UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject);
 			break;
-		case 2:
+		case (int)Const.PROFESSION.PF_XINGSHUSHI:
 			this.player_model = (UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject);
 			break;
-		case 3:
+		case (int)Const.PROFESSION.PF_WUDAO:
 			this.player_model = (UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject);
 			break;
-		case 4:
+		case (int)Const.PROFESSION.PF_MOXIA:
 			this.player_model = (UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject);
 			break;
 		}
