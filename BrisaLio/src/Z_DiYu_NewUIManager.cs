@@ -99,12 +99,12 @@ public class Z_DiYu_NewUIManager : MonoBehaviour
 	{
 		if (null == instance)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/DiYuNewPanel")) as GameObject;
-			gameObject.transform.parent = Z_Hall_MonoManager.Instance.ComMainBg_tran;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, -15f);
-			gameObject.name = "DiYuNewPanel";
-			instance = gameObject.GetComponent<Z_DiYu_NewUIManager>();
+			GameObject panelObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/UI/DiYuNewPanel")) as GameObject;
+			panelObject.transform.parent = Z_Hall_MonoManager.Instance.ComMainBg_tran;
+			panelObject.transform.localScale = Vector3.one;
+			panelObject.transform.localPosition = new Vector3(0f, 0f, -15f);
+			panelObject.name = "DiYuNewPanel";
+			instance = panelObject.GetComponent<Z_DiYu_NewUIManager>();
 		}
 		return instance;
 	}

@@ -37,10 +37,10 @@ public class Z_Enemy_Luzi : MonoBehaviour
         {
             // Example: 30 hp of 100 gives 30, which falls in the under-39 band and shows only
             // huo02.
-            float num = target_collider_manager.my_hp / target_collider_manager.max_hp * 100f;
+            float hpPercent = target_collider_manager.my_hp / target_collider_manager.max_hp * 100f;
             // Bands are [0,19), [19,39), [39,59), [59,79) and [79,99). At 99% or above, every fire
             // object is hidden.
-            if (num < 19f)
+            if (hpPercent < 19f)
             {
                 huo01_go.SetActive(true);
                 huo02_go.SetActive(false);
@@ -48,7 +48,7 @@ public class Z_Enemy_Luzi : MonoBehaviour
                 huo04_go.SetActive(false);
                 huo05_go.SetActive(false);
             }
-            else if (num < 39f)
+            else if (hpPercent < 39f)
             {
                 huo01_go.SetActive(false);
                 huo02_go.SetActive(true);
@@ -56,7 +56,7 @@ public class Z_Enemy_Luzi : MonoBehaviour
                 huo04_go.SetActive(false);
                 huo05_go.SetActive(false);
             }
-            else if (num < 59f)
+            else if (hpPercent < 59f)
             {
                 huo01_go.SetActive(false);
                 huo02_go.SetActive(false);
@@ -64,7 +64,7 @@ public class Z_Enemy_Luzi : MonoBehaviour
                 huo04_go.SetActive(false);
                 huo05_go.SetActive(false);
             }
-            else if (num < 79f)
+            else if (hpPercent < 79f)
             {
                 huo01_go.SetActive(false);
                 huo02_go.SetActive(false);
@@ -72,7 +72,7 @@ public class Z_Enemy_Luzi : MonoBehaviour
                 huo04_go.SetActive(true);
                 huo05_go.SetActive(false);
             }
-            else if (num < 99f)
+            else if (hpPercent < 99f)
             {
                 huo01_go.SetActive(false);
                 huo02_go.SetActive(false);

@@ -1280,10 +1280,10 @@ public class Z_FightUI_Manager : MonoBehaviour
 					// 药店VIP图标显示
 					if(vip != null)
 					{
-						int[] str = Z_Tools.SplitStringToIntArray(vip.getMingxing());
-						if(str[0] > 0)
+						int[] mingxing = Z_Tools.SplitStringToIntArray(vip.getMingxing());
+						if(mingxing[0] > 0)
 						{
-							this.vip_buff_sp.spriteName = "vip_buff_" + str[0].ToString("d2");
+							this.vip_buff_sp.spriteName = "vip_buff_" + mingxing[0].ToString("d2");
 							this.vip_buff_sp.enabled = true;
 							this.vip_buff_go.SetActive(true);
 						}
@@ -1743,10 +1743,10 @@ public class Z_FightUI_Manager : MonoBehaviour
         // player level times the configured amount; for example level 30 × 20 = 600.
         if (!Const.isGuajiThisLevel && Z_Player_Manager.getInstants().GetVIPManager().getAutofight_num(0) != 999)
         {
-            int num = Z_Player_Manager.getInstants().getPlayeInfo().getGuajiNum();
-            if (num > 0)
+            int guajiNum = Z_Player_Manager.getInstants().getPlayeInfo().getGuajiNum();
+            if (guajiNum > 0)
             {
-				string n_str = Z_Tools.ui_chars_get("guajimianfei01").Replace("X", num.ToString());
+				string n_str = Z_Tools.ui_chars_get("guajimianfei01").Replace("X", guajiNum.ToString());
                 Z_BaseTip01.ShowBaseTip01(new System.Action(this.GuaOKBtn), null, n_str, null);
             }
             else
@@ -1777,8 +1777,8 @@ public class Z_FightUI_Manager : MonoBehaviour
         // was shown.
         if (!Const.isGuajiThisLevel && Z_Player_Manager.getInstants().GetVIPManager().getAutofight_num(0) != 999)
         {
-            int num = Z_Player_Manager.getInstants().getPlayeInfo().getGuajiNum();
-            if (num <= 0)
+            int guajiNum = Z_Player_Manager.getInstants().getPlayeInfo().getGuajiNum();
+            if (guajiNum <= 0)
             {
                 int gold = Z_Player_Manager.getInstants().getPlayeInfo().getActorgold();
                 int vv = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();

@@ -15,14 +15,14 @@ public class Z_Level_Chenghao : MonoBehaviour
 	/// </summary>
 	public void show(int chenghao_id)
 	{
-		bool flag = false;
+		bool isOwned = false;
 		// A null result from the lookup would throw on getState.
 		Z_ChengHaoInfo zChengHaoInfoByID = Z_Player_Manager.getInstants().GetChengHaoManager().GetChengHaoInfoByID(chenghao_id);
 		if (zChengHaoInfoByID.getState() != 0)
 		{
-			flag = true;
+			isOwned = true;
 		}
-		if (flag)
+		if (isOwned)
 		{
 			label.text = Z_Tools.ui_chars_get("yihuode");
 		}

@@ -16,8 +16,8 @@ public class Z_VIPTiYanTuiGuang : MonoBehaviour
 		{
 			if (null == Z_VIPTiYanTuiGuang.instance)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/TeQuanTuiGuang")) as GameObject;
-				Z_VIPTiYanTuiGuang.instance = gameObject.GetComponent<Z_VIPTiYanTuiGuang>();
+				GameObject panelObject = UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("UI/TeQuanTuiGuang")) as GameObject;
+				Z_VIPTiYanTuiGuang.instance = panelObject.GetComponent<Z_VIPTiYanTuiGuang>();
 			}
 			return Z_VIPTiYanTuiGuang.instance;
 		}

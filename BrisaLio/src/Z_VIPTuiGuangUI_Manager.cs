@@ -39,16 +39,16 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 			for (int i = vipNum + 1; i <= maxVipLv; i++)
 			{
 				Vip vipByVipNum = VipControl.getInstance().getVipByVipNum(i);
-				// Assumes getVipchenghao() splits into at least one element, since array[0] is
+				// Assumes getVipchenghao() splits into at least one element, since chenghaoFields[0] is
 				// read without a length check.
-				string[] array = Z_Tools.SplitStringToArray(vipByVipNum.getVipchenghao());
-				if (array[0].Equals("3"))
+				string[] chenghaoFields = Z_Tools.SplitStringToArray(vipByVipNum.getVipchenghao());
+				if (chenghaoFields[0].Equals("3"))
 				{
 					Z_VIPTuiGuangUI_Manager.next_vip_num = i;
 					result = VipControl.getInstance().getVipByVipNum(Z_VIPTuiGuangUI_Manager.next_vip_num);
 					break;
 				}
-				if (array[0].Equals("4"))
+				if (chenghaoFields[0].Equals("4"))
 				{
 					Z_VIPTuiGuangUI_Manager.next_vip_num = i;
 					result = VipControl.getInstance().getVipByVipNum(Z_VIPTuiGuangUI_Manager.next_vip_num);
@@ -471,13 +471,13 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 	/// </summary>
 	public int GetUITypeByVip(Vip vip_data)
 	{
-		string[] array = Z_Tools.SplitStringToArray(vip_data.getVipchenghao());
+		string[] chenghaoFields = Z_Tools.SplitStringToArray(vip_data.getVipchenghao());
 		int result = 0;
-		if (array[0].Equals("3"))
+		if (chenghaoFields[0].Equals("3"))
 		{
 			result = 1;
 		}
-		else if (array[0].Equals("4"))
+		else if (chenghaoFields[0].Equals("4"))
 		{
 			result = 0;
 		}
