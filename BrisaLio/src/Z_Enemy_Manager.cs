@@ -46,11 +46,11 @@ public class Z_Enemy_Manager
 
 
         //改为模块
-        int tmp = 0;
+        int serverMode = 0;
         // Only a value of 1 counts as server mode here. IsCanAddStateInfo also treats a value of 3
         // as server mode.
-        tmp = BattleZoneManager.getInstants().isServerMode;
-        if (tmp == 1)
+        serverMode = BattleZoneManager.getInstants().isServerMode;
+        if (serverMode == 1)
         {
             isServer = true;
         }
@@ -254,10 +254,10 @@ public class Z_Enemy_Manager
 
             // Delay = (attacker spa2 - my spa1) / 300 + attacker delay, clamped at 0. For example,
             // (600 - 300) / 300 + 0.1 = 1.1s.
-            float tmp = (attacker_info.getColliderManager().temp_spa2 - getBattleValue().getSpa1()) / 300f + attacker_info.getColliderManager().enemy_delay_time;
-            if (tmp < 0)
+            float delay = (attacker_info.getColliderManager().temp_spa2 - getBattleValue().getSpa1()) / 300f + attacker_info.getColliderManager().enemy_delay_time;
+            if (delay < 0)
             {
-                tmp = 0;
+                delay = 0;
             }
             if (current_hit_anim_type == 97)
             {
@@ -267,7 +267,7 @@ public class Z_Enemy_Manager
             }
             else
             {
-                mono_manager.animator_controller.SetDelayAnim(tmp);
+                mono_manager.animator_controller.SetDelayAnim(delay);
             }
         }
         return damage;

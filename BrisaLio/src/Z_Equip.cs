@@ -723,14 +723,14 @@ public class Z_Equip
     {
         Hashtable tempAttr = new Hashtable();
 
-        float aa = this.end_equip_info.atk1 - this.basic_equip_info.atk1 - this.soul_equip_info.atk1;
+        float lowAtkGain = this.end_equip_info.atk1 - this.basic_equip_info.atk1 - this.soul_equip_info.atk1;
 
-        float bb = this.end_equip_info.atk2 - this.basic_equip_info.atk2 - this.soul_equip_info.atk2;
+        float highAtkGain = this.end_equip_info.atk2 - this.basic_equip_info.atk2 - this.soul_equip_info.atk2;
 
         // The shown attack gain is the average of the low and high gains. With gains of 53.7 and
         // 65.7 it shows 60. Only the low gain decides whether the entry is added.
-        float atk = (aa + bb) / 2;
-        if (aa > 0)
+        float atk = (lowAtkGain + highAtkGain) / 2;
+        if (lowAtkGain > 0)
         {
             tempAttr.Add(0, ((int)(atk + 0.5f)) + "");
         }

@@ -1896,8 +1896,8 @@ public class Z_FightUI_Manager : MonoBehaviour
 				{
 					ld_xueliang = LuandouInfo.getInstance().xueliang;
 					// The HP goal is a fraction, so 0.5 is shown as 50.
-					int xx = (int)(ld_xueliang * 100f);
-					luandoudacheng_str = luandoudacheng_str.Replace("XX", xx.ToString());
+					int hpPercent = (int)(ld_xueliang * 100f);
+					luandoudacheng_str = luandoudacheng_str.Replace("XX", hpPercent.ToString());
 				}
 			}
 

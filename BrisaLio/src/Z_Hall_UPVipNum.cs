@@ -33,11 +33,11 @@ public class Z_Hall_UPVipNum : MonoBehaviour {
             // 10 left to stay centred.
             if (num >= 10)
             {
-                int n1 = num % 10;
-                int n2 = num / 10;
-                vip_sp_01.spriteName = "zhandouli_" + n2;
+                int ones = num % 10;
+                int tens = num / 10;
+                vip_sp_01.spriteName = "zhandouli_" + tens;
                 vip_sp_02.enabled = true;
-                vip_sp_02.spriteName = "zhandouli_" + n1;
+                vip_sp_02.spriteName = "zhandouli_" + ones;
                 vip_num_go.transform.localPosition = new Vector3(-10, vip_num_go.transform.localPosition.y, vip_num_go.transform.localPosition.z);
             }
             else

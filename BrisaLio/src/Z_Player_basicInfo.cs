@@ -2475,14 +2475,14 @@ public class Z_Player_basicInfo
 		ArrayList temp = Z_Tools.createStringListFromString(data.getA());
 		for (int i = 0; i < temp.Count; i++)
 		{
-			float tt = float.Parse(temp[i].ToString());
-			this.xishu_a.Add(tt);
+			float xishu = float.Parse(temp[i].ToString());
+			this.xishu_a.Add(xishu);
 		}
 		temp = Z_Tools.createStringListFromString(data.getB());
 		for (int i = 0; i < temp.Count; i++)
 		{
-			float tt = float.Parse(temp[i].ToString());
-			this.xishu_b.Add(tt);
+			float xishu = float.Parse(temp[i].ToString());
+			this.xishu_b.Add(xishu);
 		}
 	}
 

@@ -1085,9 +1085,9 @@ public class Z_Task_Conditions
                     }
                     else if (ctype == 6)
                     {
-                        int e1 = (int)Process_sort_par_List[0];
+                        int requiredType = (int)Process_sort_par_List[0];
                         // A parameter of 0 matches any change type.
-                        if (e1 == 0 || e1 == changeType)	//完成条件
+                        if (requiredType == 0 || requiredType == changeType)	//完成条件
                         {
                             cur_value = valud;
                             updata_ok = true;
@@ -1095,8 +1095,8 @@ public class Z_Task_Conditions
                     }
                     else if (ctype == 9)
                     {
-                        int e1 = (int)Process_sort_par_List[0];
-                        if (e1 == changeType)	//完成条件
+                        int requiredType = (int)Process_sort_par_List[0];
+                        if (requiredType == changeType)	//完成条件
                         {
                             cur_value += valud;
                             updata_ok = true;
@@ -1104,8 +1104,8 @@ public class Z_Task_Conditions
                     }
                     else if (ctype == 10)
                     {
-                        int e1 = (int)Process_sort_par_List[0];
-                        if (e1 == changeType)	//完成条件
+                        int requiredType = (int)Process_sort_par_List[0];
+                        if (requiredType == changeType)	//完成条件
                         {
                             cur_value += valud;
                             updata_ok = true;

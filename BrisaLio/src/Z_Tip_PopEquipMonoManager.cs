@@ -642,13 +642,13 @@ public class Z_Tip_PopEquipMonoManager : MonoBehaviour {
         //设置装备强化等级,如果装备强化等级大于0则显示，否则不显示
         if (_eq.EnhancedLevel > 0)
         {
-            string ss = _eq.EnhancedLevel.ToString();
+            string levelText = _eq.EnhancedLevel.ToString();
 
             float tempx = 0;
             // One or two digit sprites are used. For example, level 12 shows "Enhanced_1" and
             // "Enhanced_2" with the anchor moved to x = -114, while level 7 uses one sprite at x =
             // -107. Levels of 100 and above are not split further.
-            if (ss.Length == 1)
+            if (levelText.Length == 1)
             {
                 tempx = -107f;
                 strength_num01.spriteName = "Enhanced_" + _eq.EnhancedLevel;
