@@ -338,11 +338,11 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 				this.eff_rw_wz_tran.localPosition = new Vector3(0f, 0f, -2000f);
 				this.eff_rw_wz_tran.localScale = Vector3.one;
 			}
-			ParticleSystem[] componentsInChildren = this.eff_rw_wz_tran.GetComponentsInChildren<ParticleSystem>();
-			for (int i = 0; i < componentsInChildren.Length; i++)
+			ParticleSystem[] particles = this.eff_rw_wz_tran.GetComponentsInChildren<ParticleSystem>();
+			for (int i = 0; i < particles.Length; i++)
 			{
-				ParticleSystem particleSystem = componentsInChildren[i];
-				particleSystem.Play();
+				ParticleSystem particle = particles[i];
+				particle.Play();
 			}
 			G_MusicManager.playEffectMusic("sys02", true, false, 0, 0);
 			Const.isShowEff_RW = false;
@@ -357,11 +357,11 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 				this.eff_cj_wz_tran.localPosition = new Vector3(0f, 0f, -2000f);
 				this.eff_cj_wz_tran.localScale = Vector3.one;
 			}
-			ParticleSystem[] componentsInChildren2 = this.eff_cj_wz_tran.GetComponentsInChildren<ParticleSystem>();
-			for (int j = 0; j < componentsInChildren2.Length; j++)
+			ParticleSystem[] particles = this.eff_cj_wz_tran.GetComponentsInChildren<ParticleSystem>();
+			for (int j = 0; j < particles.Length; j++)
 			{
-				ParticleSystem particleSystem2 = componentsInChildren2[j];
-				particleSystem2.Play();
+				ParticleSystem particle = particles[j];
+				particle.Play();
 			}
 			G_MusicManager.playEffectMusic("sys02", true, false, 0, 0);
 			Const.isShowEff_CJ = false;
@@ -376,11 +376,11 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 				this.eff_ch_wz_tran.localPosition = new Vector3(0f, 0f, -2000f);
 				this.eff_ch_wz_tran.localScale = Vector3.one;
 			}
-			ParticleSystem[] componentsInChildren3 = this.eff_ch_wz_tran.GetComponentsInChildren<ParticleSystem>();
-			for (int k = 0; k < componentsInChildren3.Length; k++)
+			ParticleSystem[] particles = this.eff_ch_wz_tran.GetComponentsInChildren<ParticleSystem>();
+			for (int k = 0; k < particles.Length; k++)
 			{
-				ParticleSystem particleSystem3 = componentsInChildren3[k];
-				particleSystem3.Play();
+				ParticleSystem particle = particles[k];
+				particle.Play();
 			}
 			G_MusicManager.playEffectMusic("sys02", true, false, 0, 0);
 			Const.isShowEff_CH = false;

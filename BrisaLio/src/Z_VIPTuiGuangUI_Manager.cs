@@ -253,23 +253,23 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 				arrayList.Add(item);
 			}
 			siweiPerporty = this.GetVisablePerporty(equipDataByID);
-			foreach (int key2 in siweiPerporty.Keys)
+			foreach (int key in siweiPerporty.Keys)
 			{
-				string valueText = siweiPerporty[key2].ToString();
+				string valueText = siweiPerporty[key].ToString();
 				string color = "[ffffff]";
-				string statName = Const.equipchars_text[key2].ToString();
-				string item2 = color + statName + Const.ui_chars[":"].ToString() + "[-]" + valueText;
-				arrayList.Add(item2);
+				string statName = Const.equipchars_text[key].ToString();
+				string item = color + statName + Const.ui_chars[":"].ToString() + "[-]" + valueText;
+				arrayList.Add(item);
 			}
 			this.SetClothesID(id);
 		}
 		else if (this.ui_type == 2)
 		{
 			columnCount = 1;
-			string item3 = Z_Tools.ui_chars_get("shoujishuxing") + ":" + this.GetInfoStr(Z_VIPTuiGuangUI_Manager.ch_data.getSouji());
-			string item4 = Z_Tools.ui_chars_get("zhuangbeishuxing") + ":" + this.GetInfoStr(Z_VIPTuiGuangUI_Manager.ch_data.getZhuangbei());
-			arrayList.Add(item3);
-			arrayList.Add(item4);
+			string soujiText = Z_Tools.ui_chars_get("shoujishuxing") + ":" + this.GetInfoStr(Z_VIPTuiGuangUI_Manager.ch_data.getSouji());
+			string zhuangbeiText = Z_Tools.ui_chars_get("zhuangbeishuxing") + ":" + this.GetInfoStr(Z_VIPTuiGuangUI_Manager.ch_data.getZhuangbei());
+			arrayList.Add(soujiText);
+			arrayList.Add(zhuangbeiText);
 		}
 		// Hides all existing labels first and reuses them by name, so leftover labels from a
 		// longer previous list stay hidden.
