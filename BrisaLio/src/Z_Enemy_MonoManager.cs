@@ -1162,9 +1162,9 @@ public class Z_Enemy_MonoManager : MonoBehaviour {
 			}else if(frame_action == 5) {
 				
 				act.isAct = true;
-				int num = (int)act.frame_params_list[0];
+				int vibrationNum = (int)act.frame_params_list[0];
 				
-				collider_manager.SetVibrationNum(num);
+				collider_manager.SetVibrationNum(vibrationNum);
 				
 			}else if(frame_action == 6) {
 				

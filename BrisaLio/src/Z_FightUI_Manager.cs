@@ -863,10 +863,10 @@ public class Z_FightUI_Manager : MonoBehaviour
         int id = 0;
         for (int i = 0; i < size; i++)
         {
-            RENLETEC_ActorBasic bove = RENLETEC_WorldManager.getInstance().GetEnemyList()[i] as RENLETEC_ActorBasic;
-            if (bove != null)
+            RENLETEC_ActorBasic enemy = RENLETEC_WorldManager.getInstance().GetEnemyList()[i] as RENLETEC_ActorBasic;
+            if (enemy != null)
             {
-                id = bove.enemy_InfoData.getID();
+                id = enemy.enemy_InfoData.getID();
             }
         }
 
@@ -887,11 +887,11 @@ public class Z_FightUI_Manager : MonoBehaviour
         int id = 0;
         for (int i = 0; i < size; i++)
         {
-            RENLETEC_ActorBasic bove = RENLETEC_WorldManager.getInstance().GetEnemyList()[i] as RENLETEC_ActorBasic;
-            if (bove != null)
+            RENLETEC_ActorBasic enemy = RENLETEC_WorldManager.getInstance().GetEnemyList()[i] as RENLETEC_ActorBasic;
+            if (enemy != null)
             {
-                id = bove.enemy_InfoData.getID();
-                bove.changeState("attack01");
+                id = enemy.enemy_InfoData.getID();
+                enemy.changeState("attack01");
             }
         }
     }
@@ -1752,8 +1752,8 @@ public class Z_FightUI_Manager : MonoBehaviour
             else
             {
                 int gold = Z_Player_Manager.getInstants().getPlayeInfo().getActorgold();
-                int vv = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
-                int need_gold = vv * ClientConst.getInstants().getGuajiGoldNum();
+                int actorLv = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
+                int need_gold = actorLv * ClientConst.getInstants().getGuajiGoldNum();
                 if (gold < need_gold)
                 {
                     Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("notenoughgold"));
@@ -1781,8 +1781,8 @@ public class Z_FightUI_Manager : MonoBehaviour
             if (guajiNum <= 0)
             {
                 int gold = Z_Player_Manager.getInstants().getPlayeInfo().getActorgold();
-                int vv = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
-                int need_gold = vv * ClientConst.getInstants().getGuajiGoldNum();
+                int actorLv = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
+                int need_gold = actorLv * ClientConst.getInstants().getGuajiGoldNum();
                 if (gold < need_gold)
                 {
                     Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("notenoughgold"));

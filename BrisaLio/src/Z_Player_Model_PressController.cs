@@ -1653,17 +1653,17 @@ public class Z_Player_Model_PressController : MonoBehaviour
 		// Cost entry 0 is 1 when SP is spent; entry 1 is the amount. The class-change reduction is
 		// a percentage with integer division: a cost of 7 with a 15% cut gives 7 × 85 / 100 = 5.
 		int state = (int)player_manager.current_skill_main.Skill_cost_list[0];
-		int num = (int)player_manager.current_skill_main.Skill_cost_list[1];
+		int spCost = (int)player_manager.current_skill_main.Skill_cost_list[1];
 		//当前转职升级对技能技力消耗的减少
 		int cutRate = Tupo_Data_Control.getInstance().getCutSPNumByID(this.player_manager.getPlayeInfo().getZhuanzhi_num());
 		if(cutRate > 0){
-			num = num * (100-cutRate)/100;
-			if (num <= 0)
+			spCost = spCost * (100-cutRate)/100;
+			if (spCost <= 0)
 			{
-				num = 0;	
+				spCost = 0;	
 			}
 		}
-		if (state == 1 && player_manager.GetCurrentSp() < num)
+		if (state == 1 && player_manager.GetCurrentSp() < spCost)
 		{
 			return false;
 		}
@@ -1674,17 +1674,17 @@ public class Z_Player_Model_PressController : MonoBehaviour
 	public bool isHaveSPneedBySkillMain(Z_Skill_Main skill){
 		
 		int state = (int)skill.Skill_cost_list[0];
-		int num = (int)skill.Skill_cost_list[1];
+		int spCost = (int)skill.Skill_cost_list[1];
 		//当前转职升级对技能技力消耗的减少
 		int cutRate = Tupo_Data_Control.getInstance().getCutSPNumByID(this.player_manager.getPlayeInfo().getZhuanzhi_num());
 		if(cutRate > 0){
-			num = num * (100-cutRate)/100;
-			if (num <= 0)
+			spCost = spCost * (100-cutRate)/100;
+			if (spCost <= 0)
 			{
-				num = 0;	
+				spCost = 0;	
 			}
 		}
-		if (state == 1 && player_manager.GetCurrentSp() < num)
+		if (state == 1 && player_manager.GetCurrentSp() < spCost)
 		{
 			return false;
 		}
@@ -2479,20 +2479,20 @@ public class Z_Player_Model_PressController : MonoBehaviour
 				{
 					player_manager.current_skill_main.SetCurrentCD(player_manager.getPlayeInfo().getZhuanzhi_num());
 					int isSPneed = (int)player_manager.current_skill_main.Skill_cost_list[0];
-					int num = (int)player_manager.current_skill_main.Skill_cost_list[1];
+					int spCost = (int)player_manager.current_skill_main.Skill_cost_list[1];
 					
 					int cutRate = Tupo_Data_Control.getInstance().getCutSPNumByID(player_manager.getPlayeInfo().getZhuanzhi_num());
 					if(cutRate > 0){
-						num = num * (100-cutRate)/100;
-						if (num <= 0)
+						spCost = spCost * (100-cutRate)/100;
+						if (spCost <= 0)
 						{
-							num = 0;	
+							spCost = 0;	
 						}
 					}
 
 					if (isSPneed == 1)
 					{
-						player_manager.getPlayer_fight_battleValue().AddCurrentSp(-num, player_manager, false, null);
+						player_manager.getPlayer_fight_battleValue().AddCurrentSp(-spCost, player_manager, false, null);
 					}
 				}
 				
@@ -3542,19 +3542,19 @@ public class Z_Player_Model_PressController : MonoBehaviour
 				}
 
 				int isSPneed = (int)player_manager.current_skill_main.Skill_cost_list[0];
-				int num = (int)player_manager.current_skill_main.Skill_cost_list[1];
+				int spCost = (int)player_manager.current_skill_main.Skill_cost_list[1];
 				
 				//当前转职升级对技能技力消耗的减少
 				int cutRate = Tupo_Data_Control.getInstance().getCutSPNumByID(player_manager.getPlayeInfo().getZhuanzhi_num());
 				if(cutRate > 0){
-					num = num * (100-cutRate)/100;
-					if (num <= 0)
+					spCost = spCost * (100-cutRate)/100;
+					if (spCost <= 0)
 					{
-						num = 0;	
+						spCost = 0;	
 					}
 				}
 
-				if (isSPneed == 1 && player_manager.GetCurrentSp() < num)
+				if (isSPneed == 1 && player_manager.GetCurrentSp() < spCost)
 				{
 					// The not-enough-SP tip is throttled, so holding the button shows it at most
 					// every 0.5 s.
