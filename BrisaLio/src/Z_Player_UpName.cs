@@ -333,11 +333,11 @@ public class Z_Player_UpName : MonoBehaviour {
             // With a guild tag the row is raised to leave room below it; the offset depends on
             // profession, and the default is 14.
             int gonghui_y = 14;
-            if (profession == 1) {
+            if (profession == (int)Const.PROFESSION.PF_CHIKUANG) {
                 gonghui_y = 8;
-            } else if (profession == 2) {
+            } else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI) {
                 gonghui_y = 14;
-            } else if (profession == 4) {
+            } else if (profession == (int)Const.PROFESSION.PF_MOXIA) {
                 gonghui_y = 8;
             }
             name_pos_tran.localPosition = new Vector3(name_pos_tran.localPosition.x, gonghui_y, name_pos_tran.localPosition.z);

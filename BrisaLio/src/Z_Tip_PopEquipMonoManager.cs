@@ -720,13 +720,13 @@ public class Z_Tip_PopEquipMonoManager : MonoBehaviour {
 
         if (item_profession == 0)
             profession_str = Z_Tools.ui_chars_get("tongyong");
-        else if (item_profession == 1)
+        else if (item_profession == (int)Const.PROFESSION.PF_CHIKUANG)
             profession_str = Z_Tools.ui_chars_get("chikuang");
-        else if (item_profession == 2)
+        else if (item_profession == (int)Const.PROFESSION.PF_XINGSHUSHI)
             profession_str = Z_Tools.ui_chars_get("xingshushi");
-        else if (item_profession == 3)
+        else if (item_profession == (int)Const.PROFESSION.PF_WUDAO)
             profession_str = Z_Tools.ui_chars_get("wudao");
-        else if (item_profession == 4)
+        else if (item_profession == (int)Const.PROFESSION.PF_MOXIA)
             profession_str = Z_Tools.ui_chars_get("moxia");
 
         zbjuese_label01.text = profession_str;

@@ -2101,19 +2101,19 @@ public class Z_Tools
             tex_NO_3 = _ed.getPart();
 
             string profession_string = "";
-            if (profession == 1)
+            if (profession == (int)Const.PROFESSION.PF_CHIKUANG)
             {
                 profession_string = "CK_";
             }
-            else if (profession == 2)
+            else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI)
             {
                 profession_string = "XSS_";
             }
-            else if (profession == 3)
+            else if (profession == (int)Const.PROFESSION.PF_WUDAO)
             {
                 profession_string = "WD_";
             }
-            else if (profession == 4)
+            else if (profession == (int)Const.PROFESSION.PF_MOXIA)
             {
                 profession_string = "MX_";
             }

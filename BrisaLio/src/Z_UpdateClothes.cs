@@ -61,15 +61,15 @@ public class Z_UpdateClothes : MonoBehaviour
             MainBone_tran = transform.FindChild("MainBone");
             Animator m_MainBone_anim = MainBone_tran.GetComponent<Animator>();
             RuntimeAnimatorController RunAniController = null;
-            if (profession == 1)
+            if (profession == (int)Const.PROFESSION.PF_CHIKUANG)
             {
                 RunAniController = Resources.Load("Prefabs/Actor/AnimatorController/ChikuangController") as RuntimeAnimatorController;
             }
-            else if (profession == 2)
+            else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI)
             {
                 RunAniController = Resources.Load("Prefabs/Actor/AnimatorController/Xingshushi01Controller") as RuntimeAnimatorController;
             }
-            else if (profession == 4)
+            else if (profession == (int)Const.PROFESSION.PF_MOXIA)
             {
                 RunAniController = Resources.Load("Prefabs/Actor/AnimatorController/MoxiaController") as RuntimeAnimatorController;
             }

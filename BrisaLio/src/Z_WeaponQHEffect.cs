@@ -89,15 +89,15 @@ public class Z_WeaponQHEffect : MonoBehaviour
 		
 		string prefab_name = string.Empty;
 		// Only professions 1, 2 and 4 map to a prefab name.
-		if(profession == 1)
+		if(profession == (int)Const.PROFESSION.PF_CHIKUANG)
 		{
 			prefab_name = "CK_weapon_" + effect_num.ToString("d2");
 		}
-		if(profession == 2)
+		if(profession == (int)Const.PROFESSION.PF_XINGSHUSHI)
 		{
 			prefab_name = "XSS_weapon_" + effect_num.ToString("d2");
 		}
-		if(profession == 4)
+		if(profession == (int)Const.PROFESSION.PF_MOXIA)
 		{
 			prefab_name = "MX_weapon_" + effect_num.ToString("d2");
 		}
