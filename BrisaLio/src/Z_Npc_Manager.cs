@@ -338,7 +338,7 @@ public class Z_Npc_Manager : MonoBehaviour
 				// Only the first trigger entry is read; a task with an empty trigger list would
 				// throw here. Obtain_sort 20 means the giver is taken from a parent task's
 				// complete parameter, so this NPC offers the task if it completes the parent.
-				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == 20)
+				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Extendevent1)
 				{
 					int parent_task_id = (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort_par;
 					
@@ -352,11 +352,11 @@ public class Z_Npc_Manager : MonoBehaviour
 			{
 				// && binds tighter than ||, so this reads as (sort 9 and giver is this NPC) or
 				// (sort 20 and parent completer is this NPC).
-				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort_par == npc.npc_data.NpcID && (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == 9 || (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == 20 && npc.npc_data.NpcID == obtain_con_par)
+				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort_par == npc.npc_data.NpcID && (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Talk2Npc || (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Extendevent1 && npc.npc_data.NpcID == obtain_con_par)
 				{
 					if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_condition == 1)
 					{
-						if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == 20 && npc.npc_data.NpcID == obtain_con_par)
+						if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Extendevent1 && npc.npc_data.NpcID == obtain_con_par)
 						{
 							// taskState only ever rises within one pass, so the strongest marker
 							// among all tasks wins: complete (4) over condition complete (3) over
@@ -602,7 +602,7 @@ public class Z_Npc_Manager : MonoBehaviour
 			int obtain_con_par = 0;
 			
 			{
-				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == 20)
+				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Extendevent1)
 				{
 					int parent_task_id = (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort_par;
 					
@@ -649,11 +649,11 @@ public class Z_Npc_Manager : MonoBehaviour
 			}
 			else if(mtask.m_TaskState == 0)
 			{
-				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort_par == npc.npc_data.NpcID && (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == 9 || (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == 20 && npc.npc_data.NpcID == obtain_con_par)
+				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort_par == npc.npc_data.NpcID && (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Talk2Npc || (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Extendevent1 && npc.npc_data.NpcID == obtain_con_par)
 				{
 					if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_condition == 1)
 					{
-						if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == 20)
+						if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Extendevent1)
 						{
 							if(npc_state_temp < task_state_accept)
 							{

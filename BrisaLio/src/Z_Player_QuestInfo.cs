@@ -476,7 +476,7 @@ public class Z_Player_QuestInfo
         Z_Scene_AtHome_Manager _SAM = Z_Scene_AtHome_Manager.getInstants();
         foreach (Z_Task task in _SAM.taskInSceneList)
         {
-            if (task.task_data.Obtain_sort == 20 && Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(task))
+            if (task.task_data.Obtain_sort == (int)MaintaskObtainSortType.Extendevent1 && Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(task))
             {
                 if (pre_task_id == task.task_data.Obtain_sort_par)
                 {
@@ -525,7 +525,7 @@ public class Z_Player_QuestInfo
         Z_Scene_AtHome_Manager _SAM = Z_Scene_AtHome_Manager.getInstants();
         foreach (Z_Task task in _SAM.taskInSceneList)
         {
-            if (task.task_data.Obtain_sort == 20 && Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(task))
+            if (task.task_data.Obtain_sort == (int)MaintaskObtainSortType.Extendevent1 && Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(task))
             {
                 if (pre_task_id == task.task_data.Obtain_sort_par)
                 {
@@ -1539,16 +1539,16 @@ public class Z_Player_QuestInfo
             {
 
             }
-            else if (addtask.task_data.getObtain_sort() == 9)
+            else if (addtask.task_data.getObtain_sort() == (int)MaintaskObtainSortType.Talk2Npc)
             {
                 return addtask.task_data.getObtain_sort_par();
             }
-            else if (addtask.task_data.getObtain_sort() == 20)
+            else if (addtask.task_data.getObtain_sort() == (int)MaintaskObtainSortType.Extendevent1)
             {
                 Z_Task pretask = Z_Scene_AtHome_Manager.getInstants().GetTaskById(addtask.task_data.getObtain_sort_par());
                 int sort_id = pretask.task_data.getComplete_sort();
                 int par_id = pretask.task_data.getComplete_par();
-                if (sort_id == 9)
+                if (sort_id == (int)CompleteSortType.Talk2Npc)
                 {//通过npc触发交任务
                     return par_id;
                 }

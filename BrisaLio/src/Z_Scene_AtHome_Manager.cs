@@ -88,7 +88,7 @@ public class Z_Scene_AtHome_Manager {
 
 
 		if(bool_vlaue){
-			if(task.task_data.getObtain_sort() == 20){
+			if(task.task_data.getObtain_sort() == (int)MaintaskObtainSortType.Extendevent1){
 				bool_vlaue = CheckFinishTask(task.task_data.getObtain_sort_par());
 			}
 		}
@@ -104,10 +104,10 @@ public class Z_Scene_AtHome_Manager {
 			return false;
 		}
 		if(task.task_data.Obtain_condition == 2){
-			if(task.task_data.getObtain_sort() == 20 && CheckFinishTask(task.task_data.Obtain_sort_par)){
+			if(task.task_data.getObtain_sort() == (int)MaintaskObtainSortType.Extendevent1 && CheckFinishTask(task.task_data.Obtain_sort_par)){
 				return true;
 			}
-			else if(task.task_data.getObtain_sort() != 20){
+			else if(task.task_data.getObtain_sort() != (int)MaintaskObtainSortType.Extendevent1){
 				return true;
 			}
 		}

@@ -627,7 +627,7 @@ public class Z_TaskCompleteMonoManager:MonoBehaviour
 				}
 			}
 		} else if (currtask.m_TaskState == 2) { // 完成任务之前检查对话
-			if (currtask.task_data.Complete_sort == 9 && curnpcid == currtask.task_data.Complete_par) {
+			if (currtask.task_data.Complete_sort == (int)CompleteSortType.Talk2Npc && curnpcid == currtask.task_data.Complete_par) {
 
 
 				Z_Npc_Manager shownpc = C_AutoFindPath.GetToNPC (curnpcid);
