@@ -546,7 +546,7 @@ public class Z_Enemy_Manager
             }
             else if (temp_info.data.getKind2() == 41)
             {
-                mono_manager.collider_manager.SetMyColor(Const.Color_8Ti, (float)temp_info.time);
+                mono_manager.collider_manager.SetMyColor(Const.Color_8Ti, temp_info.time);
                 mono_manager.SetAnimState(78);
             }
             // Re-applying an existing id, either from the same source or from a non-stacking one,
