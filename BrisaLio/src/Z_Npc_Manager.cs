@@ -320,14 +320,14 @@ public class Z_Npc_Manager : MonoBehaviour
 			{
 				return;
 			}
-			if(mtask.m_TaskState == 0)
+			if(mtask.m_TaskState == (int)TaskStateType.Guide)
 			{
 				if(!Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(mtask))
 				{
 					continue;
 				}
 			}
-			if(mtask.m_TaskState == 3)
+			if(mtask.m_TaskState == (int)TaskStateType.Finish)
 			{
 				removeIndexList.Add(index);
 			}
@@ -348,7 +348,7 @@ public class Z_Npc_Manager : MonoBehaviour
 				}
 			}
 			
-			if(mtask.m_TaskState == 0)
+			if(mtask.m_TaskState == (int)TaskStateType.Guide)
 			{
 				// && binds tighter than ||, so this reads as (sort 9 and giver is this NPC) or
 				// (sort 20 and parent completer is this NPC).
@@ -387,7 +387,7 @@ public class Z_Npc_Manager : MonoBehaviour
 					continue;
 				}
 			}
-			if(mtask.m_TaskState == 1)
+			if(mtask.m_TaskState == (int)TaskStateType.Going)
 			{
 				List<Z_Task_Conditions> m_task_conditions_list = mtask.m_TaskConditionsList;
 				
@@ -417,7 +417,7 @@ public class Z_Npc_Manager : MonoBehaviour
 					}
 				}
 			}
-			else if(mtask.m_TaskState == 2)
+			else if(mtask.m_TaskState == (int)TaskStateType.Prefinish)
 			{
 				if((mtask.m_TaskCompleteList[0] as Z_Task_Complete).Complete_par == npc.npc_data.NpcID)
 				{
@@ -591,7 +591,7 @@ public class Z_Npc_Manager : MonoBehaviour
 				mtask = Z_Scene_AtHome_Manager.getInstants().GetTaskById(index);
 			}
 			
-			if(mtask.m_TaskState == 0)
+			if(mtask.m_TaskState == (int)TaskStateType.Guide)
 			{
 				if(!Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(mtask))
 				{
@@ -612,7 +612,7 @@ public class Z_Npc_Manager : MonoBehaviour
 				}
 			}	
 			
-			if(mtask.m_TaskState == 2)
+			if(mtask.m_TaskState == (int)TaskStateType.Prefinish)
 			{
 				
 				if((mtask.m_TaskCompleteList[0] as Z_Task_Complete).Complete_par == npc.npc_data.NpcID)
@@ -625,7 +625,7 @@ public class Z_Npc_Manager : MonoBehaviour
 					}
 				}
 			}
-			else if(mtask.m_TaskState == 1)
+			else if(mtask.m_TaskState == (int)TaskStateType.Going)
 			{
 				List<Z_Task_Conditions> m_task_conditions_list = mtask.m_TaskConditionsList;
 				
@@ -647,7 +647,7 @@ public class Z_Npc_Manager : MonoBehaviour
 					}
 				}
 			}
-			else if(mtask.m_TaskState == 0)
+			else if(mtask.m_TaskState == (int)TaskStateType.Guide)
 			{
 				if((mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort_par == npc.npc_data.NpcID && (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Talk2Npc || (mtask.m_TaskTriggerList[0] as Z_Task_Trigger).Obtain_sort == (int)MaintaskObtainSortType.Extendevent1 && npc.npc_data.NpcID == obtain_con_par)
 				{
@@ -725,11 +725,11 @@ public class Z_Npc_Manager : MonoBehaviour
 			// State 0 accepts the task at this NPC, state 2 hands it in; any other state reports a
 			// talk event for this NPC and asks whether another dialogue follows, returned through
 			// isnext.
-			if(current_task.m_TaskState == 0)
+			if(current_task.m_TaskState == (int)TaskStateType.Guide)
 			{
 				Z_TaskCompleteManager.getInstants().StartTaskAdd(current_task, npc.npc_data.NpcID);
 			}
-			else if(current_task.m_TaskState == 2)
+			else if(current_task.m_TaskState == (int)TaskStateType.Prefinish)
 			{
 				Z_TaskCompleteManager.getInstants().StartTaskComplete(current_task.task_data.ID, current_task.task_data.Complete_sort, 0, current_task.task_data.Complete_par);
 			}

@@ -644,14 +644,14 @@ public class Z_Player_QuestInfo
     public bool UpdateTaskEvent(int condType, int changeType, int valued, Z_Task task, int fujian)
     {
         bool temp = false;
-        if (task.m_TaskState == 1)
+        if (task.m_TaskState == (int)TaskStateType.Going)
         {
             if (task.updataCondtion(condType, changeType, valued, fujian))
             {
                 temp = true;
             }
         }
-        else if (task.m_TaskState == 2)
+        else if (task.m_TaskState == (int)TaskStateType.Prefinish)
         {
             if (task.updataFinish(condType, changeType, valued))
             {
@@ -659,7 +659,7 @@ public class Z_Player_QuestInfo
             }
         }
         //执行任务接取
-        else if (task.m_TaskState == 0 &&
+        else if (task.m_TaskState == (int)TaskStateType.Guide &&
            condType == task.task_data.getObtain_sort() &&
            valued == task.task_data.getObtain_sort_par())
         {
@@ -803,7 +803,7 @@ public class Z_Player_QuestInfo
 
         foreach (Z_Task task in No_Task)
         {
-            if (task.m_TaskTracking > 0 && task.m_TaskState != 0 && task.m_TaskState != 3)
+            if (task.m_TaskTracking > 0 && task.m_TaskState != (int)TaskStateType.Guide && task.m_TaskState != (int)TaskStateType.Finish)
             {
                 tracklist.Add(task);
             }
@@ -978,7 +978,7 @@ public class Z_Player_QuestInfo
             Z_Task task = (Z_Task)tasklist[i];
             int taskid = task.task_data.getID();
             Z_Task task1 = Z_Player_Manager.getInstants().getPlayer_QuestInfo().GetTaskByID(taskid);
-            if (task1 == null && task.m_TaskState == 0 && Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(task))
+            if (task1 == null && task.m_TaskState == (int)TaskStateType.Guide && Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(task))
             {
                 if (task.type == 1)
                 {
@@ -999,14 +999,14 @@ public class Z_Player_QuestInfo
                 // A main or world task that cannot be accepted yet may still be listed, but only
                 // while the player holds none of that type and CheckDengjiMainTask passes. This
                 // keeps the board from going empty after a level-up.
-                if (task1 == null && task.m_TaskState == 0 && task.type == 1 && Main_Task.Count == 0)
+                if (task1 == null && task.m_TaskState == (int)TaskStateType.Guide && task.type == 1 && Main_Task.Count == 0)
                 {
                     if (Z_Scene_AtHome_Manager.getInstants().CheckDengjiMainTask(task))
                     {
                         Weijie_MainTask.Add(task);
                     }
                 }
-                else if (task1 == null && task.m_TaskState == 0 && task.type == 5 && World_Task.Count == 0)
+                else if (task1 == null && task.m_TaskState == (int)TaskStateType.Guide && task.type == 5 && World_Task.Count == 0)
                 {
                     if (Z_Scene_AtHome_Manager.getInstants().CheckDengjiMainTask(task))
                     {
@@ -1031,7 +1031,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < World_Task.Count; cout++)
         {
             Z_Task task = World_Task[cout] as Z_Task;
-            if (task.m_TaskState == 2)
+            if (task.m_TaskState == (int)TaskStateType.Prefinish)
             {
                 Show_Zhi_Task.Add(task);
             }
@@ -1039,7 +1039,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < Chinkon_Task.Count; cout++)
         {
             Z_Task task = Chinkon_Task[cout] as Z_Task;
-            if (task.m_TaskState == 2)
+            if (task.m_TaskState == (int)TaskStateType.Prefinish)
             {
                 Show_Zhi_Task.Add(task);
             }
@@ -1047,7 +1047,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < Feeder_Task.Count; cout++)
         {
             Z_Task task = Feeder_Task[cout] as Z_Task;
-            if (task.m_TaskState == 2)
+            if (task.m_TaskState == (int)TaskStateType.Prefinish)
             {
                 Show_Zhi_Task.Add(task);
             }
@@ -1059,7 +1059,7 @@ public class Z_Player_QuestInfo
             if (listHunTask[0].gettask() != null && !listHunTask[0].getCurrentLunIsCanGetAward())
             {
                 Z_Task task = listHunTask[0].gettask();
-                if (task.m_TaskState == 2)
+                if (task.m_TaskState == (int)TaskStateType.Prefinish)
                 {
                     Show_Zhi_Task.Add(task);
                 }
@@ -1070,7 +1070,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < World_Task.Count; cout++)
         {
             Z_Task task = World_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 Show_Zhi_Task.Add(task);
             }
@@ -1082,7 +1082,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < Chinkon_Task.Count; cout++)
         {
             Z_Task task = Chinkon_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 Show_Zhi_Task.Add(task);
             }
@@ -1090,7 +1090,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < Feeder_Task.Count; cout++)
         {
             Z_Task task = Feeder_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 Show_Zhi_Task.Add(task);
             }
@@ -1107,7 +1107,7 @@ public class Z_Player_QuestInfo
             if (listHunTask[0].gettask() != null && !listHunTask[0].getCurrentLunIsCanGetAward())
             {
                 Z_Task task = listHunTask[0].gettask();
-                if (task.m_TaskState != 2)
+                if (task.m_TaskState != (int)TaskStateType.Prefinish)
                 {
                     Show_Zhi_Task.Add(task);
                 }
@@ -1384,42 +1384,42 @@ public class Z_Player_QuestInfo
 
         foreach (Z_Task task in Main_Task)
         {
-            if (task.CheckLevelTask(levelid) && task.m_TaskState!=2)
+            if (task.CheckLevelTask(levelid) && task.m_TaskState!=(int)TaskStateType.Prefinish)
             {
                 list.Add(task);
             }
         }
         foreach (Z_Task task in Feeder_Task)
         {
-            if (task.CheckLevelTask(levelid) && task.m_TaskState != 2)
+            if (task.CheckLevelTask(levelid) && task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 list.Add(task);
             }
         }
         foreach (Z_Task task in No_Task)
         {
-            if (task.CheckLevelTask(levelid) && task.m_TaskState != 2)
+            if (task.CheckLevelTask(levelid) && task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 list.Add(task);
             }
         }
         foreach (Z_Task task in Chinkon_Task)
         {
-            if (task.CheckLevelTask(levelid) && task.m_TaskState != 2)
+            if (task.CheckLevelTask(levelid) && task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 list.Add(task);
             }
         }
         foreach (Z_Task task in World_Task)
         {
-            if (task.CheckLevelTask(levelid) && task.m_TaskState != 2)
+            if (task.CheckLevelTask(levelid) && task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 list.Add(task);
             }
         }
         foreach (Z_Task task in Limit_Task)
         {
-            if (task.CheckLevelTask(levelid) && task.m_TaskState != 2)
+            if (task.CheckLevelTask(levelid) && task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 list.Add(task);
             }
@@ -1431,7 +1431,7 @@ public class Z_Player_QuestInfo
             Z_Task task = listHunTask[0].gettask();
             if (task != null)
             {
-                if (task.CheckLevelTask(levelid) && task.m_TaskState != 2)
+                if (task.CheckLevelTask(levelid) && task.m_TaskState != (int)TaskStateType.Prefinish)
                 {
                     list.Add(task);
                 }
@@ -1529,7 +1529,7 @@ public class Z_Player_QuestInfo
     /// </summary>
     public static int GetAcceptTaskNpcid(Z_Task addtask)
     {
-        if (addtask.m_TaskState == 0)
+        if (addtask.m_TaskState == (int)TaskStateType.Guide)
         {
             if (addtask.task_data.getObtain_sort() == 1)
             {
@@ -1583,7 +1583,7 @@ public class Z_Player_QuestInfo
             task1 = Z_Player_Manager.getInstants().getPlayer_QuestInfo().Chinkon_Task[0] as Z_Task;
         }
 
-        if (task1 != null && task1.m_TaskState == 2)
+        if (task1 != null && task1.m_TaskState == (int)TaskStateType.Prefinish)
         {//已完成
             return task1;
         }
@@ -1592,7 +1592,7 @@ public class Z_Player_QuestInfo
             TaskSort(Z_Player_Manager.getInstants().getPlayer_QuestInfo().Feeder_Task);
             task2 = Z_Player_Manager.getInstants().getPlayer_QuestInfo().Feeder_Task[0] as Z_Task;
         }
-        if (task2 != null && task2.m_TaskState == 2)
+        if (task2 != null && task2.m_TaskState == (int)TaskStateType.Prefinish)
         {//已完成
             task1 = task2;
             return task1;
@@ -1609,7 +1609,7 @@ public class Z_Player_QuestInfo
             TaskSort(Z_Player_Manager.getInstants().getPlayer_QuestInfo().World_Task);
             task2 = Z_Player_Manager.getInstants().getPlayer_QuestInfo().World_Task[0] as Z_Task;
         }
-        if (task2 != null && task2.m_TaskState == 2)
+        if (task2 != null && task2.m_TaskState == (int)TaskStateType.Prefinish)
         {//已完成
             task1 = task2;
             return task1;
@@ -1713,7 +1713,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < Main_Task.Count; cout++)
         {
             var task= Main_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
@@ -1736,7 +1736,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < Feeder_Task.Count; cout++)
         {
             var task = Feeder_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
@@ -1759,7 +1759,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < No_Task.Count; cout++)
         {
             var task = No_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
@@ -1782,7 +1782,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < Chinkon_Task.Count; cout++)
         {
             var task = Chinkon_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
@@ -1805,7 +1805,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < World_Task.Count; cout++)
         {
             var task = World_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
@@ -1828,7 +1828,7 @@ public class Z_Player_QuestInfo
         for (int cout = 0; cout < Limit_Task.Count; cout++)
         {
             var task = Limit_Task[cout] as Z_Task;
-            if (task.m_TaskState != 2)
+            if (task.m_TaskState != (int)TaskStateType.Prefinish)
             {
                 for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                 {
@@ -1857,7 +1857,7 @@ public class Z_Player_QuestInfo
             Z_Task task = listHunTask[0].gettask();
             if (task != null)
             {
-                if (task.m_TaskState != 2)
+                if (task.m_TaskState != (int)TaskStateType.Prefinish)
                 {
                     for (int i = 0; i < task.m_TaskConditionsList.Count; i++)
                     {
@@ -1980,7 +1980,7 @@ public class Z_Player_QuestInfo
             {
                 Z_Task task = tasklist1[cout] as Z_Task;
                 task.SetComplete();
-                task.m_TaskState = 2;
+                task.m_TaskState = (int)TaskStateType.Prefinish;
                 tasklist.Add(task.task_data.getID());
                 if (task.type == 3)
                 {

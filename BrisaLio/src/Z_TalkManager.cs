@@ -275,11 +275,11 @@ public class Z_TalkManager : MonoBehaviour
         else if (talker_T == 2)
         {
             Const.talk_link = true;
-            if (m_currenttask.m_TaskState == 0)
+            if (m_currenttask.m_TaskState == (int)TaskStateType.Guide)
             {
                 Z_TaskCompleteManager.getInstants().StartTaskAdd(m_currenttask, m_npcid);
             }
-            else if (m_currenttask.m_TaskState == 2)
+            else if (m_currenttask.m_TaskState == (int)TaskStateType.Prefinish)
             {
                 Z_TaskCompleteManager.getInstants().StartTaskComplete(m_currenttask.task_data.ID, m_currenttask.task_data.Complete_sort, 0, m_currenttask.task_data.Complete_par);
             }

@@ -147,7 +147,7 @@ public class Z_Task
 
     public void Reset()
     {
-        m_TaskState = 0;
+        m_TaskState = (int)TaskStateType.Guide;
         m_task_conditions_count = 0;
         foreach (Z_Task_Conditions mc in m_TaskConditionsList)
         {

@@ -375,7 +375,7 @@ public class Z_TaskCompleteMonoManager:MonoBehaviour
 		g_status = 1;
 
 		// 任务状态为可接取
-		if (complete_task.m_TaskState == 0) {
+		if (complete_task.m_TaskState == (int)TaskStateType.Guide) {
 			NetworkManager.getInstants ().checkTaskInfo ("PlayerAddTask", task_complete_manager.m_addtask.task_data.ID, new int[] { 9, task_complete_manager.m_npcid });
 		} else {
 			NetworkManager.getInstants ().checkTaskInfo ("FinishLogic", complete_task.task_data.ID, new int[] {
@@ -600,7 +600,7 @@ public class Z_TaskCompleteMonoManager:MonoBehaviour
 	/// </summary>
 	public static bool nexttalk (Z_Task currtask, int curnpcid)
 	{
-		if (currtask.m_TaskState == 1) { //接取任务之前检查对话
+		if (currtask.m_TaskState == (int)TaskStateType.Going) { //接取任务之前检查对话
 			for (int i = 0; i < currtask.m_TaskConditionsList.Count; i++) {
 				Z_Task_Conditions conditon = currtask.m_TaskConditionsList [i];
 				int complete = conditon.detectedCond ();
@@ -626,7 +626,7 @@ public class Z_TaskCompleteMonoManager:MonoBehaviour
 					}
 				}
 			}
-		} else if (currtask.m_TaskState == 2) { // 完成任务之前检查对话
+		} else if (currtask.m_TaskState == (int)TaskStateType.Prefinish) { // 完成任务之前检查对话
 			if (currtask.task_data.Complete_sort == (int)CompleteSortType.Talk2Npc && curnpcid == currtask.task_data.Complete_par) {
 
 
