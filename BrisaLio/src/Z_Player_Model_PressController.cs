@@ -1464,7 +1464,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 
 
 			//死亡模式的处理
-			if (collider_manager.obj_type == Z_Collider_Manager.Collider_Obj_Type.Collider_Obj_Type_BattleSelfPlayer || (int)collider_manager.obj_type == 0 )
+			if (collider_manager.obj_type == Z_Collider_Manager.Collider_Obj_Type.Collider_Obj_Type_BattleSelfPlayer || collider_manager.obj_type == Z_Collider_Manager.Collider_Obj_Type.Collider_Obj_Type_Player )
 			{
 				if (BattleZoneManager.getInstants().isServerMode != 3 && G_GameDataCentre.isFututa == false)
 				{
