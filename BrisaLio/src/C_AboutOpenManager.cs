@@ -130,7 +130,7 @@ public class C_AboutOpenManager : MonoBehaviour {
 	/// the last table, and any other id gets "1001".
 	/// </summary>
 	public string GetSkillIco(int id){
-		if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG){
+		if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK){
 			switch(id){
 			case 26:
 				return "1005";
@@ -140,7 +140,7 @@ public class C_AboutOpenManager : MonoBehaviour {
 				return "1003";
 			}
 		}
-		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI){
+		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS){
 			switch(id){
 			case 26:
 				return "2005";
@@ -150,7 +150,7 @@ public class C_AboutOpenManager : MonoBehaviour {
 				return "2008";
 			}
 		}
-		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA){
+		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX){
 			switch(id){
 			case 26:
 				return "3007";

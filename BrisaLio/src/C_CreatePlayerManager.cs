@@ -98,21 +98,21 @@ public class C_CreatePlayerManager : MonoBehaviour
 	/// </summary>
 	public void CKClick()
 	{
-		if (this.m_select == (int)Const.PROFESSION.PF_CHIKUANG)
+		if (this.m_select == Const.PLAYER_KIND_CK)
 		{
 			return;
 		}
-		this.m_select = (int)Const.PROFESSION.PF_CHIKUANG;
+		this.m_select = Const.PLAYER_KIND_CK;
 		this.selectjuese();
 	}
 
 	public void XSSClick()
 	{
-		if (this.m_select == (int)Const.PROFESSION.PF_XINGSHUSHI)
+		if (this.m_select == Const.PLAYER_KIND_XSS)
 		{
 			return;
 		}
-		this.m_select = (int)Const.PROFESSION.PF_XINGSHUSHI;
+		this.m_select = Const.PLAYER_KIND_XSS;
 		this.selectjuese();
 	}
 
@@ -121,11 +121,11 @@ public class C_CreatePlayerManager : MonoBehaviour
 	/// </summary>
 	public void MXClick()
 	{
-		if (this.m_select == (int)Const.PROFESSION.PF_MOXIA)
+		if (this.m_select == Const.PLAYER_KIND_MX)
 		{
 			return;
 		}
-		this.m_select = (int)Const.PROFESSION.PF_MOXIA;
+		this.m_select = Const.PLAYER_KIND_MX;
 		this.selectjuese();
 	}
 

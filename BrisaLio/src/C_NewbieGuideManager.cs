@@ -279,7 +279,7 @@ public class C_NewbieGuideManager : MonoBehaviour
 						// Slot 1 skill hint is skipped for profession 1.
 						if (Z_Player_Manager.getInstants().getUseSkill().current_use_skill_ids[1] != 0 &&
 						    !Z_Player_Manager.getInstants().getPlayer_GuideInfo().GetGuideIsFinis(114) &&
-						    Z_Player_Manager.getInstants().getPlayeInfo().getProfession() != (int)Const.PROFESSION.PF_CHIKUANG)
+						    Z_Player_Manager.getInstants().getPlayeInfo().getProfession() != Const.PLAYER_KIND_CK)
 						{
 							Z_Player_Manager.getInstants().getPlayer_GuideInfo().UpdateGuideShowEvent("12", "canjichu2");
 						}

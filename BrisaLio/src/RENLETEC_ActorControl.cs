@@ -2629,15 +2629,15 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
                     if (this.arena_suc_eff_tran == null)
                     {
                         string res_url = string.Empty;
-                        if (getPlayerManager().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+                        if (getPlayerManager().getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
                         {
                             res_url = "CK_shengli";
                         }
-                        else if (getPlayerManager().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+                        else if (getPlayerManager().getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
                         {
                             res_url = "XSS_shengli";
                         }
-                        else if (getPlayerManager().getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
+                        else if (getPlayerManager().getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX)
                         {
                             res_url = "MX_shengli";
                         }

@@ -1118,7 +1118,7 @@ public class SL_RightPanelManager : MonoBehaviour {
 			// Profession numbers map to the same prefabs as Const.PLAYER_KIND in CreatPlayer; any
 			// other value leaves root_model null and no model is shown.
 			switch(player.getPlayeInfo().getProfession()){
-			case (int)Const.PROFESSION.PF_XINGSHUSHI:
+			case Const.PLAYER_KIND_XSS:
 				if(xss_model == null){
 					xss_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject;
 				}
@@ -1127,14 +1127,14 @@ public class SL_RightPanelManager : MonoBehaviour {
 				// name below.
 				root_model.transform.name="other_xss_model";
 				break;
-			case (int)Const.PROFESSION.PF_CHIKUANG:
+			case Const.PLAYER_KIND_CK:
 				if(ck_model == null){
 					ck_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
 				}
 				root_model=ck_model;
 				root_model.transform.name="other_ck_model";
 				break;
-			case (int)Const.PROFESSION.PF_MOXIA:
+			case Const.PLAYER_KIND_MX:
 				
 				if(mx_model == null){
 					mx_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
@@ -1142,7 +1142,7 @@ public class SL_RightPanelManager : MonoBehaviour {
 				root_model=mx_model;
 				root_model.transform.name="other_mx_model";
 				break;
-			case (int)Const.PROFESSION.PF_WUDAO:
+			case Const.PLAYER_KIND_WD:
 				if(wd_model == null){
 					wd_model = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
 				}

@@ -290,13 +290,13 @@ public partial class Z_Clothes : MonoBehaviour
 		// 调节自身的显示
 		string part_mesh_name = "part" + part_index.ToString ("d2");
 		string res_prefab_name = string.Empty;
-		if (profession == (int)Const.PROFESSION.PF_CHIKUANG) {
+		if (profession == Const.PLAYER_KIND_CK) {
 			res_prefab_name += "CK_";
-		} else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI) {
+		} else if (profession == Const.PLAYER_KIND_XSS) {
 			res_prefab_name += "XSS_";
-		} else if (profession == (int)Const.PROFESSION.PF_WUDAO) {
+		} else if (profession == Const.PLAYER_KIND_WD) {
 			res_prefab_name += "WD_";
-		} else if (profession == (int)Const.PROFESSION.PF_MOXIA) {
+		} else if (profession == Const.PLAYER_KIND_MX) {
 			res_prefab_name += "MX_";
 		}
 
@@ -305,11 +305,11 @@ public partial class Z_Clothes : MonoBehaviour
 			surface_taonum = setClothes_surface_tao;
 			surface_haonum = setClothes_surface_hao;
 		} else if (G_GameDataCentre.IsTeachLevel () && !Application.loadedLevelName.Equals ("MainMenu")) {
-			if (profession == (int)Const.PROFESSION.PF_CHIKUANG) {
+			if (profession == Const.PLAYER_KIND_CK) {
 				SetFirstClothesTaoHao (4, 1, 10, 10, 8);
-			} else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI) {
+			} else if (profession == Const.PLAYER_KIND_XSS) {
 				SetFirstClothesTaoHao (4, 1, 10, 10, 8);
-			} else if (profession == (int)Const.PROFESSION.PF_MOXIA) {
+			} else if (profession == Const.PLAYER_KIND_MX) {
 				SetFirstClothesTaoHao (4, 1, 10, 10, 8);
 			}
 			surface_taonum = setClothes_First_surface_tao;
@@ -724,12 +724,12 @@ public partial class Z_Clothes : MonoBehaviour
 	{
 		// 头发处理
 		string part_mesh_name = string.Empty;
-		if (profession == (int)Const.PROFESSION.PF_CHIKUANG) {
+		if (profession == Const.PLAYER_KIND_CK) {
 			part_mesh_name += "CK_";
-		} else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI) {
+		} else if (profession == Const.PLAYER_KIND_XSS) {
 			part_mesh_name += "XSS_";
 		} 
-		if (profession == (int)Const.PROFESSION.PF_MOXIA) {
+		if (profession == Const.PLAYER_KIND_MX) {
 			part_mesh_name += "MX_";
 		}
 		int profession_hair_type = 1;
@@ -760,11 +760,11 @@ public partial class Z_Clothes : MonoBehaviour
 	{
 		// 头发处理
 		string hair_prefix = string.Empty;
-		if (profession == (int)Const.PROFESSION.PF_CHIKUANG) {
+		if (profession == Const.PLAYER_KIND_CK) {
 			hair_prefix = "CK_";
-		} else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI) {
+		} else if (profession == Const.PLAYER_KIND_XSS) {
 			hair_prefix = "XSS_";
-		} else if (profession == (int)Const.PROFESSION.PF_MOXIA) {
+		} else if (profession == Const.PLAYER_KIND_MX) {
 			hair_prefix = "MX_";
 		}
 		if (MainBone == null || string.IsNullOrEmpty (hair_prefix)) {

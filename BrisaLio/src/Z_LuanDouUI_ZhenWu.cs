@@ -243,16 +243,16 @@ public class Z_LuanDouUI_ZhenWu : MonoBehaviour {
 		}
 		switch (Const.PLAYER_KIND)
 		{
-		case (int)Const.PROFESSION.PF_XINGSHUSHI:
+		case Const.PLAYER_KIND_XSS:
 			player_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject;
 			break;
-		case (int)Const.PROFESSION.PF_CHIKUANG:
+		case Const.PLAYER_KIND_CK:
 			player_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
 			break;
-		case (int)Const.PROFESSION.PF_MOXIA:
+		case Const.PLAYER_KIND_MX:
 			player_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
 			break;
-		case (int)Const.PROFESSION.PF_WUDAO:
+		case Const.PLAYER_KIND_WD:
 			player_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
 			break;
 		default:
@@ -322,7 +322,7 @@ public class Z_LuanDouUI_ZhenWu : MonoBehaviour {
 			other_jiangpai_num.gameObject.SetActive(true);
 			switch (other_player.getPlayeInfo().getProfession())
 			{
-			case (int)Const.PROFESSION.PF_XINGSHUSHI:
+			case Const.PLAYER_KIND_XSS:
 				// One model is cached per profession and reused across rivals, so switching
 				// between rivals of the same class does not instantiate again.
 				if(xss_model == null)
@@ -334,7 +334,7 @@ public class Z_LuanDouUI_ZhenWu : MonoBehaviour {
 				// the next call.
 				other_model.transform.name = "other_xss_model";
 				break;
-			case (int)Const.PROFESSION.PF_CHIKUANG:
+			case Const.PLAYER_KIND_CK:
 				if(ck_model == null)
 				{
 					ck_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
@@ -342,7 +342,7 @@ public class Z_LuanDouUI_ZhenWu : MonoBehaviour {
 				other_model = ck_model;
 				other_model.transform.name = "other_ck_model";
 				break;
-			case (int)Const.PROFESSION.PF_MOXIA:
+			case Const.PLAYER_KIND_MX:
 				if(mx_model == null)
 				{
 					mx_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
@@ -350,7 +350,7 @@ public class Z_LuanDouUI_ZhenWu : MonoBehaviour {
 				other_model = mx_model;
 				other_model.transform.name = "other_mx_model";
 				break;
-			case (int)Const.PROFESSION.PF_WUDAO:
+			case Const.PLAYER_KIND_WD:
 				if(wd_model == null)
 				{
 					wd_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;

@@ -68,19 +68,19 @@ public class Z_MyRole_Controller : MonoBehaviour {
         RuntimeAnimatorController body_anim = null;
         // Professions 1 to 4 each load their own chooser controller; any other value keeps the
         // Animator's existing controller.
-        if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+        if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
         {
             body_anim = Resources.Load("Prefabs/Actor/AnimatorController/CK_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+        else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
         {
             body_anim = Resources.Load("Prefabs/Actor/AnimatorController/XSS_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_WUDAO)
+        else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_WD)
         {
             body_anim = Resources.Load("Prefabs/Actor/AnimatorController/WD_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
+        else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX)
         {
             body_anim = Resources.Load("Prefabs/Actor/AnimatorController/MX_ChoseController") as RuntimeAnimatorController;
         }
@@ -113,7 +113,7 @@ public class Z_MyRole_Controller : MonoBehaviour {
         // The model only plays animations here, so its rigidbody is removed.
         Destroy(this.rigidbody);
 
-        if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+        if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
         {
             name_start_x = 17;
         }

@@ -101,19 +101,19 @@ public class Z_OtherRole_Controller : MonoBehaviour {
         // Professions 1-4 load a matching controller; any other value keeps the controller already
         // on the prefab.
         RuntimeAnimatorController rac = null;
-        if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+        if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
         {
             rac = Resources.Load("Prefabs/Actor/AnimatorController/CK_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+        else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
         {
             rac = Resources.Load("Prefabs/Actor/AnimatorController/XSS_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_WUDAO)
+        else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_WD)
         {
             rac = Resources.Load("Prefabs/Actor/AnimatorController/WD_ChoseController") as RuntimeAnimatorController;
         }
-        else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
+        else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX)
         {
             rac = Resources.Load("Prefabs/Actor/AnimatorController/MX_ChoseController") as RuntimeAnimatorController;
         }
@@ -135,7 +135,7 @@ public class Z_OtherRole_Controller : MonoBehaviour {
         Body_Animator.SetInteger("state", 999);
 
         int level = pm.getPlayeInfo().getCurrent_jingmai();
-        if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+        if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
         {
             // Profession 1 starts the name at X 17 instead of the default 33.
             name_start_x = 17;

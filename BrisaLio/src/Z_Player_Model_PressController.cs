@@ -213,15 +213,15 @@ public class Z_Player_Model_PressController : MonoBehaviour
 		// Only professions 1, 2 and 4 swap the animator controller. Any other profession keeps the
 		// controller already on the prefab.
 		RuntimeAnimatorController animcontroller = null;
-		if(player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+		if(player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
 		{
 			animcontroller = Resources.Load("Prefabs/Actor/AnimatorController/ChikuangController") as RuntimeAnimatorController;
 		}
-		else if(player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+		else if(player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
 		{
 			animcontroller = Resources.Load("Prefabs/Actor/AnimatorController/Xingshushi01Controller") as RuntimeAnimatorController;
 		}
-		else if(player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
+		else if(player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX)
 		{
 			animcontroller = Resources.Load("Prefabs/Actor/AnimatorController/MoxiaController") as RuntimeAnimatorController;
 		}
@@ -702,18 +702,18 @@ public class Z_Player_Model_PressController : MonoBehaviour
 					if (arena_suc_eff_tran == null)
 					{
 					    string arena_pre_r = string.Empty;
-						if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+						if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
 						{
 							arena_pre_r = "CK_shengli";
 						}
-						else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+						else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
 						{
 							arena_pre_r = "XSS_shengli";
 						    // Profession 2's victory model is taller, so its name plate is raised
 						    // 30 units.
 						    name_tran.localPosition = new Vector3(name_tran.localPosition.x, name_tran.localPosition.y + 30f ,name_tran.localPosition.z);
 						}
-						else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
+						else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX)
 						{
 							arena_pre_r = "MX_shengli";
 						}
@@ -989,32 +989,32 @@ public class Z_Player_Model_PressController : MonoBehaviour
 				// temp_isshow_vip is always 0 here, so only the lower VIP heights below are used.
 				if (temp_isshow_vip == 1)
 				{
-					if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+					if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
 					{
 						vip_tran.localPosition = new Vector3(vip_tran.localPosition.x,265,vip_tran.localPosition.z);
 						
 					}
-					else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+					else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
 					{
 						vip_tran.localPosition = new Vector3(vip_tran.localPosition.x, 280, vip_tran.localPosition.z);
 					}
-					else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
+					else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX)
 					{
 						vip_tran.localPosition = new Vector3(vip_tran.localPosition.x,263,vip_tran.localPosition.z);
 					}
 				}
 				else
 				{
-					if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+					if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
 					{
 						vip_tran.localPosition = new Vector3(vip_tran.localPosition.x,235,vip_tran.localPosition.z);
 						
 					}
-					else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+					else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
 					{
 						vip_tran.localPosition = new Vector3(vip_tran.localPosition.x, 250, vip_tran.localPosition.z);
 					}
-					else if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
+					else if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX)
 					{
 						vip_tran.localPosition = new Vector3(vip_tran.localPosition.x,233,vip_tran.localPosition.z);
 					}
@@ -1818,7 +1818,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 		else if (animator_controller.IsPlayAnimByAniName("AttackStates.attack05"))
 		{
 			normal_attack_index = 5;
-			if (player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+			if (player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
 			{
 				normal_attack_index = 0;
 			}

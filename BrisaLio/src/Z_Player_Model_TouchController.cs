@@ -107,7 +107,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		this.networkTransformSender = base.transform.GetComponent<NetworkTransformSender>();
 		this.MainBone = base.transform.FindChild("MainBone");
 		this.animator_controller = this.MainBone.GetComponent<Animator>();
-		if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+		if (this.player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
 		{
 			this.animator_controller.speed = 1f;
 		}
@@ -147,15 +147,15 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 			this.collider_manager.SetMyShadow(false);
 		}
 		RuntimeAnimatorController runtimeAnimatorController = null;
-		if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+		if (this.player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
 		{
 			runtimeAnimatorController = (Resources.Load("Prefabs/Actor/AnimatorController/City_CK_Controller") as RuntimeAnimatorController);
 		}
-		else if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_XINGSHUSHI)
+		else if (this.player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_XSS)
 		{
 			runtimeAnimatorController = (Resources.Load("Prefabs/Actor/AnimatorController/City_XSS_Controller") as RuntimeAnimatorController);
 		}
-		else if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_MOXIA)
+		else if (this.player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_MX)
 		{
 			runtimeAnimatorController = (Resources.Load("Prefabs/Actor/AnimatorController/City_MX_Controller") as RuntimeAnimatorController);
 		}
@@ -528,7 +528,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 		this.SetMainBoneDirection(0, this.angle);
 		if (this.walk_sound_index < 0)
 		{
-			if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+			if (this.player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
 			{
 				this.walk_sound_index = G_MusicManager.playEffectMusic("fightmon04", true, true, 0, 2);
 			}
@@ -781,7 +781,7 @@ public class Z_Player_Model_TouchController : MonoBehaviour
 			{
 				if (this.walk_sound_index < 0)
 				{
-					if (this.player_manager.getPlayeInfo().getProfession() == (int)Const.PROFESSION.PF_CHIKUANG)
+					if (this.player_manager.getPlayeInfo().getProfession() == Const.PLAYER_KIND_CK)
 					{
 						this.walk_sound_index = G_MusicManager.playEffectMusic("fightmon04", true, true, 0, 2);
 					}

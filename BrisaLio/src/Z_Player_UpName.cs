@@ -333,11 +333,11 @@ public class Z_Player_UpName : MonoBehaviour {
             // With a guild tag the row is raised to leave room below it; the offset depends on
             // profession, and the default is 14.
             int gonghui_y = 14;
-            if (profession == (int)Const.PROFESSION.PF_CHIKUANG) {
+            if (profession == Const.PLAYER_KIND_CK) {
                 gonghui_y = 8;
-            } else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI) {
+            } else if (profession == Const.PLAYER_KIND_XSS) {
                 gonghui_y = 14;
-            } else if (profession == (int)Const.PROFESSION.PF_MOXIA) {
+            } else if (profession == Const.PLAYER_KIND_MX) {
                 gonghui_y = 8;
             }
             name_pos_tran.localPosition = new Vector3(name_pos_tran.localPosition.x, gonghui_y, name_pos_tran.localPosition.z);

@@ -12,13 +12,13 @@ public class Z_Scene_Fight_MonoManager : MonoBehaviour {
     {
         GameObject go = null;
 
-            if (Const.PLAYER_KIND == (int)Const.PROFESSION.PF_XINGSHUSHI)
+            if (Const.PLAYER_KIND == Const.PLAYER_KIND_XSS)
             {
                 go = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Player_XS")) as GameObject;
                 go.AddComponent("NetworkTransformSender");
                 go.SendMessage("StartSendTransform");
             }
-            else if (Const.PLAYER_KIND == (int)Const.PROFESSION.PF_CHIKUANG)
+            else if (Const.PLAYER_KIND == Const.PLAYER_KIND_CK)
             {
                 go = Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Player_Model_CK")) as GameObject;
                 go.AddComponent("NetworkTransformSender");

@@ -116,13 +116,13 @@ public class Z_ShouChongUIManager : MonoBehaviour {
 			go.SetActive(false);
 		}
 		
-		if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==(int)Const.PROFESSION.PF_CHIKUANG){
+		if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==Const.PLAYER_KIND_CK){
 			weapon_gos[0].SetActive(true);
 		}
-		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==(int)Const.PROFESSION.PF_XINGSHUSHI){
+		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==Const.PLAYER_KIND_XSS){
 			weapon_gos[1].SetActive(true);
 		}
-		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==(int)Const.PROFESSION.PF_MOXIA){
+		else if(Z_Player_Manager.getInstants().getPlayeInfo().getProfession()==Const.PLAYER_KIND_MX){
 			weapon_gos[2].SetActive(true);
 		}
 		

@@ -53,19 +53,19 @@ public class Z_StoreNew_ShowPlayer : MonoBehaviour
 
         switch ( Const.PLAYER_KIND )
         {
-            case (int)Const.PROFESSION.PF_XINGSHUSHI:
+            case Const.PLAYER_KIND_XSS:
                 player_model = Instantiate(
                     Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject;
                 break;
-            case (int)Const.PROFESSION.PF_CHIKUANG:
+            case Const.PLAYER_KIND_CK:
                 player_model = Instantiate(
                     Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
                 break;
-            case (int)Const.PROFESSION.PF_MOXIA:
+            case Const.PLAYER_KIND_MX:
                 player_model = Instantiate(
                     Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
                 break;
-            case (int)Const.PROFESSION.PF_WUDAO:
+            case Const.PLAYER_KIND_WD:
                 player_model = Instantiate(
                     Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
                 break;

@@ -834,17 +834,17 @@ public class Z_StoreNew_VipManager : MonoBehaviour
         // PLAYER_KIND must be 1 to 4. Any other value leaves no model for the lines that follow.
         switch (Const.PLAYER_KIND)
         {
-            case (int)Const.PROFESSION.PF_XINGSHUSHI://星术士
+            case Const.PLAYER_KIND_XSS://星术士
                 player_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject;
                 break;
-            case (int)Const.PROFESSION.PF_CHIKUANG://赤狂
+            case Const.PLAYER_KIND_CK://赤狂
                 player_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject;
                 break;
-            case (int)Const.PROFESSION.PF_MOXIA://魔恞
+            case Const.PLAYER_KIND_MX://魔恞
                 player_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject;
 
                 break;
-            case (int)Const.PROFESSION.PF_WUDAO://武道者
+            case Const.PLAYER_KIND_WD://武道者
                 player_model = GameObject.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject;
                 break;
         }

@@ -151,7 +151,7 @@ public class Z_SweepPlayerControl : MonoBehaviour
 			player_parent_tran_x = -96;
 			switch (Const.PLAYER_KIND)
 			{
-			case (int)Const.PROFESSION.PF_XINGSHUSHI:
+			case Const.PLAYER_KIND_XSS:
 				skill_states[0] = 103;
 				skill_states[1] = 105;
 				skill_states[2] = 108;
@@ -159,14 +159,14 @@ public class Z_SweepPlayerControl : MonoBehaviour
 				player_parent_tran_x = -160;
 				player_model = (GameObject)Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi"));
 				break;
-			case (int)Const.PROFESSION.PF_CHIKUANG:
+			case Const.PLAYER_KIND_CK:
 				skill_states[0] = 107;
 				skill_states[1] = 108;
 				skill_states[2] = 109;
 				skill_count = 3;
 				player_model = (GameObject)Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang"));
 				break;
-			case (int)Const.PROFESSION.PF_MOXIA:
+			case Const.PLAYER_KIND_MX:
 				skill_states[0] = 104;
 				skill_states[1] = 109;
 				skill_states[2] = 103;
@@ -175,7 +175,7 @@ public class Z_SweepPlayerControl : MonoBehaviour
 				break;
 			// Kind 3 sets no skill states, so skill_count stays 0 and no skill mains are filled;
 			// Update would then index skill_mains[0], which is still null.
-			case (int)Const.PROFESSION.PF_WUDAO:
+			case Const.PLAYER_KIND_WD:
 				player_model = (GameObject)Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao"));
 				break;
 			}

@@ -720,13 +720,13 @@ public class Z_Tip_PopEquipMonoManager : MonoBehaviour {
 
         if (item_profession == 0)
             profession_str = Z_Tools.ui_chars_get("tongyong");
-        else if (item_profession == (int)Const.PROFESSION.PF_CHIKUANG)
+        else if (item_profession == Const.PLAYER_KIND_CK)
             profession_str = Z_Tools.ui_chars_get("chikuang");
-        else if (item_profession == (int)Const.PROFESSION.PF_XINGSHUSHI)
+        else if (item_profession == Const.PLAYER_KIND_XSS)
             profession_str = Z_Tools.ui_chars_get("xingshushi");
-        else if (item_profession == (int)Const.PROFESSION.PF_WUDAO)
+        else if (item_profession == Const.PLAYER_KIND_WD)
             profession_str = Z_Tools.ui_chars_get("wudao");
-        else if (item_profession == (int)Const.PROFESSION.PF_MOXIA)
+        else if (item_profession == Const.PLAYER_KIND_MX)
             profession_str = Z_Tools.ui_chars_get("moxia");
 
         zbjuese_label01.text = profession_str;

@@ -2101,19 +2101,19 @@ public class Z_Tools
             tex_NO_3 = _ed.getPart();
 
             string profession_string = "";
-            if (profession == (int)Const.PROFESSION.PF_CHIKUANG)
+            if (profession == Const.PLAYER_KIND_CK)
             {
                 profession_string = "CK_";
             }
-            else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI)
+            else if (profession == Const.PLAYER_KIND_XSS)
             {
                 profession_string = "XSS_";
             }
-            else if (profession == (int)Const.PROFESSION.PF_WUDAO)
+            else if (profession == Const.PLAYER_KIND_WD)
             {
                 profession_string = "WD_";
             }
-            else if (profession == (int)Const.PROFESSION.PF_MOXIA)
+            else if (profession == Const.PLAYER_KIND_MX)
             {
                 profession_string = "MX_";
             }

@@ -61,15 +61,15 @@ public class Z_UpdateClothes : MonoBehaviour
             MainBone_tran = transform.FindChild("MainBone");
             Animator m_MainBone_anim = MainBone_tran.GetComponent<Animator>();
             RuntimeAnimatorController RunAniController = null;
-            if (profession == (int)Const.PROFESSION.PF_CHIKUANG)
+            if (profession == Const.PLAYER_KIND_CK)
             {
                 RunAniController = Resources.Load("Prefabs/Actor/AnimatorController/ChikuangController") as RuntimeAnimatorController;
             }
-            else if (profession == (int)Const.PROFESSION.PF_XINGSHUSHI)
+            else if (profession == Const.PLAYER_KIND_XSS)
             {
                 RunAniController = Resources.Load("Prefabs/Actor/AnimatorController/Xingshushi01Controller") as RuntimeAnimatorController;
             }
-            else if (profession == (int)Const.PROFESSION.PF_MOXIA)
+            else if (profession == Const.PLAYER_KIND_MX)
             {
                 RunAniController = Resources.Load("Prefabs/Actor/AnimatorController/MoxiaController") as RuntimeAnimatorController;
             }

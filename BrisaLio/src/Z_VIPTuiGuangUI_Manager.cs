@@ -560,16 +560,16 @@ public class Z_VIPTuiGuangUI_Manager : MonoBehaviour
 		}
 		switch (Const.PLAYER_KIND)
 		{
-		case (int)Const.PROFESSION.PF_CHIKUANG:
+		case Const.PLAYER_KIND_CK:
 			this.player_model = (UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Chikuang")) as GameObject);
 			break;
-		case (int)Const.PROFESSION.PF_XINGSHUSHI:
+		case Const.PLAYER_KIND_XSS:
 			this.player_model = (UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Xingshushi")) as GameObject);
 			break;
-		case (int)Const.PROFESSION.PF_WUDAO:
+		case Const.PLAYER_KIND_WD:
 			this.player_model = (UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Wudao")) as GameObject);
 			break;
-		case (int)Const.PROFESSION.PF_MOXIA:
+		case Const.PLAYER_KIND_MX:
 			this.player_model = (UnityEngine.Object.Instantiate(Z_Tools.LoadResourcesPrefab("Actor/Players/Moxia")) as GameObject);
 			break;
 		}

@@ -89,15 +89,15 @@ public class Z_WeaponQHEffect : MonoBehaviour
 		
 		string prefab_name = string.Empty;
 		// Only professions 1, 2 and 4 map to a prefab name.
-		if(profession == (int)Const.PROFESSION.PF_CHIKUANG)
+		if(profession == Const.PLAYER_KIND_CK)
 		{
 			prefab_name = "CK_weapon_" + effect_num.ToString("d2");
 		}
-		if(profession == (int)Const.PROFESSION.PF_XINGSHUSHI)
+		if(profession == Const.PLAYER_KIND_XSS)
 		{
 			prefab_name = "XSS_weapon_" + effect_num.ToString("d2");
 		}
-		if(profession == (int)Const.PROFESSION.PF_MOXIA)
+		if(profession == Const.PLAYER_KIND_MX)
 		{
 			prefab_name = "MX_weapon_" + effect_num.ToString("d2");
 		}

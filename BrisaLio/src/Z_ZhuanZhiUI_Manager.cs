@@ -363,14 +363,14 @@ public class Z_ZhuanZhiUI_Manager : MonoBehaviour {
 
 					// Professions other than 1, 2 and 4 get an empty skill name in the unlock
 					// text.
-					if (profession==(int)Const.PROFESSION.PF_CHIKUANG) {
+					if (profession==Const.PLAYER_KIND_CK) {
 						Z_Skill_main_data_Info skill_data=Z_Skill_main_data_control.getInstants().GetDataByActeditor_lv(1000199,1);
 						skill_name=skill_data.getSkillname();
-					}else if(profession==(int)Const.PROFESSION.PF_XINGSHUSHI)
+					}else if(profession==Const.PLAYER_KIND_XSS)
 					{
 						Z_Skill_main_data_Info skill_data=Z_Skill_main_data_control.getInstants().GetDataByActeditor_lv(2000199,1);
 						skill_name=skill_data.getSkillname();
-					}else if(profession==(int)Const.PROFESSION.PF_MOXIA)
+					}else if(profession==Const.PLAYER_KIND_MX)
 					{
 						Z_Skill_main_data_Info skill_data=Z_Skill_main_data_control.getInstants().GetDataByActeditor_lv(4000199,1);
 						skill_name=skill_data.getSkillname();

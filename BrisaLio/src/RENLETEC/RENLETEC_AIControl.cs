@@ -48,13 +48,13 @@ namespace RENLETEC
                 {
                     switch (profession)
                     {
-                        case (int)Const.PROFESSION.PF_CHIKUANG:
+                        case Const.PLAYER_KIND_CK:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("zhanshi_wangcheng");
                             break;
-                        case (int)Const.PROFESSION.PF_XINGSHUSHI:
+                        case Const.PLAYER_KIND_XSS:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("fashi_wangcheng");
                             break;
-                        case (int)Const.PROFESSION.PF_MOXIA:
+                        case Const.PLAYER_KIND_MX:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("cike_wangcheng");
                             break;
                     }
@@ -63,13 +63,13 @@ namespace RENLETEC
                 {
                     switch (profession)
                     {
-                        case (int)Const.PROFESSION.PF_CHIKUANG:
+                        case Const.PLAYER_KIND_CK:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("zhanshi_zhenwu");
                             break;
-                        case (int)Const.PROFESSION.PF_XINGSHUSHI:
+                        case Const.PLAYER_KIND_XSS:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("fashi_zhenwu");
                             break;
-                        case (int)Const.PROFESSION.PF_MOXIA:
+                        case Const.PLAYER_KIND_MX:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("cike_zhenwu");
                             break;
                     }
@@ -78,13 +78,13 @@ namespace RENLETEC
                 {
                     switch (profession)
                     {
-                        case (int)Const.PROFESSION.PF_CHIKUANG:
+                        case Const.PLAYER_KIND_CK:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("zhanshi_guyong");
                             break;
-                        case (int)Const.PROFESSION.PF_XINGSHUSHI:
+                        case Const.PLAYER_KIND_XSS:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("fashi_guyong");
                             break;
-                        case (int)Const.PROFESSION.PF_MOXIA:
+                        case Const.PLAYER_KIND_MX:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("cike_guyong");
                             break;
                     }
@@ -93,13 +93,13 @@ namespace RENLETEC
                 {
                     switch (profession)
                     {
-                        case (int)Const.PROFESSION.PF_CHIKUANG:
+                        case Const.PLAYER_KIND_CK:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("zhanshi_guaji");
                             break;
-                        case (int)Const.PROFESSION.PF_XINGSHUSHI:
+                        case Const.PLAYER_KIND_XSS:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("fashi_guaji");
                             break;
-                        case (int)Const.PROFESSION.PF_MOXIA:
+                        case Const.PLAYER_KIND_MX:
                             AImodel = RENLETEC_AIManager.getInstants().getAiModel("cike_guaji");
                             break;
                     }
@@ -110,13 +110,13 @@ namespace RENLETEC
                 //联机模式下的玩家AImodel
                 switch (profession)
                 {
-                    case (int)Const.PROFESSION.PF_CHIKUANG:
+                    case Const.PLAYER_KIND_CK:
                         AImodel = RENLETEC_AIManager.getInstants().getAiModel("zhanshi_guaji");
                         break;
-                    case (int)Const.PROFESSION.PF_XINGSHUSHI:
+                    case Const.PLAYER_KIND_XSS:
                         AImodel = RENLETEC_AIManager.getInstants().getAiModel("fashi_guaji");
                         break;
-                    case (int)Const.PROFESSION.PF_MOXIA:
+                    case Const.PLAYER_KIND_MX:
                         AImodel = RENLETEC_AIManager.getInstants().getAiModel("cike_guaji");
                         break;
                 }
