@@ -647,7 +647,7 @@ public class C_AutoFindPath : MonoBehaviour
         
         if (null != firsttask)
         {
-            if (firsttask.m_TaskState == Const.TASK_STATE_ACCEPT_UNCOMPLETE)
+            if (firsttask.m_TaskState == (int)TaskStateType.Going)
             {
                 for (int i = 0; i < firsttask.m_TaskConditionsList.Count; i++)
                 {
@@ -753,7 +753,7 @@ public class C_AutoFindPath : MonoBehaviour
 
                 }
             }
-            else if (firsttask.m_TaskState == Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT)
+            else if (firsttask.m_TaskState == (int)TaskStateType.Prefinish)
             {
                 if (firsttask.task_data.getComplete_sort() == 9)
                 {
@@ -774,7 +774,7 @@ public class C_AutoFindPath : MonoBehaviour
                     showname = itemdata.getName(true);
                 }
             }
-            else if (firsttask.m_TaskState == Const.TASK_STATE_UNACCEPT)
+            else if (firsttask.m_TaskState == (int)TaskStateType.Guide)
             {
                 if (firsttask.task_data.getObtain_sort() == 1)
                 {
@@ -831,7 +831,7 @@ public class C_AutoFindPath : MonoBehaviour
         G_GameDataCentre.g_portalbaseinfo = null;
         SetCurrentfindlevel(-1);
 
-        if (checktask.m_TaskState == Const.TASK_STATE_ACCEPT_UNCOMPLETE)
+        if (checktask.m_TaskState == (int)TaskStateType.Going)
         {
             for (int i = 0; i < checktask.m_TaskConditionsList.Count; i++)
             {
@@ -878,11 +878,11 @@ public class C_AutoFindPath : MonoBehaviour
 
             }
         }
-        else if (checktask.m_TaskState == Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT)
+        else if (checktask.m_TaskState == (int)TaskStateType.Prefinish)
         {
             CheckFinishPosition(checktask.task_data.getComplete_sort(), checktask.task_data.getComplete_par());
         }
-        else if (checktask.m_TaskState == Const.TASK_STATE_UNACCEPT)
+        else if (checktask.m_TaskState == (int)TaskStateType.Guide)
         {
             if (checktask.task_data.getObtain_sort() == 1)
             {
@@ -1778,7 +1778,7 @@ public class C_AutoFindPath : MonoBehaviour
     {
         partlsit.Clear();
 
-        if (checktask.m_TaskState == Const.TASK_STATE_ACCEPT_UNCOMPLETE)
+        if (checktask.m_TaskState == (int)TaskStateType.Going)
         {
             for (int i = 0; i < checktask.m_TaskConditionsList.Count; i++)
             {

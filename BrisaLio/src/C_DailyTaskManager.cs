@@ -101,16 +101,16 @@ public class C_DailyTaskManager : MonoBehaviour {
 		ArrayList Finished=new ArrayList();
 		for(int i=0;i<m_tasklist.Count;i++){
 			Z_Task tempdata=m_tasklist[i] as Z_Task;
-			if(tempdata.m_TaskState==Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT){
+			if(tempdata.m_TaskState==(int)TaskStateType.Prefinish){
 				//提交
 				Submitted.Add(tempdata);
-			}else if(tempdata.m_TaskState==Const.TASK_STATE_ACCEPT_UNCOMPLETE){
+			}else if(tempdata.m_TaskState==(int)TaskStateType.Going){
 				//进行中
 				Processing.Add(tempdata);
-			}else if(tempdata.m_TaskState==Const.TASK_STATE_UNACCEPT){
+			}else if(tempdata.m_TaskState==(int)TaskStateType.Guide){
 				//未接受
 				Unaccepted.Add(tempdata);
-			}else if(tempdata.m_TaskState==Const.TASK_STATE_ACCEPT_COMPLETE_SUBMIT){
+			}else if(tempdata.m_TaskState==(int)TaskStateType.Finish){
 				//已完成
 				Finished.Add(tempdata);
 			}

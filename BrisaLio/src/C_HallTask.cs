@@ -297,7 +297,7 @@ public class C_HallTask : MonoBehaviour
             // cannot be accepted yet; xunlu checks this flag.
             m_canxun = true;
 
-            if (m_showtask.m_TaskState == Const.TASK_STATE_UNACCEPT)
+            if (m_showtask.m_TaskState == (int)TaskStateType.Guide)
             {
                 //接受状态时下列文本
                 m_taskdes.text = Z_Task.GetTaskAccept( m_showtask);
@@ -324,7 +324,7 @@ public class C_HallTask : MonoBehaviour
                     m_taskdes.text = m_taskdes.text;
                 }
             }
-            else if (m_showtask.m_TaskState == Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT)
+            else if (m_showtask.m_TaskState == (int)TaskStateType.Prefinish)
             {
                 //如果是完成状态
                 m_taskdes.text = Z_Task.GetTaskComplete(m_showtask);
@@ -442,7 +442,7 @@ public class C_HallTask : MonoBehaviour
             }
 
             //是否已经完成
-            if(m_showtask.m_TaskState  == Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT)
+            if(m_showtask.m_TaskState  == (int)TaskStateType.Prefinish)
             {
                 bgname = "wancheng_bg";
             }
@@ -702,7 +702,7 @@ public class C_HallTask : MonoBehaviour
 
         // An in-progress type 4 quest whose level is a ZhenHun level opens that screen instead of
         // pathing. An empty reason means the screen may open.
-        if (m_showtask.type == 4 && m_showtask.m_TaskState == Const.TASK_STATE_ACCEPT_UNCOMPLETE && Z_Player_Manager.getInstants().getLevelStateData().checkIsZhenHun(m_showtask.GetTaskLevel()))
+        if (m_showtask.type == 4 && m_showtask.m_TaskState == (int)TaskStateType.Going && Z_Player_Manager.getInstants().getLevelStateData().checkIsZhenHun(m_showtask.GetTaskLevel()))
         {
             string reason = G_SceneManager.showZhenHunCheck();
             if (string.IsNullOrEmpty(reason))

@@ -36,7 +36,7 @@ public class C_HallTaskPack : MonoBehaviour
         m_taskstatus.spriteName = "wz_xun_status_" + m_showtask.m_TaskState;
         m_taskstatus.transform.parent.gameObject.SetActive(true);
 
-        if (m_showtask.m_TaskState == Const.TASK_STATE_UNACCEPT)
+        if (m_showtask.m_TaskState == (int)TaskStateType.Guide)
         {
             //接受状态时下列文本
             m_deslabel.text = Z_Task.GetTaskAccept(m_showtask);
@@ -60,7 +60,7 @@ public class C_HallTaskPack : MonoBehaviour
                 m_deslabel.text += "[ff0000](" + Z_Tools.ui_chars_get( "weijieshou") + ")[-]";
             }
         }
-        else if (m_showtask.m_TaskState == Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT)
+        else if (m_showtask.m_TaskState == (int)TaskStateType.Prefinish)
         {
             //如果是完成状态
             m_deslabel.text = Z_Task.GetTaskComplete(m_showtask);
@@ -75,7 +75,7 @@ public class C_HallTaskPack : MonoBehaviour
 
         // Only quest 100002 while in progress has its highlight backgrounds made visible; all
         // other rows get them set to clear.
-        if (showtask.task_data.getID() == 100002 && showtask.m_TaskState == Const.TASK_STATE_ACCEPT_UNCOMPLETE)
+        if (showtask.task_data.getID() == 100002 && showtask.m_TaskState == (int)TaskStateType.Going)
         {
             m_bg1.color = Color.white;
             m_bg2.color = Color.white;

@@ -253,7 +253,7 @@ public class C_HuanTaskManager : MonoBehaviour {
 			m_autoFintButton.SetActive(false);
 		}
 		else{
-			if (task.m_TaskState == Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT) {
+			if (task.m_TaskState == (int)TaskStateType.Prefinish) {
 				m_lingqubtn.SetActive(true);
 				m_autoFintButton.SetActive(false);
 			} else {
@@ -283,7 +283,7 @@ public class C_HuanTaskManager : MonoBehaviour {
 	{	
 		// Claim is only sent for a task in state 2; the wait dialog is hidden again when g_reresh
 		// triggers a redraw.
-		if(m_huantask.gettask()==null||m_huantask.gettask().m_TaskState!=Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT)return;
+		if(m_huantask.gettask()==null||m_huantask.gettask().m_TaskState!=(int)TaskStateType.Prefinish)return;
 		C_WaiteControl.ShowDialog();
 	
 		NetworkManager.getInstants().getHuanAward();

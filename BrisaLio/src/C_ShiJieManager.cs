@@ -264,7 +264,7 @@ bool m_iswaite=false;
 		}
 				
 		//设置按钮
-		if (taskSelected.m_TaskState == Const.TASK_STATE_UNACCEPT)
+		if (taskSelected.m_TaskState == (int)TaskStateType.Guide)
 		{
 			abandonButton.gameObject.SetActive(false);
 			if(Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(taskSelected))
@@ -288,7 +288,7 @@ bool m_iswaite=false;
 		}
 		
 		//设置介绍
-		if (taskSelected.m_TaskState == Const.TASK_STATE_UNACCEPT)
+		if (taskSelected.m_TaskState == (int)TaskStateType.Guide)
 		{
 			selected_desc_label.text = Z_Task.GetTaskAccept(taskSelected);
 			//level不足
@@ -302,7 +302,7 @@ bool m_iswaite=false;
 				}
 			}
 		}
-		else if (taskSelected.m_TaskState == Const.TASK_STATE_ACCEPT_COMPLETE_UNSUBMIT)
+		else if (taskSelected.m_TaskState == (int)TaskStateType.Prefinish)
 		{
 			selected_desc_label.text = Z_Task.GetTaskComplete(taskSelected);
 		}

@@ -164,7 +164,7 @@ public class G_BaseDataLoading : MonoBehaviour
                             Z_Task tmpTask = Z_Player_Manager.getInstants().getPlayer_QuestInfo().GetTaskByID(ClientConst.getInstants().getTeachTaskID());
                             // The teaching level is used unless the teaching task exists with
                             // state 2.
-                            if (tmpTask == null || tmpTask.m_TaskState == 0 || tmpTask.m_TaskState != 2)
+                            if (tmpTask == null || tmpTask.m_TaskState == (int)TaskStateType.Guide || tmpTask.m_TaskState != (int)TaskStateType.Prefinish)
                             {
                                 levelID = ClientConst.getInstants().getTeachLevelID();
                                 districtID = ClientConst.getInstants().getTeachDistrictID();

@@ -439,7 +439,7 @@ public class G_LevelInfoPanelManager : MonoBehaviour
 				itemManager.init(taskList1[i], taskListDragPanel);
 				itemManager.transform.localPosition = currentpos;
 				
-				if(taskList1[i].m_TaskState == 1)
+				if(taskList1[i].m_TaskState == (int)TaskStateType.Going)
 				{
 					m_taskzhuxinjinxing.enabled = true;
 				}

@@ -213,7 +213,7 @@ public class G_LevelStateDataControl
         for (int i = 0; i < nCount1; ++i)
         {
             Z_Task task = mainTaskList[i] as Z_Task;
-            if (task.m_TaskState == 1)
+            if (task.m_TaskState == (int)TaskStateType.Going)
             {
                 int temp = task.GetTaskLevel();
                 if (temp != 0)
@@ -231,7 +231,7 @@ public class G_LevelStateDataControl
             for (int i = 0; i < nCount; ++i)
             {
                 Z_Task task = taskList[i] as Z_Task;
-                if (task.m_TaskState == 1)
+                if (task.m_TaskState == (int)TaskStateType.Going)
                 {
                     int temp = task.GetTaskLevel();
                     if (temp > maxLevelId1)

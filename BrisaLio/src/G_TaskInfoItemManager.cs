@@ -29,12 +29,12 @@ public class G_TaskInfoItemManager : MonoBehaviour
         string text = string.Empty;
         // Only state 0 shows the accept button; type-1 tasks in state 1 get no "in progress"
         // suffix.
-        if (task.m_TaskState == 0)
+        if (task.m_TaskState == (int)TaskStateType.Guide)
         {
             text = Z_Tools.ui_chars_get("renwuweijieshou");
             this.acceptTaskBtn.SetActive(true);
         }
-        else if (task.type != 1 && task.m_TaskState == 1)
+        else if (task.type != 1 && task.m_TaskState == (int)TaskStateType.Going)
         {
             text = Z_Tools.ui_chars_get("renwujingxingzhong");
         }

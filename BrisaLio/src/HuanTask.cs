@@ -183,11 +183,11 @@ public class HuanTask
                     //检查任务是否可以完成
                     if (cond.detectedCond() == 1)
                     {
-                        this.m_task.m_TaskState = 2;
+                        this.m_task.m_TaskState = (int)TaskStateType.Prefinish;
                     }
                     else
                     {
-                        this.m_task.m_TaskState = 1;
+                        this.m_task.m_TaskState = (int)TaskStateType.Going;
                     }
                 }
 

@@ -1349,7 +1349,7 @@ public class NetworkManager : MonoBehaviour {
 	public void joinMainCityRoom(int levelID , int districtID) {
 
 		Vector3 bornPositonInArena;
-		if(G_GameDataCentre.currentLevelType == 1){
+		if(G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY){
 			bornPositonInArena = G_GameDataCentre.cameraPlayer.transform.localPosition;
 		}else {
 			bornPositonInArena = G_GameDataCentre.getPlayerPositionAtArena();
@@ -1371,9 +1371,9 @@ public class NetworkManager : MonoBehaviour {
 		//发送进入城市的记录日志
 		if (!Z_Player_Manager.getInstants().getPlayer_QuestInfo().IsTaskFinishByID(100001)) {
 			 Z_Task curTask = Z_Player_Manager.getInstants().getPlayer_QuestInfo().GetTaskByID(100001);
-			 if (null == curTask || curTask.m_TaskState == 0){
+			 if (null == curTask || curTask.m_TaskState == (int)TaskStateType.Guide){
 			 }else {
-			 	if(curTask.m_TaskState != 2){
+			 	if(curTask.m_TaskState != (int)TaskStateType.Prefinish){
 			 			LogSender.getInstants().sendLog("enterCity,"+G_GameDataCentre.levelName);
 					}
 			 }

@@ -358,7 +358,7 @@ public class PlayerShowInfo : MonoBehaviour
 					}
 				}
 
-				if (G_GameDataCentre.currentLevelType == 3)
+				if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_ARENA)
 				{
 					if (base.transform.localPosition.x <= Touch_movePosition.x)
 					{
@@ -416,7 +416,7 @@ public class PlayerShowInfo : MonoBehaviour
 				// other levels keep moveState at 1 until SetStop is called from elsewhere.
 				if (distanceXZ < 80)
 				{
-					if (G_GameDataCentre.currentLevelType == 3)
+					if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_ARENA)
 					{
 						SetStop();
 					}

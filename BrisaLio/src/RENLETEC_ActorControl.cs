@@ -1805,7 +1805,7 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
                         }
 
                         Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(5, enemy_id, 1, G_GameDataCentre.currentLevelID);
-                        Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1005, 0, 1);
+                        Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_JiShaGuaiWu, 0, 1);
                         RENLETEC_ActorDeadInfo deadInfo = new RENLETEC_ActorDeadInfo();
                         deadInfo.Init(this);
                         RENLETEC_WorldManager.getInstance().DeadActorInfoList.Add(deadInfo);
@@ -1824,7 +1824,7 @@ public class RENLETEC_ActorControl : RENLETEC_ActorBasic
                         if (this.enemy_InfoData != null)
                         {
                             Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(5, enemy_id, 1, G_GameDataCentre.currentLevelID);
-                            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1005, 0, 1);
+                            Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_JiShaGuaiWu, 0, 1);
                         }
                     }
                 }

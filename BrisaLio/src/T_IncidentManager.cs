@@ -175,13 +175,13 @@ public class T_IncidentManager : MonoBehaviour
         }
 
         // Online level where the battle state is not 6: updates are left to the server.
-        if ((G_GameDataCentre.currentLevelType == 2) && (BattleZoneManager.getInstants().isServerMode == 1) && (BattleZoneManager.getInstants().state != 6))
+        if ((G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT) && (BattleZoneManager.getInstants().isServerMode == 1) && (BattleZoneManager.getInstants().state != 6))
         {//联机并且不处于战斗状态，那么这里管理器不能工作
             return;
         }
 
 
-        if (G_GameDataCentre.currentLevelType == 1)
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
         {
             return;
         }

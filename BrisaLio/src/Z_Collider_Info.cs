@@ -139,7 +139,7 @@ public class Z_Collider_Info : MonoBehaviour
         {
             // Does nothing for an empty p_id, for level type 2, or when the p_id is the local
             // player's own id.
-            if ((!collider_manager.p_id.Equals(string.Empty)) && G_GameDataCentre.currentLevelType != 2)
+            if ((!collider_manager.p_id.Equals(string.Empty)) && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_FIGHT)
             {
                 
                 if (!collider_manager.p_id.Equals(Z_Player_Manager.getInstants().getU_id()))

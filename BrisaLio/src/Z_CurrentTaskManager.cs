@@ -236,7 +236,7 @@ public class Z_CurrentTaskManager : MonoBehaviour
 		{
 			m_showtasklist[i].Settaskbg(taskSelected.task_data.getID());
 		}
-		if(taskSelected.m_TaskState == 0)//任务激活状态
+		if(taskSelected.m_TaskState == (int)TaskStateType.Guide)//任务激活状态
 		{
 			abandonButton.gameObject.SetActive(false);
 			if(Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(taskSelected))
@@ -259,7 +259,7 @@ public class Z_CurrentTaskManager : MonoBehaviour
 			}
 		}
 
-		if(taskSelected.m_TaskState == 0)//任务激活状态
+		if(taskSelected.m_TaskState == (int)TaskStateType.Guide)//任务激活状态
 		{
 			selected_desc_label.text = Z_Task.GetTaskAccept(taskSelected);
 			if(taskSelected.type == 1 && !Z_Scene_AtHome_Manager.getInstants().CheckTaskCanAccept(taskSelected))
@@ -271,7 +271,7 @@ public class Z_CurrentTaskManager : MonoBehaviour
 			{
 				selected_desc_label.text = selected_desc_label.text;
 			}
-		}else if(taskSelected.m_TaskState == 2)
+		}else if(taskSelected.m_TaskState == (int)TaskStateType.Prefinish)
 		{
 			selected_desc_label.text = Z_Task.GetTaskComplete(taskSelected);
 		}else

@@ -259,7 +259,7 @@ public class Z_FightUI_SkillButton : MonoBehaviour
             {
                 // Only level type 2 with a live level manager sends input; in any other level the
                 // click has no effect.
-                if (G_GameDataCentre.currentLevelType == 2 && null != G_LevelManager.instance)
+                if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && null != G_LevelManager.instance)
                 {
                     //NCG主交互
                     if (Z_Player_Manager.getInstants().GetCurrentSp() >= skill_cost_01)
@@ -274,7 +274,7 @@ public class Z_FightUI_SkillButton : MonoBehaviour
             }
             else
             {
-                if (G_GameDataCentre.currentLevelType == 2 && null != G_LevelManager.instance)
+                if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && null != G_LevelManager.instance)
                 {
                     Z_Player_Manager.getInstants().actor_control.actor_control_ui.SkillCoolDown(my_skill_index);
                 }

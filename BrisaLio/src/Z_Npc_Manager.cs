@@ -180,11 +180,11 @@ public class Z_Npc_Manager : MonoBehaviour
 	
 	void OnClick()
 	{
-		if(G_GameDataCentre.currentLevelType == 1)
+		if(G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
 		{
 			player_monomanager = G_CityManager.getInstance().NPCOnClick(myInstants);	
 		}
-		else if(G_GameDataCentre.currentLevelType == 3)
+		else if(G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_ARENA)
 		{
 			player_monomanager = G_ArenaManager.getInstance().NPCOnClick(myInstants);
 		}

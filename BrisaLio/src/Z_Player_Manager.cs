@@ -416,7 +416,7 @@ public class Z_Player_Manager
         // Level types 1 and 3 read and write the manager's own in-fight battle value. Every other
         // level type goes through the actor's battle info. The same split repeats in the HP and SP
         // methods below.
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             if (actor_control == null)
             {
@@ -432,7 +432,7 @@ public class Z_Player_Manager
 
     public ArrayList GetEquipList()
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             if (actor_control == null)
             {
@@ -448,7 +448,7 @@ public class Z_Player_Manager
 
     public float GetMaxHp()
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             if (actor_control == null)
             {
@@ -464,7 +464,7 @@ public class Z_Player_Manager
 
     public float GetMaxSp()
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             if (actor_control == null)
             {
@@ -484,7 +484,7 @@ public class Z_Player_Manager
     /// </summary>
     public void SetCurrentHp(int num)
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             actor_control.battleInfo.battleValue.Current_hp = num;
         }
@@ -496,7 +496,7 @@ public class Z_Player_Manager
 
     public void SetCurrentSp(int num)
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             actor_control.battleInfo.battleValue.Current_sp = num;
         }
@@ -508,7 +508,7 @@ public class Z_Player_Manager
 
     public void AddCurrentHp(float add_hp, int add_hp_type, bool is_NeedEffect)
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             actor_control.battleInfo.battleValue.AddCurrentHp(add_hp, add_hp_type, this, is_NeedEffect);
         }
@@ -520,7 +520,7 @@ public class Z_Player_Manager
 
     public void AddCurrentSp(float add_sp, bool is_NeedEffect)
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             actor_control.battleInfo.battleValue.AddCurrentSp(add_sp, this, is_NeedEffect);
         }
@@ -532,7 +532,7 @@ public class Z_Player_Manager
 
     public float GetCurrentHp()
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             if (actor_control != null)
             {
@@ -551,7 +551,7 @@ public class Z_Player_Manager
 
     public float GetCurrentSp()
     {
-        if (G_GameDataCentre.currentLevelType != 1 && G_GameDataCentre.currentLevelType != 3)
+        if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY && G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             if (actor_control != null)
             {

@@ -1921,7 +1921,7 @@ public class Z_Player_QuestInfo
             }
         }
         // The reminder effect is raised only when the stored flag is 0 and the level type is 1.
-        if (CheckShiJieTiXing() && G_GameDataCentre.currentLevelType==1)
+        if (CheckShiJieTiXing() && G_GameDataCentre.currentLevelType==Const.LEVEL_TYPE_CITY)
         {
             Const.isShowWorldRW = true;
         }

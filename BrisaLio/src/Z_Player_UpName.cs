@@ -214,7 +214,7 @@ public class Z_Player_UpName : MonoBehaviour {
         }
         // Titles are shown only when the level type is 1, but the items are still built so they
         // are ready.
-        if (G_GameDataCentre.currentLevelType == 1) {
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY) {
             chenghao_tran.gameObject.SetActive(true);
         } else {
             chenghao_tran.gameObject.SetActive(false);

@@ -1633,7 +1633,7 @@ public class Z_Player_basicInfo
 		
 		if(actorlv >= beg_download_zhiyuan1_lv)
 		{
-			if (G_GameDataCentre.currentLevelType == 1)
+			if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
 			{
 				G_AssetManager.getInstance().showDownLoadUI();
 			}
@@ -2602,7 +2602,7 @@ public class Z_Player_basicInfo
 		int beg_download_zhiyuan1_lv = 25;
 		if(actorlv >= beg_download_zhiyuan1_lv)
 		{
-			if (G_GameDataCentre.currentLevelType == 1)
+			if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_CITY)
 			{
 				G_AssetManager.getInstance().showDownLoadUI();
 			}
@@ -2763,7 +2763,7 @@ public class Z_Player_basicInfo
 		{
 			// The activity event is sent for any non-zero amount before the balance check, so it
 			// also fires for a spend that is then rejected.
-			Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1027, 0, num);
+			Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_XiaoFeiZhuanShi, 0, num);
 		}
 		Const.ChangeMoneyHall = true;
 		int tmp = this.actordiamond + num;

@@ -54,7 +54,7 @@ public class Z_Store_Manager : MonoBehaviour {
 
 	void Start() {
 		G_LevelLoadingManager.getInstance().showLoadingForDuration( 1, null );
-		Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1002,1,1);
+		Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_ChaKanShangCheng,1,1);
 		
 		// A preset first page opens that page directly; otherwise the special-offer page opens.
 		if( Const.STORE_FIRST_PAGE == STORE_PAGE_STATE.STORE_PAGE_STATE_NONE ) {
@@ -66,7 +66,7 @@ public class Z_Store_Manager : MonoBehaviour {
 			this.ChangeItemPage(Const.STORE_FIRST_PAGE,true);
 		}
 		
-		G_GameDataCentre.currentLevelType = 4;
+		G_GameDataCentre.currentLevelType = Const.LEVEL_TYPE_STORE;
 
 		SL_DataStatistics.enterPage( Z_Tools.getTalkingdataChars("shangcheng"), string.Empty );
 		G_MusicManager.playEffectMusic("sys33", true, false, 0, 0);

@@ -36,7 +36,7 @@ public class Z_Tip_AutoFindWay : MonoBehaviour {
 		// Outside level type 1 the button is hidden and the function index becomes -1, which
 		// OnClick treats as a no-op.
 		basic_id = m_basic_id;
-		if(G_GameDataCentre.currentLevelType != 1)
+		if(G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_CITY)
 		{
 			auto_find_way_tran.gameObject.SetActive(false);
 			isAutoFindWayCanClick = false;

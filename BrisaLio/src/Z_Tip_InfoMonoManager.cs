@@ -185,7 +185,7 @@ public class Z_Tip_InfoMonoManager : MonoBehaviour
 
         // Level type 3 greys the team, sparring and row-4 actions and turns off their colliders.
         // The friend row stays usable only for sending a request, not for an existing friend.
-        if (G_GameDataCentre.currentLevelType == 3) //在打守卫奔溃页面时
+        if (G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_ARENA) //在打守卫奔溃页面时
         {
             backgrounds_sp[0].color = Color.gray;
             iconbg_sp[0].color = Color.gray;
@@ -224,7 +224,7 @@ public class Z_Tip_InfoMonoManager : MonoBehaviour
             iconbg_sp[3].color = Color.gray;
             wzs_sp[3].color = Color.gray;
         }
-        else if (G_GameDataCentre.currentLevelType != 3)
+        else if (G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
         {
             backgrounds_sp[3].color = Color.white;
             iconbg_sp[3].color = Color.white;
@@ -373,7 +373,7 @@ public class Z_Tip_InfoMonoManager : MonoBehaviour
         if (isFriend)
         {
             if (Z_Hall_MonoManager.Instance != null)
-                if(G_GameDataCentre.currentLevelType != 3)
+                if(G_GameDataCentre.currentLevelType != Const.LEVEL_TYPE_ARENA)
                     Z_Hall_MonoManager.Instance.Hall_Func_Btn17();
         }
         else
