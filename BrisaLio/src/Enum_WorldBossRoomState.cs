@@ -1,5 +1,5 @@
 /// <summary>
-/// World boss room status as the server sends it (Data_WorldBossLevel casts getStatus()); status 2 is the running boss (ServerSendList.10 lights the daily world boss entry for it). The others are not fixed: placed around it in the order a room goes through.
+/// World boss room status as the server sends it (Data_WorldBossLevel casts getStatus()); status 2 is the running boss (ServerSendList.ChenghaoDuanzaoWorldBossVipTupoHusong.cs lights the daily world boss entry for it). The others are not fixed: placed around it in the order a room goes through.
 /// </summary>
 public enum Enum_WorldBossRoomState
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The "method" names of the 炼器阁 (LianqigeSFSHandler) server replies, as ServerSendList.9.cs dispatches them.
+/// The "method" names of the 炼器阁 (LianqigeSFSHandler) server replies, as ServerSendList.LuandouBlackMarketTianjiQiandaoLianqige.cs dispatches them.
 /// </summary>
 public class LianqigeSFSHandler
 {

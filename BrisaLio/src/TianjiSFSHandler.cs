@@ -1,5 +1,5 @@
 /// <summary>
-/// The "method" names of the 天机奖励 (TianjiSFSHandler) server replies, as ServerSendList.9.cs dispatches them.
+/// The "method" names of the 天机奖励 (TianjiSFSHandler) server replies, as ServerSendList.LuandouBlackMarketTianjiQiandaoLianqige.cs dispatches them.
 /// </summary>
 public class TianjiSFSHandler
 {

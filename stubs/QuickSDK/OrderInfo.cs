@@ -1,5 +1,5 @@
 // Stand-in for QuickSDK (channel sign-in and billing SDK, namespace quicksdk): the order and role
-// records the game fills before pay (LocalApi.getOrderInfo / getGameRoleInfo, ServerSendList.6.cs).
+// records the game fills before pay (LocalApi.getOrderInfo / getGameRoleInfo, ServerSendList.PlayerMailScenePayment.cs).
 namespace quicksdk
 {
     public class OrderInfo
