@@ -58,7 +58,7 @@ public partial class C_MiddleGuide : MonoBehaviour
                         // frame is what it holds from here on.
                         g_guideframe = guideframe.gameObject;
 
-                        C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                        C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                         // The hall entry step takes its value from the strength guide data, not
                         // from C_NewbieGuideManager.g_showguide.
                         _guideframe.show(5, new Vector3(4, 9, 12), Z_Player_Manager.getInstants().getPlayer_GuideInfo().m_streagth_guide.m_guide_data.getGuide_value(), this.gameObject);
@@ -100,7 +100,7 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     // In-panel steps read their value from C_NewbieGuideManager.g_showguide.
                     _guideframe.show(4, new Vector3(2.2f, 2.2f, 1), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
@@ -108,7 +108,7 @@ public partial class C_MiddleGuide : MonoBehaviour
                     UIButtonMessage _guidebtn = qiandao.GetComponent("UIButtonMessage") as UIButtonMessage;
                     // The target of the button's UIButtonMessage must carry C_QianDaoManager.
                     // Otherwise _qiandaomanager is null and the next line throws.
-                    C_QianDaoManager _qiandaomanager = _guidebtn.target.GetComponent<C_QianDaoManager>() as C_QianDaoManager;
+                    C_QianDaoManager _qiandaomanager = _guidebtn.target.GetComponent<C_QianDaoManager>();
                     m_guideaction = _qiandaomanager.qiandao;
 
                     m_valuecollider.enabled = true;
@@ -134,7 +134,7 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(6, new Vector3(2.2f, 2.2f, 1), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
 
@@ -215,12 +215,12 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(3, new Vector3(10, 9, 28), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
 
                     UIButtonMessage _guidebtn = huan.GetComponent("UIButtonMessage") as UIButtonMessage;
-                    Z_Jingjie_MonoManager _jingjiemanager = _guidebtn.target.GetComponent<Z_Jingjie_MonoManager>() as Z_Jingjie_MonoManager;
+                    Z_Jingjie_MonoManager _jingjiemanager = _guidebtn.target.GetComponent<Z_Jingjie_MonoManager>();
                     m_guideaction = _jingjiemanager.InHunButton1;
 
                     m_valuecollider.enabled = true;
@@ -253,12 +253,12 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(4, new Vector3(10, 9, 28), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
 
                     UIButtonMessage _guidebtn = yitihua.GetComponent("UIButtonMessage") as UIButtonMessage;
-                    Z_Jingjie_MonoManager _jiegjiemanager = _guidebtn.target.GetComponent<Z_Jingjie_MonoManager>() as Z_Jingjie_MonoManager;
+                    Z_Jingjie_MonoManager _jiegjiemanager = _guidebtn.target.GetComponent<Z_Jingjie_MonoManager>();
                     m_guideaction = _jiegjiemanager.yjtzButton;
 
                     m_valuecollider.enabled = true;
@@ -314,7 +314,7 @@ public partial class C_MiddleGuide : MonoBehaviour
                         guideframe.gameObject.SetActive(true);
                         g_guideframe = guideframe.gameObject;
 
-                        C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                        C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                         _guideframe.show(5, new Vector3(4, 9, 12), Z_Player_Manager.getInstants().getPlayer_GuideInfo().m_streagth_guide.m_guide_data.getGuide_value(), this.gameObject);
                         _guideframe.setshoudian(Vector3.one);
                         _guideframe.m_kongtex.showTex(70, 70);
@@ -351,7 +351,7 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(3, new Vector3(10, 9, 28), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     // For the spin step the frame's show-parent object is hidden after show(), so
                     // only the highlight remains. Calling SetActive before show() could be undone
@@ -361,7 +361,7 @@ public partial class C_MiddleGuide : MonoBehaviour
 
                     // The handler is taken from Z_CangBao_Game on the spin button's parent, not
                     // from a UIButtonMessage. The parent must carry that component.
-                    Z_CangBao_Game _cangbaogame = spin1.transform.parent.GetComponent<Z_CangBao_Game>() as Z_CangBao_Game;
+                    Z_CangBao_Game _cangbaogame = spin1.transform.parent.GetComponent<Z_CangBao_Game>();
                     m_guideaction = _cangbaogame.TurnToTwo;
                     m_valuecollider.enabled = true;
 
@@ -388,12 +388,12 @@ public partial class C_MiddleGuide : MonoBehaviour
                     // steps.
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(4, new Vector3(6, 6, 16), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
 
                     UIButtonMessage _guidebtn = goinbtn.GetComponent("UIButtonMessage") as UIButtonMessage;
-                    Z_CangBao_Tip _cangbaotip = _guidebtn.target.GetComponent<Z_CangBao_Tip>() as Z_CangBao_Tip;
+                    Z_CangBao_Tip _cangbaotip = _guidebtn.target.GetComponent<Z_CangBao_Tip>();
                     m_guideaction = _cangbaotip.GoInBtn;
 
                     // This is the only framed step that disables the value collider rather than
@@ -413,7 +413,7 @@ public partial class C_MiddleGuide : MonoBehaviour
                 obj11.transform.transform.localPosition = new Vector3(0, -50, -100);
                 obj11.transform.localScale = Vector3.one;
 
-                C_FuncDetail funcdetail = obj11.GetComponent<C_FuncDetail>() as C_FuncDetail;
+                C_FuncDetail funcdetail = obj11.GetComponent<C_FuncDetail>();
                 // Steps 47 and 53 pass the same id, 10207, to the detail panel.
                 funcdetail.show(C_NewbieGuideManager.g_showguide, true, true, 10207);
                 m_valuecollider.enabled = true;
@@ -492,14 +492,14 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(4, new Vector3(10, 9, 28), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
 
                     UIButtonMessage _guidebtn = duanzao.GetComponent("UIButtonMessage") as UIButtonMessage;
                     // The forge button's message target must carry Z_DuanZao_MT_AY, or
                     // _mtaymanager is null.
-                    Z_DuanZao_MT_AY _mtaymanager = _guidebtn.target.GetComponent<Z_DuanZao_MT_AY>() as Z_DuanZao_MT_AY;
+                    Z_DuanZao_MT_AY _mtaymanager = _guidebtn.target.GetComponent<Z_DuanZao_MT_AY>();
                     m_guideaction = _mtaymanager.DaZaoBtn;
 
                     m_valuecollider.enabled = true;
@@ -526,14 +526,14 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(5, new Vector3(10, 9, 28), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
 
                     UIButtonMessage _guidebtn = cuihuo.GetComponent("UIButtonMessage") as UIButtonMessage;
                     // The quench tab and the hide button (step 52) both resolve to
                     // C_LianQiMonoManager on their targets.
-                    C_LianQiMonoManager _lianqimanager = _guidebtn.target.GetComponent<C_LianQiMonoManager>() as C_LianQiMonoManager;
+                    C_LianQiMonoManager _lianqimanager = _guidebtn.target.GetComponent<C_LianQiMonoManager>();
                     m_guideaction = _lianqimanager.CuiHuoBtn;
 
                     m_valuecollider.enabled = true;
@@ -560,13 +560,13 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(4, new Vector3(10, 9, 28), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
 
                     UIButtonMessage _guidebtn = hecheng.GetComponent("UIButtonMessage") as UIButtonMessage;
                     // The quench craft button's message target must carry Z_CuiHuo_Manager.
-                    Z_CuiHuo_Manager _cuihuomnanager = _guidebtn.target.GetComponent<Z_CuiHuo_Manager>() as Z_CuiHuo_Manager;
+                    Z_CuiHuo_Manager _cuihuomnanager = _guidebtn.target.GetComponent<Z_CuiHuo_Manager>();
                     m_guideaction = _cuihuomnanager.DaZaoBtn;
 
                     m_valuecollider.enabled = true;
@@ -592,12 +592,12 @@ public partial class C_MiddleGuide : MonoBehaviour
                     guideframe.gameObject.SetActive(true);
                     g_guideframe = guideframe.gameObject;
 
-                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>() as C_GuideFrameMono;
+                    C_GuideFrameMono _guideframe = guideframe.GetComponent<C_GuideFrameMono>();
                     _guideframe.show(4, new Vector3(2.2f, 2.2f, 1), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), this.gameObject);
                     _guideframe.setshoudian(Vector3.one);
 
                     UIButtonMessage _guidebtn = yincang.GetComponent("UIButtonMessage") as UIButtonMessage;
-                    C_LianQiMonoManager _lianqimanager = _guidebtn.target.GetComponent<C_LianQiMonoManager>() as C_LianQiMonoManager;
+                    C_LianQiMonoManager _lianqimanager = _guidebtn.target.GetComponent<C_LianQiMonoManager>();
                     // Step 52 uses the furnace's Hide handler to close the forge panel before the
                     // detail panel in step 53.
                     m_guideaction = _lianqimanager.Hide;
@@ -616,7 +616,7 @@ public partial class C_MiddleGuide : MonoBehaviour
                 obj12.transform.transform.localPosition = new Vector3(0, -50, -100);
                 obj12.transform.localScale = Vector3.one;
 
-                C_FuncDetail funcdetail = obj12.GetComponent<C_FuncDetail>() as C_FuncDetail;
+                C_FuncDetail funcdetail = obj12.GetComponent<C_FuncDetail>();
                 funcdetail.show(C_NewbieGuideManager.g_showguide, true, true, 10207);
                 m_valuecollider.enabled = true;
 
