@@ -178,19 +178,19 @@ public partial class C_MiddleGuide : MonoBehaviour
 			GameObject gameObject = GameObject.Find("gateway_mc_3(Clone)");
 			if (null != gameObject)
 			{
-				Transform transform2 = gameObject.transform.FindChild("guideframe");
-				if (null == transform2)
+				Transform frame = gameObject.transform.FindChild("guideframe");
+				if (null == frame)
 				{
 					GameObject original = Z_Tools.LoadResourcesPrefab("UI/NewbieGuide/TextPanel_Fight");
-					GameObject gameObject2 = UnityEngine.Object.Instantiate(original, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject2.transform.name = "guideframe";
-					gameObject2.transform.parent = gameObject.transform;
-					gameObject2.transform.localPosition = new Vector3(-180f, 280f, 0f);
-					gameObject2.transform.localScale = Vector3.one;
-					C_MiddleGuide.g_guideframe = gameObject2;
-					UISprite uisprite = gameObject2.transform.FindChild("valuebg").GetComponent("UISprite") as UISprite;
+					GameObject textPanel = UnityEngine.Object.Instantiate(original, Vector3.zero, Quaternion.identity) as GameObject;
+					textPanel.transform.name = "guideframe";
+					textPanel.transform.parent = gameObject.transform;
+					textPanel.transform.localPosition = new Vector3(-180f, 280f, 0f);
+					textPanel.transform.localScale = Vector3.one;
+					C_MiddleGuide.g_guideframe = textPanel;
+					UISprite uisprite = textPanel.transform.FindChild("valuebg").GetComponent("UISprite") as UISprite;
 					uisprite.transform.localScale = new Vector3(160f, 80f, 1f);
-					UILabel uilabel = gameObject2.transform.FindChild("showtext").GetComponent("UILabel") as UILabel;
+					UILabel uilabel = textPanel.transform.FindChild("showtext").GetComponent("UILabel") as UILabel;
 					uilabel.text = C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value();
 				}
 			}
@@ -282,34 +282,34 @@ public partial class C_MiddleGuide : MonoBehaviour
 			break;
 		case 9:
 		{
-			GameObject gameObject = GameObject.Find("detailobj/addobj/AddBtn");
-			if (null != gameObject)
+			GameObject addBtn = GameObject.Find("detailobj/addobj/AddBtn");
+			if (null != addBtn)
 			{
-				Transform transform = gameObject.transform.FindChild("guideframe");
-				if (null == transform)
+				Transform frame = addBtn.transform.FindChild("guideframe");
+				if (null == frame)
 				{
-					GameObject gameObject2 = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject2.transform.name = "guideframe";
-					gameObject2.transform.parent = gameObject.transform;
+					GameObject newFrame = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
+					newFrame.transform.name = "guideframe";
+					newFrame.transform.parent = addBtn.transform;
 					// The frame sits at z -900 under the button so it draws in front of the
 					// button's own widgets.
-					gameObject2.transform.localPosition = new Vector3(0f, 0f, -900f);
-					gameObject2.transform.localScale = Vector3.one;
-					transform = gameObject2.transform;
+					newFrame.transform.localPosition = new Vector3(0f, 0f, -900f);
+					newFrame.transform.localScale = Vector3.one;
+					frame = newFrame.transform;
 					// The old frame is destroyed only when a new one is made here. A frame already
 					// under the button is reused as it is.
 					destroyguideframe();
 				}
-				C_MiddleGuide.g_guideframe = transform.gameObject;
-				C_GuideFrameMono component = transform.GetComponent<C_GuideFrameMono>();
+				C_MiddleGuide.g_guideframe = frame.gameObject;
+				C_GuideFrameMono frameMono = frame.GetComponent<C_GuideFrameMono>();
 				// The action is bound to the same method the button's UIButtonMessage target would
 				// call. A tap on the guide collider can then do what the button does while other
 				// input stays blocked.
-				component.show(6, new Vector3(6f, 6f, 16f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
-				component.setshoudian(Vector3.one);
-				UIButtonMessage component2 = gameObject.GetComponent<UIButtonMessage>();
-				C_SkilMonolManager component3 = component2.target.GetComponent<C_SkilMonolManager>();
-				this.m_guideaction = new Action(component3.AddBtn);
+				frameMono.show(6, new Vector3(6f, 6f, 16f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
+				frameMono.setshoudian(Vector3.one);
+				UIButtonMessage buttonMessage = addBtn.GetComponent<UIButtonMessage>();
+				C_SkilMonolManager skillManager = buttonMessage.target.GetComponent<C_SkilMonolManager>();
+				this.m_guideaction = new Action(skillManager.AddBtn);
 				this.m_valuecollider.enabled = true;
 				C_NewbieGuideManager.g_next_is_hide_valuebg = true;
 			}
@@ -317,27 +317,27 @@ public partial class C_MiddleGuide : MonoBehaviour
 		}
 		case 10:
 		{
-			GameObject gameObject3 = GameObject.Find("SkillPanel/BtnPanel/ExitBtn");
-			if (null != gameObject3)
+			GameObject exitBtn = GameObject.Find("SkillPanel/BtnPanel/ExitBtn");
+			if (null != exitBtn)
 			{
-				Transform transform2 = gameObject3.transform.FindChild("guideframe");
-				if (null == transform2)
+				Transform frame = exitBtn.transform.FindChild("guideframe");
+				if (null == frame)
 				{
-					GameObject gameObject4 = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject4.transform.name = "guideframe";
-					gameObject4.transform.parent = gameObject3.transform;
-					gameObject4.transform.localPosition = new Vector3(0f, 0f, -900f);
-					gameObject4.transform.localScale = Vector3.one;
-					transform2 = gameObject4.transform;
+					GameObject newFrame = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
+					newFrame.transform.name = "guideframe";
+					newFrame.transform.parent = exitBtn.transform;
+					newFrame.transform.localPosition = new Vector3(0f, 0f, -900f);
+					newFrame.transform.localScale = Vector3.one;
+					frame = newFrame.transform;
 					destroyguideframe();
 				}
-				C_MiddleGuide.g_guideframe = transform2.gameObject;
-				C_GuideFrameMono component4 = transform2.GetComponent<C_GuideFrameMono>();
-				component4.show(4, new Vector3(2.2f, 2.2f, 1f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
-				component4.setshoudian(Vector3.one);
-				UIButtonMessage component5 = gameObject3.GetComponent<UIButtonMessage>();
-				C_SkilMonolManager component6 = component5.target.GetComponent<C_SkilMonolManager>();
-				this.m_guideaction = new Action(component6.OkSave);
+				C_MiddleGuide.g_guideframe = frame.gameObject;
+				C_GuideFrameMono frameMono = frame.GetComponent<C_GuideFrameMono>();
+				frameMono.show(4, new Vector3(2.2f, 2.2f, 1f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
+				frameMono.setshoudian(Vector3.one);
+				UIButtonMessage buttonMessage = exitBtn.GetComponent<UIButtonMessage>();
+				C_SkilMonolManager skillManager = buttonMessage.target.GetComponent<C_SkilMonolManager>();
+				this.m_guideaction = new Action(skillManager.OkSave);
 				this.m_valuecollider.enabled = true;
 				C_NewbieGuideManager.g_next_is_hide_valuebg = true;
 			}
@@ -349,13 +349,13 @@ public partial class C_MiddleGuide : MonoBehaviour
 			// at z -100. They keep the collider on and input blocked until that panel is
 			// dismissed.
 			GameObject original = Z_Tools.LoadResourcesPrefab("UI/NewbieGuide/FuncDetail");
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(original, Vector3.zero, Quaternion.identity) as GameObject;
-			gameObject5.transform.name = "guideframe";
-			gameObject5.transform.parent = base.transform;
-			gameObject5.transform.localPosition = new Vector3(0f, -50f, -100f);
-			gameObject5.transform.localScale = Vector3.one;
-			C_FuncDetail component7 = gameObject5.GetComponent<C_FuncDetail>();
-			component7.show(C_NewbieGuideManager.g_showguide, true, true, 10207);
+			GameObject funcDetailObj = UnityEngine.Object.Instantiate(original, Vector3.zero, Quaternion.identity) as GameObject;
+			funcDetailObj.transform.name = "guideframe";
+			funcDetailObj.transform.parent = base.transform;
+			funcDetailObj.transform.localPosition = new Vector3(0f, -50f, -100f);
+			funcDetailObj.transform.localScale = Vector3.one;
+			C_FuncDetail funcDetail = funcDetailObj.GetComponent<C_FuncDetail>();
+			funcDetail.show(C_NewbieGuideManager.g_showguide, true, true, 10207);
 			this.m_valuecollider.enabled = true;
 			Const.setGameActorControl(false);
 			C_NewbieGuideManager.g_next_is_hide_valuebg = false;
@@ -382,28 +382,28 @@ public partial class C_MiddleGuide : MonoBehaviour
 			{
 				Z_Player_Manager.getInstants().getPlayer_GuideInfo().ResetGuide(i);
 			}
-			GameObject gameObject3 = GameObject.Find("HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/07_ChouJiang");
-			if (null != gameObject3)
+			GameObject chouJiangBtn = GameObject.Find("HallPanel/UpPanel/Anchor_TopRight/UpBtns/Up/07_ChouJiang");
+			if (null != chouJiangBtn)
 			{
-				Transform transform = gameObject3.transform.FindChild("guideframe");
-				if (null == transform)
+				Transform frame = chouJiangBtn.transform.FindChild("guideframe");
+				if (null == frame)
 				{
-					GameObject gameObject4 = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject4.transform.name = "guideframe";
-					gameObject4.transform.parent = gameObject3.transform;
-					gameObject4.transform.localPosition = new Vector3(0f, 0f, -1100f);
-					gameObject4.transform.localScale = Vector3.one;
+					GameObject newFrame = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
+					newFrame.transform.name = "guideframe";
+					newFrame.transform.parent = chouJiangBtn.transform;
+					newFrame.transform.localPosition = new Vector3(0f, 0f, -1100f);
+					newFrame.transform.localScale = Vector3.one;
 					destroyguideframe();
-					transform = gameObject4.transform;
+					frame = newFrame.transform;
 				}
-				transform.gameObject.SetActive(true);
-				C_MiddleGuide.g_guideframe = transform.gameObject;
-				C_GuideFrameMono component2 = transform.GetComponent("C_GuideFrameMono") as C_GuideFrameMono;
+				frame.gameObject.SetActive(true);
+				C_MiddleGuide.g_guideframe = frame.gameObject;
+				C_GuideFrameMono frameMono = frame.GetComponent("C_GuideFrameMono") as C_GuideFrameMono;
 				// This step reads its hint from the player's m_streagth_guide rather than
 				// g_showguide, unlike the other steps.
-				component2.show(5, new Vector3(4f, 9f, 12f), Z_Player_Manager.getInstants().getPlayer_GuideInfo().m_streagth_guide.m_guide_data.getGuide_value(), base.gameObject);
-				component2.setshoudian(Vector3.one);
-				component2.m_kongtex.showTex(70, 70);
+				frameMono.show(5, new Vector3(4f, 9f, 12f), Z_Player_Manager.getInstants().getPlayer_GuideInfo().m_streagth_guide.m_guide_data.getGuide_value(), base.gameObject);
+				frameMono.setshoudian(Vector3.one);
+				frameMono.m_kongtex.showTex(70, 70);
 				this.m_guideaction = new Action(Z_Hall_MonoManager.Instance.ShowChouJiang);
 				Const.setGameActorControl(false);
 				Z_Hall_MonoManager.isCloseFuncBtns = true;
@@ -427,29 +427,29 @@ public partial class C_MiddleGuide : MonoBehaviour
 				}
 				return;
 			}
-			GameObject gameObject5 = GameObject.Find("ChouJiangPanel/main/pangu/pangubtn");
-			if (null != gameObject5)
+			GameObject panguBtn = GameObject.Find("ChouJiangPanel/main/pangu/pangubtn");
+			if (null != panguBtn)
 			{
-				Transform transform2 = gameObject5.transform.FindChild("guideframe");
-				if (null == transform2)
+				Transform frame = panguBtn.transform.FindChild("guideframe");
+				if (null == frame)
 				{
-					GameObject gameObject6 = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject6.transform.name = "guideframe";
-					gameObject6.transform.parent = gameObject5.transform;
-					gameObject6.transform.localPosition = new Vector3(0f, 34f, -900f);
-					gameObject6.transform.localScale = Vector3.one;
+					GameObject newFrame = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
+					newFrame.transform.name = "guideframe";
+					newFrame.transform.parent = panguBtn.transform;
+					newFrame.transform.localPosition = new Vector3(0f, 34f, -900f);
+					newFrame.transform.localScale = Vector3.one;
 					destroyguideframe();
-					transform2 = gameObject6.transform;
+					frame = newFrame.transform;
 				}
-				transform2.gameObject.SetActive(true);
-				C_MiddleGuide.g_guideframe = transform2.gameObject;
-				C_GuideFrameMono component4 = transform2.GetComponent("C_GuideFrameMono") as C_GuideFrameMono;
-				component4.show(1, new Vector3(4f, 9f, 12f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
-				component4.m_showparent.gameObject.SetActive(false);
-				component4.setshoudian(new Vector3(1.5f, 1.5f, 1.5f));
-				UIButtonMessage component5 = gameObject5.GetComponent<UIButtonMessage>();
-				C_ChouJiangManager component6 = component5.target.GetComponent<C_ChouJiangManager>();
-				this.m_guideaction = new Action(component6.pangubtn);
+				frame.gameObject.SetActive(true);
+				C_MiddleGuide.g_guideframe = frame.gameObject;
+				C_GuideFrameMono frameMono = frame.GetComponent("C_GuideFrameMono") as C_GuideFrameMono;
+				frameMono.show(1, new Vector3(4f, 9f, 12f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
+				frameMono.m_showparent.gameObject.SetActive(false);
+				frameMono.setshoudian(new Vector3(1.5f, 1.5f, 1.5f));
+				UIButtonMessage buttonMessage = panguBtn.GetComponent<UIButtonMessage>();
+				C_ChouJiangManager chouJiangManager = buttonMessage.target.GetComponent<C_ChouJiangManager>();
+				this.m_guideaction = new Action(chouJiangManager.pangubtn);
 				Const.setGameActorControl(false);
 				// The draw panel's own effect is turned off while the guide frame highlights the
 				// button, so the two do not show together.
@@ -461,29 +461,29 @@ public partial class C_MiddleGuide : MonoBehaviour
 		}
 		case 14:
 		{
-			GameObject gameObject7 = GameObject.Find("ChouJiangPanel/queren/btns/onebtn");
-			if (null != gameObject7)
+			GameObject oneDrawBtn = GameObject.Find("ChouJiangPanel/queren/btns/onebtn");
+			if (null != oneDrawBtn)
 			{
-				Transform transform3 = gameObject7.transform.FindChild("guideframe");
-				if (null == transform3)
+				Transform frame = oneDrawBtn.transform.FindChild("guideframe");
+				if (null == frame)
 				{
-					GameObject gameObject8 = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject8.transform.name = "guideframe";
-					gameObject8.transform.parent = gameObject7.transform;
-					gameObject8.transform.localPosition = new Vector3(0f, 0f, -900f);
-					gameObject8.transform.localScale = Vector3.one;
+					GameObject newFrame = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
+					newFrame.transform.name = "guideframe";
+					newFrame.transform.parent = oneDrawBtn.transform;
+					newFrame.transform.localPosition = new Vector3(0f, 0f, -900f);
+					newFrame.transform.localScale = Vector3.one;
 					destroyguideframe();
-					transform3 = gameObject8.transform;
+					frame = newFrame.transform;
 				}
-				transform3.gameObject.SetActive(true);
-				C_MiddleGuide.g_guideframe = transform3.gameObject;
-				C_GuideFrameMono component7 = transform3.GetComponent("C_GuideFrameMono") as C_GuideFrameMono;
-				component7.show(1, new Vector3(4f, 9f, 12f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
-				component7.m_showparent.gameObject.SetActive(false);
-				component7.setshoudian(new Vector3(1.5f, 1.5f, 1.5f));
-				UIButtonMessage component8 = gameObject7.GetComponent<UIButtonMessage>();
-				C_ChouJiangqueren component9 = component8.target.GetComponent<C_ChouJiangqueren>();
-				this.m_guideaction = new Action(component9.onebtn);
+				frame.gameObject.SetActive(true);
+				C_MiddleGuide.g_guideframe = frame.gameObject;
+				C_GuideFrameMono frameMono = frame.GetComponent("C_GuideFrameMono") as C_GuideFrameMono;
+				frameMono.show(1, new Vector3(4f, 9f, 12f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
+				frameMono.m_showparent.gameObject.SetActive(false);
+				frameMono.setshoudian(new Vector3(1.5f, 1.5f, 1.5f));
+				UIButtonMessage buttonMessage = oneDrawBtn.GetComponent<UIButtonMessage>();
+				C_ChouJiangqueren confirmPanel = buttonMessage.target.GetComponent<C_ChouJiangqueren>();
+				this.m_guideaction = new Action(confirmPanel.onebtn);
 				Const.setGameActorControl(false);
 				this.m_valuecollider.enabled = true;
 				// Unlike its neighbours, this step leaves g_next_is_hide_valuebg false after the
@@ -494,31 +494,31 @@ public partial class C_MiddleGuide : MonoBehaviour
 		}
 		case 15:
 		{
-			GameObject gameObject9 = GameObject.Find("ChouJiangPanel/result");
-			if (null != gameObject9)
+			GameObject resultPanel = GameObject.Find("ChouJiangPanel/result");
+			if (null != resultPanel)
 			{
-				Transform transform4 = gameObject9.transform.FindChild("guideframe");
-				if (null == transform4)
+				Transform frame = resultPanel.transform.FindChild("guideframe");
+				if (null == frame)
 				{
-					GameObject gameObject10 = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject10.transform.name = "guideframe";
-					gameObject10.transform.parent = gameObject9.transform;
-					gameObject10.transform.localPosition = new Vector3(0f, 0f, -900f);
-					gameObject10.transform.localScale = Vector3.one;
+					GameObject newFrame = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
+					newFrame.transform.name = "guideframe";
+					newFrame.transform.parent = resultPanel.transform;
+					newFrame.transform.localPosition = new Vector3(0f, 0f, -900f);
+					newFrame.transform.localScale = Vector3.one;
 					destroyguideframe();
-					transform4 = gameObject10.transform;
+					frame = newFrame.transform;
 				}
-				transform4.gameObject.SetActive(true);
-				C_MiddleGuide.g_guideframe = transform4.gameObject;
-				C_GuideFrameMono component11 = transform4.GetComponent("C_GuideFrameMono") as C_GuideFrameMono;
-				component11.show(1, new Vector3(4f, 9f, 12f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
-				component11.setshoudian(Vector3.one);
+				frame.gameObject.SetActive(true);
+				C_MiddleGuide.g_guideframe = frame.gameObject;
+				C_GuideFrameMono frameMono = frame.GetComponent("C_GuideFrameMono") as C_GuideFrameMono;
+				frameMono.show(1, new Vector3(4f, 9f, 12f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
+				frameMono.setshoudian(Vector3.one);
 				// The result panel's own "next" effect is hidden so it does not compete with the
 				// guide frame.
 				C_ChouJiangManager.getInstance().m_result.m_nexttexiao.gameObject.SetActive(false);
-				UIButtonMessage component12 = gameObject9.GetComponent<UIButtonMessage>();
-				C_ChouJiangResult component13 = component12.target.GetComponent<C_ChouJiangResult>();
-				this.m_guideaction = new Action(component13.hide);
+				UIButtonMessage buttonMessage = resultPanel.GetComponent<UIButtonMessage>();
+				C_ChouJiangResult chouJiangResult = buttonMessage.target.GetComponent<C_ChouJiangResult>();
+				this.m_guideaction = new Action(chouJiangResult.hide);
 				Const.setGameActorControl(false);
 				this.m_valuecollider.enabled = true;
 				C_NewbieGuideManager.g_next_is_hide_valuebg = true;
@@ -527,27 +527,27 @@ public partial class C_MiddleGuide : MonoBehaviour
 		}
 		case 16:
 		{
-			GameObject gameObject11 = GameObject.Find("ChouJiangPanel/queren/hide");
-			if (null != gameObject11)
+			GameObject hideBtn = GameObject.Find("ChouJiangPanel/queren/hide");
+			if (null != hideBtn)
 			{
-				Transform transform5 = gameObject11.transform.FindChild("guideframe");
-				if (null == transform5)
+				Transform frame = hideBtn.transform.FindChild("guideframe");
+				if (null == frame)
 				{
-					GameObject gameObject12 = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject12.transform.name = "guideframe";
-					gameObject12.transform.parent = gameObject11.transform;
-					gameObject12.transform.localPosition = new Vector3(0f, 0f, -900f);
-					gameObject12.transform.localScale = Vector3.one;
-					transform5 = gameObject12.transform;
+					GameObject newFrame = UnityEngine.Object.Instantiate(this.m_guideframeprefab, Vector3.zero, Quaternion.identity) as GameObject;
+					newFrame.transform.name = "guideframe";
+					newFrame.transform.parent = hideBtn.transform;
+					newFrame.transform.localPosition = new Vector3(0f, 0f, -900f);
+					newFrame.transform.localScale = Vector3.one;
+					frame = newFrame.transform;
 					destroyguideframe();
 				}
-				C_MiddleGuide.g_guideframe = transform5.gameObject;
-				C_GuideFrameMono component14 = transform5.GetComponent<C_GuideFrameMono>();
-				component14.show(4, new Vector3(2.2f, 2.2f, 1f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
-				component14.setshoudian(Vector3.one);
-				UIButtonMessage component15 = gameObject11.GetComponent<UIButtonMessage>();
-				C_ChouJiangManager component16 = component15.target.GetComponent<C_ChouJiangManager>();
-				this.m_guideaction = new Action(component16.hide);
+				C_MiddleGuide.g_guideframe = frame.gameObject;
+				C_GuideFrameMono frameMono = frame.GetComponent<C_GuideFrameMono>();
+				frameMono.show(4, new Vector3(2.2f, 2.2f, 1f), C_NewbieGuideManager.g_showguide.m_guide_data.getGuide_value(), base.gameObject);
+				frameMono.setshoudian(Vector3.one);
+				UIButtonMessage buttonMessage = hideBtn.GetComponent<UIButtonMessage>();
+				C_ChouJiangManager chouJiangManager = buttonMessage.target.GetComponent<C_ChouJiangManager>();
+				this.m_guideaction = new Action(chouJiangManager.hide);
 				this.m_valuecollider.enabled = true;
 				C_NewbieGuideManager.g_next_is_hide_valuebg = true;
 			}
@@ -556,13 +556,13 @@ public partial class C_MiddleGuide : MonoBehaviour
 		case 17:
 		{
 			GameObject original = Z_Tools.LoadResourcesPrefab("UI/NewbieGuide/FuncDetail");
-			GameObject gameObject13 = UnityEngine.Object.Instantiate(original, Vector3.zero, Quaternion.identity) as GameObject;
-			gameObject13.transform.name = "guideframe";
-			gameObject13.transform.parent = base.transform;
-			gameObject13.transform.localPosition = new Vector3(0f, -50f, -100f);
-			gameObject13.transform.localScale = Vector3.one;
-			C_FuncDetail component17 = gameObject13.GetComponent<C_FuncDetail>();
-			component17.show(C_NewbieGuideManager.g_showguide, true, true, 10207);
+			GameObject funcDetailObj = UnityEngine.Object.Instantiate(original, Vector3.zero, Quaternion.identity) as GameObject;
+			funcDetailObj.transform.name = "guideframe";
+			funcDetailObj.transform.parent = base.transform;
+			funcDetailObj.transform.localPosition = new Vector3(0f, -50f, -100f);
+			funcDetailObj.transform.localScale = Vector3.one;
+			C_FuncDetail funcDetail = funcDetailObj.GetComponent<C_FuncDetail>();
+			funcDetail.show(C_NewbieGuideManager.g_showguide, true, true, 10207);
 			this.m_valuecollider.enabled = true;
 			Const.setGameActorControl(false);
 			C_NewbieGuideManager.g_next_is_hide_valuebg = false;
