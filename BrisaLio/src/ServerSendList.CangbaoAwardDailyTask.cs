@@ -647,7 +647,7 @@ public partial class ServerSendList
 
                 // Event 1004 is reported with arguments 0 and 1 each time a ring reward is
                 // claimed.
-                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1004, 0, 1);
+                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_WanChengHuanRenWu, 0, 1);
                  //领取声望奖励 ,刷新左侧活动标记
                 Const.HALL_LEFT_RW_UPDATE = true; 
             }
@@ -951,7 +951,7 @@ public partial class ServerSendList
                 Z_Tip_Manager.getInstants().StartTipLabel(str);
 
                 // One-key completion reports the same 1004 event as a normal ring reward claim.
-                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1004, 0, 1);
+                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_WanChengHuanRenWu, 0, 1);
 
             }
             else if (ret == 2)

@@ -186,7 +186,7 @@ public partial class ServerSendList
                 Z_DuanZao_MT_AY.isUpdateCaiLiaoItem = true;
                 Z_DuanZao_ShenQi_Info.isUpdateCaiLiaoItem = true;
                 C_LianQiMonoManager.isUpdateDuanZaoNum = true;
-                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1042, 0, 1);
+                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_duanzaoZhuTie, 0, 1);
             }
             else if (result == 3)
             {
@@ -266,7 +266,7 @@ public partial class ServerSendList
                 Z_DuanZao_MT_AY.isUpdateCaiLiaoItem = true;
                 Z_DuanZao_ShenQi_Info.isUpdateCaiLiaoItem = true;
                 C_LianQiMonoManager.isUpdateDuanZaoNum = true;
-                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1042, 0, 1);
+                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_duanzaoZhuTie, 0, 1);
             }
             else if (result == 3)
             {

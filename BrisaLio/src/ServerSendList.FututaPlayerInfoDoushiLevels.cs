@@ -195,7 +195,7 @@ public partial class ServerSendList
             {
                 int floor = dt.GetInt("finishLayer");
                 int selfTime = dt.GetInt("selfPassTime");
-                G_LevelStateData diyuData = Z_Player_Manager.getInstants().getLevelStateData().getLevelStateDataForID(2800000);
+                G_LevelStateData diyuData = Z_Player_Manager.getInstants().getLevelStateData().getLevelStateDataForID(Const.FUTUTA_LEVELID);
                 // Floor numbers start at 1 while the time array starts at 0, so floor 1 writes
                 // index 0.
                 diyuData.getLevelFinishTime()[floor-1] = selfTime;

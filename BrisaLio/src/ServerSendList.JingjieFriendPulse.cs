@@ -40,7 +40,7 @@ public partial class ServerSendList
                         // Records which spirit landed in which slot for this button, using the
                         // server's next button index rather than the clicked one.
                         Z_Player_Manager.getInstants().getJingjieManager().setrecivehun(netbutton, kengIndex, hunId);
-                        Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1017, 0, 1);
+                        Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_TiQi, 0, 1);
 
                         // Log entry reads e.g. "shenmu;tiqu;tongqian;800;jingyuan;<name>", where
                         // the name comes from the "qixi_" + hunId UI string.
@@ -74,7 +74,7 @@ public partial class ServerSendList
                     int actorGold = dt.GetInt("actorGold");
                     Z_Player_Manager.getInstants().getPlayeInfo().setActorgold(actorGold);
 
-                    Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1017, 0, 1);
+                    Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_TiQi, 0, 1);
                     break;
                 }
             case "oneButtonGetExp":

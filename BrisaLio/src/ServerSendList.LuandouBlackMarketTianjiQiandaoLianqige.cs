@@ -826,7 +826,7 @@ public partial class ServerSendList
                 C_LianQiGeManager.getInstance().showmain();
                 C_LianQiGeManager.getInstance().showmy();
                 //日常活动 
-                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1044, 0, 1);
+                Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_lianqige, 0, 1);
             }
             else if (result == 3)
             {

@@ -317,7 +317,7 @@ public partial class ServerSendList
 				info.setBuyPowerNum(info.getBuyPowerNum()+1);
 				LogSender.getInstants().sendLog("buyPowerCostDiamond;"+ClientConst.getInstants().getActivityPrice());
 				//更新活跃奖励
-				Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1030,0,1);
+				Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_GouMaiTiLi,0,1);
 				
 				if(G_BuyActivityHandler.isExist())
 				{
@@ -585,7 +585,7 @@ public partial class ServerSendList
 				tempinfo.AddActorGold(gold-templ.getSdconsumegold());
 				tempinfo.AddExp(exp);
 				tempinfo.addPower(-1*templ.getExpendPower());
-				Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1040,0,templ.getExpendPower());
+				Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_UseXingDongli,0,templ.getExpendPower());
 				tempinfo.addEveryDayHangUpTimes(1);
 				
 				//战场扫荡减少次数
@@ -666,10 +666,10 @@ public partial class ServerSendList
 				// Levels 2600007 to 2600012 and 2600001 to 2600006 go to two separate activity
 				// events and treasure counters; other levels update neither.
 				if(2600007<=levelID && 2600012>=levelID){
-					Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1014,0,templ.getExpendPower()*num);
+					Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_CangBaoDiGong,0,templ.getExpendPower()*num);
 					Z_Player_Manager.getInstants().getPlayeInfo().AddCangbao02_times(num);
 				}else if(2600001<=levelID && 2600006>=levelID){
-					Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1013,0,templ.getExpendPower()*num);
+					Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_YunLingKuangDong,0,templ.getExpendPower()*num);
 					Z_Player_Manager.getInstants().getPlayeInfo().AddCangbao01_times(num);
 				}
 
@@ -753,7 +753,7 @@ public partial class ServerSendList
 				tempinfo.AddActorGold((gold-templ.getSdconsumegold())*num);
 				tempinfo.AddExp(exp*num);
 				tempinfo.addPower(-1*templ.getExpendPower()*num);
-				Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1040,0,templ.getExpendPower()*num);
+				Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_UseXingDongli,0,templ.getExpendPower()*num);
 				tempinfo.addEveryDayHangUpTimes(num);
 				
 				//战场扫荡减少次数

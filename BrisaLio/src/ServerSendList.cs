@@ -860,7 +860,7 @@ public partial class ServerSendList
 				Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15,4,1,0);
 				C_ShiHunPanelManager.getInstance().m_xiangqianmanager.finishxiangqian();
 			}
-			Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(1018, 0, 1);
+			Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_ShiHun, 0, 1);
 		}
 		else if(methodname.Equals("ReciveCheckinfo"))
 		{
