@@ -158,7 +158,7 @@ public partial class ServerSendList
                         message = message.Replace("YY", equipData.getLevel().ToString());
                         message = message.Replace("ZZ", equipData.getName(true));
                         MessageManager.getInstants().SendWordMessage(message, 3);
-                        Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 21, 1, 0);
+                        Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 21, 1, 0);
                     }
                     // Only items that getGoods accepts are listed as rewards and counted for the
                     // quest event.
@@ -166,7 +166,7 @@ public partial class ServerSendList
                     {
                         if (newItem.basicID == 910003 || newItem.basicID == 910004 || newItem.basicID == 920001)
                         {
-                            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 20, 1, 0);
+                            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 20, 1, 0);
                         }
                         rewardList.Add(newItem);
                         // The count shown is always 1 per basicID. Two items with the same basicID
@@ -236,7 +236,7 @@ public partial class ServerSendList
                         message = message.Replace("YY", equipData.getLevel().ToString());
                         message = message.Replace("ZZ", equipData.getName(true));
                         MessageManager.getInstants().SendWordMessage(message, 3);
-                        Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 21, 1, 0);
+                        Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 21, 1, 0);
                     }
                     // This is a direct cast, unlike the "as" casts elsewhere, so a non-Z_Equip
                     // item would throw here. Inheritance output is expected to be equipment.
@@ -252,7 +252,7 @@ public partial class ServerSendList
                     {
                         if (newItem.basicID == 910003 || newItem.basicID == 910004 || newItem.basicID == 920001)
                         {
-                            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 20, 1, 0);
+                            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 20, 1, 0);
                         }
                         rewardList.Add(newItem);
                         rewardCounts.PutInt(newItem.basicID.ToString(), 1);
@@ -331,7 +331,7 @@ public partial class ServerSendList
             Z_CuiHuo_Manager.isUpdateRightEquip = true;
             C_LianQiMonoManager.isUpdateDuanZaoNum = true;
             Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("cuihuochenggong"));
-            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 7, 1, 0);
+            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 7, 1, 0);
         }
         else if (method.Equals("AoYi"))
         {
@@ -408,7 +408,7 @@ public partial class ServerSendList
             Z_CuiHuo_Manager.isUpdateRightEquip = true;
             C_LianQiMonoManager.isUpdateDuanZaoNum = true;
             Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("cuihuochenggong"));
-            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 6, 1, 0);
+            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 6, 1, 0);
         }
         else if (method.Equals("TuiXiaAoYi"))
         {
@@ -743,7 +743,7 @@ public partial class ServerSendList
                 }
                 Z_Tip_Manager.getInstants().StartTipLabel(Z_Tools.ui_chars_get("tilianchenggong"));
                 Z_ZhuanZhiUI_Manager.isUpdateTupo = true;
-                Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 18, 1, 0);
+                Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 18, 1, 0);
                 Const.UpdateHallUpInfo = true;
                 G_MusicManager.playEffectMusic("sys102", true, false, 0, 0);
             }

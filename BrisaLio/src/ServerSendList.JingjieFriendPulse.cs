@@ -47,7 +47,7 @@ public partial class ServerSendList
                         string journallog = "shenmu;tiqu;tongqian;" + costgold + ";jingyuan;" + Z_Tools.ui_chars_get("qixi_" + hunId);
                         LogSender.getInstants().sendLog(journallog);
 
-                        Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 10, 1, 0);
+                        Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 10, 1, 0);
                     }
                     // The wait dialog is hidden whatever the result, so a failed extraction still
                     // unblocks the UI.
@@ -538,7 +538,7 @@ public partial class ServerSendList
                             }
                     
 					        LogSender.getInstants().sendLog("chongxue;tongqian;"+actorGold+";zhenqi;"+actorEnergy); 
-                            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 5, 1, 0);
+                            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 5, 1, 0);
                             break;
                     }
                     // Set after all data is written, for every result, so the panel never reads a

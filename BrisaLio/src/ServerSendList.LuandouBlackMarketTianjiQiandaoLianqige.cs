@@ -107,7 +107,7 @@ public partial class ServerSendList
 
                     Z_Luandou.getInstants().setOtherPlayerUID1(otherPlayerUID1);
 
-                    Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 2, 1, 0);
+                    Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 2, 1, 0);
                     
                     // Refresh type 1 ends in a brawl battle against the chosen opponent. The
                     // numeric arguments match the revenge branch below, so both battle kinds start

@@ -441,7 +441,7 @@ public partial class ServerSendList {
                         bool isZhenHunLevel = ("zhenhunguanqia").Equals(levelInformation.getLevelType());
                         if (isZhenHunLevel)
                         {
-                            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 12, 1, 0);
+                            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 12, 1, 0);
                         }
 
                         G_SceneManager.loadLevelHandler(levelID);

@@ -378,7 +378,7 @@ public partial class ServerSendList
 					   && conmoney != 0 
 					   && conmoney != 1)
 					{
-						Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 19, 1);
+						Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 19, 1);
 					}
 				}
 
@@ -675,7 +675,7 @@ public partial class ServerSendList
 
 				tempinfo.addEveryDayHangUpTimes(num);
 				Z_Player_Manager.getInstants().getPlayer_QuestInfo().FinishLevelTask(levelID, diff);
-				Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15,14,num);
+				Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15,14,num);
 				
 				// Items are handed to the sweep panel, which starts showing from index 0 once
 				// g_recivesweep is set.
@@ -764,7 +764,7 @@ public partial class ServerSendList
 				}
 				
 				Z_Player_Manager.getInstants().getPlayer_QuestInfo().FinishLevelTask(levelID, diff);
-				Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15,14,num);
+				Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15,14,num);
 				
 				C_SweepPanelManager.g_items = items;
 				C_SweepPanelManager.g_shownum = 0;

@@ -857,7 +857,7 @@ public partial class ServerSendList
 			}
 			else
 			{
-				Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15,4,1,0);
+				Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15,4,1,0);
 				C_ShiHunPanelManager.getInstance().m_xiangqianmanager.finishxiangqian();
 			}
 			Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_ShiHun, 0, 1);
