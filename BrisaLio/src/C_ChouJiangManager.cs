@@ -368,12 +368,12 @@ public class C_ChouJiangManager : MonoBehaviour
         if (m_type == 0)
         {
             xinxi = "fuxi";
-            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 16, count);
+            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 16, count);
         }
         else
         {
             xinxi = "pangu";
-            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 17, count);
+            Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 17, count);
         }
 
         // id -1 means a free draw, 0 item currency, 1 copper and 2 diamonds. Copper cost scales

@@ -261,7 +261,7 @@ public partial class C_MiddleGuide : MonoBehaviour {
     {
         // Steps 113 and 114 run only in level type 2, and never in level 2000001. They also need
         // m_shangtexiao to be assigned. Any other value of type does nothing.
-        if (type == 113 && null != m_shangtexiao && G_GameDataCentre.currentLevelType == 2 && G_GameDataCentre.currentLevelID != 2000001)
+        if (type == 113 && null != m_shangtexiao && G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && G_GameDataCentre.currentLevelID != 2000001)
         {
             // If the effect is already active, the hint was already shown. Returning here keeps a
             // second FuncDetail panel from being spawned on a repeated call.
@@ -316,7 +316,7 @@ public partial class C_MiddleGuide : MonoBehaviour {
 
             }
         }
-        else if (type == 114 && null != m_shangtexiao && G_GameDataCentre.currentLevelType == 2 && G_GameDataCentre.currentLevelID != 2000001)
+        else if (type == 114 && null != m_shangtexiao && G_GameDataCentre.currentLevelType == Const.LEVEL_TYPE_FIGHT && G_GameDataCentre.currentLevelID != 2000001)
         {
             if (m_shangtexiao.activeSelf)
             {

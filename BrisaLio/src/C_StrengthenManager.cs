@@ -562,7 +562,7 @@ public class C_StrengthenManager : MonoBehaviour
 	{
 		Z_Player_Manager.getInstants().getPlayer_Activiybouns_Manager().recivedEvent(Const.DailyActive_QiangHua,0,1);
 		Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent( 6, m_equipitem.basicID, nowlevel, 0 );
-		Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent( 15,1, 1, 0 );
+		Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent( WorldEventType.TYPE15,1, 1, 0 );
 
 		Z_Equip equip = m_equipitem.Item as Z_Equip;
 		Z_Equip_data Eequip_data = (Z_Equip_data)m_equipitem.Data;

@@ -2187,7 +2187,7 @@ public class ChatManager : MonoBehaviour {
 					if(from != 0)
 					{
 						BattleZoneManager.getInstants().playerJoinBattle(3,levelID,districtID,roomName,G_GameDataCentre.currentDifficulty,1, team_id);
-						Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15,3,1,0);
+						Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15,3,1,0);
 					}else
 					{
 						BattleZoneManager.getInstants().playerJoinBattle(3,levelID,districtID ,roomName,G_GameDataCentre.currentDifficulty,0, team_id);

@@ -166,7 +166,7 @@ public class WorldBossBattleManager
             }
         }
         // This reports world boss entry to quest progress each time Init runs.
-        Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(15, 11, 1, 0);
+        Z_Player_Manager.getInstants().getPlayer_QuestInfo().updataWorldEvent(WorldEventType.TYPE15, 11, 1, 0);
     }
 
     public WorldBossBattleManager.BossData CurBossData
