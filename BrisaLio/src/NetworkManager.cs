@@ -327,8 +327,7 @@ public class NetworkManager : MonoBehaviour {
             string val = entry.Value.ToString();
         }
 		
-		// The cast is redundant, since ToString already returns a string. The code throws if the
-		// event has no "errorCode" entry.
+		// The code throws if the event has no "errorCode" entry.
 		string errstring = evt.Params ["errorCode"].ToString();
 		if(errstring.Equals("5")){
 			C_AffirmManager.ShowAffirm(Z_Tools.ui_chars_get("fuwuqiyimanqingchongshi"), okHandler);
