@@ -185,7 +185,7 @@ public class C_AutoFindPath : MonoBehaviour
                     //寻路到商城
                 else if (G_GameDataCentre.g_findpathtype == 7)
                 {
-                    G_GameDataCentre.g_pathnpc = GetToNPC((int)G_GameDataCentre.g_showid);
+                    G_GameDataCentre.g_pathnpc = GetToNPC(G_GameDataCentre.g_showid);
                     G_CityManager.getInstance().ShopOnClick(G_GameDataCentre.g_pathnpc);
                 }
                 else
@@ -651,7 +651,7 @@ public class C_AutoFindPath : MonoBehaviour
             {
                 for (int i = 0; i < firsttask.m_TaskConditionsList.Count; i++)
                 {
-                    Z_Task_Conditions task_condition = firsttask.m_TaskConditionsList[i] as Z_Task_Conditions;
+                    Z_Task_Conditions task_condition = firsttask.m_TaskConditionsList[i];
 
                     process_sort = task_condition.Process_sort;
 
@@ -835,7 +835,7 @@ public class C_AutoFindPath : MonoBehaviour
         {
             for (int i = 0; i < checktask.m_TaskConditionsList.Count; i++)
             {
-                Z_Task_Conditions task_condition = checktask.m_TaskConditionsList[i] as Z_Task_Conditions;
+                Z_Task_Conditions task_condition = checktask.m_TaskConditionsList[i];
                 // Conditions where detectedCond returns 1 are already met and are skipped; the
                 // loop stops at the first unmet one.
                 int IsComplete = task_condition.detectedCond();
@@ -1782,7 +1782,7 @@ public class C_AutoFindPath : MonoBehaviour
         {
             for (int i = 0; i < checktask.m_TaskConditionsList.Count; i++)
             {
-                Z_Task_Conditions task_condition = checktask.m_TaskConditionsList[i] as Z_Task_Conditions;
+                Z_Task_Conditions task_condition = checktask.m_TaskConditionsList[i];
                 int IsComplete = task_condition.detectedCond();
                 if (IsComplete == 1)
                 {

@@ -20,9 +20,9 @@ public class C_GongHuiShenQingManager : MonoBehaviour {
 
 	public void refreshpack(){
 		List<GuildEnterRequest> showrequst = new List<GuildEnterRequest>();
-		int zongcount = (Z_Player_Manager.getInstants().getplayerguild().GetGuild() as Guild).getRequests().Count;
+		int zongcount = Z_Player_Manager.getInstants().getplayerguild().GetGuild().getRequests().Count;
 		for(int i = 0; i < zongcount; i++){
-			showrequst.Add((Z_Player_Manager.getInstants().getplayerguild().GetGuild() as Guild).getRequests()[i] as GuildEnterRequest);
+			showrequst.Add(Z_Player_Manager.getInstants().getplayerguild().GetGuild().getRequests()[i] as GuildEnterRequest);
 		}
 		m_shenqingpacks.show (showrequst);
 		// The empty-state object is toggled after the packs are shown, so it tracks the same count

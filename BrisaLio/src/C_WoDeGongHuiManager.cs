@@ -56,17 +56,17 @@ public class C_WoDeGongHuiManager : MonoBehaviour {
 		m_tuichuobj.SetActive(false);
 		m_gonggaomanager.hide ();
 
-		Guild guild1 = (Z_Player_Manager.getInstants ().getplayerguild ().GetGuild () as Guild);
+		Guild guild1 = Z_Player_Manager.getInstants ().getplayerguild ().GetGuild ();
 		m_gonghuiname.text = guild1.getGuildName ();
 		m_gonghuicode.text = "ID:"+guild1.getGuildCode();
-		int mypaiming = (Z_Player_Manager.getInstants ().getplayerguild ().GetGuild () as Guild).getRankIndex ();
+		int mypaiming = Z_Player_Manager.getInstants ().getplayerguild ().GetGuild ().getRankIndex ();
 		// The rank is put into the localized text by replacing the "XXX" placeholder, so a rank of
 		// 7 fills in "7".
 		string paimingshwoing = Z_Tools.ui_chars_get("dinming").Replace("XXX", mypaiming.ToString());
 		m_paiming.text = paimingshwoing;
-		m_dengji.text = "" + (Z_Player_Manager.getInstants ().getplayerguild ().GetGuild () as Guild).getLevel();
-		m_jingyan.text = (Z_Player_Manager.getInstants ().getplayerguild ().GetGuild () as Guild).getcurrentExp() + "/" + (Z_Player_Manager.getInstants ().getplayerguild ().GetGuild () as Guild).getphaseExp();
-		m_renshu.text = (Z_Player_Manager.getInstants ().getplayerguild ().GetGuild () as Guild).getMembers().Count + "/" + (Z_Player_Manager.getInstants ().getplayerguild ().GetGuild () as Guild).getMaxNumber();
+		m_dengji.text = "" + Z_Player_Manager.getInstants ().getplayerguild ().GetGuild ().getLevel();
+		m_jingyan.text = Z_Player_Manager.getInstants ().getplayerguild ().GetGuild ().getcurrentExp() + "/" + Z_Player_Manager.getInstants ().getplayerguild ().GetGuild ().getphaseExp();
+		m_renshu.text = Z_Player_Manager.getInstants ().getplayerguild ().GetGuild ().getMembers().Count + "/" + Z_Player_Manager.getInstants ().getplayerguild ().GetGuild ().getMaxNumber();
 
 		refreshgonggao ();
 		if(Gonghui_Quanxian_Data_Control.getInstance().CheckGongGao(Z_Player_Manager.getInstants().getplayerguild().GetSelfInfo().getPosition())){
@@ -95,7 +95,7 @@ public class C_WoDeGongHuiManager : MonoBehaviour {
 	}
 
 	public void refreshgonggao(){
-		m_gonggao.text = (Z_Player_Manager.getInstants ().getplayerguild ().GetGuild () as Guild).getDesc ();
+		m_gonggao.text = Z_Player_Manager.getInstants ().getplayerguild ().GetGuild ().getDesc ();
 	}
 	
 	public void refreshmobaibtn(){

@@ -44,7 +44,7 @@ public class FriendManager
     {
         ArrayList al = new ArrayList();
         for (int i = 0; i < friends.Count; i++) {
-            Friend temp = (Friend)friends[i];
+            Friend temp = friends[i];
             if(temp.getType() == 0)
             {
                 al.Add(temp);
@@ -58,7 +58,7 @@ public class FriendManager
     {
         ArrayList al = new ArrayList();
         for (int i = 0; i < friends.Count; i++) {
-            Friend temp = (Friend)friends[i];
+            Friend temp = friends[i];
             if(temp.getType() == 1)
             {
                 al.Add(temp);
@@ -72,7 +72,7 @@ public class FriendManager
     {
         ArrayList al = new ArrayList();
         for (int i = 0; i < friends.Count; i++) {
-            Friend temp = (Friend)friends[i];
+            Friend temp = friends[i];
             if(temp.getType() == 2)
             {
                 al.Add(temp);

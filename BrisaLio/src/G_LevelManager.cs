@@ -176,7 +176,7 @@ public class G_LevelManager : MonoBehaviour
             i = count - 1;
             for (; i > -1; --i)
             {
-                Z_Npc_Manager z_npc_manager = G_GameDataCentre.npcList[i] as Z_Npc_Manager;
+                Z_Npc_Manager z_npc_manager = G_GameDataCentre.npcList[i];
                 if (G_GameDataCentre.deleteNpcList.Contains(z_npc_manager.npc.npc_data.NpcID))
                 {
                     G_GameDataCentre.npcList.Remove(z_npc_manager);
@@ -403,7 +403,7 @@ public class G_LevelManager : MonoBehaviour
                         tempObj.transform.localScale = Vector3.one;
                         // Only scenery created while the battle zone is in INITIAL state is
                         // recorded as scene_go.
-                        if (BattleZoneManager.getInstants().state == (int)BattleZoneManager.BattleZoneState.INITIAL)
+                        if (BattleZoneManager.getInstants().state == BattleZoneManager.BattleZoneState.INITIAL)
                         {
                             this.scene_go = tempObj;
                         }
@@ -1551,7 +1551,7 @@ public class G_LevelManager : MonoBehaviour
         G_ConveyManager conveyManager = null;
         for (int i = 0; i < count; i++)
         {
-            conveyManager = (G_GameDataCentre.portalList[i] as GameObject).GetComponent<G_ConveyManager>();
+            conveyManager = G_GameDataCentre.portalList[i].GetComponent<G_ConveyManager>();
             // Entries without a G_ConveyManager, such as scenery, are skipped. The first portal
             // with a matching id is used.
             if (null != conveyManager && id == conveyManager.portalBaseInfo.getID())
@@ -1630,7 +1630,7 @@ public class G_LevelManager : MonoBehaviour
             //查询出id对应的npc
             for (int i = 0; i < count; i++)
             {
-                z_npc_manager = (G_GameDataCentre.npcList[i] as Z_Npc_Manager);
+                z_npc_manager = G_GameDataCentre.npcList[i];
                 if (id == z_npc_manager.npc.npc_data.NpcID)
                 {
                     break;
@@ -1685,7 +1685,7 @@ public class G_LevelManager : MonoBehaviour
         // The player's own transform is the fallback.
         for (int i = count - 1; i > -1; i--)
         {
-            Z_Collider_Manager tmp = G_GameDataCentre.enemyList[i] as Z_Collider_Manager;
+            Z_Collider_Manager tmp = G_GameDataCentre.enemyList[i];
             if (tmp != null && countTmp == (tmp.obj as Z_Enemy_MonoManager).enemy_id)
             {
                 objTran = tmp.transform;
@@ -2114,7 +2114,7 @@ public class G_LevelManager : MonoBehaviour
         // the list is then emptied.
         for (int i = 0, length = G_GameDataCentre.levelMapInstance.Count; i < length; i++)
         {
-            GameObject temp = G_GameDataCentre.levelMapInstance[i] as GameObject;
+            GameObject temp = G_GameDataCentre.levelMapInstance[i];
 
             //先把大地图隐藏，方便下次使用
             temp.SetActive(false);

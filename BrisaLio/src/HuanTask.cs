@@ -178,7 +178,7 @@ public class HuanTask
 
                     // Only the first condition is seeded with the stored progress. The state
                     // becomes 2 when that condition is met and 1 otherwise.
-                    Z_Task_Conditions cond = m_task.m_TaskConditionsList[0] as Z_Task_Conditions;
+                    Z_Task_Conditions cond = m_task.m_TaskConditionsList[0];
                     cond.SetCurentValue(this.currentLunCurrentHuanTaskJinDu);
                     //检查任务是否可以完成
                     if (cond.detectedCond() == 1)
