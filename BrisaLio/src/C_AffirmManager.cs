@@ -163,7 +163,7 @@ public class C_AffirmManager : MonoBehaviour {
 		
 		Transform transform = uiPanelRoot.FindChild("AffirmPanel") ;
 		if( transform == null ) {
-			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/AffirmPanel") as GameObject ;
+			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/AffirmPanel");
 			transform =  ((GameObject)Instantiate(prefab)).transform ;
 			transform.name = "AffirmPanel" ;
 			
@@ -186,7 +186,7 @@ public class C_AffirmManager : MonoBehaviour {
 		
 		Transform transform = uiPanelRoot.FindChild("AffirmPanel") ;
 		if( transform == null ) {
-			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/AffirmPanel") as GameObject ;
+			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/AffirmPanel");
 			transform =  ((GameObject)Instantiate(prefab)).transform ;
 			transform.name = "AffirmPanel" ;
 			
@@ -210,7 +210,7 @@ public class C_AffirmManager : MonoBehaviour {
 		
 		Transform transform = uiPanelRoot.FindChild("AffirmPanel") ;
 		if( transform == null ) {
-			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/AffirmPanel") as GameObject ;
+			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/AffirmPanel");
 			transform =  ((GameObject)Instantiate(prefab)).transform ;
 			transform.name = "AffirmPanel" ;
 			

@@ -102,7 +102,7 @@ public class C_BuyQueRen : MonoBehaviour {
 		
 		Transform transform = parentform.FindChild("StoreBuyPanel") ;
 		if( transform == null ) {
-			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/StoreBuyPanel") as GameObject ;
+			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/StoreBuyPanel");
 			transform =  ((GameObject)Instantiate(prefab)).transform ;
 			transform.name = "StoreBuyPanel" ;
 			

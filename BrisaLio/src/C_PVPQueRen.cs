@@ -174,7 +174,7 @@ public class C_PVPQueRen : MonoBehaviour {
 	{
 		Transform transform = G_PanelRoot.instance.promptRoot.FindChild("PVP01") ;
 		if( transform == null ) {
-			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/PVP01") as GameObject ;
+			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/PVP01");
 			transform =  ((GameObject)Instantiate(prefab)).transform ;
 			transform.name = "PVP01" ;
 			
@@ -192,7 +192,7 @@ public class C_PVPQueRen : MonoBehaviour {
 	{
 		Transform transform = G_PanelRoot.instance.promptRoot.FindChild("PVP01") ;
 		if( transform == null ) {
-			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/PVP01") as GameObject ;
+			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/PVP01");
 			transform =  ((GameObject)Instantiate(prefab)).transform ;
 			transform.name = "PVP01" ;
 			

@@ -366,7 +366,7 @@ public class C_RebornQueRen : MonoBehaviour {
 		Debug.Log ("self dead3");
 		Transform transform = G_PanelRoot.instance.promptRoot.FindChild("Reborn") ;
 		if( transform == null) {
-			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/Reborn") as GameObject ;
+			GameObject prefab = Z_Tools.LoadResourcesPrefab("UI/Base/Reborn");
 			transform = ((GameObject) Instantiate(prefab)).transform ;
 			transform.name = "Reborn" ;
 			
