@@ -2398,7 +2398,7 @@ public class ChatManager : MonoBehaviour {
 				// Milliseconds are truncated to whole seconds and formatted as hh:mm:ss. 3725000
 				// ms gives 3725 s, so h = 1, m = 2, s = 5 and the text is "01:02:05". Hours are
 				// not wrapped at 24.
-				long time = (long)(dt.GetLong("time")/1000);
+				long time = dt.GetLong("time")/1000;
 				int h = (int)time/3600;
 				int m = (int)(time - h * 3600)/60;
 				int s = (int)(time - h *3600)%60;

@@ -37,7 +37,7 @@ public class G_SceneManager
 		// Level IDs encode their scene type in the millions digit: 1xxxxxx is a city, 2xxxxxx a
 		// dungeon stage, 3xxxxxx an arena. For example, 2000105 / 1000000 gives 2. IDs outside
 		// these ranges match no case and nothing happens.
-		int type=(int)(loadLevelID/1000000);
+		int type=loadLevelID/1000000;
 		switch(type)
 		{
 		case 1:
@@ -388,7 +388,7 @@ public class G_SceneManager
 			playerBasicInfo.setCityDistrictId(G_GameDataCentre.currentDistrictID);
 		}
 		
-		int type=(int)(levelID/1000000);
+		int type=levelID/1000000;
 		// The full teardown runs on a reload, on a change of level, or when no level is loaded.
 		// Moving between districts of the same level takes the else branch and carries the player
 		// and APCs across.

@@ -91,8 +91,8 @@ public class G_ShopGoodsManager : MonoBehaviour {
 		//如果是装备检查职业
 		int itemKind = Player_ItemInfo.getItemType(goods_id);
 		if (itemKind == 1) {
-			int playerProf = (int)Z_Player_Manager.getInstants().getPlayeInfo().getProfession();
-			int equipProf = (int)Z_Equip_data_Control.getInstants().getEquipDataByID(goods_id).getProfession();
+			int playerProf = Z_Player_Manager.getInstants().getPlayeInfo().getProfession();
+			int equipProf = Z_Equip_data_Control.getInstants().getEquipDataByID(goods_id).getProfession();
 			if (playerProf != equipProf && equipProf != 0) {
 				no_enough_lv_sp.enabled = false;
 			}

@@ -169,7 +169,7 @@ public class G_TrailerBoundAnim : MonoBehaviour
         }
         for (int i = 0; i < arr.Length && i < labelCount; i++)
         {
-            scrollLabels[i].text = (string)arr[i];
+            scrollLabels[i].text = arr[i];
         }
 
         // Stop height grows 40 units per extra line, e.g. 3 lines give 190 + 2 × 40 = 270.
