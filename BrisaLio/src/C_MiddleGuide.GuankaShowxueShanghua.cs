@@ -14,7 +14,7 @@ public partial class C_MiddleGuide : MonoBehaviour {
                     // the step is skipped, and a later call tries the lookup again.
                     if (null == m_uipanel)
                     {
-                        m_uipanel = (GameObject)GameObject.Find("uiPanel/levelPanel");
+                        m_uipanel = GameObject.Find("uiPanel/levelPanel");
                     }
                     if (null == m_uipanel)
                     {
@@ -175,7 +175,7 @@ public partial class C_MiddleGuide : MonoBehaviour {
                 {
                     if (null == m_uipanel)
                     {
-                        m_uipanel = (GameObject)GameObject.Find("uiPanel/levelPanel");
+                        m_uipanel = GameObject.Find("uiPanel/levelPanel");
                     }
                     if (null == m_uipanel)
                     {

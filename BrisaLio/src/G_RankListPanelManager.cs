@@ -306,7 +306,7 @@ public class G_RankListPanelManager : MonoBehaviour
     public void hide()
     {
         this.transform.position = G_RankListPanelManager.hidePos;
-        instance = (G_RankListPanelManager) null;
+        instance = null;
         UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
         Const.setGameActorControl(true);
         if ((UnityEngine.Object) null != (UnityEngine.Object) G_CityManager.getInstance())
@@ -392,9 +392,9 @@ public class G_RankListPanelManager : MonoBehaviour
         // before.
         if (this.currentPageNum == 1)
         {
-            this.no1Data = (PaiHang) null;
-            this.no2Data = (PaiHang) null;
-            this.no3Data = (PaiHang) null;
+            this.no1Data = null;
+            this.no2Data = null;
+            this.no3Data = null;
             if (count >= 3)
             {
                 this.no1Data = dataList[0] as PaiHang;
