@@ -116,6 +116,7 @@ public class C_Forge_Packs : MonoBehaviour
                 m_showpacklist[i].showkong(type);
                 C_Forge_Pack_MouseDown _mousedown = m_childs[i].GetComponent("C_Forge_Pack_MouseDown") as C_Forge_Pack_MouseDown;
                 _mousedown.enabled = false;
+                _mousedown.SetClick(false);
             }
         }
     }
