@@ -151,8 +151,8 @@ public class G_AcupointDynamicData {
 	//初始化操作
 	public void init(){
 		data=Channel_Data_Control.getInstance().getChannel_Data(m_ID);
-		// This resets the probability to the minimum, so getData must call it before anything
-		// needs the synced value.
+		// This resets the probability to the minimum, so getData calls it before it sets the
+		// synced value.
 		m_CurrentProbability=data.getMin_probability();
 	}
 	//保存数据
@@ -165,10 +165,10 @@ public class G_AcupointDynamicData {
 	//接受数据
 	public int  getData(ISFSArray sfsa,int index){
 		this.setID(sfsa.GetInt(index++));
+		this.init();
 		this.setRank(sfsa.GetInt(index++));
 		this.setState(sfsa.GetInt(index++));
 		this.setCurrentProbability(sfsa.GetInt(index++));
-		this.init();
 		return index;
 	}
 }

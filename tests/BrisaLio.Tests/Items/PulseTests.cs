@@ -29,13 +29,15 @@ namespace BrisaLio.Tests.Items
             Basic(b, 1, gold);
         }
 
-        /// <summary>The channel table of these rows, each acupoint at rank 0 in the character's pulseInfo.</summary>
-        internal static void Channels(SfsBootData b, object[][] rows)
+        /// <summary>The channel table of these rows, each acupoint at rank 0 in the character's pulseInfo, at the rate the
+        /// server kept for it (kept, by row) or else at its lowest.</summary>
+        internal static void Channels(SfsBootData b, object[][] rows, params int[] kept)
         {
             b.SetTable("channel", Table(rows));
             // The first acupoint open; 50 zhenqi.
             List<object> pulse = new List<object> { rows.Length };
-            foreach (object[] row in rows) pulse.AddRange(new object[] { row[0], 0, row[0].Equals(101101) ? 1 : 0, 0 });
+            for (int i = 0; i < rows.Length; i++)
+                pulse.AddRange(new object[] { rows[i][0], 0, rows[i][0].Equals(101101) ? 1 : 0, i < kept.Length ? kept[i] : rows[i][14] });
             pulse.AddRange(new object[] { 1, 50, 0L, 0L, 0L, 0L, 0L, false });
             PlayerInfo(b).PutSFSArray("pulseInfo", Arr(pulse.ToArray()));
         }
@@ -87,6 +89,21 @@ namespace BrisaLio.Tests.Items
             Assert.Equal(90, Info.getActorgold());
             Assert.Equal("70/100", pulse.energy_label.text);
             Assert.Equal("0/3", pulse.rank_label.text);
+        }
+
+        [Fact]
+        public void AnAcupointShowsTheRateTheServerKeptForIt()
+        {
+            // Yongquan starts at 30; failed tries raised it to 50.
+            BootWith = b =>
+            {
+                Channels(b, new[] { Acupoint(101101, "Yongquan", "", 30) }, 50);
+                b.SetTable("channel_energy", Table(new object[] { 1, 1, 0, "100", "1", "60" }));
+                Basic(b, 1, 1000);
+            };
+            City();
+            HallButton(1);
+            Assert.Equal("50%", C_JingMaiManager.getInstance().m_pulsemanager.probability_label.text);
         }
 
         [Fact]
