@@ -398,9 +398,8 @@ public class G_IncidentTools
                     // an int, so a fractional factor fails to parse.
                     belong_actor.setMoveSpeed(initSpeed*int.Parse(parameter[0]));
 
-                    // Animation speed scales by base animation speed times the new move speed, not
-                    // by the factor alone.
-                    belong_actor.animaControll.setAnimSpeed(belong_actor.animaControll.baseAnimSpeed*initSpeed * int.Parse(parameter[0]));
+                    // Animation speed scales by base animation speed times the factor.
+                    belong_actor.animaControll.setAnimSpeed(belong_actor.animaControll.baseAnimSpeed * int.Parse(parameter[0]));
                     
                     break;
                 case G_IncidentConst.FUNCTION_PLAYCG:

@@ -59,5 +59,21 @@ namespace BrisaLio.Tests.Battle
             RunUntil(() => false, 10);
             Assert.Single(G_GameDataCentre.npcList.Cast<Z_Npc_Manager>(), n => n.npc.npc_data.NpcID == 301);
         }
+
+        [Fact]
+        public void AWolfsSpeedIncidentScalesItsAnimationByTheFactorAlone()
+        {
+            // Each wolf's incident 801 (always met, once) sets its speed to its base times 1 (1410: factor).
+            BootWithStage(boot =>
+            {
+                Parts(boot, "Monster_Info", ("monsterInfo_data_first", Rows(Monster(WolfID, "Wolf", "wolf", "801"))));
+                Parts(boot, "level_incident", ("levelincident_data_first", Rows(Incident(801, 10, "1000", "0", "1410", "1", "1", 1))));
+            });
+            EnterStage();
+
+            Assert.True(RunUntil(() => T_IncidentManager.getInstance().getFinishIncidentForID(801) != null, 100));
+            Assert.All(RENLETEC_WorldManager.getInstance().GetEnemyList().Cast<RENLETEC_ActorControl>(),
+                w => Assert.Equal(1f, w.animaControll.currentAnimSpeed));
+        }
     }
 }
