@@ -75,10 +75,10 @@ public class Camera_Adjuster_AccordingTransform : Camera_Adjuster_Base
                 righttopPoint = targetTr.position + targetTr.lossyScale * 0.5f;
                 break;
             default:
+                leftbuttomPoint = targetTr.position;
+                righttopPoint = targetTr.position + targetTr.lossyScale;
                 break;
         }
-        leftbuttomPoint = targetTr.position;
-        righttopPoint = targetTr.position + targetTr.lossyScale;
 
         // Both corners are projected through MainCam. For example, viewport points (0.2,0.3) and
         // (0.6,0.8) give rect x 0.2, y 0.3, width 0.4, height 0.5.
