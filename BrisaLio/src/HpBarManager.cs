@@ -10,8 +10,8 @@ public class HpBarManager : MonoBehaviour
 {
     private void Start()
     {
-        // Static handles: a newer instance's Start overwrites both, and OnDestroy clears hp_logic
-        // whichever instance is destroyed.
+        // Static handles: a newer instance's Start overwrites both, and OnDestroy clears them
+        // only when the current instance is destroyed.
         HpBarManager.Instants = this;
         HpBarManager.hp_logic = GameObject.Find("monster_boss_hp").GetComponent<Z_HpLogic>();
     }
@@ -391,8 +391,8 @@ public class HpBarManager : MonoBehaviour
         if (this == HpBarManager.Instants)
         {
             HpBarManager.Instants = null;
+            HpBarManager.hp_logic = null;
         }
-        HpBarManager.hp_logic = null;
     }
 
     public const float DEAD_HPBAR_CONTINUE_TIME = 5f;
