@@ -92,10 +92,9 @@ public class SendColliderInfo
 		currentHp = sfsa.GetFloat(index++);
 		liveTime = sfsa.GetFloat(index++);
 		attackBox = new RENLETEC_ColliderBox();
-		// loadData returns the next index, continuing the shared cursor. At this point attacker is
-		// still the field's earlier value; it is looked up further down.
+		// loadData returns the next index, continuing the shared cursor. Its owner is set once
+		// attacker is looked up further down.
 		index = attackBox.loadData(sfsa, index);
-		attackBox.actor_basic = attacker;
 		attakIsBullet = sfsa.GetBool(index++);
 		bullet_no_attack_damage = sfsa.GetBool(index++);
 		spa2 = sfsa.GetFloat(index++);
@@ -130,6 +129,7 @@ public class SendColliderInfo
 		{
 			attacker = RENLETEC_WorldManager.getInstance().getActorByPid(attackerPid);
 		}
+		attackBox.actor_basic = attacker;
 		hurter = RENLETEC_WorldManager.getInstance().getActorByPid(hurterPid);
 		x = sfsa.GetFloat(index++);
 		y = sfsa.GetFloat(index++);
