@@ -72,6 +72,7 @@ public class Z_DaoGuangController : MonoBehaviour {
 		Vector3 up = trail_r.position;
 		Vector3 down_r = last_pos;
 		Vector3 down_l = trail.transform.position;
+		points.Add (down_l);
 		
 		for (int i = 0; i < points.Count; i++) {
 			if (trail.time > 0) {
