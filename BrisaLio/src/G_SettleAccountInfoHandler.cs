@@ -570,7 +570,7 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
 				break;
 		case 6:  // 跳到第四个模块，跳过数字滚动过程
 				CancelInvoke("showVIPAnimFinish");
-				CancelInvoke("showTeamAnim");
+				CancelInvoke("showEquipAnim");
 				Z_Tools.playScaleAnim(labelVIPAward.gameObject, 0f, new Vector3(20f, 0f, 1f), new Vector3(20f, 20f, 1f), 0);
 				if(showNumStep == 6) {
 					// 防止中途播放动画过程跳过，不足情况下补齐数据
@@ -593,10 +593,10 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
                         m_expslider.addexp(settleAccountsInfo.getVipAwardExp(), null);
 					}
 				}
-				// The skip jumps from VIP to team, matching showVIPAnimFinish, which moves on to
-				// equip. The reward order is team, friend, VIP, equip, and each case hands on to
-				// the step that follows it in that order.
-				showTeamAnim();
+				// The skip jumps from VIP to equip, matching showVIPAnimFinish. The reward order is
+				// team, friend, VIP, equip, and each case hands on to the step that follows it in
+				// that order.
+				showEquipAnim();
 				break;
 		case 7:  // 跳到第五个模块，跳过数字滚动过程
 				CancelInvoke("showTeamAnimFinish");
@@ -627,7 +627,7 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
 				break;
 		case 8:  // 跳到第六个模块，跳过数字滚动过程
 				CancelInvoke("showFriendAnimFinish");
-				CancelInvoke("showEquipAnim");
+				CancelInvoke("showVIPAnim");
 				Z_Tools.playScaleAnim(labelFriendAward.gameObject, 0f, new Vector3(20f, 0f, 1f), new Vector3(20f, 20f, 1f), 0);
 				if(showNumStep == 8) {
 					// 防止中途播放动画过程跳过，不足情况下补齐数据
@@ -650,7 +650,7 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
                         m_expslider.addexp(settleAccountsInfo.getFriendAwardExp(), null);
 					}
 				}
-				showEquipAnim();
+				showVIPAnim();
 				break;
 		case 9:	// 跳到最后一个模块，跳过数字滚动过程
 				CancelInvoke("showEquipAnimFinish");
