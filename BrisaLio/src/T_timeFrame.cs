@@ -629,6 +629,8 @@ public class T_timeFrame
 			m_ani_str = "Down";
 			break;
 		}
+		// The keyframe's checks of what is playing look for the state that is played.
+		anim_str = m_ani_str;
 		
 		SetCurrentAniSpeed (1);
 		// Sets state to 9999 before Play so the animator's state-driven transitions do not
