@@ -11,10 +11,9 @@ public class TrailerTools_AdjustGameSpeed : MonoBehaviour
 	{
 		if(p)
 		{
-			lastPressTime = Time.time;
-
 			if(Time.timeScale != 2f)
 			{
+				lastPressTime = Time.time;
 				Time.timeScale = 2f;
 			}
 		}

@@ -45,6 +45,11 @@ namespace BrisaLio.Tests.Battle
             Assert.True(RunUntil(() => talk.talkLabel.text == "Who walks into my den?" && !talk.m_typewrite.typing, 300));
             UICamera.Click(talk.transform.Find("contiunBtn").gameObject);
             Assert.True(RunUntil(() => galva.animator.speed == 1f, 20));
+            // A touch held on the screen plays it at double speed, with the speed-up hint shown.
+            Input.SetTouches(new Touch());
+            bool hint = RunUntil(() => G_TrailerBoundAnim.Instance.speedUpTip.activeSelf, 30);
+            Input.SetTouches();
+            Assert.True(hint);
             GameObject skip = G_TrailerBoundAnim.Instance.skipBtn;
             UICamera.Click(skip);
             Assert.True(RunUntil(() => G_IncidentTools.getInstance().trailerFinish && G_TrailerBoundAnim.Instance == null, 100), ExceptionsSince(mark));
