@@ -66,6 +66,7 @@ namespace WorldBoss
             }
 
             this.AddItems(itemArray);
+            this.AddCurrencyItem(currencyItemArray);
             grid.repositionNow = true;
         }
 

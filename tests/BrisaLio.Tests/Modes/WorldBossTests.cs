@@ -186,6 +186,7 @@ namespace BrisaLio.Tests.Modes
             Click(UI_Lobby_DayActive_WordBoss_BriefInfoList.Instance.transform.Find("grid").GetChild(0).Find("enterBtn"));
             Transform detail = UI_Lobby_DayActive_WordBoss_DetailInfo.Instance.transform;
             Assert.Equal(2, detail.Find("rank/grid").childCount);
+            Assert.Equal("100", detail.Find("rank/grid").GetChild(1).GetComponentInChildren<UI_Control_Currency>().transform.Find("num").GetComponent<UILabel>().text);
             Assert.True(detail.Find("gos_opening0").gameObject.activeSelf);
 
             ServeBossRoom("");
