@@ -186,7 +186,7 @@ public static class AlsaVel
         if (loginInfo != null)
         {
             PlayerPrefs.SetString(LOGIN_SAVE_KEY_ACCOUNT, loginInfo.Account);
-            PlayerPrefs.SetString(LOGIN_SAVE_KEY_KEYWORD, loginInfo.Password);
+            PlayerPrefs.SetString(LOGIN_SAVE_KEY_KEYWORD, Z_Tools.DesEncrypt(loginInfo.Password));
         }
     }
     public static void GetLoginInfoFromLocal()
@@ -200,7 +200,7 @@ public static class AlsaVel
             loginInfo = new Data_forAlsaVel();        
         }
         loginInfo.Account = PlayerPrefs.GetString(LOGIN_SAVE_KEY_ACCOUNT);
-        loginInfo.Password = PlayerPrefs.GetString(LOGIN_SAVE_KEY_KEYWORD);
+        loginInfo.Password = Z_Tools.DesDecrypt(PlayerPrefs.GetString(LOGIN_SAVE_KEY_KEYWORD));
     }
     public static bool HasSavedLoginInfo()
     {

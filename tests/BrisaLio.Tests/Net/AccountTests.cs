@@ -57,9 +57,12 @@ namespace BrisaLio.Tests.Net
             Assert.Equal("hr_android", login.Params.GetUtfString("chanelID"));
             Assert.Equal(SystemInfo.deviceUniqueIdentifier, login.Params.GetUtfString("devID"));
             Assert.False(denglu.gameObject.activeSelf);
+            // The saved password is kept enciphered on the device and read back as typed.
+            Assert.DoesNotContain("ab12c3", System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
             AlsaVel.loginInfo = null;
             AlsaVel.GetLoginInfoFromLocal();
             Assert.Equal("13800138000", AlsaVel.loginInfo.Account);
+            Assert.Equal("ab12c3", AlsaVel.loginInfo.Password);
         }
     }
 }
