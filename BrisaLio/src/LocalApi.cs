@@ -231,29 +231,28 @@ public class LocalApi : MonoBehaviour
     public void setDevIdRongHe(string data)
     {
         Debug.LogError("XXXXXXXXXXX localApi->setDevIdRongHe:" + data);
-		// Indexes 0 through 4 are read straight away, so input with fewer than five ';'-separated
-		// fields throws IndexOutOfRangeException before any field is stored. The Length checks
-		// below therefore never see a length under 5.
+		// Format is "session;sdkid;deviceId[;token[;version[;...]]]". The first three fields are
+		// required, and fewer than three throws. Token and version are stored only when present.
 		string[] array = data.Split(new char[] { ';' });
 		string _session = array[0];
 		string _sdkid = array[1];
 		string _deviceId = array[2];
-		string _token = array[3];
-		string _version = array[4];
+		string _token = array.Length >= 4 ? array[3] : null;
+		string _version = array.Length >= 5 ? array[4] : null;
 
 		PlayerDevID.getInstants().DevID = _deviceId;
 		PlayerDevID.getInstants().channelID = "ronghe_android";
 		PlayerDevID.getInstants().sdkid = _sdkid;       // 用于上报使用
 
-		if(array.Length >= 3)
+		if(array.Length >= 5)
 		{
 			PlayerDevID.getInstants().version = _version;
 		}
-		if(array.Length >= 4)
+		if(array.Length >= 3)
 		{
 			PlayerDevID.getInstants().session = _session;
 		}
-		if(array.Length >= 5)
+		if(array.Length >= 4)
 		{
 			PlayerDevID.getInstants().token = _token;
 		}

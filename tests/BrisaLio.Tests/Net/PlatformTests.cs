@@ -25,6 +25,19 @@ namespace BrisaLio.Tests.Net
             Assert.Equal("1.0.3", PlayerDevID.getInstants().version);
             Assert.Equal("hr_android", PlayerDevID.getInstants().channelID);
         }
+
+        [Fact]
+        public void TheFusionPlatformsLoginDataWithoutAVersionSignsTheDeviceIn()
+        {
+            BootToLoginZone();
+            // session;sdkid;deviceId;token, as the fusion platform reports a sign-in.
+            LocalApi.getInstants().gameObject.SendMessage("setDevIdRongHe", "sess-1;sdk-1;dev-1;tok-1");
+
+            Assert.True(RunUntil(() => Last("loadLoginInfo") != null && Last("loadLoginInfo").Params.GetUtfString("devID") == "dev-1"));
+            Assert.Equal("ronghe_android", Last("loadLoginInfo").Params.GetUtfString("chanelID"));
+            Assert.Equal("sess-1", Last("loadLoginInfo").Params.GetUtfString("session"));
+            Assert.Equal("tok-1", Last("loadLoginInfo").Params.GetUtfString("token"));
+        }
     }
 
     /// <summary>Job 77 PLATFORM, remote logging: a request the server leaves unanswered for 50 seconds is reported
