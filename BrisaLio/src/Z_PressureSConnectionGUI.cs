@@ -116,11 +116,11 @@ public class Z_PressureSConnectionGUI
         }
         else
         {
-            // This sets the failure flag. dectorySmart resets connectState to 0 straight
-            // afterwards.
-            connectState |= CONNECTSTATE_CONNECTFAILED; 
-
+            // dectorySmart resets connectState to 0, so the failure flag is set after it and
+            // stays for the owner to see.
             dectorySmart();
+
+            connectState |= CONNECTSTATE_CONNECTFAILED; 
         }
 	}
 

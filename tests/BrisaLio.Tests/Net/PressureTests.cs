@@ -60,5 +60,31 @@ namespace BrisaLio.Tests.Net
                 .Select(r => r.Params.GetUtfString("u_id")).Distinct().OrderBy(u => u));
             Assert.All(Server.Requests.Skip(before).Where(r => r.Command == "TransformInfo"), r => Assert.Equal("stick", r.Params.GetUtfString("method")));
         }
+
+        [Fact]
+        public void AMainZoneClientThatTheServerRefusesIsMarkedFailed()
+        {
+            Boot("Pressure");
+            Server.SetExtensionHandler("CreateNewPlayer", r => r.Session.SendExtensionResponse("CreateNewPlayer",
+                Obj("m_Reslut", 0, "u_id", "p" + r.Params.GetUtfString("dev_id"))));
+            Fields("1", "dev", "LoginZone");
+            GUI.PressButton("connectCreate");
+            Assert.True(RunUntil(() => Server.Sessions.Any(s => s.User != null && s.User.Name == "dev0000"), 50));
+            GUI.PressButton("Create Players");
+            Assert.True(RunUntil(() => Server.Requests.Any(r => r.Command == "CreateNewPlayer"), 20));
+            RunUntil(() => false, 5);
+            GUI.PressButton("getPids");
+            RunUntil(() => false, 2);
+
+            // The main-zone client is sent to a port where no server listens.
+            GUI.TypeText(Z_PressureSConnectionGUI.serverName);
+            GUI.TypeText((Z_PressureSConnectionGUI.serverPort + 1).ToString());
+            GUI.TypeText("1");
+            GUI.TypeText("dev");
+            GUI.TypeText("MainZone");
+            GUI.PressButton("connectCreate");
+            RunUntil(() => false, 5);
+            Assert.Equal(Z_PressureSConnectionGUI.CONNECTSTATE_CONNECTFAILED, Z_PressureSConnectionGUI.sconnectList.Single().connectState);
+        }
     }
 }
