@@ -66,21 +66,21 @@ public class Z_XianShiTip01 : MonoBehaviour
         this.gameObject.SetActive(false);
     }
     /// <summary>
-    /// Each callback runs before the dialog hides, so a callback that calls show again is followed
-    /// by hide.
+    /// The dialog hides before its callback runs, so a callback that calls show again leaves the
+    /// new prompt shown.
     /// </summary>
     void OkBtn()
     {
+        hide();
         if (m_okbtn != null)
             m_okbtn();
-        hide();
     }
 
     void CancelBtn()
     {
+        hide();
         if (m_cancelbtn != null)
             m_cancelbtn();
-        hide();
     }
     /// <summary>
     /// The existing child named XianShiTip01 is reused, so only one instance exists and a second
