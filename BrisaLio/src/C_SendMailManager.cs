@@ -511,7 +511,7 @@ public class C_SendMailManager : MonoBehaviour {
         PlayerMail playermail = new PlayerMail();
         ISFSArray items = new SFSArray();
         DateTime time = DateTime.Now;
-        int millisecond = time.Millisecond;//得到当前毫秒数
+        int createtime = (int)Z_Tools.GetLocalTS();// creation time: seconds since 1970-01-01
         // The mail id is the sender's U_id with the current time in ticks appended.
         string mailid=Z_Player_Manager.getInstants().getU_id()+time.Ticks;
 
@@ -527,7 +527,7 @@ public class C_SendMailManager : MonoBehaviour {
         playermail.setTitle(m_titleinput.text);
         playermail.setContent(m_textinput.text);
         playermail.setReadFlag(0);
-        playermail.setCreateTime(millisecond);
+        playermail.setCreateTime(createtime);
         playermail.setCost(m_cost);
         playermail.setMoney(g);
 

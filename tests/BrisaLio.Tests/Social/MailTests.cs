@@ -88,6 +88,9 @@ namespace BrisaLio.Tests.Social
             Click(send, "sendBtn");
             Reply("playerFriendInfo", "playerFriendInfo", Obj("method", "verifyIfExist", "verifyResult", true, "f_id", "u200"));
             Assert.Equal("u200", Sent("playermail", "SendMail").Params.GetUtfString("toUID"));
+            // The mail carries the time it was written, in seconds since 1970 (its twelfth field after the id).
+            long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            Assert.InRange(Sent("playermail", "SendMail").Params.GetSFSArray("MailData").GetSFSArray(0).GetInt(12), now - 60, now);
 
             Reply("playermail", "playerMail", Obj("method", "SendMail", "m_result", 3), "SendMail");
             Assert.Equal("Their mailbox is full", Z_Tip_Manager.getInstants().ShowTipLabelText);
