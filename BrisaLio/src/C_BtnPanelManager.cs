@@ -74,6 +74,9 @@ public class C_BtnPanelManager : MonoBehaviour {
             info.m_username      = Z_Player_Manager.getInstants().getPlayeInfo().getName();
             info.m_uid           = Z_Player_Manager.getInstants().getU_id();
             info.m_profession    = Z_Player_Manager.getInstants().getPlayeInfo().getProfession();
+            info.m_actorlv       = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
+            info.m_MaxHp         = Z_Player_Manager.getInstants().GetMaxHp();
+            info.m_MaxMp         = Z_Player_Manager.getInstants().GetMaxSp();
 
             showuserinfo(info);
 		}else{
