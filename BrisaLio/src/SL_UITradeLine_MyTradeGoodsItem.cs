@@ -268,10 +268,10 @@ public class SL_UITradeLine_MyTradeGoodsItem : MonoBehaviour
 			{
                     itemObject item = new itemObject();
                     item.basicID = m_cSaleTradeInfo.getItemID();
-                    // Plain and honey items need space for one entry; other types use the
-                    // count-or-level field as the quantity. The package space check must pass
-                    // before the sold, expired or overdue listing is collected.
-                    if (m_cSaleTradeInfo.getItemType() == (int)SL_ItemType.SLIT_ITEM || m_cSaleTradeInfo.getItemType() == (int)SL_ItemType.SLIT_HONEY)
+                    // Equipment, whose count-or-level field holds its level, needs space for one
+                    // entry; other items use that field as the quantity. The package space check
+                    // must pass before the sold, expired or overdue listing is collected.
+                    if (m_cSaleTradeInfo.getItemID() >= 100000 && m_cSaleTradeInfo.getItemID() < 200000)//装备
                     {
                         item.num = 1;
                     }
