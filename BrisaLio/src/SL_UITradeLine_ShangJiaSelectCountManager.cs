@@ -66,10 +66,11 @@ public class SL_UITradeLine_ShangJiaSelectCountManager : MonoBehaviour
         g_maxnumber = m_cTradePackageMessage.m_Number;
         m_cShangJiaManager.m_nShangJiaCount = g_maxnumber;
         g_minnumber = 1;
-        // OnSubmit clamps the old input text against the new bounds. The text is then overwritten
-        // with the maximum to match the count set above.
+        // OnSubmit clamps the old input text against the new bounds. The text and the count are
+        // then set back to the maximum, so the full stack is selected.
         OnSubmit(m_numberinput.text);
         m_numberinput.text = g_maxnumber.ToString();
+        m_cShangJiaManager.m_nShangJiaCount = g_maxnumber;
 
         m_sprItemIcon.atlas = m_cShangJiaManager.m_sprTradeIcon.atlas;
         m_sprItemIcon.spriteName = m_cShangJiaManager.m_sprTradeIcon.spriteName;
