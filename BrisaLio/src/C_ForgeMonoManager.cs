@@ -901,6 +901,8 @@ public class C_ForgeMonoManager : MonoBehaviour
             activeInt = g_propdata.m_itemobj.basicID.ToString();
         }
         G_MusicManager.playEffectMusic("sys13");
+        // The level this request is based on; FinishStreagth drops a reply that no longer matches it.
+        g_enhlevel = z_Equip.EnhancedLevel;
         int autocostgold = 1;
         NetworkManager.getInstants().RequestEnhanceEquip(equipid, materilid, activeInt, autocostgold, "0", 1);
         C_WaiteControl.ShowDialog();

@@ -81,7 +81,17 @@ public partial class ServerSendList {
 			// Gold is deducted here by the cost the server reports, not set to an absolute total
 			// the way the socket branch does.
 			Z_Player_Manager.getInstants().getPlayeInfo().AddActorGold(-needGold);
-			C_StrengthenPanlManager.getInstance().m_strengthenmanager.FinishStreagth(type,dt.GetInt("level"));
+			// The forge panel's strengthen tab sent the request while its slot holds the equipment:
+			// its RefreshRecive polls these flags. Otherwise the enhance workshop sent it.
+			if(C_ForgeMonoManager.g_equipdata != null)
+			{
+				C_ForgeMonoManager.g_result = m_effect;
+				C_ForgeMonoManager.g_resulttype = type;
+				C_ForgeMonoManager.g_nowlevel = dt.GetInt("level");
+				C_ForgeMonoManager.g_recivestreagth = true;
+			}
+			else
+				C_StrengthenPanlManager.getInstance().m_strengthenmanager.FinishStreagth(type,dt.GetInt("level"));
 			C_WaiteControl.HideDialog();
 			
 		}else if(method_name=="decomposeEquip"){

@@ -8,7 +8,8 @@ namespace BrisaLio.Tests.Items
     /// <summary>Job 27 ENHANCE: the forge panel (Hall_Func_Btn04, UI/ForgePanel) lists the equipment on its strengthen tab
     /// (C_ForgeMonoManager); a weapon's tip sends it to the enhance workshop (QiangHuaButton -> C_StrengthenPanlManager),
     /// which enhances it with the stones the strengthen table asks for (C_StrengthenManager.qianghua -> setPlayerPackage
-    /// RequestEnhanceEquip -> PlayerEquip -> FinishStreagth). C_EnhancedManager is opened by nothing and sends nothing.</summary>
+    /// RequestEnhanceEquip -> PlayerEquip -> FinishStreagth). A row dragged onto the tab's equipment slot is enhanced by the
+    /// tab's own button (StreagthButon; the reply polled by RefreshRecive). C_EnhancedManager is opened by nothing and sends nothing.</summary>
     [Collection("UnityEngine")]
     public class EnhanceTests : ItemsHost
     {
@@ -73,6 +74,47 @@ namespace BrisaLio.Tests.Items
             Click(workshop.m_result, "closeBtn");
             Assert.Equal("[ffffff]-200[-]", workshop.m_strengthinfo.m_costlabel.text);
             Assert.DoesNotContain(Log, l => l.Contains("ui_chars didn't have"));
+        }
+
+        [Fact]
+        public void AWeaponDraggedIntoTheForgeSlotIsEnhancedByItsButtonAndThePanelClosesAfter()
+        {
+            // Gold 500, the Sword +1 and seven stones; the forge (4) open. The step to +2 takes
+            // ceil(1.6 * 1.5) = 3 stones and 200 gold (100 x 2).
+            BootWith = boot =>
+            {
+                Basic(boot, 1, 500, 64, Opened(4, 18 + 3));
+                Bag(boot, 6, 0, Equip(Sword, "e1", 1), Prop(Stone, "m1", 7));
+            };
+            Plates(Stone);
+            Table("equipment", Rows(EquipRow(Sword, "Sword", step: Stone, qianghua: 100)));
+            Table("strengthen", Strengthen(4));
+            City();
+
+            // On the strengthen tab the Sword's row, once clicked (its tip closed), is dragged onto the equipment slot,
+            // which takes the stones too; the forge's own button sends it.
+            HallButton(4);
+            C_LianQiMonoManager workshop = Object.FindObjectOfType<C_LianQiMonoManager>();
+            Click(workshop, "strengthTab");
+            C_ForgeMonoManager forge = workshop.m_forgemanager;
+            Transform row = RowOf(forge.m_rightmanger.m_equippacks.transform, Sword);
+            Click(row);
+            Click(Object.FindObjectOfType<Z_Tip_PopEquipMainManager>(), "thisback_btn_go");
+            UICamera.Press(row.gameObject);
+            UICamera.Drag(new Vector2(-200, 0));
+            UICamera.Release(forge.transform.Find("equipDrop").gameObject);
+            Click(forge, "streagthBtn");
+            Assert.Equal("e1", Sent("setPlayerPackage", "RequestEnhanceEquip").Params.GetUtfString("c_mainid"));
+
+            // The reply reaches the forge panel: the Sword is +2 after its animation, and the panel closes again.
+            SFSObject r = Obj("RequestEnhanceEquip");
+            r.PutBool("m_Ehanceresult", true); r.PutInt("type", 0); r.PutInt("level", 2); r.PutInt("needGold", 200);
+            r.PutSFSArray("usedCailiao", List(Prop(Stone, "m1", 4)));
+            Reply("PlayerEquip", r, "setPlayerPackage");
+            Assert.True(RunUntil(() => EquipOf("e1").EnhancedLevel == 2, 300));
+            Assert.Equal(300, Info.getActorgold());
+            Click(workshop, "basePanel/ForgeHide");
+            Assert.Equal(10000f, workshop.transform.localPosition.x);
         }
     }
 }
