@@ -286,13 +286,12 @@ public class ResourceManager
         string fileName = G_AssetManager.getAudioRoot(false) + audioName + ".assetbundle";
         if (File.Exists(fileName))
         {
-            WWW www = new WWW(G_AssetManager.PREFIX + fileName);
-            if (null != www.assetBundle)
+            AssetBundle bundle = AssetBundle.CreateFromFile(fileName);
+            if (null != bundle)
             {
-                audio = www.assetBundle.mainAsset as AudioClip;
-                www.assetBundle.Unload(false);
+                audio = bundle.mainAsset as AudioClip;
+                bundle.Unload(false);
             }
-            www.Dispose();
         }
         return audio;
     }
