@@ -108,8 +108,8 @@ public class SL_DataStatistics {
 	
 	//玩家金币分段
 	public static string getPlayerGlodZone(){
-		int zone = Z_Player_Manager.getInstants().getPlayeInfo().getActorlv();
-		// Splits the value from getActorlv into bands of 10000. For example, 23456 gives
+		int zone = Z_Player_Manager.getInstants().getPlayeInfo().getActorgold();
+		// Splits the player's gold into bands of 10000. For example, 23456 gives
 		// "20000~29999".
 		zone = zone/10000;
 		return (zone*10000)+"~"+((zone+1)*10000-1);
