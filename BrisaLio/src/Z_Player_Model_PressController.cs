@@ -152,7 +152,7 @@ public class Z_Player_Model_PressController : MonoBehaviour
 	public bool isServer;
 	private Vector3 Move_End_Pos;
 	private Vector3 Current_moveSpeed;
-	const float sin45 = 0.8509f;
+	const float sin45 = 0.7071f;
 	#endregion
 
 	/// <summary>
@@ -2970,8 +2970,8 @@ public class Z_Player_Model_PressController : MonoBehaviour
 		}
 		else if (dir == 9)
 		{
-			// sin45 here is 0.8509, so a diagonal moves 600 × 0.8509 ≈ 510 on each axis, slightly
-			// faster than straight movement.
+			// sin45 here is 0.7071, so a diagonal moves 600 × 0.7071 ≈ 424 on each axis, as fast
+			// as straight movement.
 			moveZ = speed * sin45;
 			moveX = speed * sin45;
 		}
