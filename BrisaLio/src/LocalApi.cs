@@ -231,8 +231,8 @@ public class LocalApi : MonoBehaviour
     public void setDevIdRongHe(string data)
     {
         Debug.LogError("XXXXXXXXXXX localApi->setDevIdRongHe:" + data);
-		// Format is "session;sdkid;deviceId[;token[;version[;...]]]". The first three fields are
-		// required, and fewer than three throws. Token and version are stored only when present.
+		// Format is "session;sdkid;deviceId[;token[;version[;sign]]]". The first three fields are
+		// required, and fewer than three throws. Token, version and sign are stored only when present.
 		string[] array = data.Split(new char[] { ';' });
 		string _session = array[0];
 		string _sdkid = array[1];
@@ -258,9 +258,7 @@ public class LocalApi : MonoBehaviour
 		}
 		if(array.Length >= 6)
 		{
-			// With six or more fields, sign is set from the sdkid field (index 1), not from
-			// array[5].
-			PlayerDevID.getInstants().sign = _sdkid;
+			PlayerDevID.getInstants().sign = array[5];
 		}
 
 		C_AffirmManager.hideAffirm();

@@ -38,6 +38,17 @@ namespace BrisaLio.Tests.Net
             Assert.Equal("sess-1", Last("loadLoginInfo").Params.GetUtfString("session"));
             Assert.Equal("tok-1", Last("loadLoginInfo").Params.GetUtfString("token"));
         }
+
+        [Fact]
+        public void TheFusionPlatformsLoginDataWithASignSendsThatSign()
+        {
+            BootToLoginZone();
+            // session;sdkid;deviceId;token;version;sign
+            LocalApi.getInstants().gameObject.SendMessage("setDevIdRongHe", "sess-2;sdk-2;dev-2;tok-2;1.0.3;sig-2");
+
+            Assert.True(RunUntil(() => Last("loadLoginInfo") != null && Last("loadLoginInfo").Params.GetUtfString("devID") == "dev-2"));
+            Assert.Equal("sig-2", Last("loadLoginInfo").Params.GetUtfString("sign"));
+        }
     }
 
     /// <summary>Job 77 PLATFORM, remote logging: a request the server leaves unanswered for 50 seconds is reported
