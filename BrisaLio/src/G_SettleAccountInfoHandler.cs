@@ -1006,9 +1006,9 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
 				skillPointPanel1.transform.localPosition = new Vector3(130f, skillPointPanel1.transform.localPosition.y, skillPointPanel1.transform.localPosition.z);
 			}
 			else {
-				// Only the evaluate award exists here. Its count is written into m_awardNum1 while
-				// panel 2 is the one shown.
-				m_awardNum1.text = evaluateAwardNum.ToString();
+				// Only the evaluate award exists here. Its count is written into m_awardNum2, the
+				// label of panel 2, which is the one shown.
+				m_awardNum2.text = evaluateAwardNum.ToString();
 				skillPointPanel1.SetActive(false);
 				skillPointPanel2.SetActive(true);
 				skillPointPanel2.transform.localPosition = new Vector3(130f, skillPointPanel2.transform.localPosition.y, skillPointPanel2.transform.localPosition.z);

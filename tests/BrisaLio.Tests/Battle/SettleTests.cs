@@ -37,13 +37,14 @@ namespace BrisaLio.Tests.Battle
                         "time", q.Params.GetInt("time") + 1, "result", 1, "actorGold", 1300, "actorDiamond", 0, "itemObject", Arr(1, Arr(8, -1, 300, 0), 300)));
             });
             // The settlement: combo rate, combo, time, best, rating (8), exp and gold in all, base exp and gold, then the
-            // parts (exp: rating .. district; gold: rating .. vip), skill points; the five cards (basicID, type, num); the
-            // stage's fastest clear so far (level, difficulty, district, player's id, name, profession, score, time, ...).
+            // parts (exp: rating .. district; gold: rating .. vip), skill points (first clear 0,
+            // rating 1); the five cards (basicID, type, num); the stage's fastest clear so far (level, difficulty, district,
+            // player's id, name, profession, score, time, ...).
             Server.SetExtensionHandler("StageInfoHandler", q =>
             {
                 if (q.Params.GetUtfString("method") == "FinishStage")
                     Reply(q, Obj("method", "FinishStage", "PassTime", 42, "selfPassTime", 42,
-                        "settleData", Arr(50, 3, 42, 42, 8, 120, 200, 100, 200, 20, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0),
+                        "settleData", Arr(50, 3, 42, 42, 8, 120, 200, 100, 200, 20, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1),
                         "luckDraw", Arr(5, -1, 8, 300, -1, 7, 50, FangID, 3, 1, -1, 8, 600, -1, 10, 5),
                         "levelPassTimeInfo", Arr(StageID, 1, DistrictID, "u2", "Swift", 1, 0, 60, 0, 0)));
             });
@@ -65,6 +66,7 @@ namespace BrisaLio.Tests.Battle
             C_LuckPan[] cards = settle.m_luckmanager.m_pans;
             Assert.True(RunUntil(() => cards[0].m_moneyobj.activeSelf, 1000));   // dealt, shuffled, open to a pick
             Assert.Equal(new[] { "1", "5", "50", "300", "600" }, cards.Select(c => c.m_num.text).OrderBy(t => t.Length).ThenBy(t => t));
+            Assert.Equal("1", settle.infoHandler.m_awardNum2.text);   // the rating's skill point, on the one panel shown
 
             UICamera.Click(cards[2].gameObject);
             Assert.Equal(0, Sent("enemyDropItemHandler", "luckDraw").Params.GetInt("time"));
