@@ -218,9 +218,9 @@ public class G_SettleAccountInfoHandler : MonoBehaviour {
 		else {
 			colorString = colorGreen;
 		}
-		// The friend count shown in brackets is read from getFriendAwardGold, and anything above
-		// 10 is shown as ">10".
-		int friendNum = settleAccountsInfo.getFriendAwardGold();
+		// The friend count shown in brackets is the size of the player's friend list, and anything
+		// above 10 is shown as ">10".
+		int friendNum = Z_Player_Manager.getInstants().getFriendManager().getFriends().Count;
 		labelFriendAward.text = colorString +  friendAwardNum + "%[-](" + (friendNum > 10 ? ">10" : friendNum + "")+ Z_Tools.ui_chars_get("ren") + ")";
 		
 		// 装备加成

@@ -25,6 +25,9 @@ namespace BrisaLio.Tests.Battle
                 Replace(boot.Reply("PlayerInfo", "Key=getData.ALL"), "BasicData", 1, 1000);
                 // The levels' exp (Z_Actorlv_data: level, exp to the next, goals, SP, ...).
                 boot.SetTable("actorlv", Rows(new object[] { 1, 1000, "", "", 0, "", "" }, new object[] { 2, 2000, "", "", 0, "", "" }));
+                // Two friends (Friend.getData: uid, name, type 0, status, exp, level, ...), no requests.
+                boot.Reply("playerFriendInfo", "method=getFriendList").PutSFSArray("friendList", Arr(2, Arr("u200", "Mia", 0, 1, 0, 30, "", "", "", "", 0, 0, 1, "s1", 0, 1),
+                    Arr("u300", "Kai", 0, 0, 0, 30, "", "", "", "", 0, 0, 1, "s1", 0, 1), 0, 0, 0, 0));
                 // 701: once two monsters are killed (1100), the victory (UI 0) opens 2 s later.
                 Parts(boot, "level_incident", ("levelincident_data_first", Rows(IncidentTests.Incident(701, 10, "1100", "0;2", "1030", "0;2"))));
             });
@@ -37,14 +40,14 @@ namespace BrisaLio.Tests.Battle
                         "time", q.Params.GetInt("time") + 1, "result", 1, "actorGold", 1300, "actorDiamond", 0, "itemObject", Arr(1, Arr(8, -1, 300, 0), 300)));
             });
             // The settlement: combo rate, combo, time, best, rating (8), exp and gold in all, base exp and gold, then the
-            // parts (exp: rating .. district; gold: rating .. vip), skill points (first clear 0,
+            // parts (exp: rating .. district; gold: rating .. vip; the friends' 12 and 30), skill points (first clear 0,
             // rating 1); the five cards (basicID, type, num); the stage's fastest clear so far (level, difficulty, district,
             // player's id, name, profession, score, time, ...).
             Server.SetExtensionHandler("StageInfoHandler", q =>
             {
                 if (q.Params.GetUtfString("method") == "FinishStage")
                     Reply(q, Obj("method", "FinishStage", "PassTime", 42, "selfPassTime", 42,
-                        "settleData", Arr(50, 3, 42, 42, 8, 120, 200, 100, 200, 20, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1),
+                        "settleData", Arr(50, 3, 42, 42, 8, 132, 230, 100, 200, 20, 0, 12, 0, 0, 0, 0, 0, 0, 0, 30, 0, 0, 0, 0, 0, 0, 1),
                         "luckDraw", Arr(5, -1, 8, 300, -1, 7, 50, FangID, 3, 1, -1, 8, 600, -1, 10, 5),
                         "levelPassTimeInfo", Arr(StageID, 1, DistrictID, "u2", "Swift", 1, 0, 60, 0, 0)));
             });
@@ -62,7 +65,8 @@ namespace BrisaLio.Tests.Battle
             G_SettleAccountsManager settle = G_SettleAccountsManager.instance;   // made with the fight, shown at its end
             Assert.True(RunUntil(() => settle.gameObject.activeSelf, 100));
             Assert.Equal("00 : 42" + Z_Tools.ui_chars_get("xinjilu"), settle.infoHandler.label_finishTime.text);
-            Assert.Equal(exp + 120, player.getActorexp());
+            Assert.Equal(exp + 132, player.getActorexp());
+            Assert.EndsWith("%[-](2" + Z_Tools.ui_chars_get("ren") + ")", settle.infoHandler.labelFriendAward.text);   // the friends, not the gold
             C_LuckPan[] cards = settle.m_luckmanager.m_pans;
             Assert.True(RunUntil(() => cards[0].m_moneyobj.activeSelf, 1000));   // dealt, shuffled, open to a pick
             Assert.Equal(new[] { "1", "5", "50", "300", "600" }, cards.Select(c => c.m_num.text).OrderBy(t => t.Length).ThenBy(t => t));
