@@ -1284,9 +1284,9 @@ public class Z_Player_Manager
                 }
                 else
                 {
-                    // Kind 37 scales by max SP, not max HP, yet subtracts from max HP. It also
-                    // runs on every update with no rate check.
-                    add_hp = (int)(GetMaxSp() * temp.GetAddAttrubuit());
+                    // Kind 37 scales by max HP and subtracts from it. It runs on every update
+                    // with no rate check.
+                    add_hp = (int)(GetMaxHp() * temp.GetAddAttrubuit());
                 }
 
                 getPlayer_fight_battleValue().AddMaxHp(-add_hp);
