@@ -115,6 +115,8 @@ public class Z_Enemy_BattleValue_Manager
 	private float normal_attack_damage;//实际的攻击力
 	private float skill_attack_damage;
 	private float temp_add_max_hp;
+	// What the last CalculateBattleValue's kind 37 states added to max and current health.
+	private float add_max_hp;
 	//暴击最终结果记录
 	public bool isCrt_damage = false;
 
@@ -699,9 +701,14 @@ public class Z_Enemy_BattleValue_Manager
 	public void CalculateBattleValue (Z_Enemy_Manager enemy_manager)
 	{
 		// Must run first so that reloaded fields do not stack buffs from an earlier call. Only the
-		// fields set in CalculateBasicInfo are reloaded. str, intt, min, vit, wsdef, turedef,
-		// turedamage and health keep their current values when buffs are applied again.
+		// fields set in CalculateBasicInfo are reloaded. str, intt, min, vit, wsdef, turedef and
+		// turedamage keep their current values when buffs are applied again.
 		CalculateBasicInfo ();
+		// Health loses what the last call's kind 37 states added, so they are applied once to the
+		// unbuffed (or team-raised) values, and the damage taken since is kept.
+		actormax_hp -= add_max_hp;
+		current_hp -= add_max_hp;
+		add_max_hp = 0;
 		special_state = 0;
 		foreach (Z_Temp_StateInfo temp_state_info in enemy_manager.getTempInfoList()) {
 			//&象命中换算
@@ -956,13 +963,15 @@ public class Z_Enemy_BattleValue_Manager
 				SetSpecialState ((long)Z_Enemy_Buff_Manager.SpecialState.Shengming);
 				// Only the last kind 37 state's value is kept in temp_add_max_hp.
 				temp_add_max_hp = temp_state_info.GetAddAttrubuit ();
+				float last_max_hp = actormax_hp;
 				if (temp_state_info.GetAddAttrubuitType () == 0 || temp_state_info.GetAddAttrubuitType () == 2) {
 					actormax_hp = actormax_hp + temp_add_max_hp;
 					current_hp = current_hp + temp_add_max_hp;
 				} else {
 					actormax_hp = actormax_hp * (1 + temp_add_max_hp);
-					current_hp = current_hp * (1 + temp_add_max_hp);
+					current_hp = current_hp + actormax_hp - last_max_hp;
 				}
+				add_max_hp += actormax_hp - last_max_hp;
 			}
 			//&象法术攻击
 			if (temp_state_info.data.getKind2 () == 38) {
